@@ -1,0 +1,74 @@
+using System.IO;
+using System.Text;
+using System.Xml;
+
+namespace CubeBrowserConfiguration
+{
+	internal class XmlConfigWriter : XmlTextWriter
+	{
+		private int countMan;
+
+		public XmlConfigWriter(TextWriter w)
+			: base(w)
+		{
+		}
+
+		public XmlConfigWriter(Stream w, Encoding encoding)
+			: base(w, encoding)
+		{
+		}
+
+		public XmlConfigWriter(string filename, Encoding encoding)
+			: base(filename, encoding)
+		{
+		}
+
+		public override void WriteEndElement()
+		{
+			countMan = 0;
+			base.WriteEndElement();
+		}
+
+		public override void WriteFullEndElement()
+		{
+			// With one value element open and no text, writing empty raw text instead of the end
+			// tag leaves it unclosed.
+			if (countMan == 1)
+			{
+				WriteRaw("");
+				countMan = 0;
+				return;
+			}
+			base.WriteFullEndElement();
+		}
+
+		public override void WriteStartElement(string prefix, string localName, string ns)
+		{
+			if (localName == "value")
+			{
+				countMan++;
+			}
+			base.WriteStartElement(prefix, localName, ns);
+		}
+
+		public override void WriteStartAttribute(string prefix, string localName, string ns)
+		{
+			base.WriteStartAttribute(prefix, localName, ns);
+		}
+
+		public override void WriteString(string text)
+		{
+			// Empty text keeps the count, so an empty value still loses its closing tag.
+			if (text != "")
+			{
+				countMan = 0;
+			}
+			base.WriteString(text);
+		}
+
+		public override void WriteEndAttribute()
+		{
+			base.WriteEndAttribute();
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System.Drawing;
+
+namespace WelleLia.QuariVio.ShapeFile
+{
+    class ShapeFileHeader
+    {
+        public RectangleF BoundingBox;
+    }
+}

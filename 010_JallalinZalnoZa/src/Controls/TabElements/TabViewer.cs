@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+using Jallalin.ZalnoZa.DataView;
+using Jallalin.ZalnoZa.DataView.ChartTypes;
+using Jallalin.ZalnoZa.DataView.MapEssentials;
+
+namespace Jallalin.ZalnoZa.Controls.TabElements
+{
+	/// <summary>
+	/// Carries the target index plus chart, map and general settings so the inserted session is set
+	/// up in one call.
+	/// </summary>
+	internal delegate void SessionInsertedHandler(Session session, int index, ChartConfiguration chartConfiguration, MapConfiguration mapConfiguration, GeneralOptions generalOptions);
+
+	/// <summary>
+	/// Reports the session and its new index after a move.
+	/// </summary>
+	internal delegate void SessionMovedHandler(Session session, int index);
+
+	internal delegate void SessionRemovedHandler(Session session);
+
+	/// <summary>
+	/// Receives the tab that became active.
+	/// </summary>
+	internal delegate void ActiveTabChangedHandler(TabBase tab);
+
+	internal delegate void CloseButtonClickedHandler();
+
+	/// <summary>
+	/// Reports which of table, chart or map is now shown.
+	/// </summary>
+	internal delegate void ViewTypeChangedHandler(ViewType view);
+}

@@ -1,0 +1,13 @@
+namespace Jallalin.ZalnoZa.DataView.Drawing
+{
+    /// <summary>
+    /// Output target of a drawer. GuiBuffers is 0 and so is the default.
+    /// </summary>
+    enum DataDrawerStyle
+    {
+        GuiBuffers,
+        EMF,
+        Png,
+        Bitmap
+    }
+}

@@ -1,0 +1,9 @@
+using Jallalin.ZalnoZa.Datastructure.Calculation.Fields;
+
+namespace Jallalin.ZalnoZa.Datastructure
+{
+    /// <summary>
+    /// Callback receiving the measure field being added.
+    /// </summary>
+    delegate void AddMeasureFieldHandler(MeasureField sender);
+}

@@ -1,0 +1,12 @@
+namespace Jallalin.ZalnoZa.Datastructure
+{
+    /// <summary>
+    /// ClearAll is 0 and therefore the default.
+    /// </summary>
+    enum ClearFilterType
+    {
+        ClearAll,
+        Filters,
+        Items
+    }
+}

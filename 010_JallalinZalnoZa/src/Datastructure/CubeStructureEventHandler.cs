@@ -1,0 +1,7 @@
+namespace Jallalin.ZalnoZa.Datastructure
+{
+    /// <summary>
+    /// Parameterless notification about the cube structure.
+    /// </summary>
+    delegate void CubeStructureEventHandler();
+}

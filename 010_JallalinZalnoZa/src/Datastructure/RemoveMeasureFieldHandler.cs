@@ -1,0 +1,9 @@
+using Jallalin.ZalnoZa.Datastructure.Calculation.Fields;
+
+namespace Jallalin.ZalnoZa.Datastructure
+{
+    /// <summary>
+    /// Callback receiving the measure field being removed.
+    /// </summary>
+    delegate void RemoveMeasureFieldHandler(MeasureField sender);
+}

@@ -1,0 +1,7 @@
+namespace Jallalin.ZalnoZa.Datastructure
+{
+    /// <summary>
+    /// Reports the new validation state.
+    /// </summary>
+    delegate void ValidationChangedHandler(object source, ValidationState validationState);
+}

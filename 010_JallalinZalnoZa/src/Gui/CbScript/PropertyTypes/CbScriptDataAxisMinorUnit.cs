@@ -1,0 +1,54 @@
+using Jallalin.ZalnoZa.Gui.TabElements;
+using System;
+using Jallalin.ZalnoZa.DataView.ChartEssentials;
+
+namespace Jallalin.ZalnoZa.Gui.CbScript.PropertyTypes
+{
+    /// <summary>
+    /// Defines the interface for the chart data axis minor unit number
+    /// </summary>
+    class CbScriptDataAxisMinorUnit : CbScriptProperty
+    {
+        public CbScriptDataAxisMinorUnit(string pname) : base(pname, CbScriptPropertyContext.Chart)
+        {
+        }
+
+        internal override string ReadProperty(TabBase tab)
+        {
+            // When X is Category or Pie, X is taken as the data axis; for any other X type, Y is.
+            Axis ax = null;
+            // X is category or is it a pie, and will select the data axis
+            if (tab.ChartConfiguration.XAxis.Type == AxisType.Category || tab.ChartConfiguration.XAxis.Type == AxisType.Pie)
+            {
+                ax = tab.ChartConfiguration.XAxis;
+            }
+            else
+            {
+                ax = tab.ChartConfiguration.YAxis;
+            }
+            // Null means the minor unit is not fixed, whatever value the axis holds.
+            if (ax.UseFixedMinorUnit)
+            {
+                return ReadValue(ax);
+            }
+            return null;
+        }
+
+        internal override void WriteProperty(string value, Tab tab)
+        {
+            Axis ax;
+            // X is category or is it a pie, and will select the data axis
+            if (tab.ChartConfiguration.XAxis.Type == AxisType.Category || tab.ChartConfiguration.XAxis.Type == AxisType.Pie)
+            {
+                ax = tab.ChartConfiguration.XAxis;
+            }
+            else
+            {
+                ax = tab.ChartConfiguration.YAxis;
+            }
+            WriteValue(ax, value);
+            // Set after WriteValue, so a write that throws leaves the flag as it was.
+            ax.UseFixedMinorUnit = true;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Jallalin.ZalnoZa.Gui.ToolPanelElements
+{
+    /// <summary>
+    /// Loading comes first, so an unset ItemMemberState field reads as Loading.
+    /// </summary>
+    internal enum ItemMemberState
+    {
+        Loading,
+        Normal
+    }
+
+    internal delegate void ItemRequestInvalidationHandler(global::Jallalin.ZalnoZa.Gui.ToolPanelElements.ToolPanelItem item);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Jallalin.ZalnoZa.Library
+{
+    class DragAndDrop
+    {
+        internal static Object DraggedObject;
+    }
+}

@@ -1,0 +1,4 @@
+namespace Jallalin.ZalnoZa.Library
+{
+    public delegate void FavoritesChangedHandler();
+}

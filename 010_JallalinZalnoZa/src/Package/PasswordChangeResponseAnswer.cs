@@ -1,0 +1,9 @@
+namespace Jallalin.ZalnoZa.Package
+{
+    internal enum PasswordChangeResponseAnswer
+    {
+        WrongOldPassword,
+        Accepted,
+        PasswordNotSafe
+    }
+}

@@ -1,0 +1,4 @@
+namespace Jallalin.ZalnoZa.Startup
+{
+    internal delegate void LicenseAgreementAcceptedHandler();
+}

@@ -1,0 +1,16 @@
+using Esri.ArcGISRuntime.Symbology;
+using WelleLia.ArcGISMap.Models;
+
+namespace WelleLia.ArcGISMap.UI.Chart.Interfaces
+{
+    /// <summary>
+    /// A strategy for making a picture symbol for a data point.
+    /// </summary>
+    public interface ISymbolGeneratorStrategy
+    {
+        /// <summary>
+        /// Runs synchronously despite its name.
+        /// </summary>
+        PictureMarkerSymbol GenerateSymbolAsync(MapDataPoint dataPoint, double max);
+    }
+}

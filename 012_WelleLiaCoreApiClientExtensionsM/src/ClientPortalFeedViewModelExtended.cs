@@ -1,0 +1,14 @@
+using WelleLia.CoreApiClient.Models;
+
+namespace WelleLia.CoreApiClientExtensions.ModelExtensions
+{
+    /// <summary>
+    /// Subclass so client code can add members while keeping the base model's shape.
+    /// </summary>
+    public class ClientPortalFeedViewModelExtended : ClientPortalFeedViewModel
+    {
+        public ClientPortalFeedViewModelExtended():base()
+        {
+        }
+    }
+}
