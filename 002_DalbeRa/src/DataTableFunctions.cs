@@ -157,6 +157,8 @@ namespace DalbeRa
 
             //Get all the properties
             PropertyInfo[] Props = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance);
+            // Only the properties that got a column give values, so each row lines up with the columns.
+            var columnProps = new List<PropertyInfo>();
             foreach (PropertyInfo prop in Props)
             {
 
@@ -171,15 +173,16 @@ namespace DalbeRa
                 if (colType != null)
                 {
                     dataTable.Columns.Add(colName, colType);
+                    columnProps.Add(prop);
                 }
             }
 
             foreach (T item in items)
             {
-                var values = new object[Props.Length];
-                for (int i = 0; i < Props.Length; i++)
+                var values = new object[columnProps.Count];
+                for (int i = 0; i < columnProps.Count; i++)
                 {
-                    values[i] = Props[i].GetValue(item, null);
+                    values[i] = columnProps[i].GetValue(item, null);
                 }
 
                 dataTable.Rows.Add(values);

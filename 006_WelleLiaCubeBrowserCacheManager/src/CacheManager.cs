@@ -53,9 +53,10 @@ namespace WelleLia.CubeBrowser.CacheManager
                 // deleted.
                 if (subDir.Name != nameToExclude)
                 {
-                    // The "\\?\" prefix lets the delete reach paths longer than MAX_PATH, which is
-                    // why FullName must be absolute and free of a trailing separator.
-                    Directory.Delete("\\\\?\\" + subDir.FullName, true);
+                    // On Windows the "\\?\" prefix lets the delete reach paths longer than MAX_PATH,
+                    // which is why FullName must be absolute and free of a trailing separator. Other
+                    // systems have no such prefix.
+                    Directory.Delete((Path.DirectorySeparatorChar == '\\' ? "\\\\?\\" : "") + subDir.FullName, true);
                 }
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using WelleLia.QuariVio.ShapeFile;
-using WelleLia.QuariVio.Tools;
 
 namespace WelleLia.QuariVio.MapProjections
 {

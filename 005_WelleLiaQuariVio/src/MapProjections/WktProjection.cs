@@ -11,7 +11,7 @@ namespace WelleLia.QuariVio.MapProjections
     public class WktProjection : Projection
     {
         private ICoordinateTransformation transformer;
-        private IMathTransform mathTransformInverted;
+        private MathTransform mathTransformInverted;
 
         public void MakeFromWkt(string wkt)
         {

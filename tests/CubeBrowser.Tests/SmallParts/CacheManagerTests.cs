@@ -1,0 +1,27 @@
+using System.IO;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using WelleLia.CubeBrowser.CacheManager;
+
+namespace CubeBrowser.Tests.SmallParts
+{
+    [TestClass]
+    public class CacheManagerTests
+    {
+        [TestMethod]
+        public void DeleteCacheKeepsOnlyMyFiles()
+        {
+            string root = TestUserData.Folder;
+            Directory.CreateDirectory(Path.Combine(root, "My files"));
+            File.WriteAllText(Path.Combine(root, "My files", "keep.txt"), "k");
+            Directory.CreateDirectory(Path.Combine(root, "cubes", "deep"));
+            File.WriteAllText(Path.Combine(root, "cubes", "deep", "c.bin"), "c");
+            File.WriteAllText(Path.Combine(root, "cache.bin"), "c");
+
+            CacheManager.DeleteCache();
+
+            Assert.IsTrue(File.Exists(Path.Combine(root, "My files", "keep.txt")));
+            Assert.IsFalse(Directory.Exists(Path.Combine(root, "cubes")));
+            Assert.IsFalse(File.Exists(Path.Combine(root, "cache.bin")));
+        }
+    }
+}
