@@ -1,10 +1,10 @@
-namespace Microsoft.Office.Interop.PowerPoint
+// Excel stand-in (Microsoft.Office.Interop.Excel): the project's own interop fragment, moved here from 010 so it is built once.
+namespace Microsoft.Office.Interop.Excel
 {
     /// <summary>
 /// Specifies the border weight.
 /// </summary>
     [System.Runtime.InteropServices.Guid("3918E32A-FD7F-461C-B2E0-F5605207C30B")]
-    [System.Runtime.InteropServices.TypeIdentifier("91493440-5a91-11cf-8700-00aa0060263b", "Microsoft.Office.Interop.PowerPoint.XlBorderWeight")]
     public enum XlBorderWeight
     {
 

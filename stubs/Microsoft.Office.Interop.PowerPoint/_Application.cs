@@ -1,3 +1,4 @@
+// PowerPoint stand-in (Microsoft.Office.Interop.PowerPoint): the project's own interop fragment, moved here from 010 so it is built once.
 namespace Microsoft.Office.Interop.PowerPoint
 {
     /// <summary>
@@ -6,7 +7,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     [System.Reflection.DefaultMember("Name")]
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.Guid("91493442-5A91-11CF-8700-00AA0060263B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface _Application
     {
         /// <summary>

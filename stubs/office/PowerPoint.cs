@@ -1,58 +1,4 @@
-using System;
-using System.Runtime.InteropServices;
-
-namespace Microsoft.Office.Interop.Excel
-{
-    /// <summary>
-    /// Embedded interop type. The Guid and DispIds must match the Excel type library, because calls
-    /// are dispatched by DispId through IDispatch.
-    /// </summary>
-    [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.GuidAttribute("00020855-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
-    [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
-    public interface Borders : System.Collections.IEnumerable
-    {
-        /// <summary>
-        /// The default member (DispId 0) is exposed as the C# indexer that selects one border by
-        /// XlBordersIndex.
-        /// </summary>
-        [System.Runtime.CompilerServices.IndexerNameAttribute("_Default")]
-        [System.Runtime.InteropServices.DispIdAttribute(0)]
-        Border this[[System.Runtime.InteropServices.InAttribute()] XlBordersIndex Index]
-        {
-            [System.Runtime.InteropServices.DispIdAttribute(0)]
-            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = System.Runtime.CompilerServices.MethodCodeType.Runtime)]
-            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-            get;
-        }
-    }
-
-    [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.GuidAttribute("00020854-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
-    [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
-    public interface Border
-    {
-        /// <summary>
-        /// The weight is marshalled as a VARIANT, which is why the property is typed object.
-        /// </summary>
-        [System.Runtime.InteropServices.DispIdAttribute(120)]
-        object Weight
-        {
-            [System.Runtime.InteropServices.DispIdAttribute(120)]
-            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = System.Runtime.CompilerServices.MethodCodeType.Runtime)]
-            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)]
-            get;
-            [System.Runtime.InteropServices.DispIdAttribute(120)]
-            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = System.Runtime.CompilerServices.MethodCodeType.Runtime)]
-            [param: System.Runtime.InteropServices.InAttribute()]
-            [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)]
-            set;
-        }
-    }
-}
-
+// Office stand-in (office.dll, Microsoft.Office.Core): the project's own interop fragments, moved here from 010 so they are built once.
 namespace Microsoft.Office.Core
 {
     /// <summary>
@@ -61,7 +7,6 @@ namespace Microsoft.Office.Core
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("000C0397-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Reflection.DefaultMemberAttribute("Text")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsDual)]
     public interface TextRange2 : _IMsoDispObj, System.Collections.IEnumerable
@@ -105,7 +50,6 @@ namespace Microsoft.Office.Core
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("000C0399-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsDual)]
     public interface ParagraphFormat2 : _IMsoDispObj
     {
@@ -124,7 +68,6 @@ namespace Microsoft.Office.Core
 
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("000C039A-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsDual)]
     public interface Font2 : _IMsoDispObj
     {
@@ -167,9 +110,8 @@ namespace Microsoft.Office.Core
 
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("000C0314-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsDual)]
-    public interface FillFormat : _IMsoDispObj
+    public partial interface FillFormat : _IMsoDispObj
     {
         [System.Runtime.InteropServices.DispIdAttribute(101)]
         ColorFormat ForeColor
@@ -191,7 +133,6 @@ namespace Microsoft.Office.Core
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("000C0312-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Reflection.DefaultMemberAttribute("RGB")]
     public interface ColorFormat : _IMsoDispObj
     {
@@ -225,10 +166,8 @@ namespace Microsoft.Office.Core
     }
 
     /// <summary>
-    /// Embedded enum. The scope Guid and the name identify it as the type-library MsoTriState, so
-    /// it stays type-equivalent to other embedded copies.
+    /// The Office tri-state value.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoTriState")]
     public enum MsoTriState
     {
         /// <summary>
@@ -242,7 +181,6 @@ namespace Microsoft.Office.Core
         msoTriStateMixed = -2,
     }
 
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoZOrderCmd")]
     public enum MsoZOrderCmd
     {
         msoBringToFront = 0,
@@ -253,7 +191,6 @@ namespace Microsoft.Office.Core
         msoSendBehindText = 5,
     }
 
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoScaleFrom")]
     public enum MsoScaleFrom
     {
         msoScaleFromTopLeft = 0,

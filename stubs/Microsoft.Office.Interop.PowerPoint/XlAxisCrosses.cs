@@ -1,10 +1,10 @@
+// PowerPoint stand-in (Microsoft.Office.Interop.PowerPoint): the project's own interop fragment, moved here from 010 so it is built once.
 namespace Microsoft.Office.Interop.PowerPoint
 {
     /// <summary>
 /// Specifies the location where one axis crosses another.
 /// </summary>
     [System.Runtime.InteropServices.Guid("B95C5967-64BB-4D6F-9EE8-9916B8637A41")]
-    [System.Runtime.InteropServices.TypeIdentifier("91493440-5a91-11cf-8700-00aa0060263b", "Microsoft.Office.Interop.PowerPoint.XlAxisCrosses")]
     public enum XlAxisCrosses
     {
 

@@ -1,10 +1,10 @@
+// PowerPoint stand-in (Microsoft.Office.Interop.PowerPoint): the project's own interop fragment, moved here from 010 so it is built once.
 namespace Microsoft.Office.Interop.PowerPoint
 {
     /// <summary>
 /// Used to distinguish which axis group corresponds to a series group in a chart.
 /// </summary>
     [System.Runtime.InteropServices.Guid("9F3A2942-5BA4-4578-B6E3-4819C4CAD7B0")]
-    [System.Runtime.InteropServices.TypeIdentifier("91493440-5a91-11cf-8700-00aa0060263b", "Microsoft.Office.Interop.PowerPoint.XlAxisGroup")]
     public enum XlAxisGroup
     {
         /// <summary>
