@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using WelleLia.CoreApiClient;
-using WelleLia.CoreApiClient2;
 using CozalnoZaModels = WelleLia.CoreApiClient.Models;
-using CozalnoZa2Models = WelleLia.CoreApiClient2.Models;
+using CozalnoZa2Models = WelleLia.CoreApiClient.Models;
 using Jallalin.ZalnoZa.Properties;
+using Jallalin.ZalnoZa.Auth.Business;
 using WelleLia.CoreApiClientExtensions.ModelExtensions;
 using AutoMapper;
 
@@ -35,7 +35,7 @@ namespace Jallalin.ZalnoZa
         /// </summary>
         private CoreApiServiceConsumer()
         {
-
+            Mapper.Initialize(cfg => cfg.CreateMap<CozalnoZaModels.ClientPortalFeedViewModel, ClientPortalFeedViewModelExtended>());
         }
 
         public static CoreApiServiceConsumer Instance => LazyInstance.Value;
@@ -47,10 +47,10 @@ namespace Jallalin.ZalnoZa
         public async Task<IEnumerable<ClientPortalFeedViewModelExtended>> GetClientPortalFeedDocuments(int numberOfDocuments, bool ignoreDocumentsThatDoNotProduceNotification = true)
         {
             return (await UserClient.ClientPortalFeed.GetAsync(
-                apiVersion: "1",
-                numbOfRecords: numberOfDocuments,
-                only_valid_for_notifications: ignoreDocumentsThatDoNotProduceNotification,
-                order_by: new []{ "desc:date"})
+                version: "1",
+                count: numberOfDocuments,
+                producesNotification: ignoreDocumentsThatDoNotProduceNotification ? true : (bool?)null,
+                sortParams: new []{ "desc:date"})
             )?.Select(AutoMapper.Mapper.Map<CozalnoZaModels.ClientPortalFeedViewModel, ClientPortalFeedViewModelExtended>);
         }
 
@@ -73,10 +73,10 @@ namespace Jallalin.ZalnoZa
             new WelleLiaCoreAPI(new Uri(Settings.Default.CoreApiURL), new CoreApiClientCredentials(AuthServer.Instance.GetAuthToken()));
 
         /// <summary>
-        /// Same as UserClient but for the version 2 client, which the products call needs.
+        /// Same as UserClient; the products call asks for version 2 of the API.
         /// </summary>
-        private WelleLia.CoreApiClient2.WelleLiaCoreAPI UserClientV2 =>
-            new WelleLia.CoreApiClient2.WelleLiaCoreAPI(new Uri(Settings.Default.CoreApiURL), new CoreApiClientCredentials(AuthServer.Instance.GetAuthToken()));
+        private WelleLiaCoreAPI UserClientV2 =>
+            new WelleLiaCoreAPI(new Uri(Settings.Default.CoreApiURL), new CoreApiClientCredentials(AuthServer.Instance.GetAuthToken()));
 
         public CozalnoZaModels.ProductViewModel GetProduct(int productId)
         {

@@ -1,5 +1,5 @@
 using System.IO;
-using WelleLia.CubeBrowser.Security;
+using Jallalin.MeldeRo.Package;
 using WelleLia.FileControl;
 using SevenZip.Compression.LZMA;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Jallalin.MeldeRo.Package;
 
 namespace WelleLia.CubeBrowser.Package
 {

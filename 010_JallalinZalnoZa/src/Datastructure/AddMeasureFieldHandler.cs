@@ -1,5 +1,3 @@
-using Jallalin.ZalnoZa.Datastructure.Calculation.Fields;
-
 namespace Jallalin.ZalnoZa.Datastructure
 {
     /// <summary>

@@ -7,6 +7,7 @@ namespace Jallalin.ZalnoZa.Datastructure
     {
         ClearAll,
         Filters,
-        Items
+        Items,
+        All
     }
 }

@@ -590,11 +590,7 @@ namespace Jallalin.ZalnoZa.Datastructure {
         Calculation
     }
 
-    public enum FieldListChangedDetail {
-        None,
-        Inserted,
-        Removed
-    }
+    // FieldListChangedDetail stands in FieldListChangedDetail.cs (with Moved).
 
     public class FieldListChangedArgs{
         public FieldListChangedType Type { get; set; }

@@ -70,7 +70,7 @@ namespace Jallalin.ZalnoZa.Datastructure {
         #endregion
 
         #region Event handling
-        private void Connection_OnReceive(CubePackage package) {
+        private void Connection_OnReceive(WelleLia.CubeBrowser.Package.CubePackage package) {
             if (package is StructureFragmentPackage) {
                 var frag = (StructureFragmentPackage)package;
                 UpdateFragment(frag);

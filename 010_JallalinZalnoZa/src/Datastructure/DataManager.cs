@@ -2,6 +2,7 @@ using Jallalin.ZalnoZa.Datastructure.Data;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using WelleLia.CubeBrowser.Data;
 using WelleLia.CubeBrowser.Package;
+using CancelPackage = Jallalin.MeldeRo.Package.CancelPackage;
 using System;
 using System.Windows.Forms;
 
@@ -641,7 +642,7 @@ namespace Jallalin.ZalnoZa.Datastructure
             if (package is VersionUpdatePackage)
             {
                 VersionUpdatePackage vp = (VersionUpdatePackage)package;
-                StructureVersionValidation v = vp.StructureVersionValidation;
+                VersionValidation v = vp.StructureVersionValidation;
             }
         }
 

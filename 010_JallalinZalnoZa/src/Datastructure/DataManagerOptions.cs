@@ -1,4 +1,3 @@
-using Jallalin.ZalnoZa.Gui.Framework;
 using Jallalin.ZalnoZa.DataView;
 
 namespace Jallalin.ZalnoZa.Datastructure

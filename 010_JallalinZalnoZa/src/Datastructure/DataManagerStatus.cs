@@ -7,6 +7,9 @@ namespace Jallalin.ZalnoZa.Datastructure
     {
         Idle,
         Loading,
-        ServerFailed
+        ServerFailed,
+        // Other names callers use for the finished state: a request that completes sets Idle.
+        Ok = Idle,
+        Done = Idle
     };
 }

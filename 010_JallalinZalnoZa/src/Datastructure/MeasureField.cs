@@ -231,7 +231,7 @@ namespace Jallalin.ZalnoZa.Datastructure
                 default:
                     break;
             }
-            if (Calculations.NormalChartType != MeasureFieldNormalizeType.None)
+            if (Calculations.NormalChartType != MeasureFieldNormalizeType.Off)
             {
                 makeNormal(table);
             }

@@ -495,12 +495,12 @@ namespace Jallalin.ZalnoZa.Datastructure
             int cube = Jallalin.ZalnoZa.Datastructure.License.UserLicense.Instance.ActiveCube.Id;
             try
             {
-                String path = Path.Combine(FilePath.UserData, Path.Combine("SystemFiles", Jallalin.ZalnoZa.Datastructure.License.UserLicense.Instance.Username, "Cache"));
+                String path = Path.Combine(FilePath.UserData, "Cache");
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
-                // Cache file per cube and field id: level_<cube>_<id>.bin inside the user's Cache
-                // folder.
-                byte[] data = FileExtensions.ReadAllBytes(Path.Combine(FilePath.UserData, Path.Combine("SystemFiles", Path.Combine(Jallalin.ZalnoZa.Datastructure.License.UserLicense.Instance.Username, "Cache", "level_" + cube.ToString() + "_" + Id.ToString() + ".bin"))));
+                // Cache file per cube and field id: level_<cube>_<id>.bin in UserData\Cache, where
+                // StructureFragmentPackage writes it.
+                byte[] data = FileExtensions.ReadAllBytes(Path.Combine(path, "level_" + cube.ToString() + "_" + Id.ToString() + ".bin"));
                 byte[] sha = SHA256.Create().ComputeHash(data);
                 // Any mismatch against the stored Hash falls back to the server. A null Hash or a
                 // missing file throws, and the catch below does the same.

@@ -593,7 +593,7 @@ namespace Jallalin.ZalnoZa.Datastructure
 			}
 			for(int i = 0; i < inputDim.IndexCount; i++)
 			{
-				DataAxis<SplitItem, MemberItem> l = inputDim.GetLeaf(i);
+				DataAxisItem<MemberItem> l = inputDim.GetLeaf(i);
 
 				TableViewMember leafFmember = dim.GetLeafMember(i);
 

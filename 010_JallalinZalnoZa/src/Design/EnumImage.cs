@@ -9,6 +9,8 @@ namespace Jallalin.ZalnoZa.Design
         MouseOver,
         Selected,
         Standard,
-        Disabled
+        Disabled,
+        // A part that is not drawn at all (scroll bar arrows and thumb ends).
+        Hidden
     }
 }

@@ -16,13 +16,13 @@ namespace Jallalin.ZalnoZa.Design
         /// </summary>
         private int length = 17;
 
-        internal abstract ImageLibraries.StateImages BackgroundImage { get; }
-        internal abstract ImageLibraries.StateImages ArrowNegative { get; }
-        internal abstract ImageLibraries.StateImages ArrowPositive { get; }
-        internal abstract ImageLibraries.StateImages ThumbStart { get; }
-        internal abstract ImageLibraries.StateImages ThumbIcon { get; }
-        internal abstract ImageLibraries.StateImages ThumbMiddle { get; }
-        internal abstract ImageLibraries.StateImages ThumbEnd { get; }
+        internal abstract StateImages BackgroundImage { get; }
+        internal abstract StateImages ArrowNegative { get; }
+        internal abstract StateImages ArrowPositive { get; }
+        internal abstract StateImages ThumbStart { get; }
+        internal abstract StateImages ThumbIcon { get; }
+        internal abstract StateImages ThumbMiddle { get; }
+        internal abstract StateImages ThumbEnd { get; }
 
         internal Color BackgroundColor
         {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Jallalin.MeldeRo.Package;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Properties;
-using Jallalin.ZalnoZa.Support;
 using WelleLia.CubeBrowser.Package;
 using System.ComponentModel;
 using Jallalin.ZalnoZa.Design.ImageLibraries;

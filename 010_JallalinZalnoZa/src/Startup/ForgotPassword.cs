@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Telerik.WinControls.UI;
 using Jallalin.ZalnoZa.Properties;
-using Jallalin.ZalnoZa.Support;
 using Jallalin.MeldeRo.Package;
 using WelleLia.CubeBrowser.Package;
+using CubePackage = WelleLia.CubeBrowser.Package.CubePackage;
 using System.ComponentModel;
 using Jallalin.ZalnoZa.Design.ImageLibraries;
 using System.Drawing;

@@ -1,6 +1,6 @@
 using Jallalin.ZalnoZa.DataView;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
-using Jallalin.ZalnoZa.DataView.MapEssentials;
+using WelleLia.CubeBrowser.Data.Configuration;
 using System.Collections.Generic;
 
 namespace Jallalin.ZalnoZa.Controls.TabElements
@@ -209,7 +209,7 @@ namespace Jallalin.ZalnoZa.Controls.TabElements
         /// <summary>
         /// Always appends at the end, then hands the given settings to listeners.
         /// </summary>
-        internal void InsertSession(Session session, ChartConfiguration chartConfiguration, MapConfiguration mapConfiguration, GeneralOptions generalOptions)
+        internal void InsertSession(Session session, ChartConfiguration chartConfiguration, MapConfiguration mapConfiguration, GeneralOptions generalOptions = null)
         {
             int index = sessions.Count;
 

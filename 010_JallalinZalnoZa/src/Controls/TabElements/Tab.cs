@@ -1,6 +1,7 @@
 using Jallalin.ZalnoZa.DataView;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
-using Jallalin.ZalnoZa.DataView.MapEssentials;
+using Jallalin.ZalnoZa.Controls.TabElements;
+using WelleLia.CubeBrowser.Data.Configuration;
 using Jallalin.ZalnoZa.Datastructure;
 using System;
 using System.Collections.Generic;
@@ -8,7 +9,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
-namespace Jallalin.ZalnoZa.Controls.TabElements
+namespace Jallalin.ZalnoZa.Gui.TabElements
 {
     internal class Tab : TabBase
     {
@@ -173,7 +174,7 @@ namespace Jallalin.ZalnoZa.Controls.TabElements
         {
         }
 
-        internal Tab(Session session, ChartConfiguration chartConfiguration, MapConfiguration mapConfiguration, GeneralOptions generalOptions)
+        internal Tab(Session session, ChartConfiguration chartConfiguration, MapConfiguration mapConfiguration, GeneralOptions generalOptions = null)
             : base(session, chartConfiguration, mapConfiguration, generalOptions)
         {
             base.tabLeft = design.Images.TabLeft.Clone();
@@ -341,7 +342,7 @@ namespace Jallalin.ZalnoZa.Controls.TabElements
         {
             // The new sub-tab's manager copies only measures and filter values, not filters, rows
             // or columns. Its index is its position in slaveTabs, taken before it is added.
-            TabSlave tabSlave = new TabSlave(new Session(Session.DataManager.CloneSlave(cloneFilters: false, cloneRows: false, cloneColumns: false, cloneMeasures: true, cloneFilterValues: true)), chartConfiguration.Clone(), mapConfiguration.Clone(), (GeneralOptions)generalOptions.Clone(), this, slaveTabs.Count);
+            TabSlave tabSlave = new TabSlave(new Session(Session.DataManager.CloneSlave(filters: false, rows: false, cols: false, datas: true, cloneFalse: true)), chartConfiguration.Clone(), mapConfiguration.Clone(), (GeneralOptions)generalOptions.Clone(), this, slaveTabs.Count);
             AddSlaveTab(tabSlave);
             return tabSlave;
         }

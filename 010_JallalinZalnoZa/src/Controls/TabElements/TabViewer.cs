@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.DataView;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
-using Jallalin.ZalnoZa.DataView.MapEssentials;
+using WelleLia.CubeBrowser.Data.Configuration;
 
 namespace Jallalin.ZalnoZa.Controls.TabElements
 {
@@ -18,15 +18,6 @@ namespace Jallalin.ZalnoZa.Controls.TabElements
 
 	internal delegate void SessionRemovedHandler(Session session);
 
-	/// <summary>
-	/// Receives the tab that became active.
-	/// </summary>
-	internal delegate void ActiveTabChangedHandler(TabBase tab);
-
-	internal delegate void CloseButtonClickedHandler();
-
-	/// <summary>
-	/// Reports which of table, chart or map is now shown.
-	/// </summary>
-	internal delegate void ViewTypeChangedHandler(ViewType view);
+	// ActiveTabChangedHandler, CloseButtonClickedHandler and ViewTypeChangedHandler stand with the
+	// tabs in Gui/TabElements/TabsContainer.cs.
 }

@@ -3,11 +3,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.DataView;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
-using Jallalin.ZalnoZa.DataView.MapEssentials;
+using Jallalin.ZalnoZa.Controls.TabElements;
+using WelleLia.CubeBrowser.Data.Configuration;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Design.DesignLibraries;
 
-namespace Jallalin.ZalnoZa.Controls.TabElements
+namespace Jallalin.ZalnoZa.Gui.TabElements
 {
     /// <summary>Base for the tabs. A class so that methods and common stuffs can be reached directly from sublcasses</summary>
     internal abstract class TabBase
@@ -206,6 +207,12 @@ namespace Jallalin.ZalnoZa.Controls.TabElements
         /// </summary>
         internal TabSlave(Session session, Tab parent, int index)
             : this(session, null, null, null, parent, index)
+        {
+        }
+
+        /// <summary>A slave read from a file gets default options; FileHandler passes no parent yet.</summary>
+        internal TabSlave(Session session, ChartConfiguration chartConfiguration, MapConfiguration mapConfiguration, Tab parent, int index)
+            : this(session, chartConfiguration, mapConfiguration, null, parent, index)
         {
         }
 

@@ -1,6 +1,6 @@
 using System;
 using Jallalin.ZalnoZa.DataView.ChartEssentials;
-using Jallalin.ZalnoZa.Datastructure.CubeStructure;
+using static Jallalin.ZalnoZa.Datastructure.CubeStructure;
 using Jallalin.ZalnoZa.Datastructure;
 
 namespace Jallalin.ZalnoZa.DataView.ChartEssentials

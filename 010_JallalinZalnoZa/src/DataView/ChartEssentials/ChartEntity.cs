@@ -3,7 +3,7 @@ using Jallalin.ZalnoZa.DataView.Drawing;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
 using WelleLia.CubeBrowser.Datastructure;
 using Jallalin.ZalnoZa.Datastructure;
-using Jallalin.ZalnoZa.Datastructure.CubeStructure;
+using static Jallalin.ZalnoZa.Datastructure.CubeStructure;
 
 namespace Jallalin.ZalnoZa.DataView.ChartEssentials
 {

@@ -1032,7 +1032,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartEssentials
                     // Zero mode applies only to plain values. A calculated measure (percent,
                     // running total and so on) keeps its blank as NaN, because a zero there would
                     // distort the result.
-                    if (mfc.CalculationType == CalculationType.None)
+                    if (mfc.CalculationType == MeasureFieldCalculationType.Default)
                         return 0;
                     break;
             }

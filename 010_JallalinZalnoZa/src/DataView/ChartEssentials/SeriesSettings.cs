@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 using Jallalin.ZalnoZa.DataView.Drawing;
 using System.Drawing;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
-using Jallalin.ZalnoZa.Datastructure.CubeStructure;
+using static Jallalin.ZalnoZa.Datastructure.CubeStructure;
 using Jallalin.ZalnoZa.Datastructure;
 
 namespace Jallalin.ZalnoZa.DataView.ChartEssentials

@@ -42,6 +42,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
         LogBase, 
         LogarithmicAxisZoom,
         IsLogarithmicChart,
-        AllValuesCalcLogarithmic
+        AllValuesCalcLogarithmic,
+        Init,
+        ChangeFieldOrChartType
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WelleLia.CubeBrowser.Data;
-using WelleLia.CubeBrowser.Const;
 
 namespace Jallalin.ZalnoZa.Datastructure.Data
 {

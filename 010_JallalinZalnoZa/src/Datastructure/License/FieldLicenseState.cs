@@ -8,6 +8,8 @@ namespace Jallalin.ZalnoZa.Datastructure.License
     {
         Show = 0x2,
         Exclude = 0x1,
-        Hide = 0x3
+        Hide = 0x3,
+        // Shown, and opened in the field list (the "Custom Members" folder of an unlicensed cube).
+        ShowAndExpand = 0x4
     }
 }

@@ -7,7 +7,7 @@ using System.Security.Claims;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using WelleLia.CoreApiClient2.Models;
+using WelleLia.CoreApiClient.Models;
 using WelleLia.CubeBrowser.Package;
 
 namespace Jallalin.ZalnoZa.Datastructure.License

@@ -616,7 +616,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				// that just changed, so the earlier result can no longer be marked valid.
 				foreach (var dataField in applyManager.Filters)
 				{
-					if (((SplitItem)dataField).Sorting.ValueFilterType != FilterValueOnAxisType.None)
+					if (((SplitItem)dataField).Sorting.ValueFilterType != ValueFilterType.None)
 					{
 						hasResult = false;
 						validatedFilter = true;
@@ -625,7 +625,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				}
 				foreach (var dataField in applyManager.Rows)
 				{
-					if (((SplitItem)dataField).Sorting.ValueFilterType != FilterValueOnAxisType.None)
+					if (((SplitItem)dataField).Sorting.ValueFilterType != ValueFilterType.None)
 					{
 						hasResult = false;
 						validatedFilter = true;
@@ -634,7 +634,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				}
 				foreach (var dataField in applyManager.Cols)
 				{
-					if (((SplitItem)dataField).Sorting.ValueFilterType != FilterValueOnAxisType.None)
+					if (((SplitItem)dataField).Sorting.ValueFilterType != ValueFilterType.None)
 					{
 						hasResult = false;
 						validatedFilter = true;

@@ -1,15 +1,7 @@
 namespace Jallalin.ZalnoZa.Gui.FilterPanel
 {
-    internal delegate void KeyIsPressedHandler(System.Windows.Forms.KeyPressEventArgs e);
-
-    internal delegate void KeyIsDownHandler(System.Windows.Forms.KeyEventArgs e);
-
-    internal delegate void FocusQuickFindHandler();
-
-    /// <summary>
-    /// The tab that was clicked is passed, so one handler can serve every tab.
-    /// </summary>
-    internal delegate void TabClickedHandler(global::Jallalin.ZalnoZa.Gui.FilterPanel.FilterFieldTab source);
+    // KeyIsPressedHandler, KeyIsDownHandler, FocusQuickFindHandler (FilterFieldMemberPanel.cs) and
+    // TabClickedHandler (FilterFieldTab.cs) stand beside their users.
 
     internal enum SelectionMode
     {

@@ -16,7 +16,6 @@ using Telerik.WinControls.UI;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using System.Threading;
 using WelleLia.CubeBrowser.Datastructure;
-using Telerik.WinControls.UI.Docking;
 using WelleLia.CoreApiClient.Models.App;
 
 namespace Jallalin.ZalnoZa.Gui.PowerPointEmbeddedMap

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Jallalin.ZalnoZa.Gui.Controls;
 
 namespace Jallalin.ZalnoZa.Gui.Preferences
 {

@@ -222,23 +222,23 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
             dropDownForm.AddElement(new DropDownHeader(source.Text));
 
             var measureLine = new DropDownSingleLineButton("Line measurement", false)
-            { Tag = EGeometryType.MEASURE_LINE };
+            { Tag = EGeometryType.Line };
             var addTriangleFeature = new DropDownSingleLineButton("Triangle selection", false)
-            { Tag = EGeometryType.TRIANGLE_SELECTION };
+            { Tag = EGeometryType.Triangle };
             var addRectangleFeature = new DropDownSingleLineButton("Rectangle selection", false)
-            { Tag = EGeometryType.RECTANGLE_SELECTION };
+            { Tag = EGeometryType.Rectangle };
             var addCircleFeature = new DropDownSingleLineButton("Circle selection", false)
-            { Tag = EGeometryType.CIRCLE_SELECTION };
+            { Tag = EGeometryType.Circle };
             var addEllipseFeature = new DropDownSingleLineButton("Ellipse selection", false)
-            { Tag = EGeometryType.ELLIPSE_SELECTION };
+            { Tag = EGeometryType.Ellipse };
             var addPolygonFeature = new DropDownSingleLineButton("Polygon selection", false)
-            { Tag = EGeometryType.POLY_SELECTION };
+            { Tag = EGeometryType.Polygon };
             var addFreehand = new DropDownSingleLineButton("Freehand measurement", false)
-            { Tag = EGeometryType.FREEHAND_LINE };
+            { Tag = EGeometryType.FreehandLine };
             var addLassoFeature = new DropDownSingleLineButton("Lasso selection", false)
-            { Tag = EGeometryType.FREEHAND_SELECTION };
+            { Tag = EGeometryType.FreehandPolygon };
             var bufferInput = new DropDownSingleLineButton("Buffer selection", false)
-            { Tag = EGeometryType.BUFFER };
+            { Tag = EGeometryType.Buffer };
 
             _mapSelectionGroup.Add(measureLine);
             _mapSelectionGroup.Add(addTriangleFeature);
@@ -275,28 +275,28 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
             {
                 switch (TabPanel.MainInstance.MapView.SelectedMapTool.Value)
                 {
-                    case EGeometryType.MEASURE_LINE:
+                    case EGeometryType.Line:
                         measureLine.Selected = true;
                         break;
-                    case EGeometryType.TRIANGLE_SELECTION:
+                    case EGeometryType.Triangle:
                         addTriangleFeature.Selected = true;
                         break;
-                    case EGeometryType.RECTANGLE_SELECTION:
+                    case EGeometryType.Rectangle:
                         addRectangleFeature.Selected = true;
                         break;
-                    case EGeometryType.CIRCLE_SELECTION:
+                    case EGeometryType.Circle:
                         addCircleFeature.Selected = true;
                         break;
-                    case EGeometryType.ELLIPSE_SELECTION:
+                    case EGeometryType.Ellipse:
                         addEllipseFeature.Selected = true;
                         break;
-                    case EGeometryType.POLY_SELECTION:
+                    case EGeometryType.Polygon:
                         addPolygonFeature.Selected = true;
                         break;
-                    case EGeometryType.FREEHAND_LINE:
+                    case EGeometryType.FreehandLine:
                         addFreehand.Selected = true;
                         break;
-                    case EGeometryType.FREEHAND_SELECTION:
+                    case EGeometryType.FreehandPolygon:
                         addLassoFeature.Selected = true;
                         break;
                 }
@@ -327,7 +327,7 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
         private void toolSelected_ButtonClicked(DropDownButton source)
         {
             // Buffer opens its own dialog instead of sending a selection-tool message.
-            if ((EGeometryType)source.Tag == EGeometryType.BUFFER)
+            if ((EGeometryType)source.Tag == EGeometryType.Buffer)
             {
                 Messenger.Default.Send(new BufferSelectionDialogOpenMessage(false, null));
             }

@@ -14,7 +14,7 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
             get => (State & possibleStates.Selected) == possibleStates.Selected;
             // Setting the value replaces the whole state rather than adding a flag, so any other
             // state flags are cleared.
-            set => State = value ? possibleStates.Selected : possibleStates.Normal;
+            set => State = value ? possibleStates.Selected : possibleStates.Standard;
         }
 
         internal RibbonToggleButton(string text) : base(text)
@@ -42,7 +42,7 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
                     // Selected value.
                     State =
                         Selected
-                            ? possibleStates.Normal
+                            ? possibleStates.Standard
                             : possibleStates.Selected;
                     fireRibbonButtonClicked(this);
                     return true;

@@ -1,5 +1,6 @@
 namespace Jallalin.ZalnoZa.Gui.ShaleWellModel
 {
+    using Jallalin.ZalnoZa.Auth.Business;
     using WelleLia.CoreApiClient;
     using WelleLia.CoreApiClient.Models;
     using System;

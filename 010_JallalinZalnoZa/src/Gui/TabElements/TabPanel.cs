@@ -1,5 +1,3 @@
-using AutoMapper;
-using CubeBrowser.Controls.DataSelector;
 using Newtonsoft.Json;
 using WelleLia.ArcGISMap.Controllers;
 using WelleLia.ArcGISMap.Controllers.Interfaces;
@@ -26,12 +24,6 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using CubeBrowser.Common.Search.Dto;
-using CubeBrowser.Common.Search.ViewModels;
-using CubeBrowser.Controls.ProspectPortal;
-using RestClient.ClientApi;
-using RestClient.ClientApi.Entity;
-using RestClient.ClientApi.Client.Model;
 using Jallalin.ZalnoZa.Auth.Business;
 using Jallalin.ZalnoZa.Controls;
 using Jallalin.ZalnoZa.DataLogic.SessionHandling;
@@ -61,7 +53,6 @@ using WelleLia.CubeBrowser.Session;
 using WelleLia.CubeBrowser.Session.Dto;
 using WelleLia.CubeBrowser.Utility.Common;
 using WelleLia.CubeBrowser.ViewModel;
-using WelleLia.ReBrowser.Business.Services.ArcGis;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Jallalin.ZalnoZa.Gui.TabElements
@@ -214,35 +205,11 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
             setViewAreaBounds(TableView);
             Controls.Add(TableView);
 
-            // The map is only built for licensed users. If any step fails, MapView is reset to
-            // null. Every map access below checks for null, and View refuses to switch to Map.
+            // The map is only built for licensed users, in a method of its own: where WPF cannot
+            // load (Mono) the call fails as a whole and the program goes on without the map.
             if (UserLicense.Instance.Map)
             {
-                try
-                {
-                    _mapManager = new ArcGisMapManager();
-                    MapView = new ArcGisMapView(_mapManager);
-                    MapView.Active = false;
-                    // The portal connection runs in the background so that construction does not
-                    // wait on the network. Any failure there is not caught by the surrounding try.
-                    Task.Factory.StartNew(MapView.ConnectToArcGisPortalAsync);
-                    MapView.DataViewStateChanged += chartView_DataViewStateChanged;
-                    setViewAreaBounds(MapView);
-                    Controls.Add(MapView);
-                    
-                    CustomLayersConfiguration = CustomLayersConfiguration ?? new CustomLayersConfiguration();
-                    
-                    // A configuration returned by the provider replaces the default. A null
-                    // provider or a null result keeps the empty default.
-                    var loadedConfiguration = customLayersProvider?.LoadCustomLayersConfiguration();
-                    if (loadedConfiguration != null)
-                        CustomLayersConfiguration = loadedConfiguration;
-                }
-                catch (Exception e1)
-                {
-                    ErrorCatcher.FeedBackException(e1, "Map not initialized.");
-                    MapView = null;
-                }
+                CreateMapView(customLayersProvider);
             }
 
             // If a last-session file will be restored, the first tab is created as a duplicate
@@ -254,6 +221,39 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
             AddTab(!sessionLoadResult);
             addTextBox();
             MeasureTabs();
+        }
+
+        /// <summary>
+        /// Builds the map view. If any step fails, MapView is reset to null. Every map access
+        /// checks for null, and View refuses to switch to Map.
+        /// </summary>
+        private void CreateMapView(ICustomLayersPovider customLayersProvider)
+        {
+            try
+            {
+                _mapManager = new ArcGisMapManager();
+                MapView = new ArcGisMapView(_mapManager);
+                MapView.Active = false;
+                // The portal connection runs in the background so that construction does not
+                // wait on the network. Any failure there is not caught by the surrounding try.
+                Task.Factory.StartNew(MapView.ConnectToArcGisPortalAsync);
+                MapView.DataViewStateChanged += chartView_DataViewStateChanged;
+                setViewAreaBounds(MapView);
+                Controls.Add(MapView);
+                
+                CustomLayersConfiguration = CustomLayersConfiguration ?? new CustomLayersConfiguration();
+                
+                // A configuration returned by the provider replaces the default. A null
+                // provider or a null result keeps the empty default.
+                var loadedConfiguration = customLayersProvider?.LoadCustomLayersConfiguration();
+                if (loadedConfiguration != null)
+                    CustomLayersConfiguration = loadedConfiguration;
+            }
+            catch (Exception e1)
+            {
+                ErrorCatcher.FeedBackException(e1, "Map not initialized.");
+                MapView = null;
+            }
         }
 
         private static bool LastSessionExist()

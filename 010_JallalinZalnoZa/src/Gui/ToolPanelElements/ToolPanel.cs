@@ -12,6 +12,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Datastructure.License;
+using Jallalin.ZalnoZa.Auth.Business;
 using WelleLia.CoreApiClient;
 using WelleLia.CoreApiClient.Models;
 using Jallalin.ZalnoZa.Properties;

@@ -1,22 +1,12 @@
-using Jallalin.ZalnoZa.Gui.AccountPanel;
-using Jallalin.ZalnoZa.Gui.ChartElements;
-using Jallalin.ZalnoZa.Gui.ChartElements.ChartObjects;
 using Jallalin.ZalnoZa.Gui.FilterPanel;
-using Jallalin.ZalnoZa.Gui.Forms;
 using Jallalin.ZalnoZa.Gui.Help;
-using Jallalin.ZalnoZa.Gui.MapElements;
-using Jallalin.ZalnoZa.Gui.Packages;
-using Jallalin.ZalnoZa.Gui.Real_Time;
 using Jallalin.ZalnoZa.Gui.TabElements;
-using Jallalin.ZalnoZa.Gui.TabElements.Plot;
 using Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements;
 using Jallalin.ZalnoZa.Library;
 using Jallalin.ZalnoZa.Package;
 using Jallalin.ZalnoZa.Security;
 using Jallalin.ZalnoZa.Startup;
 using WelleLia.CubeBrowser.Data;
-using WelleLia.CubeBrowserCore;
-using Starksoft.Net.Proxy;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 

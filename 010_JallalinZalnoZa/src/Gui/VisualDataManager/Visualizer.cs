@@ -57,12 +57,12 @@ namespace Jallalin.ZalnoZa.Gui.VisualDataManager
 			if (dataManager != null)
 			{
 				dataManager.TableContent.Changed -= new TableContentChangedHandler(TableContent_Changed);
-				dataManager.StatusChanged -= new StatusChangedHandler(dataManager_StatusChanged);
+				dataManager.StatusChanged -= new Datastructure.StatusChangedHandler(dataManager_StatusChanged);
 			}
 			dataManager = dm;
 
 			dataManager.TableContent.Changed += new TableContentChangedHandler(TableContent_Changed);
-			dataManager.StatusChanged += new StatusChangedHandler(dataManager_StatusChanged);
+			dataManager.StatusChanged += new Datastructure.StatusChangedHandler(dataManager_StatusChanged);
 		}
 
 		void MainInstance_ActiveTabChanged(TabBase tab)

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using WelleLia.CubeBrowser.Annotations;
 using WelleLia.CubeBrowser.Data.Map;
-using WelleLia.CubeBrowser.Data.Map.Drawing;
 
 namespace WelleLia.CubeBrowser.Data.Configuration.CustomLayers
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using GalaSoft.MvvmLight.Messaging;
 using WelleLia.CubeBrowser.Annotations;
-using WelleLia.CubeBrowser.Data.Configuration.MapSplitConfiguration;
 using WelleLia.CubeBrowser.Datastructure;
 
 namespace WelleLia.CubeBrowser.Data.Configuration.Map

@@ -1,4 +1,5 @@
 using Jallalin.ZalnoZa.Controls.TabElements;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.DataView.MapEssentials;
 
 namespace Jallalin.ZalnoZa.Gui.CbScript.PropertyTypes

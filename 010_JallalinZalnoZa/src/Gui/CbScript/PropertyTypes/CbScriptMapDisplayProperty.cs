@@ -1,4 +1,5 @@
 using Jallalin.ZalnoZa.Controls.TabElements;
+using Jallalin.ZalnoZa.Gui.TabElements;
 
 namespace Jallalin.ZalnoZa.Gui.CbScript.PropertyTypes
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Controls.TabElements;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.DataView;
 
 namespace Jallalin.ZalnoZa.Gui.Preferences.UserControls {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Jallalin.ZalnoZa.Attributes;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Design.DesignLibraries;
-using Jallalin.ZalnoZa.Localization;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
   /// <summary>
@@ -135,13 +134,13 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
         List<string> calcIcons=new List<string>();
         // Markers are collected in a fixed order and laid out right to left, so the calculation
         // marker sits rightmost and the sliding-average marker leftmost.
-        if(mf.Calculations.CalculationType!=CalculationType.None) {
+        if(mf.Calculations.CalculationType!=MeasureFieldCalculationType.Default) {
           CaptionAttribute att=CaptionAttribute.Get(mf.Calculations.CalculationType);
           if(att!=null) {
             calcIcons.Add(att.Short);
           }
         }
-        if(mf.Calculations.NormalChartType!=NormalChartType.None) {
+        if(mf.Calculations.NormalChartType!=MeasureFieldNormalizeType.Off) {
           CaptionAttribute att=CaptionAttribute.Get(mf.Calculations.NormalChartType);
           if(att!=null) {
             calcIcons.Add(att.Short);
@@ -180,7 +179,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
         if(field is EpvMeasureField&&!((EpvMeasureField)field).YearPresent) {
           textBrush=new SolidBrush(Color.FromArgb(230,80,50));
         }
-        if(mf.Calculations.UseSlidingAverage || mf.Calculations.NormalChartType!=NormalChartType.None || mf.Calculations.CalculationType != CalculationType.None) {
+        if(mf.Calculations.UseSlidingAverage || mf.Calculations.NormalChartType!=MeasureFieldNormalizeType.Off || mf.Calculations.CalculationType != MeasureFieldCalculationType.Default) {
           textBrush=new SolidBrush(Color.Blue);
         }
         Rectangle namerectangle=new Rectangle(X,Y,width,height-1);

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Design.DesignLibraries;
-using Jallalin.ZalnoZa.Localization;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
   internal enum ChangedDimension { Height, Width }

@@ -7,7 +7,6 @@ using Jallalin.ZalnoZa.Feedback;
 using Jallalin.ZalnoZa.Gui.ScrollBar;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using Session = Jallalin.ZalnoZa.Controls.TabElements.Session;
-using Jallalin.ZalnoZa.Gui.i18n;
 using Jallalin.ZalnoZa.Gui.TabElements;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements

@@ -1,5 +1,4 @@
 using Jallalin.ZalnoZa.Controls.TabElements;
-using Jallalin.ZalnoZa.Gui.i18n;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 {

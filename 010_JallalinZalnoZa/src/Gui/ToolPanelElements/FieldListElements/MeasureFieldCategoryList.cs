@@ -17,7 +17,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 		/// </summary>
 		private System.Drawing.Point _dragStart = new System.Drawing.Point(0, 0);
 
-		private delegate void AddCategoryDelegate(Controls.TabElements.Session session, Controls.TabElements.MeasureFieldCategories fieldCategories);
+		private delegate void AddCategoryDelegate(ZalnoZa.Controls.TabElements.Session session, ZalnoZa.Controls.TabElements.MeasureFieldCategories fieldCategories);
 
 		/// <summary>
 		/// maxHeight defaults to -1, which is passed on unchanged to MaxHeigth.
@@ -331,18 +331,18 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 		/// Rebuilds all category blocks from the session. The categories must be positioned before
 		/// the repaint.
 		/// </summary>
-		protected override void updateCategoryList(Controls.TabElements.Session session)
+		protected override void updateCategoryList(ZalnoZa.Controls.TabElements.Session session)
 		{
 			clearCategories();
 
-			foreach (Controls.TabElements.MeasureFieldCategories category in Controls.TabElements.Session.GetSelectedEnumValues<Controls.TabElements.MeasureFieldCategories>(session.ActiveMeasureFieldCategories))
+			foreach (ZalnoZa.Controls.TabElements.MeasureFieldCategories category in ZalnoZa.Controls.TabElements.Session.GetSelectedEnumValues<ZalnoZa.Controls.TabElements.MeasureFieldCategories>(session.ActiveMeasureFieldCategories))
 				addCategory(session, category);
 
 			setCategoryLocations();
 			Invalidate();
 		}
 
-		private void addCategory(Controls.TabElements.Session session, Controls.TabElements.MeasureFieldCategories fieldCategory)
+		private void addCategory(ZalnoZa.Controls.TabElements.Session session, ZalnoZa.Controls.TabElements.MeasureFieldCategories fieldCategory)
 		{
 			// Each category reports size and redraw changes back to this list.
 			MeasureFieldCategory category = new MeasureFieldCategory(fieldCategory);
@@ -356,7 +356,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 		}
 		#endregion
 
-		protected override void addSessionListeners(Controls.TabElements.Session session)
+		protected override void addSessionListeners(ZalnoZa.Controls.TabElements.Session session)
 		{
 			session.MeasureFieldRemoved += session_MeasureFieldRemoved;
 			session.MeasureFieldInserted += session_MeasureFieldInserted;
@@ -370,7 +370,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 			updateCategoryList(currentSession);
 		}
 
-		protected override void removeSessionListeners(Controls.TabElements.Session session)
+		protected override void removeSessionListeners(ZalnoZa.Controls.TabElements.Session session)
 		{
 			session.MeasureFieldRemoved -= session_MeasureFieldRemoved;
 			session.MeasureFieldInserted -= session_MeasureFieldInserted;
@@ -525,22 +525,22 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 			}
 		}
 
-		private void session_SessionCategories(Controls.TabElements.Session source)
+		private void session_SessionCategories(ZalnoZa.Controls.TabElements.Session source)
 		{
 			updateCategoryList(source);
 		}
 
-		private void session_MeasureFieldRemoved(Controls.TabElements.Session source, Datastructure.MeasureField field, Controls.TabElements.MeasureFieldCategories category)
+		private void session_MeasureFieldRemoved(ZalnoZa.Controls.TabElements.Session source, Datastructure.MeasureField field, ZalnoZa.Controls.TabElements.MeasureFieldCategories category)
 		{
 			updateCategoryList(source);
 		}
 
-		private void session_MeasureFieldMoved(Controls.TabElements.Session source, Datastructure.MeasureField field, Controls.TabElements.MeasureFieldCategories from, Controls.TabElements.MeasureFieldCategories to, int index)
+		private void session_MeasureFieldMoved(ZalnoZa.Controls.TabElements.Session source, Datastructure.MeasureField field, ZalnoZa.Controls.TabElements.MeasureFieldCategories from, ZalnoZa.Controls.TabElements.MeasureFieldCategories to, int index)
 		{
 			updateCategoryList(source);
 		}
 
-		private void session_MeasureFieldInserted(Controls.TabElements.Session source, Datastructure.MeasureField field, Controls.TabElements.MeasureFieldCategories category, int index)
+		private void session_MeasureFieldInserted(ZalnoZa.Controls.TabElements.Session source, Datastructure.MeasureField field, ZalnoZa.Controls.TabElements.MeasureFieldCategories category, int index)
 		{
 			updateCategoryList(source);
 		}

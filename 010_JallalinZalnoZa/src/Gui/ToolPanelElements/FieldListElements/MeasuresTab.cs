@@ -10,11 +10,8 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 
     internal delegate void FilterSelectionHandler();
 
-    /// <summary>
-    /// A delegate with the same name is declared in the FilterPanel namespace, so code that imports
-    /// both namespaces must qualify it.
-    /// </summary>
-    internal delegate void FocusQuickFindHandler();
+    // FocusQuickFindHandler stands in FieldListView.cs (a delegate of that name is also declared
+    // in the FilterPanel namespace, so code that imports both namespaces must qualify it).
 
     /// <summary>
     /// This delegate is public while the others here are internal.

@@ -32,7 +32,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 			clearCategories();
 			// The list is cleared and rebuilt from the session's active categories, and locations
 			// are recomputed before repainting.
-			SplitFieldCategories[] selectedEnumValues = Session.GetSelectedEnumValues<SplitFieldCategories>(session.ActiveSplitFieldCategories);
+			var selectedEnumValues = Session.GetSelectedEnumValues<SplitFieldCategories>(session.ActiveSplitFieldCategories);
 			foreach (SplitFieldCategories fieldCategory in selectedEnumValues)
 			{
 				addCategory(session, fieldCategory);
@@ -270,7 +270,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 			{
 				// Each tab holds its own instance of the field. The instance is found by Id along
 				// with the category it sits in, and that instance is what gets removed.
-				SplitFieldCategories[] selectedEnumValues = Session.GetSelectedEnumValues<SplitFieldCategories>(tab.Session.ActiveSplitFieldCategories);
+				var selectedEnumValues = Session.GetSelectedEnumValues<SplitFieldCategories>(tab.Session.ActiveSplitFieldCategories);
 				foreach (SplitFieldCategories splitFieldCategories in selectedEnumValues)
 				{
 					bool flag = false;
@@ -293,7 +293,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 				tab.Session.RemoveField(splitItem, type);
 				foreach (TabSlave slaveTab in tab.SlaveTabs)
 				{
-					SplitFieldCategories[] selectedEnumValues2 = Session.GetSelectedEnumValues<SplitFieldCategories>(slaveTab.Session.ActiveSplitFieldCategories);
+					var selectedEnumValues2 = Session.GetSelectedEnumValues<SplitFieldCategories>(slaveTab.Session.ActiveSplitFieldCategories);
 					foreach (SplitFieldCategories splitFieldCategories2 in selectedEnumValues2)
 					{
 						bool flag2 = false;

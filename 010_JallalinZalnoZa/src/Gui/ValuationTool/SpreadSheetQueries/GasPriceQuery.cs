@@ -118,7 +118,7 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
                         new SpreadSheetQuery.PackedValueField(_uvtIDs.AECOMidCaseReal)
                         },
                 Columns = {
-                        new SpreadSheetQuery.PackedSplitField(_uvtIDs.NULL)
+                        new PackedSplitField(_uvtIDs.NULL)
                         },
                 Rows = {
                         yearField

@@ -14,6 +14,14 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
         public event PackageProcessedHandler PackageProcessed;
         protected static PackedSplitField yearField;
 
+        /// <summary>
+        /// GasPriceQuery names the value field through this class.
+        /// </summary>
+        public class PackedValueField : WelleLia.CubeBrowser.Package.PackedValueField
+        {
+            public PackedValueField(uint id) : base(id) { }
+        }
+
         protected static DataDimension rowDimension,rowDimensionFull;
         /// <summary>
         /// Row dimensions are built once and shared by all queries, so changing them moves rows in

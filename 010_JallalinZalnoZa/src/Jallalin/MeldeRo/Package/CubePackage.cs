@@ -4,8 +4,8 @@ using WelleLia.CubeBrowser.Datastructure;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Feedback;
 using Jallalin.ZalnoZa.Package;
-using WelleLia.CubeBrowser.Network;
 using MeldeRoCore.Package;
+using WelleLia.CubeBrowser.Package;
 
 namespace Jallalin.MeldeRo.Package
 {
@@ -82,9 +82,17 @@ namespace Jallalin.MeldeRo.Package
             {
                 return new DataPackage(input);
             }
+            else if (input[0] == 0x6A)
+            {
+                return new TableDataPackage(input);
+            }
             else if (input[0] == 0x6B)
             {
                 return new MoreInfoPackage(input);
+            }
+            else if (input[0] == 0x6C)
+            {
+                return new RequestErrorPackage(input);
             }
             else if (input[0] == 0x6F)
             {

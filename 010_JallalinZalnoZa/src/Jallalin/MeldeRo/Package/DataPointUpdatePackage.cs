@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Jallalin.MeldeRo.Package;
-using Jallalin.ZalnoZa.Design.OrderHistory;
 using Jallalin.ZalnoZa.Package;
 
 namespace Jallalin.MeldeRo.Package

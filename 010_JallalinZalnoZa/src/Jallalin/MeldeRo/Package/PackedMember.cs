@@ -1,4 +1,3 @@
-using WelleLia.CubeBrowser.Argument;
 using WelleLia.CubeBrowser.Datastructure;
 using System;
 

@@ -1,8 +1,6 @@
 using Jallalin.MeldeRo.Package;
 using WelleLia.CubeBrowser.Datastructure;
-using Jallalin.ZalnoZa.Design.OrderHistory;
 using Jallalin.ZalnoZa.Package;
-using WelleLia.CubeBrowser.Network;
 using Jallalin.ZalnoZa.Datastructure.License;
 
 namespace Jallalin.MeldeRo.Package

@@ -1,4 +1,3 @@
-using Jallalin.Encrypting;
 using Jallalin.ZalnoZa.Datastructure.License;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 
 namespace Jallalin.MeldeRo.Package
 {
-    class ByteWriter
+    public class ByteWriter
     {
         private List<byte> byteList;
         public List<byte> ByteList

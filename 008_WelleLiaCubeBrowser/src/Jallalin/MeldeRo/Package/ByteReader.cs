@@ -8,7 +8,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Jallalin.MeldeRo.Package
 {
-    class ByteReader
+    public class ByteReader
     {
         private byte[] byteList;
         private int index;

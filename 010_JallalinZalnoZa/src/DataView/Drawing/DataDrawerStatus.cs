@@ -1,0 +1,10 @@
+namespace Jallalin.ZalnoZa.DataView.Drawing
+{
+    /// <summary>Whether a drawer has work in hand.</summary>
+    internal enum DataDrawerStatus
+    {
+        Idle,
+        Waiting,
+        Drawing
+    }
+}

@@ -1,0 +1,192 @@
+// Stand-in for Esri.ArcGISRuntime.Data (ArcGIS Runtime SDK for .NET, not served): features, tables and
+// queries. ShapefileFeatureTable reads a shapefile's own header (.shp), fields and rows (.dbf) and
+// notes whether its projection file (.prj) is there; geometry is not read.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Esri.ArcGISRuntime.Geometry;
+
+namespace Esri.ArcGISRuntime.Data
+{
+    public class Field
+    {
+        public Field(string name, string fieldType, bool isEditable)
+        {
+            Name = name;
+            FieldType = fieldType;
+            IsEditable = isEditable;
+        }
+
+        public string Name { get; }
+        public string FieldType { get; }
+        public bool IsEditable { get; }
+    }
+
+    public class Feature
+    {
+        public Feature(FeatureTable table, IDictionary<string, object> attributes, Geometry.Geometry geometry = null)
+        {
+            FeatureTable = table;
+            Attributes = attributes;
+            Geometry = geometry;
+        }
+
+        public FeatureTable FeatureTable { get; }
+        public IDictionary<string, object> Attributes { get; }
+        public Geometry.Geometry Geometry { get; set; }
+    }
+
+    public class ArcGISFeature : Feature
+    {
+        public ArcGISFeature(FeatureTable table, IDictionary<string, object> attributes, Geometry.Geometry geometry = null)
+            : base(table, attributes, geometry) { }
+    }
+
+    public class QueryParameters
+    {
+        public string WhereClause { get; set; }
+        public bool ReturnGeometry { get; set; }
+        public int MaxFeatures { get; set; }
+        public int ResultOffset { get; set; }
+    }
+
+    public class FeatureQueryResult : IEnumerable<Feature>
+    {
+        private readonly IList<Feature> _features;
+        internal FeatureQueryResult(IList<Feature> features) { _features = features; }
+        public IEnumerator<Feature> GetEnumerator() => _features.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public abstract class FeatureTable : Loadable
+    {
+        public string TableName { get; protected set; }
+        public GeometryType GeometryType { get; protected set; }
+        public SpatialReference SpatialReference { get; protected set; }
+        public IReadOnlyList<Field> Fields { get; protected set; } = new Field[0];
+
+        protected virtual IList<Feature> ReadFeatures() => new List<Feature>();
+
+        /// <summary>Only the all-rows clause "1=1" (or none) is understood; another clause is refused.</summary>
+        public Task<FeatureQueryResult> QueryFeaturesAsync(QueryParameters parameters)
+        {
+            var where = (parameters?.WhereClause ?? "1=1").Replace(" ", "");
+            if (where != "1=1")
+                throw new NotSupportedException("The map stand-in runs no where clause: " + parameters.WhereClause);
+            IEnumerable<Feature> features = ReadFeatures();
+            if (parameters != null && parameters.ResultOffset > 0) features = features.Skip(parameters.ResultOffset);
+            if (parameters != null && parameters.MaxFeatures > 0) features = features.Take(parameters.MaxFeatures);
+            return Task.FromResult(new FeatureQueryResult(features.ToList()));
+        }
+    }
+
+    public class ServiceFeatureTable : FeatureTable
+    {
+        public ServiceFeatureTable(Uri uri)
+        {
+            Source = uri;
+            TableName = uri.Segments.LastOrDefault();
+        }
+
+        public Uri Source { get; }
+    }
+
+    public class ShapefileFeatureTable : FeatureTable
+    {
+        private readonly string _path;
+
+        private ShapefileFeatureTable(string path) { _path = path; }
+
+        public static Task<ShapefileFeatureTable> OpenAsync(string path)
+        {
+            return Task.Run(() =>
+            {
+                var table = new ShapefileFeatureTable(path);
+                table.ReadHeader();
+                return table;
+            });
+        }
+
+        private void ReadHeader()
+        {
+            if (!File.Exists(_path)) throw new FileNotFoundException("Shapefile not found", _path);
+            TableName = Path.GetFileNameWithoutExtension(_path);
+            using (var reader = new BinaryReader(File.OpenRead(_path)))
+            {
+                // Main file header: big-endian file code 9994, then the shape type at byte 32.
+                var code = reader.ReadBytes(4);
+                if (code.Length < 4 || code[0] != 0 || code[1] != 0 || code[2] != 0x27 || code[3] != 0x0A)
+                    throw new InvalidDataException("Not a shapefile: " + _path);
+                reader.BaseStream.Position = 32;
+                GeometryType = ToGeometryType(reader.ReadInt32());
+            }
+            var prj = Path.ChangeExtension(_path, ".prj");
+            if (File.Exists(prj))
+                SpatialReference = File.ReadAllText(prj).Contains("Mercator") ? SpatialReferences.WebMercator : SpatialReferences.Wgs84;
+            Fields = ReadDbf(out _).Fields;
+            LoadStatus = LoadStatus.Loaded;
+        }
+
+        private static GeometryType ToGeometryType(int shapeType)
+        {
+            switch (shapeType % 10)
+            {
+                case 1: return GeometryType.Point;
+                case 3: return GeometryType.Polyline;
+                case 5: return GeometryType.Polygon;
+                case 8: return GeometryType.Multipoint;
+                default: return GeometryType.Unknown;
+            }
+        }
+
+        protected override IList<Feature> ReadFeatures()
+        {
+            ReadDbf(out var rows);
+            return rows.Select(row => (Feature)new ArcGISFeature(this, row)).ToList();
+        }
+
+        /// <summary>dBASE III: 32-byte header, 32-byte field descriptors ended by 0x0D, then fixed-width rows.</summary>
+        private (IReadOnlyList<Field> Fields, int Count) ReadDbf(out List<IDictionary<string, object>> rows)
+        {
+            rows = new List<IDictionary<string, object>>();
+            var dbf = Path.ChangeExtension(_path, ".dbf");
+            var fields = new List<Field>();
+            if (!File.Exists(dbf)) return (fields, 0);
+            var bytes = File.ReadAllBytes(dbf);
+            var count = BitConverter.ToInt32(bytes, 4);
+            var headerLength = BitConverter.ToInt16(bytes, 8);
+            var recordLength = BitConverter.ToInt16(bytes, 10);
+            var widths = new List<int>();
+            var types = new List<char>();
+            fields.Add(new Field("FID", "esriFieldTypeOID", false));
+            for (var offset = 32; offset + 32 <= headerLength && bytes[offset] != 0x0D; offset += 32)
+            {
+                var name = Encoding.ASCII.GetString(bytes, offset, 11).TrimEnd('\0', ' ');
+                var type = (char)bytes[offset + 11];
+                widths.Add(bytes[offset + 16]);
+                types.Add(type);
+                fields.Add(new Field(name, type == 'N' || type == 'F' ? "esriFieldTypeDouble" : type == 'D' ? "esriFieldTypeDate" : "esriFieldTypeString", true));
+            }
+            for (var r = 0; r < count; r++)
+            {
+                var start = headerLength + r * recordLength;
+                if (start + recordLength > bytes.Length) break;
+                var row = new Dictionary<string, object> { ["FID"] = r };
+                var position = start + 1;
+                for (var f = 0; f < widths.Count; f++)
+                {
+                    var text = Encoding.ASCII.GetString(bytes, position, widths[f]).Trim();
+                    position += widths[f];
+                    row[fields[f + 1].Name] = (types[f] == 'N' || types[f] == 'F') && double.TryParse(text, System.Globalization.NumberStyles.Float,
+                        System.Globalization.CultureInfo.InvariantCulture, out var number) ? (object)number : text;
+                }
+                rows.Add(row);
+            }
+            return (fields, count);
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using Jallalin.ZalnoZa.Controls.TabElements;
+using Jallalin.ZalnoZa.Datastructure;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace CubeBrowser.Tests.Model
+{
+    [TestClass]
+    public class SessionTests
+    {
+        private static MeasureField measure(string name, uint id)
+        {
+            return new MeasureField(name, id).Clone() as MeasureField;
+        }
+
+        [TestMethod]
+        public void FieldToRowsAndMeasureToValuesRoundTrip()
+        {
+            MeasureField oil = measure("Oil", 2);
+            SplitItem asset = new SplitItem("Asset", 4);
+            asset.Members.Add(new MemberField("A", 41));
+            CubeStructure.LoadDummyStructure(new List<CubeField> { oil, asset });
+
+            Session session = SessionManager.Instance.InsertSession();
+            var inserted = new List<string>();
+            session.SplitFieldInserted += (s, f, c, i) => inserted.Add(c + ":" + f.Name);
+            session.MeasureFieldInserted += (s, f, c, i) => inserted.Add(c + ":" + f.Name);
+            session.DataManager.Suspended = true;
+
+            var added = (SplitItem)session.AddField(asset, SplitFieldCategories.Rows);
+            session.AddField(oil, MeasureFieldCategories.Values);
+
+            CollectionAssert.Contains(session.GetSplitFieldsByCategory(SplitFieldCategories.Rows), added);
+            Assert.AreEqual(0, session.GetSplitFieldsByCategory(SplitFieldCategories.Columns).Length);
+            CollectionAssert.AreEqual(new[] { oil }, session.GetMeasureFieldsByCategory(MeasureFieldCategories.Values));
+            Assert.AreEqual(MeasureFieldCategories.Values, session.GetCategoryFromMeasureField(oil));
+            CollectionAssert.AreEqual(new[] { "Rows:Asset", "Values:Oil" }, inserted);
+            Assert.IsTrue(SessionManager.Instance.Sessions.Contains(session));
+
+            session.RemoveField(oil, MeasureFieldCategories.Values);
+            Assert.AreEqual(0, session.GetMeasureFieldsByCategory(MeasureFieldCategories.Values).Length);
+        }
+
+        [TestMethod]
+        public void SeveralCategoriesTakeOneMeasureEachInOrder()
+        {
+            MeasureField x = measure("X", 2), y = measure("Y", 3), z = measure("Z", 5);
+            CubeStructure.LoadDummyStructure(new List<CubeField> { x, y, z });
+            var session = new Session(new DataManager(), "XY");
+            session.DataManager.Suspended = true;
+            session.AddField(x, MeasureFieldCategories.Values);
+            session.AddField(y, MeasureFieldCategories.Values);
+            session.AddField(z, MeasureFieldCategories.Values);
+
+            session.SetMeasureFieldCategories(MeasureFieldCategories.XAxis | MeasureFieldCategories.YAxis | MeasureFieldCategories.NotUsed);
+
+            Assert.AreSame(x, session.GetMeasureFieldsByCategory(MeasureFieldCategories.XAxis)[0]);
+            Assert.AreSame(y, session.GetMeasureFieldsByCategory(MeasureFieldCategories.YAxis)[0]);
+            Assert.AreEqual(MeasureFieldCategories.NotUsed, session.GetCategoryFromMeasureField(z));
+
+            // Moving Z in front of Y on the Y axis keeps X on the X axis.
+            session.MoveField(z, MeasureFieldCategories.NotUsed, MeasureFieldCategories.YAxis, 0);
+            Assert.AreSame(z, session.GetMeasureFieldsByCategory(MeasureFieldCategories.YAxis)[0]);
+            Assert.AreSame(x, session.GetMeasureFieldsByCategory(MeasureFieldCategories.XAxis)[0]);
+            Assert.IsTrue(session.CustomName);
+        }
+    }
+}

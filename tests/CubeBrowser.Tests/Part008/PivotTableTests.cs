@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using WelleLia.CubeBrowser.Data;
+
+namespace CubeBrowser.Tests.Part008
+{
+    /// <summary>
+    /// The pivot engine rules 010's result tables rest on, on small tables: one value column,
+    /// rows nested region / item.
+    /// </summary>
+    [TestClass]
+    public class PivotTableTests
+    {
+        private const uint Total = 999;
+
+        // Rows: region 10 holds items 1 and 2, region 20 holds items 3 and 4; values 1..4.
+        private static DataTable<uint, uint> RegionTable()
+        {
+            var t = new DataTable<uint, uint>();
+            t.ColDim.AddLevel(0);
+            t.ColDim.AddItem(new DataAxisItem<uint>(100), 0);
+            t.RowDim.AddLevel(1);
+            t.RowDim.AddLevel(2);
+            uint[] regions = { 10, 10, 20, 20 };
+            for (int i = 0; i < 4; i++)
+            {
+                t.RowDim.AddItem(new DataAxisItem<uint>(regions[i]), 0);
+                t.RowDim.AddItem(new DataAxisItem<uint>((uint)(i + 1)), 1);
+                t[0, i] = i + 1;
+            }
+            t.RowDim.MergeHeaders();
+            return t;
+        }
+
+        private static float[] Column(DataTable<uint, uint> t)
+        {
+            var values = new float[t.Height];
+            for (int i = 0; i < t.Height; i++)
+                values[i] = t[0, i];
+            return values;
+        }
+
+        [TestMethod]
+        public void MergedRowsGetSubTotalsAndAGrandTotal()
+        {
+            var t = RegionTable();
+            Assert.AreEqual(2, t.RowDim.AxisList[0].Count, "merging joins equal neighbouring region headers");
+            Assert.AreEqual(2, t.RowDim[0, 0].SpanAlong);
+
+            t.AddRowTotals(Total);
+
+            CollectionAssert.AreEqual(new float[] { 1, 2, 3, 3, 4, 7, 10 }, Column(t));
+            Assert.AreEqual(Total, t.RowDim.GetLeaf(2).Item);
+            Assert.AreEqual(Total, t.RowDim[0, 6].Item);
+            Assert.AreEqual(3, t.RowDim[0, 0].SpanAlong, "the region header grows over its subtotal line");
+        }
+
+        [TestMethod]
+        public void TotalsByItemFollowEachItemsCompositionMode()
+        {
+            // Columns: country 1 and 2, each with measure M (averaged) and N (summed).
+            var m = new Item(1, ItemCompositionMode.Average);
+            var n = new Item(2, ItemCompositionMode.Summation);
+            var t = new DataTable<uint, Item>();
+            t.ColDim.AddLevel(0);
+            t.ColDim.AddLevel(1);
+            t.RowDim.AddLevel(2);
+            t.RowDim.AddItem(new DataAxisItem<Item>(new Item(50, ItemCompositionMode.ItemOnly)), 0);
+            Item[] countries = { new Item(7, ItemCompositionMode.ItemOnly), new Item(8, ItemCompositionMode.ItemOnly) };
+            float[] values = { 2, 10, 4, 20 };
+            for (int i = 0; i < 4; i++)
+            {
+                t.ColDim.AddItem(new DataAxisItem<Item>(countries[i / 2]), 0);
+                t.ColDim.AddItem(new DataAxisItem<Item>(i % 2 == 0 ? m : n), 1);
+                t[i, 0] = values[i];
+            }
+            t.ColDim.MergeHeaders();
+
+            t.AddColTotals(new Item(Total, ItemCompositionMode.TotalSum), 1, true, false, null);
+
+            Assert.AreEqual(6, t.Width);
+            Assert.AreEqual(m, t.ColDim.GetLeaf(4).Item);
+            Assert.AreEqual(3f, t[4, 0], "average of M");
+            Assert.AreEqual(30f, t[5, 0], "sum of N");
+        }
+
+        [TestMethod]
+        public void CollapseFoldsEachGroupIntoOneLine()
+        {
+            var t = RegionTable();
+            t.Collapse(false, Total, 1, t.RowDim.LevelCount, CollapseMode.Average, false);
+            Assert.AreEqual(2, t.Height);
+            CollectionAssert.AreEqual(new float[] { 1.5f, 3.5f }, Column(t));
+            Assert.AreEqual(Total, t.RowDim.GetLeaf(1).Item);
+
+            t = RegionTable();
+            t.Collapse(false, Total, 1, t.RowDim.LevelCount, CollapseMode.Sum, false);
+            CollectionAssert.AreEqual(new float[] { 3, 7 }, Column(t));
+
+            t = RegionTable();
+            t.Collapse(false, Total, 0, t.RowDim.LevelCount, CollapseMode.Max, false);
+            CollectionAssert.AreEqual(new float[] { 4 }, Column(t));
+        }
+
+        [TestMethod]
+        public void MovedAndSwappedLinesTakeTheirValuesAlong()
+        {
+            var t = new DataTable<uint, uint>();
+            t.ColDim.AddLevel(0);
+            t.ColDim.AddItem(new DataAxisItem<uint>(100), 0);
+            t.RowDim.AddLevel(1);
+            for (int i = 0; i < 3; i++)
+            {
+                t.RowDim.AddItem(new DataAxisItem<uint>((uint)(i + 1)), 0);
+                t[0, i] = (i + 1) * 10;
+            }
+
+            t.RowDim.Move(0, 2);
+            CollectionAssert.AreEqual(new float[] { 20, 30, 10 }, Column(t));
+            Assert.AreEqual(1u, t.RowDim.GetLeaf(2).Item);
+
+            t.RowDim.Swap(0, 2);
+            CollectionAssert.AreEqual(new float[] { 10, 30, 20 }, Column(t));
+            Assert.AreEqual(1u, t.RowDim.GetLeaf(0).Item);
+            Assert.AreEqual(2u, t.RowDim.GetLeaf(2).Item);
+        }
+
+        [TestMethod]
+        public void ClonedDimensionIsIndependentAndClonedTableSharesValues()
+        {
+            var t = RegionTable();
+            var rows = t.RowDim.Clone();
+            var table = new DataTable<uint, uint>(t.ColDim.Clone(), rows);
+            table.AddRowTotals(Total);
+            Assert.AreEqual(4, t.RowDim.IndexCount, "totals on the copy leave the original rows alone");
+            Assert.AreEqual(7, rows.IndexCount);
+
+            var clone = t.Clone();
+            clone[0, 1] = 42;
+            Assert.AreEqual(42f, t[0, 1]);
+        }
+
+        private sealed class Item : IEquatable<Item>, IComparable<Item>, ICompositionalItem
+        {
+            private readonly uint id;
+            public Item(uint id, ItemCompositionMode mode) { this.id = id; CompositionMode = mode; }
+            public ItemCompositionMode CompositionMode { get; }
+            public bool Equals(Item other) => other != null && other.id == id;
+            public override bool Equals(object obj) => Equals(obj as Item);
+            public override int GetHashCode() => (int)id;
+            public int CompareTo(Item other) => id.CompareTo(other.id);
+        }
+    }
+}
