@@ -10,5 +10,10 @@ namespace WelleLia.CoreApiClientExtensions.ModelExtensions
         public ClientPortalFeedViewModelExtended():base()
         {
         }
+
+        /// <summary>
+        /// Whether the user has opened the document; kept by the program, not sent by the server.
+        /// </summary>
+        public bool IsRead { get; set; }
     }
 }

@@ -1,4 +1,7 @@
+using System;
+using System.Globalization;
 using System.IO;
+using System.Text;
 using RC = Jallalin.ZalnoZa.Datastructure;
 
 namespace Jallalin.ZalnoZa.DataView {
@@ -14,9 +17,64 @@ namespace Jallalin.ZalnoZa.DataView {
 		/// <param name="data">Expanded data table indexed by coordinates</param>
 		/// <returns>Clipboard representation</returns>
 		internal static MemoryStream getClipboardRepresentation(RC.TableContent tc, object[,] data) {
-            // The CSV form returns null, so a caller must check for null before placing this
-            // stream on the clipboard.
-            return null;
-        }
+			// Dimension 0 is rows and dimension 1 is columns, as in the text form.
+			int cols = data.GetUpperBound(1) + 1;
+			int rows = data.GetUpperBound(0) + 1;
+			// The delimiter is the "List separator" of the region settings, as the exporter's CSV
+			// format tells the user.
+			string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+
+			StringBuilder sb = new StringBuilder();
+
+			for (int i = 0; i < rows; i++) {
+				for (int j = 0; j < cols; j++) {
+					Object o = data[i, j];
+					String s = null;
+					if (o is TableViewMember) {
+						TableViewMember m = (TableViewMember) o;
+						if (m.Member.MemberField is RC.MemberMeasureFieldProxy) {
+							s = ((RC.MemberMeasureFieldProxy) m.Member.MemberField).MeasureField.ToString();
+						}
+						else {
+							s = m.Member.MemberField.Name;
+						}
+					}
+					else if (o is TableViewDataCell) {
+						// Numbers are written with a '.' decimal separator whatever the culture,
+						// so the separator cannot clash with the delimiter.
+						s = ((TableViewDataCell) o).Value.ToString(CultureInfo.InvariantCulture);
+					}
+					else if (o is TableViewDataHeader) {
+						s = ((TableViewDataHeader) o).DisplayedValue;
+					}
+					else if (o is TableViewLabel) {
+						s = ((TableViewLabel) o).Field.Name;
+					}
+
+					if (j != 0) {
+						sb.Append(separator);
+					}
+
+					// A "NaN" value is an empty field; merged places are empty fields too.
+					if (s != null && s != "NaN") {
+						sb.Append(quote(s, separator));
+					}
+				}
+				sb.Append(Environment.NewLine);
+			}
+
+			return new MemoryStream(Encoding.UTF8.GetBytes(sb.ToString()));
+		}
+
+		/// <summary>
+		/// A field holding the delimiter, a quote or a line break is put in quotes, with its quotes
+		/// doubled.
+		/// </summary>
+		private static string quote(string s, string separator) {
+			if (s.Contains(separator) || s.Contains("\"") || s.Contains("\n") || s.Contains("\r")) {
+				return "\"" + s.Replace("\"", "\"\"") + "\"";
+			}
+			return s;
+		}
 	}
 }

@@ -10,6 +10,10 @@ namespace WelleLia.ArcGISMap.Annotations
     public sealed class InvokerParameterNameAttribute : Attribute
     { }
 
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class NotNullAttribute : Attribute
+    { }
+
     [AttributeUsage(AttributeTargets.All)]
     public sealed class LocalizationRequiredAttribute : Attribute
     {

@@ -58,10 +58,10 @@ namespace WelleLia.ArcGISMap.Controllers
 			// Providers are registered under the description names of the operational layer types.
 			// They are resolved with message.Layer.GetType().Name, so the class names must match
 			// those descriptions.
-			iocContainer.RegisterType<IFeatureLayerProvider, ServiceFeatureLayerProvider>(GetEnumDescription(EOperationalLayerTypes.OperationLayer));
-			iocContainer.RegisterType<IFeatureLayerProvider, FileFeatureLayerProvider>(GetEnumDescription(EOperationalLayerTypes.CustomOperationLayer));
-			iocContainer.RegisterType<IVectorTilesProvider, VectorTilesServiceProvider>(GetEnumDescription(EOperationalLayerTypes.OperationLayer));
-			iocContainer.RegisterType<IMapTilesLayerProvider, MapTilesServiceProvider>(GetEnumDescription(EOperationalLayerTypes.OperationLayer));
+			iocContainer.RegisterType<IFeatureLayerProvider, ServiceFeatureLayerProvider>(EOperationalLayerTypes.OperationLayer.GetEnumDescription());
+			iocContainer.RegisterType<IFeatureLayerProvider, FileFeatureLayerProvider>(EOperationalLayerTypes.CustomOperationLayer.GetEnumDescription());
+			iocContainer.RegisterType<IVectorTilesProvider, VectorTilesServiceProvider>(EOperationalLayerTypes.OperationLayer.GetEnumDescription());
+			iocContainer.RegisterType<IMapTilesLayerProvider, MapTilesServiceProvider>(EOperationalLayerTypes.OperationLayer.GetEnumDescription());
 
 			iocContainer.RegisterType<ISymbolProvider, SymbolProvider>();
 			iocContainer.RegisterType<IFeatureLayerRemover, CustomFeatureLayerRemover>();

@@ -13,7 +13,6 @@ using WelleLia.ArcGISMap.Enums;
 using WelleLia.ArcGISMap.Models;
 using WelleLia.CubeBrowser.Data.Configuration.BufferLayers;
 using WelleLia.CubeBrowser.Data.Configuration.CustomLayers;
-using WelleLia.CubeBrowser.Exceptions;
 
 namespace WelleLia.ArcGISMap.Messages
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Esri.ArcGISRuntime.Data;
 using Esri.ArcGISRuntime.Mapping;
 using WelleLia.ArcGISMap.Messages;
 using WelleLia.ArcGISMap.Helpers;
@@ -29,6 +30,15 @@ namespace WelleLia.ArcGISMap.Providers
             await featureLayer.TryLoadAsync(3, 1);
 
             return featureLayer;
+        }
+
+        /// <summary>
+        /// A service layer has no shapefile table: always false.
+        /// </summary>
+        public bool TryLoadFeatureTable(string layerUrl, out ShapefileFeatureTable featureTable)
+        {
+            featureTable = null;
+            return false;
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace Jallalin.ZalnoZa.DataView.Drawing
         GuiBuffers,
         EMF,
         Png,
-        Bitmap
+        Bitmap,
+        Metafile_IGNORE_ILLUSTRATOR
     }
 }

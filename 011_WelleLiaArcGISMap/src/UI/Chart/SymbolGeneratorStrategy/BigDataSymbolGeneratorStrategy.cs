@@ -36,7 +36,7 @@ namespace WelleLia.ArcGISMap.UI.Chart.SymbolGeneratorStrategy
             // Bands split the square root of the largest total evenly; for a maximum of 10000 and
             // 50 bands each band is 2 wide, from 0 to 100.
             var step = (float)Math.Sqrt(maximum) / numberOfIntervals;
-            Enumerable.Range(0, numberOfIntervals).Aggregate(minimum, (accumulate, index) =>
+            System.Linq.Enumerable.Range(0, numberOfIntervals).Aggregate(minimum, (accumulate, index) =>
             {
                 _ranges.Add(new Range<float>(accumulate, accumulate + step));
                 return accumulate + step;

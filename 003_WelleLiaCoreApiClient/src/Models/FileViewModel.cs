@@ -1,0 +1,9 @@
+namespace WelleLia.CoreApiClient.Models
+{
+    /// <summary>
+    /// File attached to a dashboard.
+    /// </summary>
+    public partial class FileViewModel
+    {
+    }
+}

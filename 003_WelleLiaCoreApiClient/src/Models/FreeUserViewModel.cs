@@ -1,0 +1,9 @@
+namespace WelleLia.CoreApiClient.Models
+{
+    /// <summary>
+    /// Free user account.
+    /// </summary>
+    public partial class FreeUserViewModel
+    {
+    }
+}

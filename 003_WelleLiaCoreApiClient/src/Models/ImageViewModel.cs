@@ -1,0 +1,9 @@
+namespace WelleLia.CoreApiClient.Models
+{
+    /// <summary>
+    /// Stored image.
+    /// </summary>
+    public partial class ImageViewModel
+    {
+    }
+}

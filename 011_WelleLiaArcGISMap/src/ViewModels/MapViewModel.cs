@@ -1,0 +1,326 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using Esri.ArcGISRuntime.Geometry;
+using Esri.ArcGISRuntime.Mapping;
+using Esri.ArcGISRuntime.UI;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Ioc;
+using GalaSoft.MvvmLight.Messaging;
+using WelleLia.ArcGISMap.Commands;
+using WelleLia.ArcGISMap.Controllers.Interfaces;
+using WelleLia.ArcGISMap.Enums;
+using WelleLia.ArcGISMap.Helpers;
+using WelleLia.ArcGISMap.Messages;
+using WelleLia.ArcGISMap.Models;
+using WelleLia.ArcGISMap.Views;
+using WelleLia.CubeBrowser.Data.Configuration;
+using WelleLia.CubeBrowser.Data.Configuration.Map;
+using Geometry = Esri.ArcGISRuntime.Geometry.Geometry;
+
+namespace WelleLia.ArcGISMap.ViewModels
+{
+    /// <summary>
+    /// The map page's main view model: holds the map, its operational layers and the cube's data
+    /// points, and answers the messages the layer tree, the ribbon and the host send.
+    /// </summary>
+    public class MapViewModel : ViewModelBase
+    {
+        /// <summary>The scale at which the whole world fits the view.</summary>
+        public const double WORLD_SCALE = 150000000;
+        /// <summary>The closest zoom the zoom control allows.</summary>
+        public const double CLOSEST_SCALE = 1000;
+        /// <summary>Metres per screen pixel at 96 dpi.</summary>
+        private const double METRES_PER_PIXEL = 0.0254 / 96;
+
+        private readonly IMapController _mapController;
+        private readonly GraphicsOverlay _dataOverlay = new GraphicsOverlay { Id = "Data" };
+        private Dictionary<Graphic, MapDataPoint> _dataPointsCache = new Dictionary<Graphic, MapDataPoint>();
+        private IMapShapeDrawingController _drawingController;
+        private MapConfiguration _mapConfiguration;
+        // Held by its interface: a field of the WPF control type would keep this class from
+        // loading where WPF is missing (Mono).
+        private Views.Interfaces.IMapView _view;
+        private Geometry _selectedArea;
+        private SelectionToolResult _selectionToolResult;
+        private EGeometryType? _selectedTool;
+        private ICommand _exportMapCommand;
+        private ICommand _exportMapWithLegendCommand;
+
+        public MapViewModel(IMapController mapController)
+        {
+            _mapController = mapController;
+            Messenger.Default.Register<DataPointsDisplayCommand>(this, OnDataPointsDisplay);
+            Messenger.Default.Register<OperationalLayersDisplayCommand>(this, message => OperationalLayers = message.Layers);
+            Messenger.Default.Register<OperationalLayerSelectionMessage>(this, message => _ = ToggleOperationalLayerAsync(message));
+            Messenger.Default.Register<SelectionToolMessage>(this, message => _ = SelectToolAsync(message.SelectedTool));
+            Messenger.Default.Register<BasemapChangeCommand>(this, OnBasemapChange);
+        }
+
+        public Map Map { get; } = new Map();
+
+        public ObservableCollection<OperationalLayer> OperationalLayers { get; private set; } = new ObservableCollection<OperationalLayer>();
+
+        /// <summary>The data points on the map, with the graphic drawn for each.</summary>
+        public IReadOnlyDictionary<Graphic, MapDataPoint> DataPoints => _dataPointsCache;
+
+        public BasemapLayer Basemap { get; private set; }
+
+        public ArcGISMapControl View
+        {
+            get => (ArcGISMapControl)_view;
+            set
+            {
+                _view = value;
+                var mapView = _view.MainMapView;
+                mapView.Map = Map;
+                if (!mapView.GraphicsOverlays.Contains(_dataOverlay))
+                    mapView.GraphicsOverlays.Add(_dataOverlay);
+                // The drawing controller takes this view model from the locator, so it is
+                // resolved once the view (and its sketch editor) is here.
+                _drawingController = SimpleIoc.Default.GetInstance<IMapShapeDrawingController>();
+                _drawingController.Configuration = MapConfiguration;
+                Messenger.Default.Send(new ZoomLimitCalculationMessage { MinScale = WORLD_SCALE, MaxScale = CLOSEST_SCALE });
+            }
+        }
+
+        public MapConfiguration MapConfiguration
+        {
+            get => _mapConfiguration;
+            set
+            {
+                _mapConfiguration = value;
+                SimpleIoc.Default.GetInstance<MapLayerViewModel>().Configuration = value;
+                if (_drawingController != null)
+                    _drawingController.Configuration = value;
+                RaisePropertyChanged(nameof(MapConfiguration));
+            }
+        }
+
+        public EGeometryType? SelectedTool
+        {
+            get => _selectedTool;
+            set
+            {
+                _selectedTool = value;
+                RaisePropertyChanged(nameof(SelectedTool));
+            }
+        }
+
+        public SelectionToolResult SelectionToolResult
+        {
+            get => _selectionToolResult;
+            set
+            {
+                _selectionToolResult = value;
+                RaisePropertyChanged(nameof(SelectionToolResult));
+            }
+        }
+
+        /// <summary>
+        /// The area drawn with a selection tool; only the data points inside it stay visible, and
+        /// their names are sent on in a <see cref="SelectionAreaMessage"/>. Null shows them all.
+        /// </summary>
+        public Geometry SelectedArea
+        {
+            get => _selectedArea;
+            set
+            {
+                _selectedArea = value;
+                _mapController.FilterDataLayer(_dataOverlay, value);
+                Messenger.Default.Send(new SelectionAreaMessage(_dataOverlay.Graphics.Where(graphic => graphic.IsVisible).ToList()));
+                RaisePropertyChanged(nameof(SelectedArea));
+            }
+        }
+
+        public ICommand ExportMapCommand => _exportMapCommand ?? (_exportMapCommand =
+            new AsyncDelegateCommand<(string, System.Drawing.Size, bool)>(parameters => ExportAsync(parameters, false), parameters => View != null));
+
+        public ICommand ExportMapWithLegendCommand => _exportMapWithLegendCommand ?? (_exportMapWithLegendCommand =
+            new AsyncDelegateCommand<(string, System.Drawing.Size, bool)>(parameters => ExportAsync(parameters, true), parameters => View != null));
+
+        public async Task WorldZoomAsync()
+        {
+            var mapView = _view.MainMapView;
+            await mapView.SetViewpointCenterAsync(new MapPoint(0, 0, SpatialReferences.WebMercator), WORLD_SCALE);
+            Messenger.Default.Send(new ZoomScaleMessage { MapScale = WORLD_SCALE });
+        }
+
+        /// <summary>Centres on the visible data points at the scale that shows them all.</summary>
+        public async Task AutoZoomAsync()
+        {
+            var points = _dataOverlay.Graphics.Where(graphic => graphic.IsVisible).Select(graphic => graphic.Geometry as MapPoint)
+                .Where(point => point != null).ToList();
+            if (points.Count == 0)
+            {
+                await WorldZoomAsync();
+                return;
+            }
+
+            var mapView = _view.MainMapView;
+            var minX = points.Min(p => p.X);
+            var maxX = points.Max(p => p.X);
+            var minY = points.Min(p => p.Y);
+            var maxY = points.Max(p => p.Y);
+            var scale = CalculateScaleToFit(maxX - minX, maxY - minY, mapView.ActualWidth, mapView.ActualHeight);
+            await mapView.SetViewpointCenterAsync(new MapPoint((minX + maxX) / 2, (minY + maxY) / 2, SpatialReferences.WebMercator), scale);
+            Messenger.Default.Send(new ZoomScaleMessage { MapScale = scale });
+        }
+
+        /// <summary>
+        /// The scale at which an extent (in metres) fits a view (in pixels), with a tenth spare on
+        /// each side, kept between <see cref="CLOSEST_SCALE"/> and <see cref="WORLD_SCALE"/>.
+        /// </summary>
+        public static double CalculateScaleToFit(double extentWidth, double extentHeight, double viewWidth, double viewHeight)
+        {
+            if (viewWidth <= 0 || viewHeight <= 0)
+                return WORLD_SCALE;
+            var scale = Math.Max(extentWidth / (viewWidth * METRES_PER_PIXEL), extentHeight / (viewHeight * METRES_PER_PIXEL)) * 1.2;
+            return Math.Min(WORLD_SCALE, Math.Max(CLOSEST_SCALE, scale));
+        }
+
+        /// <summary>
+        /// Gives each data point its symbol width from its total, as the size legend draws it: the
+        /// symbol's area grows with the total (the largest total gets a circle of area 7850); the
+        /// area-scaled size multiplies that area by AreaScaleFactor percent, the diameter-scaled
+        /// size the diameter by RadiusScaleFactor percent; a fixed size gives every point the
+        /// configured size. No symbol is narrower than 4.5.
+        /// </summary>
+        public static void ScaleDataPoints(IList<MapDataPoint> dataPoints, MapChartConfiguration configuration)
+        {
+            if (dataPoints.Count == 0)
+                return;
+            var maxTotal = dataPoints.Max(point => point.Total);
+            foreach (var point in dataPoints)
+            {
+                double width;
+                if (configuration.FixedSizeSelected)
+                    width = configuration.Size ?? configuration.DefaultSymbolSize;
+                else
+                {
+                    var area = maxTotal > 0 ? point.Total * 7850d / maxTotal : 0;
+                    if (configuration.SizeType == EMapChartSizeType.Custom)
+                        area *= configuration.AreaScaleFactor / 100 ?? 1;
+                    width = 2 * Math.Sqrt(area / Math.PI);
+                    if (configuration.SizeType == EMapChartSizeType.DiameterScaled)
+                        width *= configuration.RadiusScaleFactor / 100 ?? 1;
+                }
+                point.PointWidth = Math.Max(4.5, width);
+            }
+        }
+
+        /// <summary>Switches to a basemap; the map's layers are kept.</summary>
+        public void SetBasemap(BasemapLayer basemap, MapCommandState state)
+        {
+            Messenger.Default.Send(new BasemapChangeCommand(basemap, state));
+        }
+
+        private void OnBasemapChange(BasemapChangeCommand command)
+        {
+            var projectionChanged = Basemap != null && command.Basemap != null && Basemap.ServiceType != command.Basemap.ServiceType;
+            Basemap = command.Basemap;
+            Map.Basemap = command.Basemap?.LayerUrl == null
+                ? null
+                : new Basemap(command.Basemap.ServiceType == "Vector Tiles"
+                    ? (Layer)new ArcGISVectorTiledLayer(new Uri(command.Basemap.LayerUrl))
+                    : new ArcGISTiledLayer(new Uri(command.Basemap.LayerUrl)));
+            Messenger.Default.Send(new BasemapChangedEvent(projectionChanged, command.State));
+        }
+
+        private void OnDataPointsDisplay(DataPointsDisplayCommand command)
+        {
+            command.TotalSubscribers++;
+            var cancelled = false;
+            try
+            {
+                _mapController.ClearDataPoints(_dataOverlay, _dataPointsCache);
+                if (command.MapDataPoints.Count > 0)
+                {
+                    ScaleDataPoints(command.MapDataPoints, MapConfiguration.MapChartConfig);
+                    _dataPointsCache = _mapController.GenerateGraphicDataPoints(command.MapDataPoints, MapConfiguration, command.CancellationToken);
+                    foreach (var graphic in _dataPointsCache.Keys)
+                        _dataOverlay.Graphics.Add(graphic);
+                    _mapController.DisplayLabels(_dataOverlay, command.MapDataPoints, MapConfiguration.MapChartConfig);
+                    _mapController.FilterDataLayer(_dataOverlay, SelectedArea);
+                }
+                cancelled = command.CancellationToken.IsCancellationRequested;
+            }
+            catch (OperationCanceledException)
+            {
+                cancelled = true;
+            }
+            finally
+            {
+                command.CallBack?.Invoke(--command.TotalSubscribers);
+            }
+            Messenger.Default.Send(new DataPointsDisplayedEvent(cancelled, null));
+        }
+
+        private async Task ToggleOperationalLayerAsync(OperationalLayerSelectionMessage message)
+        {
+            try
+            {
+                await _mapController.ToggleOperationalLayerAsync(Map, message, CancellationToken.None, OperationalLayers);
+            }
+            catch (Exception exception)
+            {
+                Messenger.Default.Send(new LayerExceptionCommand(false));
+                System.Diagnostics.Trace.TraceError("Map layer {0} not shown: {1}", message.Layer?.Name, exception.Message);
+            }
+        }
+
+        private async Task SelectToolAsync(EGeometryType? tool)
+        {
+            SelectedTool = tool;
+            SelectionToolResult = null;
+            if (tool == null || _drawingController == null)
+            {
+                if (_drawingController != null && _drawingController.CancelDrawShapeCommand.CanExecute(null))
+                    _drawingController.CancelDrawShapeCommand.Execute(null);
+                return;
+            }
+
+            try
+            {
+                var geometry = await _drawingController.StartDrawShapeAsync(tool.Value);
+                if (!tool.Value.DoesMeasurementOnly())
+                    SelectedArea = geometry;
+            }
+            catch (TaskCanceledException)
+            {
+            }
+        }
+
+        private Task ExportAsync((string Path, System.Drawing.Size Size, bool KeepAspectRatio) parameters, bool withLegend)
+        {
+            FrameworkElement element = withLegend ? (FrameworkElement)View : _view.MainMapView;
+            var width = parameters.Size.Width;
+            var height = parameters.Size.Height;
+            if (parameters.KeepAspectRatio && element.ActualWidth > 0 && element.ActualHeight > 0)
+            {
+                var ratio = Math.Min(width / element.ActualWidth, height / element.ActualHeight);
+                width = (int)(element.ActualWidth * ratio);
+                height = (int)(element.ActualHeight * ratio);
+            }
+
+            var bitmap = new RenderTargetBitmap(Math.Max(1, width), Math.Max(1, height), 96, 96, PixelFormats.Pbgra32);
+            var visual = new DrawingVisual();
+            using (var context = visual.RenderOpen())
+                context.DrawRectangle(new VisualBrush(element), null, new Rect(0, 0, width, height));
+            bitmap.Render(visual);
+            var encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(bitmap));
+            using (var stream = File.Create(parameters.Path))
+                encoder.Save(stream);
+            return Task.CompletedTask;
+        }
+    }
+}
