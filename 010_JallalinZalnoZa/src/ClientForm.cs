@@ -12,12 +12,14 @@ using Jallalin.ZalnoZa.Feedback;
 using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.FilterPanel;
 using Jallalin.ZalnoZa.Gui.Help;
+using Jallalin.ZalnoZa.Gui.Messages;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Gui.ToolPanelElements;
 using Jallalin.ZalnoZa.IO;
 using Jallalin.ZalnoZa.Properties;
 using Jallalin.ZalnoZa.Startup;
 using WelleLia.FileControl;
+using GalaSoft.MvvmLight.Messaging;
 
 namespace Jallalin.ZalnoZa
 {
@@ -87,11 +89,27 @@ namespace Jallalin.ZalnoZa
             PerformLayout();
         }
 
+        /// <summary>
+        /// Outlook is installed when it is registered for COM; where there is no COM registry
+        /// (Mono), when the Outlook interop library can start an application.
+        /// </summary>
         public static bool IsMSOutlookInstalled()
         {
             try
             {
                 return Type.GetTypeFromProgID("Outlook.Application") != null;
+            }
+            catch (Exception)
+            {
+                return outlookStarts();
+            }
+        }
+
+        private static bool outlookStarts()
+        {
+            try
+            {
+                return new Microsoft.Office.Interop.Outlook.Application() != null;
             }
             catch (Exception)
             {
@@ -123,14 +141,18 @@ namespace Jallalin.ZalnoZa
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add(new ToolStripMenuItem("Open template...", null, (s, e) => new SearchTemplatesDialog().ShowDialog(this)));
             file.DropDownItems.Add(new ToolStripMenuItem("Save tab as template...", null, saveTemplate_Click));
+            file.DropDownItems.Add(new ToolStripMenuItem("Fill presentation from CubeScripts...", null, (s, e) => new Gui.PowerPointAuto.PowerpointAutoFiller().ShowDialog(this)));
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add(new ToolStripMenuItem("Exit", null, (s, e) => Close()));
             strip.Items.Add(file);
 
             var help = new ToolStripMenuItem("Help");
             help.DropDownItems.Add(new ToolStripMenuItem("System messages", null, (s, e) => new SystemMessageForm().ShowDialog(this)));
+            help.DropDownItems.Add(new ToolStripMenuItem("Send feedback...", null, (s, e) => new SendFeedback().ShowDialog(this)));
             help.DropDownItems.Add(new ToolStripMenuItem("About", null, (s, e) => new AboutForm().ShowDialog(this)));
             strip.Items.Add(help);
+            // The ribbon's Help button opens this menu.
+            Messenger.Default.Register<RibbonHelpButtonMessage>(this, m => BeginInvoke((MethodInvoker)help.ShowDropDown));
 
             return strip;
         }

@@ -1,7 +1,8 @@
 // Stand-in for the cube data server: listens on 127.0.0.1, runs the server side of the program's
 // credentials handshake and framing (Security/*), checks users against CubeData/users.txt, answers the
 // login with the licences in CubeData/licence.txt (none by default), serves the sample cube's structure
-// and aggregates its facts for table requests. A register key is always refused.
+// and aggregates its facts for table requests; lists the asset reports of CubeData/assetreports.txt and
+// sends files of the data folder. A register key is always refused.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -81,6 +82,16 @@ namespace CubeServer
             return File.ReadAllLines(Path.Combine(dataFolder, file))
                 .Where(l => l.Trim().Length > 0 && !l.StartsWith("#"))
                 .Select(l => l.Split(';'));
+        }
+
+        /// <summary>
+        /// The full path of a file inside the data folder, or null for a path that leads out of it.
+        /// </summary>
+        private string DataFile(string relativePath)
+        {
+            var root = Path.GetFullPath(dataFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            var full = Path.GetFullPath(Path.Combine(root, relativePath.Replace('\\', Path.DirectorySeparatorChar)));
+            return full.StartsWith(root, StringComparison.Ordinal) ? full : null;
         }
 
         private User FindUser(Func<User, bool> match)
@@ -220,6 +231,12 @@ namespace CubeServer
                         lock (cancelled)
                             cancelled.Add(br.ReadLong());
                         break;
+                    case 0x84: // file request: str path relative to the data folder
+                        SendFile(br.ReadString());
+                        break;
+                    case 0x86: // asset report mapping request
+                        SendAssetReports();
+                        break;
                     case 0x78: // backup info: str id, byte type
                         SendBackupInfo(br.ReadString());
                         break;
@@ -346,6 +363,47 @@ namespace CubeServer
                 bw.WriteByte(0x79);
                 bw.WriteString(id);
                 bw.WriteString(text ?? "");
+                Send(bw.GetBytes());
+            }
+
+            /// <summary>
+            /// The reports assetreports.txt lists (asset REID;asset name;report name;relative path), each
+            /// with its file's last change.
+            /// </summary>
+            private void SendAssetReports()
+            {
+                var entries = server.ReadData("assetreports.txt").ToList();
+                var bw = new ByteWriter();
+                bw.WriteByte(0x87);
+                bw.WriteInt(entries.Count);
+                foreach (var p in entries)
+                {
+                    bw.WriteString(p[0]);
+                    bw.WriteString(p[1]);
+                    bw.WriteString(p[2]);
+                    bw.WriteString(p[3]);
+                    var file = server.DataFile(p[3]);
+                    bw.WriteLong(file != null && File.Exists(file) ? File.GetLastWriteTime(file).Ticks : 0);
+                }
+                Send(bw.GetBytes());
+            }
+
+            /// <summary>
+            /// A file of the data folder, LZMA-packed; paths leading out of the folder or to no file get
+            /// no answer.
+            /// </summary>
+            private void SendFile(string relativePath)
+            {
+                var file = server.DataFile(relativePath);
+                if (file == null || !File.Exists(file))
+                    return;
+                var content = Lzma.Compress(File.ReadAllBytes(file));
+                var bw = new ByteWriter();
+                bw.WriteByte(0x85);
+                bw.WriteString(relativePath);
+                bw.WriteBool(false);
+                bw.WriteInt(content.Length);
+                bw.WriteBytes(content);
                 Send(bw.GetBytes());
             }
 

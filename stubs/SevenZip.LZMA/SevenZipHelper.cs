@@ -20,6 +20,9 @@ namespace SevenZip.Compression.LZMA
             var properties = new byte[5];
             Array.Copy(inputBytes, 0, properties, 0, 5);
             long outSize = BitConverter.ToInt64(inputBytes, 5);
+            // An empty body: the decoder would still try to start on the encoder's closing bytes.
+            if (outSize == 0)
+                return new byte[0];
 
             using (var input = new MemoryStream(inputBytes, 13, inputBytes.Length - 13))
             using (var lzma = new LzmaStream(properties, input, inputBytes.Length - 13, outSize))

@@ -47,6 +47,8 @@ namespace WelleLia.CubeBrowser.Datastructure
         private bool _drawBorder = true;
         private float _saturation = 1f;
         private string _salt = string.Empty;
+        /// <summary>Stays false in a palette read from a file saved before palettes held this field.</summary>
+        [System.Runtime.Serialization.OptionalField] private bool _initialized = true;
 
         [NonSerialized] private int _suspendCount;
         [NonSerialized] private bool _changedWhileSuspended;
@@ -63,6 +65,8 @@ namespace WelleLia.CubeBrowser.Datastructure
         public float Saturation { get => _saturation; set => Set(ref _saturation, value); }
         /// <summary>Seed text of the CustomColors fill; another seed gives other colours.</summary>
         public string Salt { get => _salt; set => Set(ref _salt, value); }
+        /// <summary>False for a palette from an older file; the reader then puts a new palette in its place.</summary>
+        public bool IsInitialized => _initialized;
 
         public void StartSuspendChange()
         {

@@ -67,6 +67,12 @@ namespace Jallalin.ZalnoZa.DataView
             set => MapControl.MapConfiguration = value;
         }
 
+        /// <summary>
+        /// The layer tree of the older map model (DataView/MapEssentials), keyed by Guid like the
+        /// map settings' default layer visibility; the ArcGIS map's own layers are in Layers.
+        /// </summary>
+        internal MapEssentials.MapLayerList MapLayers { get; } = new MapEssentials.MapLayerList();
+
         /// <summary>Set when the layers must be chosen again for the next data (e.g. another tab).</summary>
         public bool NeedSelectLayers { get; set; }
 
@@ -92,13 +98,12 @@ namespace Jallalin.ZalnoZa.DataView
         }
 
         /// <summary>Where the pop-up stands on the map, in pixels from the map's top left.</summary>
-        public System.Drawing.Point PopupWindowLocation
+        public System.Windows.Point PopupWindowLocation
         {
             get
             {
                 var popup = ((WelleLia.ArcGISMap.Views.Interfaces.IMapView)MapControl).PopupWindow;
-                var location = popup.TranslatePoint(new System.Windows.Point(0, 0), MapControl);
-                return new System.Drawing.Point((int)location.X, (int)location.Y);
+                return popup.TranslatePoint(new System.Windows.Point(0, 0), MapControl);
             }
         }
 

@@ -224,11 +224,11 @@ namespace Jallalin.ZalnoZa.Datastructure {
         }
 
         /// <summary>
-        /// Going Invalid is counted down: once the list is Invalid, validCounter holds the number
-        /// of OnFieldListChanged subscribers, and each further Invalid assignment uses up one
-        /// count. Other states are stored and raised only when the count is not above zero.
-        /// Example: with 3 subscribers, the next Invalid sets the counter to 2 and returns without
-        /// changing anything.
+        /// Leaving Invalid is counted down: once the list is Invalid, validCounter holds the number
+        /// of OnFieldListChanged subscribers (the managers sharing the list), and each assignment
+        /// of another state uses up one count. That state is stored and raised only when the count
+        /// is not above zero. Example: with 1 subscriber, the next Valid is stored; with 3, the
+        /// first two Valid assignments only count down.
         /// </summary>
         internal FieldListDataValidation Validation {
             get {
@@ -236,7 +236,7 @@ namespace Jallalin.ZalnoZa.Datastructure {
             }
             set {
                 if (validation != value) {
-                    if (value == FieldListDataValidation.Invalid) {
+                    if (value != FieldListDataValidation.Invalid) {
                         validCounter--;
                     }
                     // While the counter is still positive the new state is dropped, and
@@ -249,14 +249,11 @@ namespace Jallalin.ZalnoZa.Datastructure {
                         ValidationChanged(this, null);
                     }
                     // The counter is armed only after listeners have seen the change, so the
-                    // Invalid assignments that follow are absorbed.
+                    // assignments of other states that follow are counted down.
                     if (validation == FieldListDataValidation.Invalid && OnFieldListChanged != null) {
                         validCounter = OnFieldListChanged.GetInvocationList().Length;
                     }
-                }
-                // Any state except Invalid also raises a Major change, even when the value did not
-                // change.
-                if (validation != FieldListDataValidation.Invalid) {
+                    // A change of state also raises a Major change, so the managers revalidate.
                     fireOnFieldListChanged(FieldListChangedDetail.None);
                 }
             }

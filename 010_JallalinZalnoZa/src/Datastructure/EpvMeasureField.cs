@@ -103,7 +103,7 @@ namespace Jallalin.ZalnoZa.Datastructure
 			// later years to append, so the appendix table is skipped.
 			for (var i = 0; i < PvDataRequest.Rows.Count; ++i)
 			{
-				if (PvDataRequest.Rows[i].Name == "Year" && PvDataRequest.RequestPackage.Rows[i].IncludedMembers.Count == 0)
+				if (PvDataRequest.Rows[i].Name == "Year" && PvDataRequest.RequestPackage?.Rows[i].IncludedMembers.Count == 0)
 					appendixPresent = false;
 			}
 		

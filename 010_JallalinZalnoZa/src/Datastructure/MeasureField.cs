@@ -111,9 +111,9 @@ namespace Jallalin.ZalnoZa.Datastructure
             FullName = fullName;
             Id = id;
             Calculations = new MeasureFieldCalculations();
-            // Needs an active cube on the license instance, so a field cannot be constructed
-            // before a cube is selected.
-            UnitsSystem.UnitsSystem.Get(Id, UserLicense.Instance.ActiveCube.Id, out unitsGroup_BigParent, out units);
+            // Units come with the active cube; a field made before a cube is selected has none.
+            if (UserLicense.Instance.ActiveCube != null)
+                UnitsSystem.UnitsSystem.Get(Id, UserLicense.Instance.ActiveCube.Id, out unitsGroup_BigParent, out units);
             activeConversion = getDefaultConversion();
             // Widens the column to fit the caption at roughly six pixels per character plus
             // padding, and never narrows it. A 10-character name gives 80.

@@ -402,7 +402,7 @@ namespace Jallalin.ZalnoZa.Datastructure
             List<MemberField> members = new List<MemberField>(this.Members.Count);
             foreach (MemberField mf in this.Members)
             {
-                MemberField mfCopy = ((MemberField)((ICloneable)mf).Clone());
+                MemberField mfCopy = (MemberField)mf.Clone();
                 mfCopy.SplitField = sf;
                 members.Add(mfCopy);
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Jallalin.ZalnoZa.DataView;
-using Jallalin.ZalnoZa.DataView.TableView;
 using Jallalin.ZalnoZa.Datastructure.Data;
 using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.TabElements;

@@ -7,8 +7,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Threading;
-using Jallalin.ZalnoZa.Cube.Browser.Addin;
-using Jallalin.ZalnoZa.Cube.Browser.Copy;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Gui.TabElements;

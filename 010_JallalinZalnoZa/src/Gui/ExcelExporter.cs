@@ -1,7 +1,3 @@
-using Jallalin.GuiDataBuilder.ExcelPackage.Models.Request;
-using Jallalin.GuiDataBuilder.ExcelPackage.Models.Response;
-using Jallalin.ZalnoZa.Gui.GracefulAppLoad;
-using Jallalin.ZalnoZa.Gui.UIElements;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -320,8 +320,8 @@ namespace Jallalin.ZalnoZa.Gui
     {
       try
       {
-        PPApp = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(
-          System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
+        // The interop's coclass, created as PowerPoint's class id 91493441-5A91-11CF-8700-00AA0060263B.
+        PPApp = new Microsoft.Office.Interop.PowerPoint.Application();
         return true;
       }
       catch (Exception ex)
@@ -865,9 +865,9 @@ namespace Jallalin.ZalnoZa.Gui
         while (chartDrawer.Status != DataDrawerStatus.Idle ||
             !chartDrawer.DataManagersIdle ||
               tab.Manager.TableContent.Refreshing ||
-              tab.Manager.Status != RefreshStatus.Idle ||
+              tab.Manager.Status != DataManagerStatus.Idle ||
               (tab.ActiveView == ViewType.Map &&
-              (mapView.MapLoadingStatus == EMapLoadingStatus.Loading ||
+              (mapView.MapLoadingStatus == EMapLoadingStatus.Started ||
                 !mapView.IsMapDataAndLayersLoaded ||
                mapView.IsMapDrawingInProgress
                 )))
@@ -1538,7 +1538,7 @@ namespace Jallalin.ZalnoZa.Gui
           loopManager.RefreshData();
           // Cancel leaves this wait early, and the member list is then read from whatever the
           // result table holds.
-          while (loopManager.Status != RefreshStatus.Idle)
+          while (loopManager.Status != DataManagerStatus.Idle)
           {
             if (this.cancelMultipleExport)
               break;
@@ -1547,7 +1547,7 @@ namespace Jallalin.ZalnoZa.Gui
 
           for (int i = 0; i < loopManager.ResultTable.ColDim.AxisList[0].Count; i++)
           {
-            ItemAxisBucketIndexer indexer = loopManager.ResultTable.ColDim.AxisList[0][i];
+            var indexer = loopManager.ResultTable.ColDim.AxisList[0][i];
             if (!indexer.Item.Total)
               loopMemberItems.Add(indexer.Item.MemberField);
           }
@@ -1589,9 +1589,9 @@ namespace Jallalin.ZalnoZa.Gui
             while (chartDrawer.Status != DataDrawerStatus.Idle ||
               !chartDrawer.DataManagersIdle ||
                 mainTab.Manager.TableContent.Refreshing ||
-                mainTab.Manager.Status != RefreshStatus.Idle ||
+                mainTab.Manager.Status != DataManagerStatus.Idle ||
                 (mainTab.ActiveView == ViewType.Map &&
-                (mapView.MapLoadingStatus == EMapLoadingStatus.Loading ||
+                (mapView.MapLoadingStatus == EMapLoadingStatus.Started ||
                   !mapView.IsMapDataAndLayersLoaded ||
                  mapView.IsMapDrawingInProgress
                   )))
@@ -1745,7 +1745,7 @@ namespace Jallalin.ZalnoZa.Gui
 
           TabPanel.MainInstance.MapView.Manager.SetMapDirty();
           TabPanel.MainInstance.MapView.Manager.RefreshData();
-          while (TabPanel.MainInstance.MapView.MapLoadingStatus == EMapLoadingStatus.Loading ||
+          while (TabPanel.MainInstance.MapView.MapLoadingStatus == EMapLoadingStatus.Started ||
                   !TabPanel.MainInstance.MapView.IsMapDataAndLayersLoaded ||
                  TabPanel.MainInstance.MapView.IsMapDrawingInProgress
                  )

@@ -76,7 +76,8 @@ namespace Jallalin.ZalnoZa.Gui
             try
             {
                 // as yields null if the created object is not a PowerPoint.Application.
-                PPApp = Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B"))) as PowerPoint.Application;
+                // The interop's coclass, created as PowerPoint's class id 91493441-5A91-11CF-8700-00AA0060263B.
+                PPApp = new PowerPoint.Application();
             }
             catch (Exception e)
             {

@@ -8,8 +8,6 @@ using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using System.Runtime.Serialization.Formatters.Binary;
-using Jallalin.ZalnoZa.DataLogic.ServerConnection;
-using Jallalin.ZalnoZa.DataLogic.SessionHandling;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using Jallalin.ZalnoZa.Exceptions;
 using WelleLia.CubeBrowser.Data.Configuration;
@@ -20,8 +18,6 @@ using Jallalin.ZalnoZa.Properties;
 using System.Windows.Forms;
 using WelleLia.CubeBrowser.Data;
 using Jallalin.ZalnoZa.Package;
-using Jallalin.ZalnoZa.IO.FileVersion4;
-using Jallalin.ZalnoZa.Datastructure.Subscription;
 
 namespace Jallalin.ZalnoZa.IO
 {
@@ -316,7 +312,7 @@ namespace Jallalin.ZalnoZa.IO
                     //Support for old settings
                     //Method for calculating blanks in measuree is changed(In old format it was a boolean value)
                     bool showBlankAsZero = br.ReadBool();
-                    if (mf != null) mf.Calculations.HandleBlanksMode = (showBlankAsZero ? HandleBlanksModeType.ShowBlankAsZero : HandleBlanksModeType.ExcludeBlanks);
+                    if (mf != null) mf.Calculations.HandleBlanksMode = (showBlankAsZero ? HandleBlanksModeType.Zero : HandleBlanksModeType.Default);
                 }
                 else
                 {

@@ -49,6 +49,7 @@ namespace Jallalin.ZalnoZa.Startup
         private string username;
         private CubeSelector cubeSelector;
         private UpdateDialog updateDialog;
+        private Gui.MoreInfoForm moreInfoForm;
         private bool structureReady;
         private bool loginPending;
 
@@ -136,6 +137,19 @@ namespace Jallalin.ZalnoZa.Startup
             {
                 MessageBox.Show("You have been logged out: your user has logged in from another place.", "Logged out");
                 Application.Exit();
+            }
+            else if (package is Package.MoreInfoPackage && CurrentStep == Step.MainWindow)
+            {
+                // One window shows the latest field information the server sent.
+                if (moreInfoForm == null || moreInfoForm.IsDisposed)
+                {
+                    moreInfoForm = new Gui.MoreInfoForm((Package.MoreInfoPackage)package);
+                    moreInfoForm.Show(MainWindow);
+                }
+                else
+                {
+                    moreInfoForm.ChangeInfo((Package.MoreInfoPackage)package);
+                }
             }
             else if (package is DisconnectPackage && CurrentStep == Step.MainWindow)
             {

@@ -33,9 +33,9 @@ namespace Jallalin.ZalnoZa.Tests
             var dataColumn = GetMockDataColumn(FIT_SCREEN_INCLUDED, ASSET);
             var dataColumns = new List<DataColumn> { dataColumn };
             var colGenerator = new ColumnGenerator(CELL_WIDTH, ROW_HEIGHT, MAX_ROW_COUNT);
-            // Every test passes the same maxHeight of 100 and the same constructor values. Only
+            // Every test passes the same startX of 100 and the same constructor values. Only
             // the member counts vary between cases.
-            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, maxHeight: 100);
+            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, startX: 100);
             var expecteds = GetMockCellList_IncludedFitScreen(ASSET);
 
             Assert.IsTrue(IsCollectionEqual(actuals, expecteds));
@@ -47,7 +47,7 @@ namespace Jallalin.ZalnoZa.Tests
             var dataColumn = GetMockDataColumn(ALL_FIT_SCREEN, ASSET);
             var dataColumns = new List<DataColumn> { dataColumn };
             var colGenerator = new ColumnGenerator(CELL_WIDTH, ROW_HEIGHT, MAX_ROW_COUNT);
-            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, maxHeight: 100);
+            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, startX: 100);
             var expecteds = GetMockCellList_AllFitScreen(ASSET);
 
             Assert.IsTrue(IsCollectionEqual(actuals, expecteds));
@@ -59,7 +59,7 @@ namespace Jallalin.ZalnoZa.Tests
             var dataColumn = GetMockDataColumn(FIT_SCREEN_EXCLUDED, ASSET);
             var dataColumns = new List<DataColumn> { dataColumn };
             var colGenerator = new ColumnGenerator(CELL_WIDTH, ROW_HEIGHT, MAX_ROW_COUNT);
-            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, maxHeight: 100);
+            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, startX: 100);
             var expecteds = GetMockCellList_ExcludedFitScreen(ASSET);
 
             Assert.IsTrue(IsCollectionEqual(actuals, expecteds));
@@ -71,7 +71,7 @@ namespace Jallalin.ZalnoZa.Tests
             var dataColumn = GetMockDataColumn(INCLUDED_EQ_EXCLUDED_NO_FIT_SCREEN, ASSET);
             var dataColumns = new List<DataColumn> { dataColumn };
             var colGenerator = new ColumnGenerator(CELL_WIDTH, ROW_HEIGHT, MAX_ROW_COUNT);
-            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, maxHeight: 100);
+            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, startX: 100);
             var expecteds = GetMockCellList_IncludedEqExcludedNoFitScreen(ASSET);
 
             Assert.IsTrue(IsCollectionEqual(actuals, expecteds));
@@ -83,7 +83,7 @@ namespace Jallalin.ZalnoZa.Tests
             var dataColumn = GetMockDataColumn(INCLUDED_LT_EXCLUDED_NO_FIT_SCREEN, ASSET);
             var dataColumns = new List<DataColumn> { dataColumn };
             var colGenerator = new ColumnGenerator(CELL_WIDTH, ROW_HEIGHT, MAX_ROW_COUNT);
-            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, maxHeight: 100);
+            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, startX: 100);
             var expecteds = GetMockCellList_IncludedLtExcludedNoFitScreen(ASSET);
 
             Assert.IsTrue(IsCollectionEqual(actuals, expecteds));
@@ -95,7 +95,7 @@ namespace Jallalin.ZalnoZa.Tests
             var dataColumn = GetMockDataColumn(INCLUDED_GT_EXCLUDED_NO_FIT_SCREEN, ASSET);
             var dataColumns = new List<DataColumn> { dataColumn };
             var colGenerator = new ColumnGenerator(CELL_WIDTH, ROW_HEIGHT, MAX_ROW_COUNT);
-            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, maxHeight: 100);
+            var actuals = colGenerator.GenerateColumn(COL_NAME, dataColumns, startX: 100);
             var expecteds = GetMockCellList_IncludedGtExcludedNoFitScreen(ASSET);
 
             Assert.IsTrue(IsCollectionEqual(actuals, expecteds));

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using Jallalin.ZalnoZa.Client;
 using Jallalin.ZalnoZa.Datastructure.Data;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Jallalin.ZalnoZa.Datastructure;
 using WelleLia.CubeBrowser.Data;
-using Telerik.WinControls.Data;
 using DataTable = WelleLia.CubeBrowser.Data.DataTable<uint, uint>;
 
 namespace Jallalin.ZalnoZa.Tests
@@ -87,21 +85,24 @@ namespace Jallalin.ZalnoZa.Tests
             // E is calculated on the later-year table before EPV runs, since EPV's PvDataRequest
             // is that request.
             E.Calculate(sdt2);
+            Properties.General.Default.EPVMidYearDiscountingEnabled = true;
             epv.Calculate(sdt);
+            Properties.General.Default.EPVMidYearDiscountingEnabled = false;
 
 
             var discount = epv.DiscountRate;
             float expected = 0;
 
             // Backward recursion over the asset's later years, latest first. Each year's value
-            // counts with half-year discounting, and the running total is discounted one full
-            // year. With no rate, two later years valued 1 give 1 + 1 = 2.
-            expected = d2[0, 1] / (1 + (float)discount / 2) + expected / (1 + (float)discount);
-            expected = d2[0, 0] / (1 + (float)discount / 2) + expected / (1 + (float)discount);
+            // counts with half-year discounting (1 / sqrt(1 + rate)), and the running total is
+            // discounted one full year. With no rate, two later years valued 1 give 1 + 1 = 2.
+            float halfYear = (float)(1d / System.Math.Sqrt(1 + (float)discount));
+            expected = d2[0, 1] * halfYear + expected / (1 + (float)discount);
+            expected = d2[0, 0] * halfYear + expected / (1 + (float)discount);
             
             // The first-year value from the present-value table sits at the front, so it takes the
             // half-year factor, and all later years take one more full year.
-            expected = d[0, 0] / (1 + (float)discount / 2) + expected / (1 + (float)discount);
+            expected = d[0, 0] * halfYear + expected / (1 + (float)discount);
 
             // Both assets carry identical inputs, so both output rows must match the same expected
             // value.

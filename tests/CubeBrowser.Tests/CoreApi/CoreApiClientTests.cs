@@ -43,6 +43,11 @@ namespace CubeBrowser.Tests.CoreApi
             }
         }
 
+        // A WinForms test run earlier on this thread leaves its synchronization context behind; the
+        // blocked async test would then wait for continuations posted to a loop nobody pumps.
+        [TestInitialize]
+        public void NoUiContext() => SynchronizationContext.SetSynchronizationContext(null);
+
         [ClassCleanup]
         public static void StopServer()
         {

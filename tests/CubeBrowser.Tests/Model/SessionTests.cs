@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using Jallalin.ZalnoZa.Datastructure;
+using Jallalin.ZalnoZa.Datastructure.License;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace CubeBrowser.Tests.Model
@@ -31,7 +32,8 @@ namespace CubeBrowser.Tests.Model
             session.AddField(oil, MeasureFieldCategories.Values);
 
             CollectionAssert.Contains(session.GetSplitFieldsByCategory(SplitFieldCategories.Rows), added);
-            Assert.AreEqual(0, session.GetSplitFieldsByCategory(SplitFieldCategories.Columns).Length);
+            // Columns hold only the data split field (the measures), which the field list shows too.
+            CollectionAssert.AreEqual(new[] { session.DataManager.DataSplitField }, session.GetSplitFieldsByCategory(SplitFieldCategories.Columns));
             CollectionAssert.AreEqual(new[] { oil }, session.GetMeasureFieldsByCategory(MeasureFieldCategories.Values));
             Assert.AreEqual(MeasureFieldCategories.Values, session.GetCategoryFromMeasureField(oil));
             CollectionAssert.AreEqual(new[] { "Rows:Asset", "Values:Oil" }, inserted);
@@ -39,6 +41,29 @@ namespace CubeBrowser.Tests.Model
 
             session.RemoveField(oil, MeasureFieldCategories.Values);
             Assert.AreEqual(0, session.GetMeasureFieldsByCategory(MeasureFieldCategories.Values).Length);
+        }
+
+        [TestMethod]
+        public void AddingAMeasureRevalidatesOnceWithoutLooping()
+        {
+            MeasureField oil = measure("Oil", 2);
+            CubeStructure.LoadDummyStructure(new List<CubeField> { oil });
+            var manager = new DataManager();
+            Assert.IsFalse(manager.Suspended);
+            UserLicense.Instance.ActiveCube = new CubeAccess { Id = 1 };
+            try
+            {
+                // The list goes Invalid, which starts a refresh; the refresh marks every list Valid.
+                manager.AddField(FieldPosition.Datas, oil);
+            }
+            finally
+            {
+                UserLicense.Instance.ActiveCube = null;
+            }
+
+            Assert.AreEqual(FieldListDataValidation.Valid, manager.Datas.Validation);
+            Assert.AreEqual(FieldListDataValidation.Valid, manager.Cols.Validation);
+            Assert.AreEqual(ValidationState.Valid, manager.ValidationState);
         }
 
         [TestMethod]

@@ -27,7 +27,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartEssentials
         private int legendCustomRows = 1;
         private int legendCustomColumns = 1;
         private bool legendBackground = true;
-        private bool autoMargin = true;
+        private LegendMargin autoMargin = new LegendMargin();
 
         private void Set<T>(ref T field, T value, ChartConfigurationChangedType change)
         {
@@ -59,8 +59,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartEssentials
         public int LegendCustomColumns { get { return legendCustomColumns; } set { Set(ref legendCustomColumns, value, ChartConfigurationChangedType.LegendAlignment); } }
         /// <summary>Paint a white box behind a Custom legend.</summary>
         public bool LegendBackground { get { return legendBackground; } set { Set(ref legendBackground, value, ChartConfigurationChangedType.LegendAlignment); } }
-        /// <summary>Size the legend to its entries rather than to a fixed share of the chart.</summary>
-        public bool AutoMargin { get { return autoMargin; } set { Set(ref autoMargin, value, ChartConfigurationChangedType.LegendAlignment); } }
+        /// <summary>Margins, in pixels, kept around a legend that sizes itself to its entries.</summary>
+        public LegendMargin AutoMargin { get { return autoMargin; } }
 
         public Legend Clone()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Jallalin.ZalnoZa.Controls.MapElements;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.DataView.Drawing;
 using Jallalin.ZalnoZa.Controls.TabElements;

@@ -8,7 +8,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.DataView.ChartEssentials;
 using Jallalin.ZalnoZa.DataView.Drawing;
-using WelleLia.CubeBrowser.Datastructure;
+using Jallalin.ZalnoZa.DataView.Helpers;
 
 namespace Jallalin.ZalnoZa.DataView.ChartTypes
 {
@@ -53,7 +53,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
         private float gap = 0.2f, inlineGap;
         private bool compoundStackedOffset, compoundAlignZero = true, compoundAlignGrid = true;
         private bool useLineTypes, useLineMarker, useMarkersOnly;
-        private float markerScale = 10f, bubbleScale = 1f;
+        private float markerScale = 10f, bubbleScale = 100f;
         private LineTypeType defaultLineLineType = LineTypeType.Solid, defaultScatterLineType = LineTypeType.None;
         private LineMarkerType defaultLinerMarkerType = LineMarkerType.None, defaultScatterMarkerType = LineMarkerType.Circle;
         private bool pieChartCounterClockwise, pieChartDynamicStart, pieChartUseGap;

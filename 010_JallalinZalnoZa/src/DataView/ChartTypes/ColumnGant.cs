@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Jallalin.ZalnoZa.Datastructure;
 using System.Drawing;
-using Jallalin.ZalnoZa.Controls.MapElements;
 using Jallalin.ZalnoZa.DataView.Drawing;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using System.Drawing.Drawing2D;

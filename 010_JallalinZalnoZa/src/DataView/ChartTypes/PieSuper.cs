@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Jallalin.ZalnoZa.DataView.ChartEssentials;
 using Jallalin.ZalnoZa.Controls.TabElements;
-using Jallalin.ZalnoZa.DataView.Painting;
 using System.Drawing.Drawing2D;
 using WelleLia.CubeBrowser.Data;
 using Jallalin.ZalnoZa.DataView.Drawing;

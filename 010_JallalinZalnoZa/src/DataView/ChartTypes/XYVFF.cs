@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Jallalin.ZalnoZa.DataView.ChartEssentials;
 using Jallalin.ZalnoZa.Controls.TabElements;
-using Jallalin.ZalnoZa.DataView.Painting;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using WelleLia.CubeBrowser.Data;

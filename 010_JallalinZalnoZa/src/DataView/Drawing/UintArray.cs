@@ -21,6 +21,12 @@ namespace Jallalin.ZalnoZa.DataView.Drawing
             this.items = (uint[])items.Clone();
         }
 
+        /// <summary>The ids, in order.</summary>
+        public uint[] Array
+        {
+            get { return items; }
+        }
+
         public static UintArray operator +(UintArray array, uint item)
         {
             var items = new uint[array.items.Length + 1];

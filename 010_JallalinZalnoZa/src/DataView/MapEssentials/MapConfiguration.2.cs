@@ -1,9 +1,6 @@
 using System.Drawing.Drawing2D;
 using NLog;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
-using Jallalin.ZalnoZa.DataView.ValueObjects;
-using Jallalin.ZalnoZa.Gui.Map.Essentials;
-using Jallalin.ZalnoZa.Gui.Map.Essentials.RenderingTheme;
 
 namespace Jallalin.ZalnoZa.DataView.MapEssentials
 {

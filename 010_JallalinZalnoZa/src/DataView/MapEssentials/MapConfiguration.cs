@@ -12,9 +12,11 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Controls.TabElements;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Properties;
 using Jallalin.MeldeRo.Package;
+using PatternInfo = WelleLia.CubeBrowser.Datastructure.PatternInfo;
 
 namespace Jallalin.ZalnoZa.DataView.MapEssentials
 {

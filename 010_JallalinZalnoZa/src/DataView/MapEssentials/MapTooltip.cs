@@ -5,8 +5,7 @@ using WelleLia.QuariVio.ShapeFile;
 using System.Windows.Forms;
 using System.Drawing;
 using WelleLia.QuariVio.MapProjections;
-using Jallalin.ZalnoZa.Helpers;
-using Jallalin.ZalnoZa.Controls.TabElements;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.MeldeRo.Package;
 
 namespace Jallalin.ZalnoZa.DataView.MapEssentials
@@ -84,7 +83,7 @@ namespace Jallalin.ZalnoZa.DataView.MapEssentials
                     InfoLines.Add(((MapPoint)InfoObject).Name);
                     // The total is rounded to the decimals set in the active tab's map
                     // configuration, e.g. 12.3456 with 2 decimals shows as 12.35.
-                    InfoLines.Add("Value:" + Math.Round(((MapPoint)InfoObject).Total, TabPanel.MainInstance.ActiveTab.MapConfiguration.TooltipDecimals)); 
+                    InfoLines.Add("Value:" + Math.Round(((MapPoint)InfoObject).Total, TabPanel.MainInstance.ActiveTab.MapConfiguration.MapChartConfig.DecimalDigitsToolTip)); 
                 }
                 else if (InfoObject is MapPointInfo)
                 {
@@ -98,7 +97,7 @@ namespace Jallalin.ZalnoZa.DataView.MapEssentials
                     // the value line is left out.
                     if (valIndex != -1 && valIndex < ((MapPointInfo)infoObject).Point.Values.Count)
                     {
-                        InfoLines.Add("Value: " + Math.Round( ((MapPointInfo)InfoObject).Point.Values[valIndex] , TabPanel.MainInstance.ActiveTab.MapConfiguration.TooltipDecimals));
+                        InfoLines.Add("Value: " + Math.Round( ((MapPointInfo)InfoObject).Point.Values[valIndex] , TabPanel.MainInstance.ActiveTab.MapConfiguration.MapChartConfig.DecimalDigitsToolTip));
                     }
                 }
                 else if (InfoObject is WelleLia.QuariVio.ShapeFile.MapRegion)

@@ -1,5 +1,3 @@
-using ZalnoZaFileControl;
-using Jallalin.ZalnoZa.Gui.Charting;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using System.Drawing;
 using System.Globalization;
@@ -80,7 +78,7 @@ namespace Jallalin.ZalnoZa.Gui.CbScript
             return value.ToString();
         }
 
-        protected virtual string ReadValue(object readFrom, bool bypassDefault)
+        protected virtual string ReadValue(object readFrom, bool bypassDefault = false)
         {
             PropertyInfo pi = readFrom.GetType().GetProperty(propertyName);
             if (pi == null) throw new CbScriptException("Property not found");

@@ -1,4 +1,3 @@
-using ZalnoZaFileControl;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using System;
 using System.Drawing;

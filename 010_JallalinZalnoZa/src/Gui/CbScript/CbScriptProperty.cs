@@ -1,4 +1,3 @@
-using Jallalin.ZalnoZa.Gui.Charting;
 using Jallalin.ZalnoZa.Gui.TabElements;
 
 namespace Jallalin.ZalnoZa.Gui.CbScript

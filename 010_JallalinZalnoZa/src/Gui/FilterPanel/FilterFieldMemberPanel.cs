@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
-using WelleLia.CoreApiClientExtensions.Generated.Mobilization;
 using Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements;
 using Jallalin.ZalnoZa.Design;
 using Jallalin.ZalnoZa.Design.DesignLibraries;
@@ -551,7 +550,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 			}
 			if (InvokeRequired)
 			{
-				BeginInvoke(new StatusChangedHandler(testManager_StatusChanged), source, status);
+				BeginInvoke(new Datastructure.StatusChangedHandler(testManager_StatusChanged), source, status);
 				return;
 			}
 			// saaCalulating is cleared when a new Field is assigned, so a result that arrives
@@ -572,10 +571,10 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 			// Each pair holds a member's position in allMembers together with its member Id. With
 			// the invert button in Visible mode (Alt held during a quick find), only the visible
 			// members are reset and reselected.
-			List<n<int, uint>> tempList = (from x in allMembers select new n<int, uint>(x.Index, x.Member.Id)).ToList();
+			var tempList = (from x in allMembers select new { x.Index, x.Member.Id }).ToList();
 			if (invertSelection.SelectionMode != SelectionMode.All)
 			{
-				tempList = (from x in visibleMembers select new n<int, uint>(x.Index, x.Member.Id)).ToList();
+				tempList = (from x in visibleMembers select new { x.Index, x.Member.Id }).ToList();
 			}
 
 			// The result of the shared data manager is only kept valid when it was valid before

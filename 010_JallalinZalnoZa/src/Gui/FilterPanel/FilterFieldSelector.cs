@@ -107,7 +107,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel {
 		bool measured = false;
 
 
-		private SelectionMode selectionMode = SelectionMode.Show;
+		private SelectionMode selectionMode = SelectionMode.All;
 		internal SelectionMode SelectionMode {
 			get {
 				return selectionMode;
@@ -147,8 +147,8 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel {
             if (Selected) {
                 g.FillRectangle(new SolidBrush(Color.LightBlue), x, y, width, height);
             }
-			if(SelectionMode == SelectionMode.Show) {
-				// 13x13 marker 6 px in; its colour tells Show mode from any other mode.
+			if(SelectionMode == SelectionMode.All) {
+				// 13x13 marker 6 px in; its colour tells All mode from Visible mode.
 				g.FillRectangle(new SolidBrush(Color.FromArgb(95, 140, 166)), x + 6, y + 2, 13, 13);
 			} else {
                 g.FillRectangle(new SolidBrush(Color.FromArgb(235, 169, 74)), x + 6, y + 2, 13, 13);

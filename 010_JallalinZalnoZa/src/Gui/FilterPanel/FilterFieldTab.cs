@@ -7,6 +7,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using WelleLia.CubeBrowser.Data;
 
 namespace Jallalin.ZalnoZa.Gui.FilterPanel
 {

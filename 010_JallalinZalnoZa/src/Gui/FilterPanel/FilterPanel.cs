@@ -269,13 +269,13 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				switch (clearFilterType)
 				{
 				case ClearFilterType.ClearAll:
-					messageForm = new MessageForm("Warning", "Do you really want to reset all filter settings and remove items from query fields?", isQuestion: true, MessageFormButtons.YesNo);
+					messageForm = new MessageForm("Warning", "Do you really want to reset all filter settings and remove items from query fields?", notShowAgain: true, MessageFormButtons.YesNo);
 					break;
 				case ClearFilterType.Filters:
-					messageForm = new MessageForm("Warning", "Do you really want to reset filter settings?", isQuestion: true, MessageFormButtons.YesNo);
+					messageForm = new MessageForm("Warning", "Do you really want to reset filter settings?", notShowAgain: true, MessageFormButtons.YesNo);
 					break;
 				case ClearFilterType.Items:
-					messageForm = new MessageForm("Warning", "Do you really want to remove all items from query fields?", isQuestion: true, MessageFormButtons.YesNo);
+					messageForm = new MessageForm("Warning", "Do you really want to remove all items from query fields?", notShowAgain: true, MessageFormButtons.YesNo);
 					break;
 				}
 				messageForm.StartPosition = FormStartPosition.Manual;
@@ -698,7 +698,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 						// Only the first member whose caption equals the trimmed line is matched.
 						// A duplicate caption further on is left unchanged.
 						member.ManualSort.Value = j;
-						field.IncludeMember(k, include: true);
+						field.IncludeMember(k);
 						num2++;
 						break;
 					}
@@ -848,7 +848,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke(new FieldRemovedHandler(dataManager_FieldRemoved), new object[2] { fieldPosition, field });
+				BeginInvoke(new FieldRemovedHandler(dataManager_FieldRemoved), new object[3] { source, fieldPosition, field });
 				return;
 			}
 			if (field == null || !(field is SplitItem) || ((SplitItem)field).Empty)
@@ -915,7 +915,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke(new FieldInsertedHandler(dataManager_FieldInserted), new object[3] { fieldPosition, index, field });
+				BeginInvoke(new FieldInsertedHandler(dataManager_FieldInserted), new object[4] { source, fieldPosition, index, field });
 				return;
 			}
 			if (field == null || !(field is SplitItem) || ((SplitItem)field).Empty)

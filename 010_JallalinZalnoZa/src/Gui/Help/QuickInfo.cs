@@ -149,7 +149,7 @@ namespace Jallalin.ZalnoZa.Gui.Help
                 this.type = FieldType.SplitField;
 
                 // An unconfigured filter falls back to the ordinary field view.
-                if (item.FilterStatus == FilterStatus.NotConfigured)
+                if (item.FilterStatus == FilterStatus.Off)
                 {
                     infoType = QuickInfoType.Field;
                 }
@@ -240,7 +240,7 @@ namespace Jallalin.ZalnoZa.Gui.Help
                     {
                         // Check the split item against every measure in the active tab's data,
                         // listing it as either not compatible or compatible.
-                        List<MeasureField> valueFields = TabPanel.MainInstance.ActiveTab.Session.DataManager.Datas;
+                        var valueFields = TabPanel.MainInstance.ActiveTab.Session.DataManager.Datas;
                         foreach (MeasureField valueField in valueFields)
                         {
                             if (!valueField.IsFieldRelated(field))

@@ -861,7 +861,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
 
         }
 
-        private void setUpManagerValues(Jallalin.ZalnoZa.Datastructure.DataManager manager,
+        internal static void setUpManagerValues(Jallalin.ZalnoZa.Datastructure.DataManager manager,
             List<CubeAutoField> fields)
         {
             foreach (CubeAutoField field in fields)
@@ -876,7 +876,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             }
         }
 
-        private void setUpManagerPos(Jallalin.ZalnoZa.Datastructure.DataManager manager, 
+        internal static void setUpManagerPos(Jallalin.ZalnoZa.Datastructure.DataManager manager, 
             List<CubeAutoField> fields, 
             Jallalin.ZalnoZa.Datastructure.FieldPosition pos)
         {
@@ -1068,7 +1068,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             // This blocks the calling thread until the data and table refresh finish. If the
             // manager never reaches idle, it never returns.
             while (
-                dataManager.Status != Jallalin.ZalnoZa.Datastructure.DataManager.dataManagerState.DataManagerIdle ||
+                dataManager.Status != Jallalin.ZalnoZa.Datastructure.DataManagerStatus.Idle ||
                 dataManager.TableContent.Refreshing
                 )
             {

@@ -54,7 +54,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             {
                 // Gets the PowerPoint application through COM by class id. Any failure is shown to
                 // the user and returned as false.
-                this.PPApp = (PowerPoint.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
+                this.PPApp = new PowerPoint.Application();
                 return true;
             }
             catch

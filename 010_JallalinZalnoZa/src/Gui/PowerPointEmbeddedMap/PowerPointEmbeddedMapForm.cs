@@ -16,7 +16,6 @@ using Telerik.WinControls.UI;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using System.Threading;
 using WelleLia.CubeBrowser.Datastructure;
-using WelleLia.CoreApiClient.Models.App;
 
 namespace Jallalin.ZalnoZa.Gui.PowerPointEmbeddedMap
 {
@@ -727,7 +726,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointEmbeddedMap
             for (int y = 2; y <= embeddedChartRange.Rows.Count; y++)
             {
                 Excel.Range rangeItem = (Excel.Range)embeddedChartRange[y, 1];
-                PatternInfo patternInfo = Jallalin.ZalnoZa.Datastructure.CubeStructure.Structure.GetPatternInfo(rangeItem.Value2.ToString());
+                PatternInfo patternInfo = Jallalin.ZalnoZa.Datastructure.CubeStructure.Structure.GetPatternInfo(new Jallalin.ZalnoZa.Datastructure.MemberField(rangeItem.Value2.ToString(), 0));
                 if (!patternInfo.InfoExists)
                 {
                     try
@@ -736,7 +735,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointEmbeddedMap
                         // This falls back to the text before the space preceding '(', so "North
                         // (12)" becomes "North". Text without '(' makes Substring throw, and the
                         // catch keeps the first lookup.
-                        patternInfo = Jallalin.ZalnoZa.Datastructure.CubeStructure.Structure.GetPatternInfo(tmp.Substring(0, tmp.IndexOf('(') - 1));
+                        patternInfo = Jallalin.ZalnoZa.Datastructure.CubeStructure.Structure.GetPatternInfo(new Jallalin.ZalnoZa.Datastructure.MemberField(tmp.Substring(0, tmp.IndexOf('(') - 1), 0));
                     }
                     catch
                     {

@@ -139,7 +139,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
 
             // Actual allows none of the blank-removal or reset options. They are cleared in the
             // model as well as in the controls.
-            if (mfc.CalculationType == MeasureFieldCalculationType.Actual) {
+            if (mfc.CalculationType == MeasureFieldCalculationType.Default) {
                 chkRemoveLeading.Enabled = false;
                 chkResetOnBlank.Enabled = false;
 

@@ -139,7 +139,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences
         {
             // The swatch and the configuration are reset together so that they keep showing the
             // same colour.
-            Color resetColor = Chart.Default.BackgroundColor;
+            Color resetColor = Properties.Chart.Default.BackgroundColor;
             backgroundColor.BackColor = resetColor;
             TabPanel.MainInstance.ActiveTab.ChartConfiguration.BackgroundColor = resetColor;
         }

@@ -354,7 +354,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
                     buttonPanel.SelectButton(compoundButton);
                     break;
                 case PreferencesFormAvailablePanels.GeneralCalculation:
-                    changePanel(new GeneralCalculation.CalculationType(field));
+                    changePanel(new CalculationType(field));
                     buttonPanel.SelectButton(generalOptionsButton);
                     break;
                 // Unknown values show the X-axis page, but lastPanel still stores the value passed

@@ -9,7 +9,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences
     /// Options page that writes every change straight to the shared ColorPalette passed in. There
     /// is no apply or cancel step.
     /// </summary>
-    public class ColorPanel : Controls.OptionsPanel
+    public class ColorPanel : OptionsPanel
     {
         private readonly ColorPalette _palette;
         private readonly bool _initialized;

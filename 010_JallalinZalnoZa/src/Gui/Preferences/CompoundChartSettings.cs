@@ -1,5 +1,4 @@
 using Jallalin.ZalnoZa.Gui;
-using Jallalin.ZalnoZa.Gui.Menus;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui.Controls;

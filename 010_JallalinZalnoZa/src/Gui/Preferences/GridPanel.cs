@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Jallalin.ZalnoZa.Gui.Preferences
 {
-    public partial class GridPanel : Jallalin.ZalnoZa.Gui.Controls.OptionsPanel
+    public partial class GridPanel : OptionsPanel
     {
         /// <summary>
         /// Keeps the unit text handlers idle until the constructor has filled the boxes.

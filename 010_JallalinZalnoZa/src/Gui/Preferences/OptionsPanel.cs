@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Datastructure;
-using Jallalin.ZalnoZa.Preferences;
 using Jallalin.ZalnoZa.Controls;
 using Jallalin.ZalnoZa.Controls.TabElements;
 

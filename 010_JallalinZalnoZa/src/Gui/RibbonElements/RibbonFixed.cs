@@ -12,12 +12,9 @@ using Jallalin.ZalnoZa.Design;
 using Jallalin.ZalnoZa.Design.ImageLibraries;
 using Jallalin.ZalnoZa.DataView;
 using Jallalin.ZalnoZa.Gui.DropDownElements;
-using Jallalin.ZalnoZa.Gui.KeyInteraction.Filters;
 using Jallalin.ZalnoZa.Gui.Messages;
 using Jallalin.ZalnoZa.Gui.TabElements;
-using Jallalin.ZalnoZa.Gui.Utilities;
 using WelleLia.ArcGISMap.Messages;
-using WelleLia.CoreApiClient.Model;
 using Timer = System.Timers.Timer;
 using GalaSoft.MvvmLight.Messaging;
 

@@ -28,6 +28,8 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
             // Lets other parts of the app open the custom layers dialog with a layer already
             // chosen, through the messenger.
             Messenger.Default.Register<CustomLayerDialogOpenCommand>(this, OpenCustomLayersDialogWithPreselectedLayer);
+            // The map's legend buttons ask for the map options at a given page.
+            Messenger.Default.Register<SelectionMapOptionMessage>(this, message => ShowMapPreferences(message.MapOption));
 
             design = DesignLibrary.RibbonContextualDesign;
 
@@ -388,8 +390,13 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
 
         private void mapPreferences_RibbonButtonClicked(RibbonButton source)
         {
+            ShowMapPreferences(EMapOption.General);
+        }
+
+        private static void ShowMapPreferences(EMapOption mapOption)
+        {
             var mapPreferences = new MapPreferencesForm();
-            mapPreferences.Activate(EMapOption.General);
+            mapPreferences.Activate(mapOption);
             mapPreferences.ShowDialog(TabPanel.MainInstance);
         }
 

@@ -64,7 +64,7 @@ namespace Jallalin.ZalnoZa.Gui.ShaleWellModel
                 var slices = filters.Filters;
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
                 
-                foreach (var col in cols)
+                foreach (Datastructure.SplitItem col in cols)
                 {
                     // Only dimensions narrowed below their full member set are sent, so a fully
                     // included dimension adds no entry and an unfiltered view sends an empty
@@ -77,7 +77,7 @@ namespace Jallalin.ZalnoZa.Gui.ShaleWellModel
                     }
                 }
                 
-                foreach (var row in rows)
+                foreach (Datastructure.SplitItem row in rows)
                 {
                     if (row.IncludedMembersCount != row.Members.Count)
                     {
@@ -85,7 +85,7 @@ namespace Jallalin.ZalnoZa.Gui.ShaleWellModel
                     }
                 }
                 
-                foreach (var slice in slices)
+                foreach (Datastructure.SplitItem slice in slices)
                 {
                     if (slice.IncludedMembersCount != slice.Members.Count)
                     {

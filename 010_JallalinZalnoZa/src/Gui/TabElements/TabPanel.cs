@@ -2,16 +2,8 @@ using Newtonsoft.Json;
 using WelleLia.ArcGISMap.Controllers;
 using WelleLia.ArcGISMap.Controllers.Interfaces;
 using WelleLia.ArcGISMap.Data;
-using WelleLia.CoreApiClient.ArcGis;
-using WelleLia.CoreApiClient.ArcGis.PortalSession.Dto;
-using WelleLia.CoreApiClient.ArcGis.PortalSession.Model;
-using WelleLia.CoreApiClient.DataClients.AssetManager;
-using WelleLia.CoreApiClient.DataClients.AssetManager.ViewModel;
-using WelleLia.CoreApiClient.Exceptions;
 using WelleLia.CoreApiClientExtensions;
 using WelleLia.CubeBrowser.Data.Configuration.CustomLayers;
-using WelleLia.CubeBrowser.Data.Extensions;
-using WelleLia.CubeBrowser.Data.PortalSession.Controllers;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using System;
 using System.Collections.Generic;
@@ -26,33 +18,20 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Auth.Business;
 using Jallalin.ZalnoZa.Controls;
-using Jallalin.ZalnoZa.DataLogic.SessionHandling;
 using Jallalin.ZalnoZa.DataView;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
 using Jallalin.ZalnoZa.Datastructure;
-using Jallalin.ZalnoZa.Datastructure.Events;
 using Jallalin.ZalnoZa.Datastructure.License;
-using Jallalin.ZalnoZa.Datastructure.ViewModels;
 using Jallalin.ZalnoZa.Design;
 using Jallalin.ZalnoZa.Design.DesignLibraries;
 using Jallalin.ZalnoZa.Feedback;
-using Jallalin.ZalnoZa.Gui.AdHocJobManager;
 using Jallalin.ZalnoZa.Gui.Asset_Report;
 using Jallalin.ZalnoZa.Gui.CbScript;
 using Jallalin.ZalnoZa.Gui.RibbonElements;
-using Jallalin.ZalnoZa.Helpers;
 using Jallalin.ZalnoZa.IO;
 using Jallalin.ZalnoZa.Package;
 using Jallalin.ZalnoZa.Properties;
-using Jallalin.ZalnoZa.ServiceEventUploader;
 using WelleLia.FileControl;
-using WelleLia.CubeBrowser.Business.ArcGIS.Directors;
-using WelleLia.CubeBrowser.Business.ArcGIS.Model;
-using WelleLia.CubeBrowser.Business.ArcGIS.Model.Dtos;
-using WelleLia.CubeBrowser.Session;
-using WelleLia.CubeBrowser.Session.Dto;
-using WelleLia.CubeBrowser.Utility.Common;
-using WelleLia.CubeBrowser.ViewModel;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Jallalin.ZalnoZa.Gui.TabElements
@@ -1144,7 +1123,7 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
 
                 Outlook.MailItem email = ap.CreateItem(Outlook.OlItemType.olMailItem) as Outlook.MailItem;
                 // The file path is UserData joined to the name with no separator added.
-                FileHandler.SaveTab(File.Open(FilePath.UserData + path, FileMode.Create));
+                FileHandler.SaveTab(File.Open(FilePath.UserData + path, FileMode.Create), tab);
 
                 if (email != null)
                 {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Design;
+using DesignLibraries = Jallalin.ZalnoZa.Design.DesignLibraries;
 using System.Windows.Forms;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements

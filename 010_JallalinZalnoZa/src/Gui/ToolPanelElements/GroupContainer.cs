@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Design;
+using DesignLibraries = Jallalin.ZalnoZa.Design.DesignLibraries;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;

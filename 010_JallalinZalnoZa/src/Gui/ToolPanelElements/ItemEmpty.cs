@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Design;
+using DesignLibraries = Jallalin.ZalnoZa.Design.DesignLibraries;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements
 {

@@ -5,6 +5,7 @@ using Jallalin.ZalnoZa.Datastructure;
 using System.Windows.Forms;
 using System.Linq;
 using Jallalin.ZalnoZa.Design;
+using DesignLibraries = Jallalin.ZalnoZa.Design.DesignLibraries;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements
 {

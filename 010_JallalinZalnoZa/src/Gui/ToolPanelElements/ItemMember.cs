@@ -1,5 +1,6 @@
 using System.Drawing;
 using Jallalin.ZalnoZa.Design;
+using DesignLibraries = Jallalin.ZalnoZa.Design.DesignLibraries;
 using Jallalin.ZalnoZa.Datastructure;
 using System.Windows.Forms;
 

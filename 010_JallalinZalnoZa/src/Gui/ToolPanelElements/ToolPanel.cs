@@ -1,10 +1,7 @@
-using Jallalin.ZalnoZa.CustomEventArgs;
 using Jallalin.ZalnoZa.Datastructure;
-using Jallalin.ZalnoZa.DeleteCubeCell;
 using Jallalin.ZalnoZa.Design;
 using Jallalin.ZalnoZa.Design.DesignLibraries;
 using Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements;
-using Jallalin.ZalnoZa.Serializer;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -16,7 +13,6 @@ using Jallalin.ZalnoZa.Auth.Business;
 using WelleLia.CoreApiClient;
 using WelleLia.CoreApiClient.Models;
 using Jallalin.ZalnoZa.Properties;
-using CubeBrowserCore;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements
 {

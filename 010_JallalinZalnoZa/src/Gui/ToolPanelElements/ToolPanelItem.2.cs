@@ -6,7 +6,9 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements
     internal enum ItemMemberState
     {
         Loading,
-        Normal
+        Normal,
+        // Shown but not highlighted or made active in the field list.
+        Disabled
     }
 
     internal delegate void ItemRequestInvalidationHandler(global::Jallalin.ZalnoZa.Gui.ToolPanelElements.ToolPanelItem item);

@@ -5,7 +5,8 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
     public enum ValuationToolCubeType
     {
         UCube,
-        UCubeNWE
+        UCubeNWE,
+        Shale
     }
 
     public enum ValuationToolOilType

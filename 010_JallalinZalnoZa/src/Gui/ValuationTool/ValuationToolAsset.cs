@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using Jallalin.ZalnoZa.Annotations;
+using WelleLia.CubeBrowser.Annotations;
 
 namespace Jallalin.ZalnoZa.Gui.ValuationTool;
 

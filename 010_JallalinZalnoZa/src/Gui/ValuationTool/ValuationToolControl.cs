@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Jallalin.ZalnoZa.Annotations;
+using WelleLia.CubeBrowser.Annotations;
 
 namespace Jallalin.ZalnoZa.Gui.ValuationTool
 {

@@ -125,7 +125,7 @@ namespace Jallalin.ZalnoZa.Gui.VisualDataManager
                                     brush: Brushes.Gray, text: $"Deselected ({dataColumn.Excluded.Count})", assosiatedDataColumnName: dataColumn.Name, isHeader:false);
                             result.Add(cell);
                             rowCounter++;
-                            for (var row = 0; row < dataColumn.Excluded.Count && row < this.MaxRowCount - dataColumn.Included.Count; row++)
+                            for (var row = dataColumn.Included.Count; row < dataColumn.Excluded.Count && row < this.MaxRowCount; row++)
                             {
                                 cell = GetCell(x: startX + (this.CellWidth * index), y: 50 + rowCounter * this.RowHeight, w: this.CellWidth, h: this.RowHeight, 
                                         brush: Brushes.DarkRed, text: $"   {dataColumn.Excluded[row]}",assosiatedDataColumnName: dataColumn.Name, isHeader:false);

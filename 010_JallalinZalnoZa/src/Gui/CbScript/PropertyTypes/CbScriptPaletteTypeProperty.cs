@@ -67,7 +67,7 @@ namespace Jallalin.ZalnoZa.Gui.CbScript.PropertyTypes
         /// <param name="readFrom">Object to read from</param>
         /// <param name="bypassDefault">If true, will return the result evet if the default is get</param>
         /// <returns></returns>
-        protected override string ReadValue(object readFrom, bool bypassDefault)
+        protected override string ReadValue(object readFrom, bool bypassDefault = false)
         {
             PropertyInfo pinfo = readFrom.GetType().GetProperty(propertyName);
             object defaultValue = getDefaultValue(pinfo);

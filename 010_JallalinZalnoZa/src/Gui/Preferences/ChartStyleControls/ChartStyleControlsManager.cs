@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Gui.Preferences.Chart.ChartStyleControls;
+using Jallalin.ZalnoZa.Gui.Preferences.ChartSytelControls;
 
 namespace Jallalin.ZalnoZa.Gui.Preferences.ChartStyleControls {
     public partial class ChartStyleControlsManager : UserControl {

@@ -1,7 +1,9 @@
 using System;
 using System.Windows.Forms;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
+using Jallalin.ZalnoZa.Gui.Preferences.Chart.ChartStyleControls;
 
 namespace Jallalin.ZalnoZa.Gui.Preferences.ChartSytelControls {
     public partial class ChartStyleBitmapLogic : ChartStyleControl {

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Controls.TabElements;
 
 namespace Jallalin.ZalnoZa.Gui.Preferences.ChartSytelControls

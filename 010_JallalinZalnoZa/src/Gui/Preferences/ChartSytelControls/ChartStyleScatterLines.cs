@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using Jallalin.ZalnoZa.DataView.ChartTypes;
 using Jallalin.ZalnoZa.DataView.Drawing;

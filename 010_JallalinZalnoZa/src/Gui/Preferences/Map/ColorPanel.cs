@@ -10,7 +10,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Map
 	/// Edits the given ColorPalette in place. Each handler writes its control's value straight into
 	/// _palette, so there is no separate apply step.
 	/// </summary>
-	public class ColorPanel : Jallalin.ZalnoZa.Gui.Controls.OptionsPanel
+	public class ColorPanel : OptionsPanel
 	{
 
 		#region Fields

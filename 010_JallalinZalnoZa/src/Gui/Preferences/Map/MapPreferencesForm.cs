@@ -73,12 +73,12 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Map
 
         private void legendButton_PreferencesButtonClick(PreferencesButton button)
         {
-            Activate(EMapOption.Legend);
+            Activate(EMapOption.ChartLegend);
         }
 
         private void otherButton_PreferencesButtonClick(PreferencesButton button)
         {
-            Activate(EMapOption.Other);
+            Activate(EMapOption.General);
         }
 
         /// <summary>
@@ -105,11 +105,11 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Map
                     ChangePanel(new ColorPanel(TabPanel.MainInstance.ActiveTab.MapConfiguration.MapChartConfig.ChartPalette));
                     _chartPaletteButton.Selected = true;
                     break;
-                case EMapOption.Legend:
+                case EMapOption.ChartLegend:
                     ChangePanel(new MapLegendPanel());
                     _legendButton.Selected = true;
                     break;
-                case EMapOption.Other:
+                case EMapOption.General:
                     ChangePanel(new MapGeneralPanel());
                     _otherButton.Selected = true;
                     break;

@@ -2,7 +2,6 @@ using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.DataView;
 using Jallalin.ZalnoZa.Gui.Controls;
 using Jallalin.ZalnoZa.Gui.Preferences.Chart;
-using Jallalin.ZalnoZa.Gui.Preferences.DataItems;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using System;
 using System.Drawing;

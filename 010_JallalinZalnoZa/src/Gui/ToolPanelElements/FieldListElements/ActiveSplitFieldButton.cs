@@ -57,7 +57,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
         else if(Related == 1) {
           textBrush = new SolidBrush(Color.FromArgb(255, 165, 50));
         }
-        else if(si.CollapseMode != CollapseMethod.None) {
+        else if(si.CollapseMode != WelleLia.CubeBrowser.Data.CollapseMode.None) {
           textBrush = new SolidBrush(Color.FromArgb(255, 18, 160, 0));
         }
         g.DrawString(text, GeneralDesign.Instance.DefaultText.Font, textBrush, X + 7, Y + 1);

@@ -7,20 +7,12 @@ using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Jallalin.ZalnoZa.Gui.Design;
-using Jallalin.ZalnoZa.Gui.MainWindowElements;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Library;
-using Jallalin.ZalnoZa.Gui.CompositeRestrictions;
-using Jallalin.ZalnoZa.Gui.DataVisualization;
-using Jallalin.ZalnoZa.Gui.CompositeRestrictions.Cubewise;
-using Jallalin.ZalnoZa.ViewModel;
 using Jallalin.ZalnoZa.Gui.Help;
 using Jallalin.ZalnoZa.Gui.ScrollBar;
-using Jallalin.ZalnoZa.Indicators;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Controls.TabElements;
-using Jallalin.ZalnoZa.Assemblies.DataComposition;
 
 namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 {
@@ -93,7 +85,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
                 {
                     // Disabled members are never highlighted or made the active item, so clicks on
                     // them are not acted on. They can still show a tooltip.
-                    if (!(activeNew is ItemMember && ((ItemMember)activeNew).State == ItemState.Disabled))
+                    if (!(activeNew is ItemMember && ((ItemMember)activeNew).State == ItemMemberState.Disabled))
                     {
                         activeNew.MouseIsOver = true;
                         this.Invalidate(activeNew.Rectangle);

@@ -391,7 +391,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 				if (activeItem != null && activeItem.Field != null && activeItem is ActiveMeasureFieldButton)
 				{
 					var buttonType = ((ActiveMeasureFieldButton)activeItem).CheckLocation(e.Location);
-					if (buttonType == ActiveMeasureFieldButtonsType.None)
+					if (buttonType == ActiveMeasureFieldButtonsType.Main)
 					{
 						ContextMenu.MenuItems.Clear();
 						createContextMenu();
@@ -485,7 +485,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 						CreateCalculationContext(ContextMenu.MenuItems);
 						ContextMenu.Show(this, new System.Drawing.Point(Width, activeItem.Y + activeItem.Height), System.Windows.Forms.LeftRightAlignment.Right);
 					}
-					else if (buttonType == ActiveMeasureFieldButtonsType.None && e.Clicks == 2)
+					else if (buttonType == ActiveMeasureFieldButtonsType.Main && e.Clicks == 2)
 						TabElements.TabPanel.MainInstance.ActiveTab.Session.RemoveField((Datastructure.MeasureField)activeItem.Field, ((ActiveMeasureFieldButton)activeItem).Category.Type);
 				}
 			}

@@ -1,10 +1,5 @@
 using System;
 using System.Drawing.Drawing2D;
-using Jallalin.ZalnoZa.Chart.PresentationModel.LoadedDataSources;
-using Jallalin.ZalnoZa.Chart.PresentationModel.Stacks;
-using Jallalin.ZalnoZa.Chart.Xml;
-using Jallalin.ZalnoZa.Chart.Xml.Members;
-using Jallalin.ZalnoZa.Chart.Xml.Panel;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using Design = Jallalin.ZalnoZa.Design;
 

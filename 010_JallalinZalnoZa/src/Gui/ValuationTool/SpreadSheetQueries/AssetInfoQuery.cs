@@ -4,7 +4,6 @@ using WelleLia.CubeBrowser.Package;
 using WelleLia.CubeBrowser.Data;
 using System.Globalization;
 using Jallalin.ZalnoZa.Datastructure;
-using Jallalin.ZalnoZa.Gui.DataManagement;
 
 namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
 {

@@ -1,11 +1,9 @@
-using WelleLia.CubeBrowser.Operations;
 using WelleLia.CubeBrowser.Package;
 using WelleLia.CubeBrowser.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Jallalin.ZalnoZa.Datastructure;
-using Jallalin.ZalnoZa.Gui.TaskPaneControls.Forms;
 
 namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using Jallalin.ZalnoZa.Design;
+using ImageLibraries = Jallalin.ZalnoZa.Design.ImageLibraries;
 
 namespace WelleLia.CubeBrowser.Helpers
 {

@@ -1,0 +1,161 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CubeBrowserConfig;
+using CubeServer;
+using Jallalin.ZalnoZa;
+using Jallalin.ZalnoZa.Datastructure;
+using Jallalin.ZalnoZa.Gui;
+using Jallalin.ZalnoZa.Gui.CbScript;
+using Jallalin.ZalnoZa.Gui.TabElements;
+using Jallalin.ZalnoZa.IO;
+using Jallalin.ZalnoZa.Startup;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+
+namespace CubeBrowser.Tests.Jobs
+{
+    /// <summary>
+    /// The jobs of a tab once the program is logged in to the stand-in data server: save and open
+    /// it, copy its CubeScript, send it by mail, export its chart to PowerPoint.
+    /// </summary>
+    [TestClass]
+    public class TabExportJobsTests
+    {
+        private static DataServer server;
+        private static string folder;
+
+        [ClassInitialize]
+        public static void LogIn(TestContext context)
+        {
+            server = new DataServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CubeData"));
+            int port = server.Start(0);
+            ConfigurationBrowser.Load();
+            ConfigurationBrowser.ServerList.Clear();
+            ConfigurationBrowser.ServerList.Add("127.0.0.1:" + port);
+            folder = Path.Combine(Path.GetTempPath(), "TabExportJobs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+
+            var loader = new ApplicationLoader();
+            loader.Start();
+            loader.Login("demo", "demo");
+            Pump(() => loader.CurrentStep == ApplicationLoader.Step.MainWindow);
+        }
+
+        [ClassCleanup]
+        public static void StopServer()
+        {
+            server.Stop();
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 800 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(25);
+            }
+            Assert.IsTrue(done(), "timed out");
+        }
+
+        /// <summary>Each field list as names, split fields with their included members.</summary>
+        private static string Fields(DataManager manager)
+        {
+            return string.Join(" | ", new[] { manager.Filters, manager.Cols, manager.Rows, manager.Datas }.Select(list =>
+                string.Join(",", list.Where(f => !f.Empty).Select(f =>
+                    f.Name + (f is SplitItem s ? "[" + string.Join(" ", s.IncludedMembers.Select(m => m.Name)) + "]" : "")))));
+        }
+
+        /// <summary>A new tab with Company (one member) as filter, shown as a titled chart.</summary>
+        private static Tab NewChartTab(string title)
+        {
+            TabPanel.MainInstance.AddTab(true);
+            var tab = TabPanel.MainInstance.Tabs.Last();
+            var company = (SplitItem)tab.Manager.AddField(FieldPosition.Filters, CubeStructure.Structure.Fields.GetFieldByName("Company"));
+            company.ExcludeAll();
+            company.IncludeMember(company.Members[0]);
+            tab.ActiveView = ViewType.Chart;
+            tab.ChartConfiguration.Title = title;
+            return tab;
+        }
+
+        [TestMethod]
+        public void SavedTabOpensWithTheSameFieldsAndSettings()
+        {
+            var tab = NewChartTab("Saved chart");
+            string path = Path.Combine(folder, "saved.ret");
+            FileHandler.SaveTab(File.Open(path, FileMode.Create), tab);
+
+            int count = TabPanel.MainInstance.Tabs.Count;
+            Assert.AreEqual(0, FileHandler.OpenFile(path, false).Count);
+
+            Assert.AreEqual(count + 1, TabPanel.MainInstance.Tabs.Count);
+            var opened = TabPanel.MainInstance.Tabs.Last();
+            Assert.AreEqual(Fields(tab.Manager), Fields(opened.Manager));
+            Assert.AreEqual("Saved chart", opened.ChartConfiguration.Title);
+            Assert.AreEqual(ViewType.Chart, opened.ActiveView);
+        }
+
+        [TestMethod]
+        public void CubeScriptOfATabMakesATabWithTheSameFields()
+        {
+            var tab = NewChartTab("Scripted chart");
+
+            string script = CubeBrowserScript.ScriptFromTab(tab);
+            var copy = CubeBrowserScript.TabFromString(script, false, false).Tab;
+
+            Assert.AreEqual(Fields(tab.Manager), Fields(copy.Manager));
+            Assert.AreEqual("Scripted chart", copy.ChartConfiguration.Title);
+            Assert.AreEqual(tab.ChartConfiguration.ChartType, copy.ChartConfiguration.ChartType);
+            Assert.AreEqual(ViewType.Chart, copy.ActiveView);
+            Assert.IsNull(CubeBrowserScript.TabFromString(script.Replace("Sample Cube", "Other Cube"), false, false), "a script of another cube is skipped");
+        }
+
+        [TestMethod]
+        public void SentTabIsAttachedToTheMailAsItsFile()
+        {
+            string outbox = Path.Combine(folder, "outbox");
+            Environment.SetEnvironmentVariable("OUTLOOK_OUTBOX", outbox);
+            Assert.IsTrue(ClientForm.IsMSOutlookInstalled());
+            var sent = NewChartTab("Sent chart");
+            sent.Session.Name = "Oil, Gas";
+            TabPanel.MainInstance.AddTab(true); // the tab sent is not the active one
+
+            TabPanel.MainInstance.SendTabAsEmailAttachment(sent);
+
+            string attachment = Path.Combine(Directory.GetDirectories(outbox).Single(), "Oil-Gas.ret");
+            Assert.IsTrue(File.Exists(attachment));
+            FileHandler.OpenFile(attachment, false);
+            var opened = TabPanel.MainInstance.Tabs.Last();
+            Assert.AreEqual("Oil, Gas", opened.Session.Name);
+            Assert.AreEqual(Fields(sent.Manager), Fields(opened.Manager));
+        }
+
+        [TestMethod]
+        public void ExportedChartIsAPictureOnANewSlide()
+        {
+            NewChartTab("Exported chart");
+            TabPanel.MainInstance.View = ViewType.Chart;
+            var presentations = new PowerPoint.Application().Presentations;
+            int before = presentations.Count;
+
+            var exporter = new PowerpointExporter(TabPanel.MainInstance.ChartView);
+            exporter.Show();
+            Pump(() => exporter.Visible);
+            typeof(PowerpointExporter).GetMethod("btnExport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(exporter, new object[] { null, EventArgs.Empty });
+            Pump(() => presentations.Count > before && presentations[presentations.Count].Slides.Count > 0
+                && presentations[presentations.Count].Slides[1].Shapes.Count > 0);
+
+            var presentation = presentations[presentations.Count];
+            var picture = presentation.Slides[1].Shapes[1];
+            StringAssert.StartsWith(picture.Name, "Picture");
+            Assert.IsTrue(picture.Width > 0 && picture.Height > 0);
+            presentation.SaveAs(Path.Combine(folder, "export.pptx"));
+            Assert.AreEqual(1, Directory.GetFiles(Path.Combine(folder, "export_files")).Length, "the chart's image is saved with the presentation");
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Text;
+using System.Windows.Forms;
+using Jallalin.ZalnoZa.Datastructure;
+using Jallalin.ZalnoZa.DataView;
+using Jallalin.ZalnoZa.Gui;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace CubeBrowser.Tests.Table
+{
+    [TestClass]
+    public class TableViewTests
+    {
+        private static readonly string NL = Environment.NewLine;
+
+        /// <summary>Country (Norway, Sweden) across, Year (2020, 2021) down; 2020/Sweden is blank.</summary>
+        private static TableContent smallTable(float topLeft = 1.5f)
+        {
+            var table = new TableContent(null);
+            fill(table.ColDimension, table.LeafColMembers, "Country", "Norway", "Sweden");
+            fill(table.RowDimension, table.LeafRowMembers, "Year", "2020", "2021");
+            float[,] values = { { topLeft, float.NaN }, { 2f, 3.25f } };
+            for (int y = 0; y < 2; y++)
+                for (int x = 0; x < 2; x++)
+                    table.LeafRowMembers[y].Cells.Add(new TableViewDataCell(x, y, 0, 20, values[y, x], false, null));
+            table.CurrentSelectionRect = new Rect(table, 0, 0, 1, 1);
+            return table;
+        }
+
+        private static void fill(TableViewDimension dim, TableViewMemberList leaves, string field, params string[] members)
+        {
+            dim.SetDimension(1, members.Length);
+            dim.Labels.Add(new TableViewLabel(new SplitItem(field, 1), 120, 20));
+            for (int i = 0; i < members.Length; i++)
+            {
+                var m = new TableViewMember(i, 0, 1, 1, new MemberItem(new MemberField(members[i], (uint)(10 + i))));
+                dim.AddMember(m);
+                leaves.Add(m);
+            }
+        }
+
+        private static string read(object stream) => Encoding.UTF8.GetString(((MemoryStream)stream).ToArray());
+
+        [TestMethod]
+        public void CopyGivesTextHtmlAndCsvWithAndWithoutHeaders()
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var view = new TableView();
+            view.ShowTable(smallTable(), new TableViewConfiguration());
+
+            DataObject plain = view.GetClipboardData(false);
+            Assert.AreEqual("1.5\t" + NL + "2\t3.25" + NL, plain.GetData(DataFormats.UnicodeText));
+            Assert.AreEqual("1.5," + NL + "2,3.25" + NL, read(plain.GetData(DataFormats.CommaSeparatedValue)));
+            string html = read(plain.GetData(DataFormats.Html));
+            StringAssert.Contains(html, ">3.25</td>");
+            Assert.IsFalse(html.Contains(">Norway</td>"));
+
+            DataObject headed = view.GetClipboardData(true);
+            Assert.AreEqual("Country\tNorway\tSweden" + NL + "Year\t\t" + NL + "2020\t1.5\t" + NL + "2021\t2\t3.25" + NL, headed.GetData(DataFormats.UnicodeText));
+            Assert.AreEqual("Country,Norway,Sweden" + NL + "Year,," + NL + "2020,1.5," + NL + "2021,2,3.25" + NL, read(headed.GetData(DataFormats.CommaSeparatedValue)));
+            html = read(headed.GetData(DataFormats.Html));
+            StringAssert.Contains(html, ">Norway</td>");
+            StringAssert.Contains(html, ">2021</td>");
+        }
+
+        [TestMethod]
+        public void CopyMarksCellsASpanningHeaderCovers()
+        {
+            var table = smallTable();
+            var year = (TableViewMember)table.RowDimension.GetMember(0, 0);
+            // One member spanning both rows: the second row's place is merged up into it.
+            table.RowDimension.SetDimension(1, 2);
+            table.RowDimension.AddMember(new TableViewMember(0, 0, 2, 1, year.Member));
+            object[,] data = TableView.GetCopyData(table, new Rect(table, 0, 0, 1, 1), true);
+            Assert.IsInstanceOfType(data[2, 0], typeof(TableViewMember));
+            Assert.IsInstanceOfType(data[3, 0], typeof(CopyCellMergeUp));
+            StringAssert.Contains(read(TableViewHTMLClipboardRepresentation.getClipboardRepresentation(table, data)), "rowspan=2>2020</td>");
+        }
+
+        [TestMethod]
+        public void ExcelExportWritesTheTableIntoTheWorkbook()
+        {
+            var table = smallTable();
+            var exporter = (ExcelExporter)FormatterServices.GetUninitializedObject(typeof(ExcelExporter));
+            GC.SuppressFinalize(exporter);
+            Excel.Worksheet sheet = new Excel.Application().Workbooks.Add().Sheets[1];
+
+            exporter.WriteTable(table, sheet, 1, 1, out int width, out int height, false, false, false, null, null, 0, 0, 1, 1, false, true, false);
+
+            Assert.AreEqual("Country", sheet.Cells[1, 1].Value2);
+            Assert.AreEqual("Sweden", sheet.Cells[1, 3].Value2);
+            Assert.AreEqual("Year", sheet.Cells[2, 1].Value2);
+            Assert.AreEqual("2021", sheet.Cells[4, 1].Value2);
+            Assert.AreEqual(1.5, sheet.Cells[3, 2].Value2);
+            Assert.IsNull(sheet.Cells[3, 3].Value2);
+            Assert.AreEqual(3.25, sheet.Cells[4, 3].Value2);
+        }
+
+        [TestMethod]
+        public void DecimalsAndFreezingChangeTheLayout()
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var config = new TableViewConfiguration();
+            var view = new TableView { Size = new Size(300, 200) };
+            view.ShowTable(smallTable(1234567.5f), config);
+
+            Assert.AreEqual("1,234,567.50", view.GetCellText(0, 0));
+            int narrow = view.GetColumnWidth(0);
+            for (int i = 0; i < 4; i++)
+                config.IncreaseNumberOfDecimals();
+            Assert.AreEqual("1,234,567.500000", view.GetCellText(0, 0));
+            Assert.IsTrue(view.GetColumnWidth(0) > narrow);
+            config.DecreaseNumberOfDecimals();
+            Assert.AreEqual("1,234,567.50000", view.GetCellText(0, 0));
+
+            // Intelligent freezing keeps the row headers while they take at most half the width.
+            Assert.IsTrue(view.RowHeadersFrozen);
+            config.RowsWidth = 200;
+            Assert.IsFalse(view.RowHeadersFrozen);
+            config.Freezed = TableViewConfiguration.FreezeType.Full;
+            Assert.IsTrue(view.RowHeadersFrozen);
+            config.Freezed = TableViewConfiguration.FreezeType.None;
+            config.RowsWidth = 50;
+            Assert.IsFalse(view.RowHeadersFrozen);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Linq;
+using CoreApiServer;
+using Jallalin.ZalnoZa.Datastructure.License;
+using Jallalin.ZalnoZa.Datastructure.UserData;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using WelleLia.FileControl;
+
+namespace CubeBrowser.Tests.Tools
+{
+    /// <summary>
+    /// The analytics notifications read from the stand-in web API (at the program's CoreApiURL).
+    /// </summary>
+    [TestClass]
+    public class NotificationsTests
+    {
+        [TestMethod]
+        public void NotifyingDocumentsComeNewestFirstAndStayReadOnceOpened()
+        {
+            using (var server = new WebApiServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CoreApiData")))
+            {
+                server.Start(5080);
+                UserLicense.Instance.Username = "demo";
+                UserLicense.Instance.Password = "demo";
+                File.Delete(FilePath.CombineUserData("demo_profile.json"));
+                var service = UserProfileDataService.Instance;
+
+                var documents = service.GetLatestDocumentsFromServer().GetAwaiter().GetResult();
+                CollectionAssert.AreEqual(new[] { "Yearly production review", "Production outlook for Norway" }, documents.Select(d => d.Title).ToArray());
+                Assert.IsTrue(documents.All(d => !d.IsRead));
+
+                service.MarkAsRead(documents[0]);
+                var again = service.GetLatestDocumentsFromServer().GetAwaiter().GetResult();
+                Assert.IsTrue(again[0].IsRead);
+                Assert.IsFalse(again[1].IsRead);
+            }
+        }
+    }
+}
