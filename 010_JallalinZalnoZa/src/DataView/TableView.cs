@@ -178,10 +178,12 @@ namespace Jallalin.ZalnoZa.DataView
         }
 
         /// <summary>
-        /// Measures the header areas and every column, then sets the scroll ranges.
+        /// Measures the header areas and every column, then sets the scroll ranges; reports the
+        /// view state (Complete, or LoadedNoData for an empty table) as the chart view does.
         /// </summary>
         internal void UpdateTableLayout()
         {
+            State = DataViewStates.Painting;
             rowHeaderWidth = 0;
             headerHeight = 0;
             columnLefts = new int[1];
@@ -204,6 +206,9 @@ namespace Jallalin.ZalnoZa.DataView
             }
             UpdateScrollBars();
             Invalidate();
+            // A table being refreshed stays Painting until its Changed event lays it out again.
+            if (content == null || !content.Refreshing)
+                State = RowCount > 0 ? DataViewStates.Complete : DataViewStates.LoadedNoData;
         }
 
         /// <summary>
