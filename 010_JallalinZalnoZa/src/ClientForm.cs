@@ -139,7 +139,12 @@ namespace Jallalin.ZalnoZa
                 Enabled = IsMSOutlookInstalled()
             });
             file.DropDownItems.Add(new ToolStripSeparator());
-            file.DropDownItems.Add(new ToolStripMenuItem("Open template...", null, (s, e) => new SearchTemplatesDialog().ShowDialog(this)));
+            file.DropDownItems.Add(new ToolStripMenuItem("Open template...", null, (s, e) =>
+            {
+                // The dialog lists what Favorites last loaded; templates saved since are read here.
+                Library.Favorites.Load();
+                new SearchTemplatesDialog().ShowDialog(this);
+            }));
             file.DropDownItems.Add(new ToolStripMenuItem("Save tab as template...", null, saveTemplate_Click));
             file.DropDownItems.Add(new ToolStripMenuItem("Fill presentation from CubeScripts...", null, (s, e) => new Gui.PowerPointAuto.PowerpointAutoFiller().ShowDialog(this)));
             file.DropDownItems.Add(new ToolStripSeparator());
@@ -214,6 +219,10 @@ namespace Jallalin.ZalnoZa
             if (string.IsNullOrEmpty(dialog.NewName))
                 return;
 
+            // The file carries the template's name (the template list shows it); the tab keeps its own.
+            string tabName = tab.Session.Name;
+            bool customName = tab.Session.CustomName;
+            tab.Session.Name = dialog.NewName;
             try
             {
                 FileManager.EnsurePathExists(FilePath.UserData + "\\Templates\\");
@@ -223,6 +232,11 @@ namespace Jallalin.ZalnoZa
             {
                 MessageBox.Show("Could not save template!");
                 ErrorCatcher.FeedBackException(exception);
+            }
+            finally
+            {
+                tab.Session.Name = tabName;
+                tab.Session.CustomName = customName;
             }
         }
 

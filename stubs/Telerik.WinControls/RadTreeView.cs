@@ -31,7 +31,7 @@ namespace Telerik.WinControls.UI
         public Rectangle ControlBounds { get; set; }
     }
 
-    public class RadTreeView : Control
+    public class RadTreeView : Control, System.ComponentModel.ISupportInitialize
     {
         private readonly TreeView tree = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
         private readonly ImageList images = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
@@ -63,6 +63,11 @@ namespace Telerik.WinControls.UI
         }
 
         public RootRadElement RootElement { get; } = new RootRadElement();
+
+        // The dialog's designer code brackets its settings with these; nothing to defer here.
+        public void BeginInit() { }
+
+        public void EndInit() { }
 
         /// <summary>
         /// Extra pixels between rows (Telerik adds them to the item height).

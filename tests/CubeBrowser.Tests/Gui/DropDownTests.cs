@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -82,6 +83,35 @@ namespace CubeBrowser.Tests.Gui
 
             Assert.IsTrue(full.Selected);
             Assert.IsFalse(none.Selected);
+        }
+
+        [TestMethod]
+        public void PressOutsideClosesTheDropDown()
+        {
+            var owner = new RibbonButtonSimple("Freeze Rows") { HasDropDown = true };
+            var form = new DropDownForm(null);
+            var ribbon = new Control();
+            form.AddElement(new DropDownSingleLineButton("Freeze only columns", false));
+            form.DropDownParent = owner;
+            owner.DropDownOpen = true;
+            form.Show();
+            try
+            {
+                var inside = Message.Create(form.Handle, 0x201, IntPtr.Zero, IntPtr.Zero);
+                form.PreFilterMessage(ref inside);
+                Assert.IsTrue(form.Visible, "a press on the menu itself leaves it open");
+
+                var outside = Message.Create(ribbon.Handle, 0x201, IntPtr.Zero, IntPtr.Zero);
+                form.PreFilterMessage(ref outside);
+                Assert.IsFalse(form.Visible);
+                Assert.AreEqual(0, form.Elements.Count, "the next button's rows don't join these");
+                Assert.IsFalse(owner.DropDownOpen);
+            }
+            finally
+            {
+                form.Dispose();
+                ribbon.Dispose();
+            }
         }
     }
 }

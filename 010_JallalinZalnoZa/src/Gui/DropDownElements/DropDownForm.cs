@@ -15,7 +15,7 @@ namespace Jallalin.ZalnoZa.Gui.DropDownElements
     /// DropDownParent first, then hides the form, drops the rows (the next opening adds its own)
     /// and tells the parent it closed.
     /// </summary>
-    internal class DropDownForm : Form
+    internal class DropDownForm : Form, IMessageFilter
     {
         private readonly List<DropDownElement> elements = new List<DropDownElement>();
         private DropDownTheme dropDownTheme = DropDownTheme.Contextual;
@@ -32,6 +32,18 @@ namespace Jallalin.ZalnoZa.Gui.DropDownElements
             DoubleBuffered = true;
             if (owner != null)
                 Owner = owner;
+            Application.AddMessageFilter(this);
+        }
+
+        /// <summary>
+        /// A mouse press outside the open drop-down closes it, also where no window manager
+        /// moves the focus (Mono under X11), so the next button's rows don't join these.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            if (Visible && (m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207) && m.HWnd != Handle)
+                CloseDropDown();
+            return false;
         }
 
         internal DropDownParent DropDownParent { get; set; }

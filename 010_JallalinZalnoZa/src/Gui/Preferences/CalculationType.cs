@@ -332,7 +332,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
             }
 
             if (chkMultilevel.Checked && chkResetOnMultilevel.Checked) {
-                System.Windows.MessageBox.Show("'Reset on multilevel' cannot be selected when 'Multilevel difference' is enabled.", "Invalid selection!", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                System.Windows.Forms.MessageBox.Show("'Reset on multilevel' cannot be selected when 'Multilevel difference' is enabled.", "Invalid selection!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 // Unchecking re-enters this handler, and that second call stores false, so the
                 // model needs no write here.
                 chkResetOnMultilevel.Checked = false;
@@ -422,7 +422,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
             }
 
             if (chkRemoveLeading.Checked && chkBlankAsZero.Checked) {
-                System.Windows.MessageBox.Show("'Remove leading and trailing blanks' cannot be selected when 'Treat blanks as 0' is enabled.", "Invalid selection!", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                System.Windows.Forms.MessageBox.Show("'Remove leading and trailing blanks' cannot be selected when 'Treat blanks as 0' is enabled.", "Invalid selection!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 // The revert re-enters this handler, which then stores false.
                 chkRemoveLeading.Checked = false;
                 return;
@@ -437,7 +437,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
             }
 
             if (chkResetOnBlank.Checked && chkBlankAsZero.Checked) {
-                System.Windows.MessageBox.Show("'Reset on blank' cannot be selected when 'Treat blank as 0' is enabled.", "Invalid selection!", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                System.Windows.Forms.MessageBox.Show("'Reset on blank' cannot be selected when 'Treat blank as 0' is enabled.", "Invalid selection!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 // The revert re-enters this handler, which then stores false.
                 chkResetOnBlank.Checked = false;
                 return;
@@ -461,7 +461,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
             }
 
             if (chkMultilevel.Checked && chkResetOnMultilevel.Checked) {
-                System.Windows.MessageBox.Show("'Multilevel difference' cannot be selected when 'Reset on multilevel' is enabled.", "Invalid selection!", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                System.Windows.Forms.MessageBox.Show("'Multilevel difference' cannot be selected when 'Reset on multilevel' is enabled.", "Invalid selection!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 // The revert re-enters this handler, which then stores false.
                 chkMultilevel.Checked = false;
                 return;
@@ -477,7 +477,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
 
             if (chkBlankAsZero.Checked) {
                 if (chkRemoveLeading.Checked || chkResetOnBlank.Checked) {
-                    System.Windows.MessageBox.Show("'Treat blanks as 0' cannot be selected when either 'Remove leading and trailing blanks' or 'Reset on blank' are enabled.", "Invalid selection!", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                    System.Windows.Forms.MessageBox.Show("'Treat blanks as 0' cannot be selected when either 'Remove leading and trailing blanks' or 'Reset on blank' are enabled.", "Invalid selection!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     // The revert re-enters this handler, which then stores false.
                     chkBlankAsZero.Checked = false;
                     return;

@@ -239,7 +239,7 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
                         _notificationDocumentsError = true;
                     }
                 }).Start();
-                System.Windows.MessageBox.Show("A problem occurred while trying to retrieve data from the server.");
+                System.Windows.Forms.MessageBox.Show("A problem occurred while trying to retrieve data from the server.");
             }
             else
             {
