@@ -64,6 +64,7 @@ namespace CubeBrowserConfig
                     {
                     }
 
+                    Loaded = true;
                     return;
                 }
 

@@ -122,9 +122,11 @@ namespace Jallalin.ZalnoZa
             var current = stream;
             if (current == null || current.State != EncryptedStreamState.Encrypted)
                 return;
+            // A package that cannot be written out throws to its sender; only a failed write closes.
+            var bytes = package.ToBytes();
             try
             {
-                current.Write(package.ToBytes());
+                current.Write(bytes);
             }
             catch (Exception)
             {

@@ -1,18 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using CoreApiServer;
-using CubeBrowserConfig;
-using CubeServer;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui.Controls;
 using Jallalin.ZalnoZa.Gui.FilterPanel;
 using Jallalin.ZalnoZa.Properties;
-using Jallalin.ZalnoZa.Startup;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace CubeBrowser.Tests.Gui
@@ -24,40 +18,10 @@ namespace CubeBrowser.Tests.Gui
     [TestClass]
     public class FilterPasteTests
     {
-        private static DataServer server;
-        private static WebApiServer webApi;
-
         [ClassInitialize]
         public static void LogIn(TestContext context)
         {
-            server = new DataServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CubeData"));
-            int port = server.Start(0);
-            ConfigurationBrowser.Load();
-            ConfigurationBrowser.ServerList.Clear();
-            ConfigurationBrowser.ServerList.Add("127.0.0.1:" + port);
-            webApi = new WebApiServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CoreApiData"));
-            Settings.Default["CoreApiURL"] = "http://127.0.0.1:" + webApi.Start(0) + "/";
-            var loader = new ApplicationLoader();
-            loader.Start();
-            loader.Login("demo", "demo");
-            Pump(() => loader.CurrentStep == ApplicationLoader.Step.MainWindow);
-        }
-
-        [ClassCleanup]
-        public static void StopServer()
-        {
-            server.Stop();
-            webApi.Dispose();
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 800 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
-            Assert.IsTrue(done(), "timed out");
+            TestLogin.StartProgram();
         }
 
         private static IEnumerable<Control> all(Control parent)
@@ -75,7 +39,7 @@ namespace CubeBrowser.Tests.Gui
             // The data manager of the tab the filter panel shows (the panel is made once a process).
             var manager = (DataManager)typeof(FilterPanel).GetField("dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(FilterPanel.Instance);
             var company = (SplitItem)manager.AddField(FieldPosition.Filters, CubeStructure.Structure.Fields.GetFieldByName("Company"));
-            Pump(() => company.MemberLoadStatus == MemberLoadStatus.Loaded);
+            TestLogin.Wait(() => company.MemberLoadStatus == MemberLoadStatus.Loaded);
             company.ExcludeAll();
             General.Default.ShowFilterPasteSumary = false;
 

@@ -2,17 +2,13 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using CubeBrowserConfig;
-using CubeServer;
 using Jallalin.ZalnoZa;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.CbScript;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.IO;
-using Jallalin.ZalnoZa.Startup;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
@@ -25,40 +21,14 @@ namespace CubeBrowser.Tests.Jobs
     [TestClass]
     public class TabExportJobsTests
     {
-        private static DataServer server;
         private static string folder;
 
         [ClassInitialize]
         public static void LogIn(TestContext context)
         {
-            server = new DataServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CubeData"));
-            int port = server.Start(0);
-            ConfigurationBrowser.Load();
-            ConfigurationBrowser.ServerList.Clear();
-            ConfigurationBrowser.ServerList.Add("127.0.0.1:" + port);
-            folder = Path.Combine(Path.GetTempPath(), "TabExportJobs-" + Guid.NewGuid().ToString("N"));
+            folder = Path.Combine(SmallParts.TestUserData.Folder, "TabExportJobs");
             Directory.CreateDirectory(folder);
-
-            var loader = new ApplicationLoader();
-            loader.Start();
-            loader.Login("demo", "demo");
-            Pump(() => loader.CurrentStep == ApplicationLoader.Step.MainWindow);
-        }
-
-        [ClassCleanup]
-        public static void StopServer()
-        {
-            server.Stop();
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 800 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
-            Assert.IsTrue(done(), "timed out");
+            TestLogin.StartProgram();
         }
 
         /// <summary>Each field list as names, split fields with their included members.</summary>
@@ -73,7 +43,7 @@ namespace CubeBrowser.Tests.Jobs
         private static Tab NewChartTab(string title)
         {
             TabPanel.MainInstance.AddTab(true);
-            var tab = TabPanel.MainInstance.Tabs.Last();
+            var tab = (Tab)TabPanel.MainInstance.ActiveTab;
             var company = (SplitItem)tab.Manager.AddField(FieldPosition.Filters, CubeStructure.Structure.Fields.GetFieldByName("Company"));
             company.ExcludeAll();
             company.IncludeMember(company.Members[0]);
@@ -93,7 +63,7 @@ namespace CubeBrowser.Tests.Jobs
             Assert.AreEqual(0, FileHandler.OpenFile(path, false).Count);
 
             Assert.AreEqual(count + 1, TabPanel.MainInstance.Tabs.Count);
-            var opened = TabPanel.MainInstance.Tabs.Last();
+            var opened = (Tab)TabPanel.MainInstance.ActiveTab;
             Assert.AreEqual(Fields(tab.Manager), Fields(opened.Manager));
             Assert.AreEqual("Saved chart", opened.ChartConfiguration.Title);
             Assert.AreEqual(ViewType.Chart, opened.ActiveView);
@@ -129,7 +99,7 @@ namespace CubeBrowser.Tests.Jobs
             string attachment = Path.Combine(Directory.GetDirectories(outbox).Single(), "Oil-Gas.ret");
             Assert.IsTrue(File.Exists(attachment));
             FileHandler.OpenFile(attachment, false);
-            var opened = TabPanel.MainInstance.Tabs.Last();
+            var opened = (Tab)TabPanel.MainInstance.ActiveTab;
             Assert.AreEqual("Oil, Gas", opened.Session.Name);
             Assert.AreEqual(Fields(sent.Manager), Fields(opened.Manager));
         }
@@ -144,10 +114,10 @@ namespace CubeBrowser.Tests.Jobs
 
             var exporter = new PowerpointExporter(TabPanel.MainInstance.ChartView);
             exporter.Show();
-            Pump(() => exporter.Visible);
+            TestLogin.Wait(() => exporter.Visible);
             typeof(PowerpointExporter).GetMethod("btnExport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(exporter, new object[] { null, EventArgs.Empty });
-            Pump(() => presentations.Count > before && presentations[presentations.Count].Slides.Count > 0
+            TestLogin.Wait(() => presentations.Count > before && presentations[presentations.Count].Slides.Count > 0
                 && presentations[presentations.Count].Slides[1].Shapes.Count > 0);
 
             var presentation = presentations[presentations.Count];

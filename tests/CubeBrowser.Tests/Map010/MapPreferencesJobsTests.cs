@@ -1,14 +1,9 @@
-using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
-using CubeBrowserConfig;
-using CubeServer;
 using Jallalin.ZalnoZa.Gui.Preferences.Map;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.IO;
-using Jallalin.ZalnoZa.Startup;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using WelleLia.ArcGISMap.Enums;
 using WelleLia.CubeBrowser.Data.Map;
@@ -22,42 +17,21 @@ namespace CubeBrowser.Tests.Map010
     [TestClass]
     public class MapPreferencesJobsTests
     {
-        private static DataServer server;
         private static string folder;
 
         [ClassInitialize]
         public static void LogIn(TestContext context)
         {
-            server = new DataServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CubeData"));
-            int port = server.Start(0);
-            ConfigurationBrowser.Load();
-            ConfigurationBrowser.ServerList.Clear();
-            ConfigurationBrowser.ServerList.Add("127.0.0.1:" + port);
-            folder = Path.Combine(Path.GetTempPath(), "MapPreferences-" + Guid.NewGuid().ToString("N"));
+            folder = Path.Combine(SmallParts.TestUserData.Folder, "MapPreferences");
             Directory.CreateDirectory(folder);
-
-            var loader = new ApplicationLoader();
-            loader.Start();
-            loader.Login("demo", "demo");
-            for (int i = 0; i < 800 && loader.CurrentStep != ApplicationLoader.Step.MainWindow; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
-            Assert.AreEqual(ApplicationLoader.Step.MainWindow, loader.CurrentStep, "timed out");
-        }
-
-        [ClassCleanup]
-        public static void StopServer()
-        {
-            server.Stop();
+            TestLogin.StartProgram();
         }
 
         [TestMethod]
         public void GeneralMapOptionsAreSavedWithTheTab()
         {
             TabPanel.MainInstance.AddTab(true);
-            var tab = TabPanel.MainInstance.Tabs.Last();
+            var tab = (Tab)TabPanel.MainInstance.ActiveTab;
             bool cubeVersion = tab.MapConfiguration.DisplayCubeVersion;
 
             // The ribbon's Options button opens the form at the General page.
@@ -74,7 +48,7 @@ namespace CubeBrowser.Tests.Map010
                 FileHandler.SaveTab(stream, tab);
             Assert.AreEqual(0, FileHandler.OpenFile(path, false).Count);
 
-            var opened = TabPanel.MainInstance.Tabs.Last();
+            var opened = (Tab)TabPanel.MainInstance.ActiveTab;
             Assert.AreNotSame(tab, opened);
             Assert.AreEqual(!cubeVersion, opened.MapConfiguration.DisplayCubeVersion);
             Assert.AreEqual(4, opened.MapConfiguration.MapChartConfig.DecimalDigitsToolTip);

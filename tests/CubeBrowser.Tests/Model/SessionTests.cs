@@ -23,6 +23,8 @@ namespace CubeBrowser.Tests.Model
             CubeStructure.LoadDummyStructure(new List<CubeField> { oil, asset });
 
             Session session = SessionManager.Instance.InsertSession();
+            // With the main window open the new tab may take the chart's categories; this is the table's.
+            session.SetSplitFieldCategories(SplitFieldCategories.Filters | SplitFieldCategories.Columns | SplitFieldCategories.Rows);
             var inserted = new List<string>();
             session.SplitFieldInserted += (s, f, c, i) => inserted.Add(c + ":" + f.Name);
             session.MeasureFieldInserted += (s, f, c, i) => inserted.Add(c + ":" + f.Name);

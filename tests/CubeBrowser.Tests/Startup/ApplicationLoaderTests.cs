@@ -1,9 +1,3 @@
-using System;
-using System.IO;
-using System.Threading;
-using System.Windows.Forms;
-using CubeBrowserConfig;
-using CubeServer;
 using Jallalin.ZalnoZa;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.Gui.ToolPanelElements;
@@ -19,63 +13,26 @@ namespace CubeBrowser.Tests.Startup
     [TestClass]
     public class ApplicationLoaderTests
     {
-        private static DataServer server;
-
-        [ClassInitialize]
-        public static void StartServer(TestContext context)
-        {
-            server = new DataServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CubeData"));
-            int port = server.Start(0);
-            ConfigurationBrowser.Load();
-            ConfigurationBrowser.ServerList.Clear();
-            ConfigurationBrowser.ServerList.Add("127.0.0.1:" + port);
-        }
-
-        [ClassCleanup]
-        public static void StopServer()
-        {
-            server.Stop();
-        }
-
-        /// <summary>
-        /// Runs the message loop of this thread until done() holds; the loader handles the
-        /// server's answers through it.
-        /// </summary>
-        private static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 400 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
-            Assert.IsTrue(done(), "timed out");
-        }
-
         [TestMethod]
         public void LoginLeadsToTheMainWindowWithTabsAndFieldList()
         {
-            var loader = new ApplicationLoader();
-            loader.Start();
-            Assert.AreEqual(ApplicationLoader.Step.Login, loader.CurrentStep);
-            Assert.IsTrue(loader.LoginForm.Visible);
-
-            loader.Login("demo", "demo");
-            Pump(() => loader.CurrentStep == ApplicationLoader.Step.MainWindow);
+            var loader = TestLogin.StartProgram();
 
             Assert.IsTrue(loader.LoginForm.IsDisposed, "the login form closes once logged in");
             Assert.AreSame(loader.MainWindow, ClientForm.MainInstance);
             Assert.AreSame(loader.MainWindow, TabPanel.MainInstance.Parent);
             Assert.AreSame(loader.MainWindow, ToolPanel.Instance.Parent);
-            Assert.AreEqual(1, TabPanel.MainInstance.Tabs.Count);
+            Assert.IsTrue(TabPanel.MainInstance.Tabs.Count > 0, "the first tab is made");
         }
 
         [TestMethod]
         public void RefusedLoginStaysAtTheLoginForm()
         {
+            TestLogin.PointAtServer();
             var loader = new ApplicationLoader();
             loader.Start();
             loader.Login("demo", "wrong");
-            Pump(() => loader.LoginForm.Controls["messageLabel"].Text == "Wrong username or password.");
+            TestLogin.Wait(() => loader.LoginForm.Controls["messageLabel"].Text == "Wrong username or password.");
 
             Assert.AreEqual(ApplicationLoader.Step.Login, loader.CurrentStep);
             Assert.IsTrue(loader.LoginForm.Visible);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using CoreApiServer;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Datastructure.UserData;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -10,7 +9,7 @@ using WelleLia.FileControl;
 namespace CubeBrowser.Tests.Tools
 {
     /// <summary>
-    /// The analytics notifications read from the stand-in web API (at the program's CoreApiURL).
+    /// The analytics notifications read from the stand-in web API (with the program's CoreApiURL pointed at it).
     /// </summary>
     [TestClass]
     public class NotificationsTests
@@ -18,23 +17,20 @@ namespace CubeBrowser.Tests.Tools
         [TestMethod]
         public void NotifyingDocumentsComeNewestFirstAndStayReadOnceOpened()
         {
-            using (var server = new WebApiServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CoreApiData")))
-            {
-                server.Start(5080);
-                UserLicense.Instance.Username = "demo";
-                UserLicense.Instance.Password = "demo";
-                File.Delete(FilePath.CombineUserData("demo_profile.json"));
-                var service = UserProfileDataService.Instance;
+            TestLogin.StartWebApi();
+            UserLicense.Instance.Username = "demo";
+            UserLicense.Instance.Password = "demo";
+            File.Delete(FilePath.CombineUserData("demo_profile.json"));
+            var service = UserProfileDataService.Instance;
 
-                var documents = service.GetLatestDocumentsFromServer().GetAwaiter().GetResult();
-                CollectionAssert.AreEqual(new[] { "Yearly production review", "Production outlook for Norway" }, documents.Select(d => d.Title).ToArray());
-                Assert.IsTrue(documents.All(d => !d.IsRead));
+            var documents = service.GetLatestDocumentsFromServer().GetAwaiter().GetResult();
+            CollectionAssert.AreEqual(new[] { "Yearly production review", "Production outlook for Norway" }, documents.Select(d => d.Title).ToArray());
+            Assert.IsTrue(documents.All(d => !d.IsRead));
 
-                service.MarkAsRead(documents[0]);
-                var again = service.GetLatestDocumentsFromServer().GetAwaiter().GetResult();
-                Assert.IsTrue(again[0].IsRead);
-                Assert.IsFalse(again[1].IsRead);
-            }
+            service.MarkAsRead(documents[0]);
+            var again = service.GetLatestDocumentsFromServer().GetAwaiter().GetResult();
+            Assert.IsTrue(again[0].IsRead);
+            Assert.IsFalse(again[1].IsRead);
         }
     }
 }

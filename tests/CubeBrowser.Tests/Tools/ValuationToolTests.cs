@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using CoreApiServer;
-using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Gui.ValuationTool;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
@@ -20,34 +18,30 @@ namespace CubeBrowser.Tests.Tools
         [TestMethod]
         public void QueuedModelIsSavedWithTheSampleAsset()
         {
-            using (var server = new WebApiServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CoreApiData")) { JobStepMilliseconds = 100 })
+            TestLogin.StartWebApi().JobStepMilliseconds = 100;
+            TestLogin.LogIn();
+            Assert.IsFalse(ValuationToolDialog.IsValid);
+
+            var generator = new ValuationToolGeneratorUCube();
+            generator.Assets[1] = new ValuationToolAsset(1, "REID-0001", "Alpha Field", "Alpha Field", "NO", "Norway", "");
+            bool finished = false;
+            generator.Finished += () => finished = true;
+            var input = generator.GetUCubeEmInputViewModel(ValuationToolScenarioType.High);
+            input.Type = 1;
+            try
             {
-                server.Start(5080);
-                UserLicense.Instance.Username = "demo";
-                UserLicense.Instance.Password = "demo";
-                Assert.IsFalse(ValuationToolDialog.IsValid);
-
-                var generator = new ValuationToolGeneratorUCube();
-                generator.Assets[1] = new ValuationToolAsset(1, "REID-0001", "Alpha Field", "Alpha Field", "NO", "Norway", "");
-                bool finished = false;
-                generator.Finished += () => finished = true;
-                var input = generator.GetUCubeEmInputViewModel(ValuationToolScenarioType.High);
-                input.Type = 1;
-                try
-                {
-                    generator.Create(input, null, CancellationToken.None).GetAwaiter().GetResult();
-                }
-                catch (Win32Exception)
-                {
-                    // No program on this machine opens the saved workbook.
-                }
-
-                Assert.IsTrue(finished);
-                var folder = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Jallalin Energy", "ValuationTool"));
-                var saved = File.ReadAllText(folder.GetFiles("UCubeEM_*.xlsx").OrderBy(f => f.LastWriteTimeUtc).Last().FullName);
-                StringAssert.Contains(saved, "REID-0001");
-                StringAssert.Contains(saved, "\"scenario\": 5");
+                generator.Create(input, null, CancellationToken.None).GetAwaiter().GetResult();
             }
+            catch (Win32Exception)
+            {
+                // No program on this machine opens the saved workbook.
+            }
+
+            Assert.IsTrue(finished);
+            var folder = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Jallalin Energy", "ValuationTool"));
+            var saved = File.ReadAllText(folder.GetFiles("UCubeEM_*.xlsx").OrderBy(f => f.LastWriteTimeUtc).Last().FullName);
+            StringAssert.Contains(saved, "REID-0001");
+            StringAssert.Contains(saved, "\"scenario\": 5");
         }
     }
 }

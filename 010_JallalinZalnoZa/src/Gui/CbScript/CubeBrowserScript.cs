@@ -106,7 +106,7 @@ namespace Jallalin.ZalnoZa.Gui.CbScript
             appendFields(script, 'F', manager.Filters);
             appendFields(script, 'C', manager.Cols);
             appendFields(script, 'R', manager.Rows);
-            var values = manager.Datas.OfType<MeasureField>().Select(m =>
+            var values = manager.Datas.Select(f => f as MeasureField).Where(m => m != null).Select(m =>
                 quote(m.Name) + (m.HasUnits && m.ActiveConversion != null ? ":" + quote(m.ActiveConversion.Name) : "")).ToList();
             if (values.Count > 0)
                 script.Append("V(" + string.Join(";", values) + ")\r\n");
@@ -152,7 +152,7 @@ namespace Jallalin.ZalnoZa.Gui.CbScript
             CubeAutoPresentation.setUpManagerValues(manager, shape.Values);
             foreach (var value in shape.Values.Where(v => v.Filter.Count > 0))
             {
-                var measure = manager.Datas.OfType<MeasureField>().FirstOrDefault(m => m.Name == value.Name);
+                var measure = manager.Datas.Select(f => f as MeasureField).Where(m => m != null).FirstOrDefault(m => m.Name == value.Name);
                 if (measure != null && measure.HasUnits)
                     measure.ActiveConversion = measure.GetConversionByName(value.Filter[0]);
             }
@@ -204,7 +204,7 @@ namespace Jallalin.ZalnoZa.Gui.CbScript
         private static void appendFields(StringBuilder script, char section, FieldList fields)
         {
             var written = new List<string>();
-            foreach (var field in fields.OfType<SplitItem>())
+            foreach (var field in fields.Select(f => f as SplitItem).Where(s => s != null))
             {
                 if (field.Empty)
                     continue;

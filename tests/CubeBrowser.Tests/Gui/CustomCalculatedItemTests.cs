@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Jallalin.ZalnoZa.Datastructure;
+using Jallalin.ZalnoZa.Gui;
+using Jallalin.ZalnoZa.Gui.TabElements;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace CubeBrowser.Tests.Gui
+{
+    /// <summary>
+    /// A session's calculated item whose name is already stored in "My Custom Items": the create
+    /// form asks, "Keep both" adds it under a numbered name, and the table computes its values.
+    /// </summary>
+    [TestClass]
+    public class CustomCalculatedItemTests
+    {
+        [TestMethod]
+        public void KeptCalculatedItemComputesItsValuesInTheTable()
+        {
+            TestLogin.StartProgram();
+            var manager = TabPanel.MainInstance.ActiveTab.Manager;
+            var production = (MeasureField)CubeStructure.Structure.Measures.GetFieldByName("Production");
+            var hierarchy = CubeStructure.GetCustomCalculatedItemsHierarchy();
+            var stored = new CustomCalculatedMeasureField("values[0] * 2", "Triple", 2147483000, false);
+            hierarchy.SubFields.Add(stored);
+            var loaded = new CustomCalculatedMeasureField("values[0] * 3", "Triple", 2147483001, false) { UnitsName = "bbl" };
+            loaded.Measures.Add(production);
+
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<CustomCalculatedItemCreateForm>().FirstOrDefault();
+                if (form == null) return;
+                timer.Stop();
+                form.Controls.OfType<Button>().Single(b => b.Text == "Keep both").PerformClick();
+            };
+            timer.Start();
+            CustomCalculatedMeasureField kept;
+            try
+            {
+                kept = CubeStructure.GetCustomItem(loaded);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            Assert.AreEqual("Triple (2)", kept.FullName);
+
+            var added = new List<CubeField>();
+            try
+            {
+                if (manager.Datas.GetFieldByName("Production") == null)
+                    added.Add(manager.AddField(FieldPosition.Datas, production));
+                added.Add(manager.AddField(FieldPosition.Datas, kept));
+                manager.RefreshData();
+                TestLogin.Wait(() => manager.InputDataRequest != null && manager.InputDataRequest.Done && manager.Status == DataManagerStatus.Idle);
+
+                var cells = manager.TableContent.LeafRowMembers.SelectMany(r => r.Cells).OfType<Jallalin.ZalnoZa.DataView.TableViewDataCell>()
+                    .Where(c => c.Measure != null && !float.IsNaN(c.Value)).ToList();
+                var computed = cells.Where(c => c.Measure.Name == "Triple (2)").ToList();
+                Assert.IsTrue(computed.Count > 0);
+                Assert.AreEqual(3 * cells.Where(c => c.Measure.Name == "Production").Sum(c => (double)c.Value), computed.Sum(c => (double)c.Value), 1e-3 * computed.Sum(c => System.Math.Abs((double)c.Value)) + 1e-6);
+            }
+            finally
+            {
+                foreach (var field in added)
+                    manager.RemoveField(FieldPosition.Datas, field);
+                hierarchy.SubFields.Remove(stored);
+                hierarchy.SubFields.Remove(kept);
+            }
+        }
+    }
+}
