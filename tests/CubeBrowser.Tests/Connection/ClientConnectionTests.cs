@@ -37,7 +37,9 @@ namespace CubeBrowser.Tests.Connection
             CubeStructure.LoadStructure();
             TestLogin.Wait(() => CubeStructure.Structure.ExtensionsIsLoaded);
             var country = (SplitItem)CubeStructure.Structure.Fields.GetFieldByName("Country");
-            TestLogin.Wait(() => country.Members.Count == 3);
+            var year = (SplitItem)CubeStructure.Structure.Fields.GetFieldByName("Year");
+            // A field without members yet leaves a new DataManager's layout Invalid (nothing is requested).
+            TestLogin.Wait(() => country.Members.Count == 3 && year.Members.Count > 0);
             Assert.IsNotNull(CubeStructure.Structure.Measures.GetFieldByName("Production"));
 
             var manager = new DataManager();

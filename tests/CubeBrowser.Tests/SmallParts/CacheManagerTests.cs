@@ -17,7 +17,11 @@ namespace CubeBrowser.Tests.SmallParts
             File.WriteAllText(Path.Combine(root, "cubes", "deep", "c.bin"), "c");
             File.WriteAllText(Path.Combine(root, "cache.bin"), "c");
 
-            CacheManager.DeleteCache();
+            // The cache manager closes the program first; this run's program keeps its SystemFiles.
+            string system = Path.Combine(root, "SystemFiles"), aside = root + "-SystemFiles";
+            if (Directory.Exists(system)) Directory.Move(system, aside);
+            try { CacheManager.DeleteCache(); }
+            finally { if (Directory.Exists(aside)) Directory.Move(aside, system); }
 
             Assert.IsTrue(File.Exists(Path.Combine(root, "My files", "keep.txt")));
             Assert.IsFalse(Directory.Exists(Path.Combine(root, "cubes")));
