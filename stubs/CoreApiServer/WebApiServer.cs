@@ -2,9 +2,9 @@
 // (the token endpoint AuthServer signs in at). Plain HTTP on 127.0.0.1; routes api/v{version}/{Group}/...
 // Answers come from the data folder: users.json (who may sign in), products.json, usersettings.json,
 // glossary/<cube id>.json, sharedcredentials.json, clientportalfeed.json. Queued jobs (ShaleWellModel,
-// UCubeEM) run in the background, step their progress and write a result file (a record of the job and
-// its input: this stand-in has no model to compute). Authorization/Products, the licence answer, is
-// always an empty list: this stand-in grants no product.
+// UCubeEM) run in the background, step their progress and write a result file, the record of the job and
+// its input (for UCubeEM a workbook of it): this stand-in has no model to compute. Authorization/Products,
+// the licence answer, is always an empty list: this stand-in grants no product.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -19,6 +19,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using OfficeOpenXml;
 
 namespace CoreApiServer
 {
@@ -335,7 +336,6 @@ namespace CoreApiServer
                         job.Progress = step * 100 / JobSteps;
                 }
                 Directory.CreateDirectory(JobsFolder);
-                string file = Path.Combine(JobsFolder, job.Name + "_" + job.Id + ".json");
                 var record = new JObject
                 {
                     ["job"] = job.Name,
@@ -344,7 +344,11 @@ namespace CoreApiServer
                     ["finishedDate"] = DateTime.UtcNow,
                     ["input"] = job.Input
                 };
-                File.WriteAllText(file, record.ToString());
+                string file = Path.Combine(JobsFolder, job.Name + "_" + job.Id + (job.Name == "UCubeEM" ? ".xlsx" : ".json"));
+                if (job.Name == "UCubeEM")
+                    WriteWorkbook(record, file);
+                else
+                    File.WriteAllText(file, record.ToString());
                 job.ResultFile = file;
                 job.Message = "Finished";
                 job.Progress = 100;
@@ -354,6 +358,49 @@ namespace CoreApiServer
                 job.Message = ex is OperationCanceledException ? "Cancelled" : ex.Message;
                 job.Progress = -1;
             }
+        }
+
+        /// <summary>
+        /// The model's workbook: a "Job" sheet of name/value rows (the job and its scalar inputs),
+        /// and one sheet for each list in the input (the assets, companies, custom assets), a row
+        /// an entry, objects with a header row of their property names.
+        /// </summary>
+        private static void WriteWorkbook(JObject record, string file)
+        {
+            using (var package = new ExcelPackage())
+            {
+                var job = package.Workbook.Worksheets.Add("Job");
+                int row = 1;
+                foreach (var property in record.Properties().Where(p => p.Name != "input")
+                    .Concat(((JObject)record["input"]).Properties().Where(p => !(p.Value is JArray))))
+                {
+                    job.Cells[row, 1].Value = property.Name;
+                    job.Cells[row++, 2].Value = Cell(property.Value);
+                }
+                foreach (var list in ((JObject)record["input"]).Properties().Where(p => p.Value is JArray))
+                {
+                    var sheet = package.Workbook.Worksheets.Add(list.Name);
+                    var names = list.Value.OfType<JObject>().SelectMany(o => o.Properties().Select(p => p.Name)).Distinct().ToList();
+                    for (int c = 0; c < names.Count; c++)
+                        sheet.Cells[1, c + 1].Value = names[c];
+                    row = names.Count > 0 ? 2 : 1;
+                    foreach (var entry in list.Value)
+                    {
+                        if (entry is JObject item)
+                            for (int c = 0; c < names.Count; c++)
+                                sheet.Cells[row, c + 1].Value = Cell(item[names[c]]);
+                        else
+                            sheet.Cells[row, 1].Value = Cell(entry);
+                        row++;
+                    }
+                }
+                package.SaveAs(new FileInfo(file));
+            }
+        }
+
+        private static object Cell(JToken value)
+        {
+            return value is JValue plain ? plain.Value : value?.ToString(Formatting.None);
         }
 
         private Reply WithJob(Match match, Func<Job, Reply> action)

@@ -11,6 +11,7 @@ using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Design;
 using Jallalin.ZalnoZa.Feedback;
+using Jallalin.ZalnoZa.Gui.Asset_Report;
 using Jallalin.ZalnoZa.Gui.Help;
 using Jallalin.ZalnoZa.Properties;
 using SevenZip.Compression.LZMA;
@@ -345,6 +346,8 @@ namespace Jallalin.ZalnoZa.Startup
         {
             CurrentStep = Step.Structure;
             structureReady = false;
+            // Asked first, so the list is in before the main window's tab panel reads its fact sheets.
+            AssetReportWindow.RequestReports();
             CubeStructure.LoadStructure();
             CubeStructure.Structure.IndexChanged += structure_IndexChanged;
             // The answer may have come before the handler was attached.

@@ -1,11 +1,12 @@
 using System.Linq;
-using Jallalin.ZalnoZa.Gui.Asset_Report;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace CubeBrowser.Tests.Tools
 {
     /// <summary>
-    /// The fact sheets the program offers come from the stand-in data server's asset report list.
+    /// The fact sheets the main window's tab panel offers come from the stand-in data server's
+    /// asset report list, which the start-up loader asks for.
     /// </summary>
     [TestClass]
     public class FactSheetListTests
@@ -13,13 +14,9 @@ namespace CubeBrowser.Tests.Tools
         [TestMethod]
         public void FactSheetsAreTheReportsTheServerLists()
         {
-            TestLogin.LogIn();
-            bool received = false;
-            AssetReportWindow.ReportsReceived += () => received = true;
-            AssetReportWindow.RequestReports();
-            TestLogin.Wait(() => received);
+            TestLogin.StartProgram();
 
-            var sheets = AssetReportWindow.GetFactSheetTypes();
+            var sheets = TabPanel.MainInstance.factSheetTypes;
             CollectionAssert.AreEqual(new[] { "Alpha Field report", "Beta Field report" }, sheets.Select(s => s.Name).ToArray());
             Assert.IsTrue(sheets.All(s => s.Cube == 1 && s.SplitItemId == 543 && s.Pregenerated));
             Assert.AreEqual("Alpha Field.txt", sheets[0].FileName);

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Datastructure.UserData;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using WelleLia.CoreApiClientExtensions.ModelExtensions;
 using WelleLia.FileControl;
 
 namespace CubeBrowser.Tests.Tools
@@ -23,14 +25,22 @@ namespace CubeBrowser.Tests.Tools
             File.Delete(FilePath.CombineUserData("demo_profile.json"));
             var service = UserProfileDataService.Instance;
 
-            var documents = service.GetLatestDocumentsFromServer().GetAwaiter().GetResult();
+            var documents = Read(service);
             CollectionAssert.AreEqual(new[] { "Yearly production review", "Production outlook for Norway" }, documents.Select(d => d.Title).ToArray());
             Assert.IsTrue(documents.All(d => !d.IsRead));
 
             service.MarkAsRead(documents[0]);
-            var again = service.GetLatestDocumentsFromServer().GetAwaiter().GetResult();
+            var again = Read(service);
             Assert.IsTrue(again[0].IsRead);
             Assert.IsFalse(again[1].IsRead);
+        }
+
+        /// <summary>As the ribbon awaits it: the continuations come back through this thread's messages.</summary>
+        private static IList<ClientPortalFeedViewModelExtended> Read(UserProfileDataService service)
+        {
+            var read = service.GetLatestDocumentsFromServer();
+            TestLogin.Wait(() => read.IsCompleted);
+            return read.Result;
         }
     }
 }

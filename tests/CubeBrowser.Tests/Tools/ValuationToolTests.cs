@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Jallalin.ZalnoZa.Gui.ValuationTool;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using OfficeOpenXml;
 
 namespace CubeBrowser.Tests.Tools
 {
@@ -28,20 +29,21 @@ namespace CubeBrowser.Tests.Tools
             generator.Finished += () => finished = true;
             var input = generator.GetUCubeEmInputViewModel(ValuationToolScenarioType.High);
             input.Type = 1;
-            try
-            {
-                generator.Create(input, null, CancellationToken.None).GetAwaiter().GetResult();
-            }
-            catch (Win32Exception)
-            {
-                // No program on this machine opens the saved workbook.
-            }
+            // Run as the dialog runs it: the continuations come back through this thread's messages.
+            var run = generator.Create(input, null, CancellationToken.None);
+            TestLogin.Wait(() => run.IsCompleted);
+            if (run.IsFaulted && !(run.Exception.InnerException is Win32Exception))
+                throw run.Exception; // (a Win32Exception: no program on this machine opens the saved workbook)
 
             Assert.IsTrue(finished);
             var folder = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Jallalin Energy", "ValuationTool"));
-            var saved = File.ReadAllText(folder.GetFiles("UCubeEM_*.xlsx").OrderBy(f => f.LastWriteTimeUtc).Last().FullName);
-            StringAssert.Contains(saved, "REID-0001");
-            StringAssert.Contains(saved, "\"scenario\": 5");
+            using (var workbook = new ExcelPackage(folder.GetFiles("UCubeEM_*.xlsx").OrderBy(f => f.LastWriteTimeUtc).Last()))
+            {
+                var job = workbook.Workbook.Worksheets["Job"];
+                var scenario = Enumerable.Range(1, job.Dimension.End.Row).Single(r => job.Cells[r, 1].Text == "scenario");
+                Assert.AreEqual("5", job.Cells[scenario, 2].Text);
+                Assert.AreEqual("REID-0001", workbook.Workbook.Worksheets["assets"].Cells[1, 1].Text);
+            }
         }
     }
 }
