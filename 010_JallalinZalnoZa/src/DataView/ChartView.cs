@@ -113,12 +113,17 @@ namespace Jallalin.ZalnoZa.DataView
             RedrawOnGuiThread();
         }
 
+        /// <summary>
+        /// Without a handle InvokeRequired is false on any thread, so a network-thread draw would run
+        /// beside the GUI thread's over the same chart entities; the view draws when it is laid out.
+        /// </summary>
         private void RedrawOnGuiThread()
         {
+            if (!IsHandleCreated)
+                return;
             if (InvokeRequired)
             {
-                if (IsHandleCreated)
-                    BeginInvoke(new MethodInvoker(Redraw));
+                BeginInvoke(new MethodInvoker(Redraw));
                 return;
             }
             Redraw();
