@@ -85,6 +85,9 @@ namespace Jallalin.ZalnoZa.Feedback
             }
             else
             {
+                // Index 0 is a bug report (1), index 1 a suggestion (2).
+                ClientConnection.Connection.Send((CubePackage)new FeedbackPackage((FeedbackType)(this.feedbackTypeSelect.SelectedIndex + 1),
+                    this.feedbackDesc.Text, this.feedbackText.Text, string.Empty, string.Empty, string.Empty));
                 this.Close();
             }
         }
