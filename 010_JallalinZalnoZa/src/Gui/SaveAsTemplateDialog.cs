@@ -38,10 +38,15 @@ public class SaveAsTemplateDialog : Form
         var filePath = FilePath.UserData + "\\Templates\\" + NewName + ".ret";
         if (File.Exists(filePath))
         {
-            // Answering No keeps the dialog open so another name can be typed.
+            // Answering No keeps the dialog open so another name can be typed, and drops the name,
+            // so that closing the dialog then saves nothing.
             if (MessageBox.Show("This will overwrite a previous template with the same name. Are you sure?", "ZalnoZa", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 Close();
+            }
+            else
+            {
+                NewName = null;
             }
         }
         else

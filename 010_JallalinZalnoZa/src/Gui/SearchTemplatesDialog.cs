@@ -140,8 +140,9 @@ namespace Jallalin.ZalnoZa.Gui
             {
                 foreach (RadTreeNode main in twTemplates.Nodes)
                 {
-                    // This makes every node below each top-level node visible again. Expansion is
-                    // left as the search set it.
+                    // This makes every node, each top-level one and all below it, visible again.
+                    // Expansion is left as the search set it.
+                    main.Visible = true;
                     EnableMenuItems(main);
                 }
             }
@@ -149,7 +150,8 @@ namespace Jallalin.ZalnoZa.Gui
             {
                 foreach (RadTreeNode main in twTemplates.Nodes)
                 {
-                    bool searchFound = SearchMenuChildren(main, text);
+                    // A template at the top level is matched by its own name, a folder by what it holds.
+                    bool searchFound = main.Nodes.Count != 0 ? SearchMenuChildren(main, text) : main.Text.ToLower().Contains(text);
                     main.Visible = searchFound;
                     main.Expanded = searchFound;
                 }
