@@ -127,5 +127,30 @@ namespace CubeBrowser.Tests.Jobs
             presentation.SaveAs(Path.Combine(folder, "export.pptx"));
             Assert.AreEqual(1, Directory.GetFiles(Path.Combine(folder, "export_files")).Length, "the chart's image is saved with the presentation");
         }
+
+        [TestMethod]
+        public void MultipleChartsLoopAFilterIntoBitmapSlides()
+        {
+            NewChartTab("Looped chart"); // Company, one member included, is the first filter
+            TabPanel.MainInstance.View = ViewType.Chart;
+            var presentations = new PowerPoint.Application().Presentations;
+            int before = presentations.Count;
+
+            var exporter = new PowerpointExporter(TabPanel.MainInstance.ChartView);
+            exporter.Show();
+            TestLogin.Wait(() => exporter.Visible);
+            Func<string, object> control = name => typeof(PowerpointExporter).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(exporter);
+            ((CheckBox)control("makeMultiple")).Checked = true;
+            ((ListBox)control("filterList")).SelectedIndex = 0;
+            typeof(PowerpointExporter).GetMethod("btnExport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(exporter, new object[] { null, EventArgs.Empty });
+            TestLogin.Wait(() => exporter.IsDisposed);
+
+            var presentation = presentations[presentations.Count];
+            Assert.AreEqual(before + 1, presentations.Count);
+            Assert.AreEqual(1, presentation.Slides.Count, "one slide for the one member");
+            presentation.SaveAs(Path.Combine(folder, "loop.pptx"));
+            StringAssert.EndsWith(Directory.GetFiles(Path.Combine(folder, "loop_files")).Single(), ".png", "Bitmap is the format chosen");
+        }
     }
 }

@@ -68,10 +68,11 @@ namespace Jallalin.ZalnoZa.DataView.Drawing
 
         public abstract void Draw(Size size, DataDrawerStyle style, bool refreshBeforeDraw, ExportSettings exportSettings);
 
-        /// <summary>As the four-argument Draw; vector asks for a metafile whatever the style.</summary>
+        /// <summary>As the four-argument Draw: the style alone says bitmap or metafile (the multiple-chart
+        /// export passes vector as true with either style).</summary>
         public void Draw(Size size, DataDrawerStyle style, bool refreshBeforeDraw, bool vector, ExportSettings exportSettings)
         {
-            Draw(size, vector ? DataDrawerStyle.EMF : style, refreshBeforeDraw, exportSettings);
+            Draw(size, style, refreshBeforeDraw, exportSettings);
         }
 
         protected void FireFinished(DataDrawerResult result, ExportSettings exportSettings)
