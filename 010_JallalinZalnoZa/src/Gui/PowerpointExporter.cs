@@ -208,7 +208,7 @@ namespace Jallalin.ZalnoZa.Gui
       CheckBox cb = (CheckBox)sender;
       TabBase t = (TabBase)cb.Tag;
       // Needs loopForTabs, which exists once a filter has been selected. The main tab uses slot 0;
-      // a slave tab uses its index in the parent's SlaveTabs.
+      // a slave tab the slot after its index in the parent's SlaveTabs.
       if (t is Tab)
       {
         loopForTabs[0] = cb.Checked;
@@ -216,7 +216,7 @@ namespace Jallalin.ZalnoZa.Gui
       else
       {
         TabSlave s = (TabSlave)t;
-        loopForTabs[s.Parent.SlaveTabs.IndexOf(s)] = cb.Checked;
+        loopForTabs[s.Parent.SlaveTabs.IndexOf(s) + 1] = cb.Checked;
       }
     }
 
@@ -1500,7 +1500,7 @@ namespace Jallalin.ZalnoZa.Gui
         for (int i = 0; i < mainTab.SlaveTabs.Count; i++)
         {
           TabSlave t = mainTab.SlaveTabs[i];
-          if (this.loopForTabs[i])
+          if (this.loopForTabs[i + 1])
             loopItems.Add(t, findSplitField(t));
         }
 
@@ -1984,7 +1984,7 @@ namespace Jallalin.ZalnoZa.Gui
         if (c.Enabled)
         {
           c.Checked = true;
-          this.loopForTabs[i] = true;
+          this.loopForTabs[i + 1] = true;
         }
       }
     }
