@@ -180,7 +180,7 @@ namespace CubeServer
         /// </summary>
         public Table Aggregate(List<uint> values, List<AxisField> rows, List<AxisField> columns, List<AxisField> filters, bool excludeYear)
         {
-            var measures = values.Select(id => FindValue(id) ?? throw new ArgumentException("Unknown value " + id)).ToList();
+            var measures = values.Distinct().Select(id => FindValue(id) ?? throw new ArgumentException("Unknown value " + id)).ToList();
             var restrictions = new List<AxisField>(rows.Concat(columns));
             restrictions.AddRange(filters.Where(f => !(excludeYear && FindLevel(f.Id)?.Name == "Year")));
 

@@ -381,7 +381,7 @@ namespace Jallalin.ZalnoZa.Datastructure {
             } 
             // else
             if (args.Type == SplitFieldChangedType.MemberExcluded) {
-                if (Validation == FieldListDataValidation.Invalid) {
+                if (Validation < FieldListDataValidation.MembersExcluded) {
                     Validation = FieldListDataValidation.MembersExcluded;
                 }
             } else if (args.Type == SplitFieldChangedType.MemberIncluded) {

@@ -79,15 +79,18 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Table
             btnClose.Location = new Point(343, 465);
             btnClose.Click += new EventHandler(btnClose_Click);
             this.Controls.Add(btnClose);
+            // Fits the form and the Close button to the panel's height set above.
+            preferencePanel_SizeChanged(preferencePanel, EventArgs.Empty);
         }
 
         /// <summary>
-        /// KeyPreview is on, so releasing any key, even in a child control, closes the form.
+        /// KeyPreview is on, so releasing Escape, even in a child control, closes the form.
         /// </summary>
         protected override void OnKeyUp(KeyEventArgs e)
         {
             base.OnKeyUp(e);
-            Close();
+            if (e.KeyCode == Keys.Escape)
+                Close();
         }
 
         private void GeneralOptions_OptionsChanged(ZalnoZa.DataView.OptionsChangedType change)
