@@ -203,7 +203,7 @@ namespace CubeServer
                         break;
                     case 0x41: // feedback: byte type, 6 str
                         var type = br.ReadByte();
-                        Console.WriteLine("Feedback " + type + " from " + user.Name + ": " + br.ReadString());
+                        Console.WriteLine("Feedback " + type + " from " + user.Name + ": " + br.ReadString() + Environment.NewLine + br.ReadString());
                         break;
                     case 0x53: // disconnect
                         return false;

@@ -39,22 +39,30 @@ namespace CubeBrowser.Tests.Gui
             // The data manager of the tab the filter panel shows (the panel is made once a process).
             var manager = (DataManager)typeof(FilterPanel).GetField("dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(FilterPanel.Instance);
             var company = (SplitItem)manager.AddField(FieldPosition.Filters, CubeStructure.Structure.Fields.GetFieldByName("Company"));
-            TestLogin.Wait(() => company.MemberLoadStatus == MemberLoadStatus.Loaded);
-            company.ExcludeAll();
-            General.Default.ShowFilterPasteSumary = false;
+            try
+            {
+                TestLogin.Wait(() => company.MemberLoadStatus == MemberLoadStatus.Loaded);
+                company.ExcludeAll();
+                General.Default.ShowFilterPasteSumary = false;
 
-            var tab = all(FilterPanel.Instance).OfType<FilterFieldTab>().Single(t => t.Field == company);
-            typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                var tab = all(FilterPanel.Instance).OfType<FilterFieldTab>().Single(t => t.Field == company);
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
 
-            Clipboard.SetText("Atlantis\tBeta Oil\r\n");
-            var quickFind = all(FilterPanel.Instance).OfType<RETextBox>().Single();
-            var args = new object[] { new Message(), Keys.Control | Keys.V };
-            Assert.IsTrue((bool)typeof(RETextBox).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(quickFind, args));
+                Clipboard.SetText("Atlantis\tBeta Oil\r\n");
+                var quickFind = all(FilterPanel.Instance).OfType<RETextBox>().Single();
+                var args = new object[] { new Message(), Keys.Control | Keys.V };
+                Assert.IsTrue((bool)typeof(RETextBox).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(quickFind, args));
 
-            CollectionAssert.AreEqual(new[] { "Beta Oil" }, company.IncludedMembers.Select(m => m.Name).ToArray());
-            // A named member takes its line's place in the manual sort order (a tab splits a line).
-            Assert.AreEqual(1f, company.Members.Single(m => m.Name == "Beta Oil").ManualSort.Value);
+                CollectionAssert.AreEqual(new[] { "Beta Oil" }, company.IncludedMembers.Select(m => m.Name).ToArray());
+                // A named member takes its line's place in the manual sort order (a tab splits a line).
+                Assert.AreEqual(1f, company.Members.Single(m => m.Name == "Beta Oil").ManualSort.Value);
+            }
+            finally
+            {
+                // The panel's tab (the first one in a small run) would keep the filter for later tests.
+                manager.RemoveField(FieldPosition.Filters, company);
+            }
         }
     }
 }

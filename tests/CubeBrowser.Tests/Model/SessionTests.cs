@@ -29,20 +29,27 @@ namespace CubeBrowser.Tests.Model
             session.SplitFieldInserted += (s, f, c, i) => inserted.Add(c + ":" + f.Name);
             session.MeasureFieldInserted += (s, f, c, i) => inserted.Add(c + ":" + f.Name);
             session.DataManager.Suspended = true;
+            try
+            {
+                var added = (SplitItem)session.AddField(asset, SplitFieldCategories.Rows);
+                session.AddField(oil, MeasureFieldCategories.Values);
 
-            var added = (SplitItem)session.AddField(asset, SplitFieldCategories.Rows);
-            session.AddField(oil, MeasureFieldCategories.Values);
+                CollectionAssert.Contains(session.GetSplitFieldsByCategory(SplitFieldCategories.Rows), added);
+                // Columns hold only the data split field (the measures), which the field list shows too.
+                CollectionAssert.AreEqual(new[] { session.DataManager.DataSplitField }, session.GetSplitFieldsByCategory(SplitFieldCategories.Columns));
+                CollectionAssert.AreEqual(new[] { oil }, session.GetMeasureFieldsByCategory(MeasureFieldCategories.Values));
+                Assert.AreEqual(MeasureFieldCategories.Values, session.GetCategoryFromMeasureField(oil));
+                CollectionAssert.AreEqual(new[] { "Rows:Asset", "Values:Oil" }, inserted);
+                Assert.IsTrue(SessionManager.Instance.Sessions.Contains(session));
 
-            CollectionAssert.Contains(session.GetSplitFieldsByCategory(SplitFieldCategories.Rows), added);
-            // Columns hold only the data split field (the measures), which the field list shows too.
-            CollectionAssert.AreEqual(new[] { session.DataManager.DataSplitField }, session.GetSplitFieldsByCategory(SplitFieldCategories.Columns));
-            CollectionAssert.AreEqual(new[] { oil }, session.GetMeasureFieldsByCategory(MeasureFieldCategories.Values));
-            Assert.AreEqual(MeasureFieldCategories.Values, session.GetCategoryFromMeasureField(oil));
-            CollectionAssert.AreEqual(new[] { "Rows:Asset", "Values:Oil" }, inserted);
-            Assert.IsTrue(SessionManager.Instance.Sessions.Contains(session));
-
-            session.RemoveField(oil, MeasureFieldCategories.Values);
-            Assert.AreEqual(0, session.GetMeasureFieldsByCategory(MeasureFieldCategories.Values).Length);
+                session.RemoveField(oil, MeasureFieldCategories.Values);
+                Assert.AreEqual(0, session.GetMeasureFieldsByCategory(MeasureFieldCategories.Values).Length);
+            }
+            finally
+            {
+                // With the main window open the session is a tab of it (made active): later tests use the active tab.
+                SessionManager.Instance.RemoveSession(session);
+            }
         }
 
         [TestMethod]
