@@ -22,7 +22,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartEssentials
         private int topCount = 10;
         private float patternSize = 1f;
         private string fontName = "Arial";
-        private float fontSize = 8f;
+        private float fontSize = 1f;
         private Point legendPoint = new Point(10, 10);
         private int legendCustomRows = 1;
         private int legendCustomColumns = 1;

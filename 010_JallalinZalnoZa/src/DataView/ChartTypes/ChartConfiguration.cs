@@ -45,7 +45,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
         private StringAlignment titleAlignment = StringAlignment.Center;
         private bool drawTitle, drawLegend = true;
         private string fontName = "Arial";
-        private float fontSize = 8f;
+        private float fontSize = 1f;
         private Font valueLabelFont = new Font("Arial", 7f);
         private Orientation valueLabelOrientation = Orientation.Horizontal;
         private bool valueLabelAutomaticOrientation = true, valueLabelformatPercent, drawValueLabels;

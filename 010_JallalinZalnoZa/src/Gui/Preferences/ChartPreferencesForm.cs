@@ -41,9 +41,8 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
             
             // *** Borders/Constraints/Size 
             this.ShowInTaskbar = false;
-            // Set before the preference panel is sized. Its SizeChanged handler is attached only
-            // after that initial sizing, so this client size holds until the panel is resized
-            // later.
+            // Set before the preference panel is sized; preferencePanel_SizeChanged then fits it
+            // to the panel.
             this.ClientSize = new Size(460, 520);
             this.Icon = Resources.AppIcon;
             this.StartPosition = FormStartPosition.Manual;
@@ -126,6 +125,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
             btnClose.Location = new Point(343, 465);
             btnClose.Click += new EventHandler(btnClose_Click);
             Controls.Add(btnClose);
+            preferencePanel_SizeChanged(preferencePanel, EventArgs.Empty);
 
             // *** Initial view
             SetPanel(lastPanel);

@@ -318,6 +318,14 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements {
             }
             Ribbon.dropDownForm.AddElement(mn1);
 
+            DropDownSingleLineButton mnDrawAll = new DropDownSingleLineButton("Draw all", true);
+            mnDrawAll.DropDownButtonClicked += new DropDownButtonClickedHandler(drawAll_DropDownButtonClicked);
+            mnDrawAll.ToggleButton = false;
+            mnDrawAll.DisplayCheckboxIcon = true;
+            if (t.ChartConfiguration.DrawAll)
+                mnDrawAll.SetFocus();
+            Ribbon.dropDownForm.AddElement(mnDrawAll);
+
             Ribbon.dropDownForm.AddElement(new DropDownDivider(DropDownDividerStyle.FullDivider));
 
             DropDownSingleLineButton mni5 = new DropDownSingleLineButton("More compound chart options", true);
