@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Jallalin.ZalnoZa.Controls.TabElements;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.TabElements;
@@ -68,6 +69,40 @@ namespace CubeBrowser.Tests.Gui
                     manager.RemoveField(FieldPosition.Datas, field);
                 hierarchy.SubFields.Remove(stored);
                 hierarchy.SubFields.Remove(kept);
+            }
+        }
+
+        /// <summary>
+        /// On a chart with X and Y axes, the ribbon's new item is reported to the field lists in
+        /// the category the session keeps for it (the chart draws from the session's).
+        /// </summary>
+        [TestMethod]
+        public void NewItemIsReportedInTheCategoryTheSessionKeeps()
+        {
+            TestLogin.StartProgram();
+            var session = TabPanel.MainInstance.ActiveTab.Session;
+            var production = (MeasureField)CubeStructure.Structure.Measures.GetFieldByName("Production");
+            var categories = session.ActiveMeasureFieldCategories;
+            var reported = new Dictionary<MeasureField, MeasureFieldCategories>();
+            MeasureFieldInsertedHandler onInserted = (source, field, category, index) => reported[field] = category;
+            CustomCalculatedMeasureField item = null;
+            session.SetMeasureFieldCategories(MeasureFieldCategories.XAxis | MeasureFieldCategories.YAxis | MeasureFieldCategories.NotUsed);
+            session.MeasureFieldInserted += onInserted;
+            try
+            {
+                if (session.DataManager.Datas.GetFieldByName("Production") == null)
+                    session.AddField(production, MeasureFieldCategories.XAxis);
+                item = CubeStructure.CreateCustomCalculatedItem("values[0] * 2", "Twice", 2147483002, "bbl", new List<MeasureField> { (MeasureField)production.Clone() }, true, false);
+                var inserted = reported.Keys.Single(f => f.Name == "Twice");
+                Assert.AreEqual(session.GetCategoryFromMeasureField(inserted), reported[inserted]);
+            }
+            finally
+            {
+                session.MeasureFieldInserted -= onInserted;
+                foreach (var field in reported.Keys)
+                    session.RemoveField(field, session.GetCategoryFromMeasureField(field));
+                CubeStructure.GetCustomCalculatedItemsHierarchy().SubFields.Remove(item);
+                session.SetMeasureFieldCategories(categories);
             }
         }
     }

@@ -322,6 +322,8 @@ namespace Jallalin.ZalnoZa.Controls.TabElements
         internal void InsertField(MeasureField field, MeasureFieldCategories category, int index)
         {
             pinCategories();
+            // Cloned here, as DataManager would, so the category is kept under the instance its insert event reports.
+            if (!field.FromClone) field = (MeasureField)field.Clone();
             int datasIndex = datasIndexFor(field, category, index);
             measureCategories[field] = category;
             CubeField inserted = DataManager.InsertField(FieldPosition.Datas, datasIndex, field);
