@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -5,6 +8,7 @@ using Jallalin.ZalnoZa.Controls.TabElements;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.TabElements;
+using Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace CubeBrowser.Tests.Gui
@@ -103,6 +107,30 @@ namespace CubeBrowser.Tests.Gui
                     session.RemoveField(field, session.GetCategoryFromMeasureField(field));
                 CubeStructure.GetCustomCalculatedItemsHierarchy().SubFields.Remove(item);
                 session.SetMeasureFieldCategories(categories);
+            }
+        }
+
+        /// <summary>
+        /// Remove on a calculated item in the field list takes it off the tab (whose list holds a
+        /// clone of the item shown) as well as out of the items.
+        /// </summary>
+        [TestMethod]
+        public void RemovedItemLeavesTheTab()
+        {
+            TestLogin.StartProgram();
+            var session = TabPanel.MainInstance.ActiveTab.Session;
+            var production = (MeasureField)CubeStructure.Structure.Measures.GetFieldByName("Production");
+            var item = CubeStructure.CreateCustomCalculatedItem("values[0] * 3", "Thrice", 2147483003, "bbl", new List<MeasureField> { (MeasureField)production.Clone() }, true, false);
+            try
+            {
+                Assert.IsNotNull(session.DataManager.Datas.GetFieldByName("Thrice"));
+                typeof(FieldListView).GetMethod("mi_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(FormatterServices.GetUninitializedObject(typeof(FieldListView)), new object[] { new MenuItem { Tag = item }, EventArgs.Empty });
+                Assert.IsNull(session.DataManager.Datas.GetFieldByName("Thrice"));
+            }
+            finally
+            {
+                CubeStructure.GetCustomCalculatedItemsHierarchy().SubFields.Remove(item);
             }
         }
     }

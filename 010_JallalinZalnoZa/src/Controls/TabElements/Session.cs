@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui.FilterPanel;
@@ -337,6 +338,9 @@ namespace Jallalin.ZalnoZa.Controls.TabElements
         internal void RemoveField(MeasureField field, MeasureFieldCategories category)
         {
             pinCategories();
+            // The field list hands in the item it shows; Datas holds a clone of it.
+            if (!DataManager.Datas.Any(f => ReferenceEquals(f, field)))
+                field = DataManager.Datas.FirstOrDefault(f => f is MeasureField && f.Id == field.Id) as MeasureField ?? field;
             DataManager.RemoveField(FieldPosition.Datas, field);
             measureCategories.Remove(field);
         }
