@@ -107,16 +107,10 @@ namespace CubeBrowser.Tests.Jobs
         [TestMethod]
         public void ExportedChartIsAPictureOnANewSlide()
         {
-            NewChartTab("Exported chart");
-            TabPanel.MainInstance.View = ViewType.Chart;
             var presentations = new PowerPoint.Application().Presentations;
             int before = presentations.Count;
-
-            var exporter = new PowerpointExporter(TabPanel.MainInstance.ChartView);
-            exporter.Show();
-            TestLogin.Wait(() => exporter.Visible);
-            typeof(PowerpointExporter).GetMethod("btnExport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(exporter, new object[] { null, EventArgs.Empty });
+            var exporter = OpenExporter("Exported chart");
+            ClickExport(exporter);
             TestLogin.Wait(() => presentations.Count > before && presentations[presentations.Count].Slides.Count > 0
                 && presentations[presentations.Count].Slides[1].Shapes.Count > 0);
 
@@ -131,19 +125,13 @@ namespace CubeBrowser.Tests.Jobs
         [TestMethod]
         public void MultipleChartsLoopAFilterIntoBitmapSlides()
         {
-            NewChartTab("Looped chart"); // Company, one member included, is the first filter
-            TabPanel.MainInstance.View = ViewType.Chart;
             var presentations = new PowerPoint.Application().Presentations;
             int before = presentations.Count;
-
-            var exporter = new PowerpointExporter(TabPanel.MainInstance.ChartView);
-            exporter.Show();
-            TestLogin.Wait(() => exporter.Visible);
+            var exporter = OpenExporter("Looped chart"); // Company, one member included, is the first filter
             Func<string, object> control = name => typeof(PowerpointExporter).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(exporter);
             ((CheckBox)control("makeMultiple")).Checked = true;
             ((ListBox)control("filterList")).SelectedIndex = 0;
-            typeof(PowerpointExporter).GetMethod("btnExport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(exporter, new object[] { null, EventArgs.Empty });
+            ClickExport(exporter);
             TestLogin.Wait(() => exporter.IsDisposed);
 
             var presentation = presentations[presentations.Count];
@@ -151,6 +139,23 @@ namespace CubeBrowser.Tests.Jobs
             Assert.AreEqual(1, presentation.Slides.Count, "one slide for the one member");
             presentation.SaveAs(Path.Combine(folder, "loop.pptx"));
             StringAssert.EndsWith(Directory.GetFiles(Path.Combine(folder, "loop_files")).Single(), ".png", "Bitmap is the format chosen");
+        }
+
+        /// <summary>A new chart tab in Chart view, with its PowerPoint export dialog open.</summary>
+        private static PowerpointExporter OpenExporter(string tabName)
+        {
+            NewChartTab(tabName);
+            TabPanel.MainInstance.View = ViewType.Chart;
+            var exporter = new PowerpointExporter(TabPanel.MainInstance.ChartView);
+            exporter.Show();
+            TestLogin.Wait(() => exporter.Visible);
+            return exporter;
+        }
+
+        private static void ClickExport(PowerpointExporter exporter)
+        {
+            typeof(PowerpointExporter).GetMethod("btnExport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(exporter, new object[] { null, EventArgs.Empty });
         }
     }
 }
