@@ -9,6 +9,7 @@ using System.Windows.Forms.Integration;
 using GalaSoft.MvvmLight.Messaging;
 using Jallalin.ZalnoZa.Auth.Business;
 using Jallalin.ZalnoZa.Datastructure;
+using Jallalin.ZalnoZa.Datastructure.Data;
 using Jallalin.ZalnoZa.Feedback;
 using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.TabElements;
@@ -19,7 +20,9 @@ using WelleLia.ArcGISMap.Messages;
 using WelleLia.ArcGISMap.Models;
 using WelleLia.ArcGISMap.ViewModels;
 using WelleLia.ArcGISMap.Views;
+using WelleLia.CubeBrowser.Data;
 using WelleLia.CubeBrowser.Data.Configuration;
+using WelleLia.CubeBrowser.Data.Map;
 
 namespace Jallalin.ZalnoZa.DataView
 {
@@ -37,6 +40,7 @@ namespace Jallalin.ZalnoZa.DataView
         private CancellationTokenSource _reloadCancellation = new CancellationTokenSource();
         private List<string> _matches = new List<string>();
         private int _selectedMatch = -1;
+        private DataManager _manager;
 
         public ArcGisMapView(IMapManager mapManager)
         {
@@ -53,18 +57,43 @@ namespace Jallalin.ZalnoZa.DataView
             this.Controls.Add(new ElementHost { Dock = DockStyle.Fill, Child = mapControl });
             _viewModel = viewModel;
             _mapControl = mapControl;
+            // The basemaps the map lists among its layers.
+            Basemaps = viewModel.OperationalLayers.Where(layer => layer.Type == ELayerType.Basemap)
+                .Select(layer => new BasemapLayer { Id = layer.Id, Name = layer.Name, LayerUrl = layer.LayerUrl, ServiceType = layer.ServiceType }).ToList();
         }
 
         private ArcGISMapControl MapControl => (ArcGISMapControl)_mapControl;
 
         private MapViewModel ViewModel => (MapViewModel)_viewModel;
 
-        public DataManager Manager { get; set; }
+        /// <summary>The data the map shows: each time it changes, its places are drawn anew.</summary>
+        public DataManager Manager
+        {
+            get => _manager;
+            set
+            {
+                if (_manager != null)
+                    _manager.DataChanged -= Manager_DataChanged;
+                _manager = value;
+                IsMapDataAndLayersLoaded = false;
+                if (_manager != null)
+                    _manager.DataChanged += Manager_DataChanged;
+            }
+        }
 
+        /// <summary>The tab's map settings; its custom and buffer layers are handed to the map with them.</summary>
         public WelleLia.CubeBrowser.Data.Configuration.MapConfiguration MapConfiguration
         {
             get => MapControl.MapConfiguration;
-            set => MapControl.MapConfiguration = value;
+            set
+            {
+                MapControl.MapConfiguration = value;
+                var customLayers = value.CustomLayersConfiguration;
+                var layers = new OperationalLayer[] { new CustomOperationalLayer(customLayers.CustomLayerHeader) { Type = ELayerType.Folder } }
+                    .Concat(customLayers.CustomLayers.Select(layer => new CustomOperationalLayer(layer)))
+                    .Concat(value.BufferLayersConfiguration.BufferLayers.Select(buffer => new BufferOperationalLayer(buffer) { Id = buffer.Id }));
+                Messenger.Default.Send(new OperationalLayersDisplayCommand(new ObservableCollection<OperationalLayer>(layers)));
+            }
         }
 
         /// <summary>
@@ -144,6 +173,85 @@ namespace Jallalin.ZalnoZa.DataView
             }));
             _matches = dataPoints.Select(point => point.GeographicalEntity?.Name).Where(name => name != null).ToList();
         }
+
+        /// <summary>The map asks for the places' locations with its tab's data while it is shown.</summary>
+        public override void ActiveViewChanged()
+        {
+            if (Manager != null)
+                Manager.FetchGeoPackages = Active;
+        }
+
+        /// <summary>Raised on a worker thread; the map is drawn on the GUI thread.</summary>
+        private void Manager_DataChanged(object source, DataChangedArgs args)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(() => DisplayDataPoints(CreateDataPoints((DataManager)source))));
+        }
+
+        /// <summary>
+        /// The table's places as map points: each column of the result table (its members other
+        /// than the measure, e.g. a country) is a point at the latitude and longitude the geo
+        /// request answered for the same members, and each row (the data split, e.g. a year) a
+        /// series holding the first measure's value there. Totals, empty cells and places without
+        /// a location are left out.
+        /// </summary>
+        internal static List<MapDataPoint> CreateDataPoints(DataManager manager)
+        {
+            var points = new List<MapDataPoint>();
+            var table = manager.ResultTable;
+            var geoRequest = manager.InputGeoDataRequest;
+            if (table == null || geoRequest?.Result == null || manager.Datas.Count == 0)
+                return points;
+            // The geo answer has no rows but the measure's: one latitude and one longitude a place,
+            // in each measure's own table (the two share a clone id, so not in the output tables).
+            var geo = geoRequest.Result;
+            var locations = new Dictionary<string, float[]>();
+            for (int x = 0; x < geo.ColDim.IndexCount; x++)
+                locations[PlaceName(geo.ColDim, x)] = new[] { geo.Tables[MeasureField.Latitude.Id][x, 0], geo.Tables[MeasureField.Longitude.Id][x, 0] };
+
+            var measure = (MeasureField)manager.Datas[0];
+            for (int x = 0; x < table.ColDim.IndexCount; x++)
+            {
+                var measureOfColumn = MeasureOf(table.ColDim, x);
+                if (IsTotal(table.ColDim, x) || (measureOfColumn != null && measureOfColumn != measure)
+                    || !locations.TryGetValue(PlaceName(table.ColDim, x), out var location) || float.IsNaN(location[0]) || float.IsNaN(location[1]))
+                    continue;
+                var point = new MapDataPoint
+                {
+                    GeographicalEntity = new GeographicalEntity { Name = PlaceName(table.ColDim, x) },
+                    GeoPoint = new GeoPoint(location[1], location[0]),
+                    DataValueType = measure.Caption
+                };
+                for (int y = 0; y < table.RowDim.IndexCount; y++)
+                {
+                    var measureOfRow = MeasureOf(table.RowDim, y);
+                    if (IsTotal(table.RowDim, y) || float.IsNaN(table[x, y]) || (measureOfRow != null && measureOfRow != measure))
+                        continue;
+                    var series = new MapDataSeries { DataPoint = point, Value = table[x, y], DataSeriesIndex = y };
+                    for (int level = 0; level < table.RowDim.LevelCount; level++)
+                        if (!(table.RowDim.AxisList[level].Item is MeasureInterfaceSplitField) && table.RowDim[level, y]?.Item != null)
+                            series.DataSplitFields.Add(new MapDataSplitField { Name = table.RowDim.AxisList[level].Item.Caption, Value = table.RowDim[level, y].Item.Caption });
+                    point.DataSeries.Add(series);
+                }
+                point.Total = (float)point.DataSeries.Sum(series => series.Value);
+                point.AllDataSeriesCount = table.RowDim.IndexCount;
+                points.Add(point);
+            }
+            return points;
+        }
+
+        /// <summary>The captions of a column's members other than the measure, e.g. "Norway".</summary>
+        private static string PlaceName(DataDimension<SplitItem, MemberItem> dimension, int index) =>
+            string.Join(" / ", Enumerable.Range(0, dimension.LevelCount)
+                .Where(level => !(dimension.AxisList[level].Item is MeasureInterfaceSplitField))
+                .Select(level => dimension[level, index].Item.Caption));
+
+        private static MeasureField MeasureOf(DataDimension<SplitItem, MemberItem> dimension, int index) =>
+            Enumerable.Range(0, dimension.LevelCount).Where(level => dimension.AxisList[level].Item is MeasureInterfaceSplitField)
+                .Select(level => (dimension[level, index].Item.MemberField as MemberMeasureFieldProxy)?.MeasureField).FirstOrDefault();
+
+        private static bool IsTotal(DataDimension<SplitItem, MemberItem> dimension, int index) =>
+            Enumerable.Range(0, dimension.LevelCount).Any(level => dimension[level, index]?.Item?.Total == true);
 
         private void OnDataPointsDisplayed(DataPointsDisplayedEvent evt)
         {

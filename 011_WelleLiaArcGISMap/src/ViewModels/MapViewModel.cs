@@ -21,6 +21,7 @@ using WelleLia.ArcGISMap.Enums;
 using WelleLia.ArcGISMap.Helpers;
 using WelleLia.ArcGISMap.Messages;
 using WelleLia.ArcGISMap.Models;
+using WelleLia.ArcGISMap.UI.Dialogs.BufferSelection;
 using WelleLia.ArcGISMap.Views;
 using WelleLia.CubeBrowser.Data.Configuration;
 using WelleLia.CubeBrowser.Data.Configuration.Map;
@@ -40,6 +41,11 @@ namespace WelleLia.ArcGISMap.ViewModels
         public const double CLOSEST_SCALE = 1000;
         /// <summary>Metres per screen pixel at 96 dpi.</summary>
         private const double METRES_PER_PIXEL = 0.0254 / 96;
+        /// <summary>
+        /// The map's picture in an export folder. Beside it go the legends, as the PowerPoint
+        /// export tells them apart: Legend2 the sizes, Legend3 the data split, Popup the pop-up.
+        /// </summary>
+        public const string EXPORT_FILE = "_MapExport.png";
 
         private readonly IMapController _mapController;
         private readonly GraphicsOverlay _dataOverlay = new GraphicsOverlay { Id = "Data" };
@@ -59,10 +65,15 @@ namespace WelleLia.ArcGISMap.ViewModels
         {
             _mapController = mapController;
             Messenger.Default.Register<DataPointsDisplayCommand>(this, OnDataPointsDisplay);
-            Messenger.Default.Register<OperationalLayersDisplayCommand>(this, message => OperationalLayers = message.Layers);
+            Messenger.Default.Register<OperationalLayersDisplayCommand>(this, message =>
+            {
+                OperationalLayers = message.Layers;
+                Messenger.Default.Send(new UpdateOperationalLayersMessage(message.Layers));
+            });
             Messenger.Default.Register<OperationalLayerSelectionMessage>(this, message => _ = ToggleOperationalLayerAsync(message));
             Messenger.Default.Register<SelectionToolMessage>(this, message => _ = SelectToolAsync(message.SelectedTool));
             Messenger.Default.Register<BasemapChangeCommand>(this, OnBasemapChange);
+            Messenger.Default.Register<BufferSelectionDialogOpenMessage>(this, OpenBufferSelectionDialog);
         }
 
         public Map Map { get; } = new Map();
@@ -264,6 +275,33 @@ namespace WelleLia.ArcGISMap.ViewModels
             Messenger.Default.Send(new DataPointsDisplayedEvent(cancelled, null));
         }
 
+        /// <summary>
+        /// A buffer chosen in the dialog is kept with the tab's buffer layers, joins the layer tree
+        /// and is handed to the map as a new buffer.
+        /// </summary>
+        private void OpenBufferSelectionDialog(BufferSelectionDialogOpenMessage message)
+        {
+            using (var dialog = new BufferSelectionDialog(OperationalLayers, message.Layer, MapConfiguration.MeasurementSystem))
+            {
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return;
+                var settings = dialog.BufferSettings;
+                MapConfiguration.BufferLayersConfiguration.BufferLayers.Add(settings);
+                var layer = new BufferOperationalLayer(settings) { Id = settings.Id };
+                OperationalLayers.Add(layer);
+                Messenger.Default.Send(new UpdateOperationalLayersMessage(OperationalLayers));
+                Messenger.Default.Send(new BufferSelectionSettingsChangedEvent(layer, true)
+                {
+                    BufferId = settings.BufferId,
+                    BufferLayerName = settings.BufferLayerName,
+                    BufferDistance = settings.BufferDistance,
+                    BufferColor = settings.BufferColor,
+                    OutlineColor = settings.OutlineColor,
+                    OutlineWidth = settings.OutlineWidth
+                });
+            }
+        }
+
         private async Task ToggleOperationalLayerAsync(OperationalLayerSelectionMessage message)
         {
             try
@@ -299,9 +337,24 @@ namespace WelleLia.ArcGISMap.ViewModels
             }
         }
 
+        /// <summary>
+        /// Makes an export folder ready: created when missing, and emptied of an earlier export's
+        /// pictures (the PowerPoint export places every legend it finds there). Returns the path of
+        /// the map's picture in it.
+        /// </summary>
+        public static string PrepareExportFolder(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            foreach (var file in Directory.GetFiles(folder, "*.png"))
+                File.Delete(file);
+            return Path.Combine(folder, EXPORT_FILE);
+        }
+
+        /// <summary>Writes the map into the folder given, and with the legend its legends and the pop-up shown.</summary>
         private Task ExportAsync((string Path, System.Drawing.Size Size, bool KeepAspectRatio) parameters, bool withLegend)
         {
-            FrameworkElement element = withLegend ? (FrameworkElement)View : _view.MainMapView;
+            var mapFile = PrepareExportFolder(parameters.Path);
+            FrameworkElement element = _view.MainMapView;
             var width = parameters.Size.Width;
             var height = parameters.Size.Height;
             if (parameters.KeepAspectRatio && element.ActualWidth > 0 && element.ActualHeight > 0)
@@ -311,6 +364,22 @@ namespace WelleLia.ArcGISMap.ViewModels
                 height = (int)(element.ActualHeight * ratio);
             }
 
+            SavePicture(element, width, height, mapFile);
+            if (withLegend)
+            {
+                var legends = _view.MapManagerControl;
+                foreach (var legend in new[] { (legends.DataSizeLegend, "Legend2.png"), (legends.DataSplitLegend, "Legend3.png"), (_view.PopupWindow, "Popup.png") })
+                {
+                    // Only what is on screen is drawn (a hidden legend or pop-up has no size).
+                    if (legend.Item1.IsVisible && legend.Item1.ActualWidth > 0)
+                        SavePicture(legend.Item1, (int)legend.Item1.ActualWidth, (int)legend.Item1.ActualHeight, Path.Combine(parameters.Path, legend.Item2));
+                }
+            }
+            return Task.CompletedTask;
+        }
+
+        private static void SavePicture(FrameworkElement element, int width, int height, string file)
+        {
             var bitmap = new RenderTargetBitmap(Math.Max(1, width), Math.Max(1, height), 96, 96, PixelFormats.Pbgra32);
             var visual = new DrawingVisual();
             using (var context = visual.RenderOpen())
@@ -318,9 +387,8 @@ namespace WelleLia.ArcGISMap.ViewModels
             bitmap.Render(visual);
             var encoder = new PngBitmapEncoder();
             encoder.Frames.Add(BitmapFrame.Create(bitmap));
-            using (var stream = File.Create(parameters.Path))
+            using (var stream = File.Create(file))
                 encoder.Save(stream);
-            return Task.CompletedTask;
         }
     }
 }

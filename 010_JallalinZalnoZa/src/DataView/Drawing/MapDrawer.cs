@@ -32,8 +32,9 @@ namespace Jallalin.ZalnoZa.DataView.Drawing
                 return;
             }
             Status = DataDrawerStatus.Drawing;
-            string path = Path.Combine(Path.GetTempPath(), "cb_map_" + Guid.NewGuid().ToString("N") + ".png");
-            mapView.ExportMapAsync(path, size, true, true).ContinueWith(task =>
+            string folder = Path.Combine(Path.GetTempPath(), "cb_map_" + Guid.NewGuid().ToString("N"));
+            string path = Path.Combine(folder, WelleLia.ArcGISMap.ViewModels.MapViewModel.EXPORT_FILE);
+            mapView.ExportMapAsync(folder, size, true, true).ContinueWith(task =>
             {
                 Status = DataDrawerStatus.Idle;
                 if (task.IsFaulted || !File.Exists(path))

@@ -187,9 +187,31 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
 
             Size size = new Size((int)(width / 0.75), (int)(height / 0.75));
 
-            DataDrawerResult result = null;
-            string tempImageFile = FilePath.CombineUserData("temp_map.png");
-            ((DataDrawerResultBitmap)result).Bitmap.Save(tempImageFile, System.Drawing.Imaging.ImageFormat.Png);
+            // The map view shows the script's tab and exports it as the PowerPoint export does
+            // (skipped, like a failed chart, without a map view); then it shows the active tab again.
+            ArcGisMapView mapView = TabPanel.MainInstance.MapView;
+            if (mapView == null)
+                return null;
+            mapView.Invoke(new MethodInvoker(() =>
+            {
+                mapView.Manager = container.Tab.Manager;
+                mapView.MapConfiguration = container.Tab.MapConfiguration;
+            }));
+            container.Tab.Manager.FetchGeoPackages = true;
+            container.Tab.RefreshData();
+            while (container.Tab.Manager.Status != Datastructure.DataManagerStatus.Idle || !mapView.IsMapDataAndLayersLoaded || mapView.IsMapDrawingInProgress)
+            {
+                System.Threading.Thread.Sleep(200);
+            }
+            string folder = FilePath.CombineUserData("MapExport");
+            mapView.ExportMapAsync(folder, size, false, false).Wait();
+            string tempImageFile = Path.Combine(folder, WelleLia.ArcGISMap.ViewModels.MapViewModel.EXPORT_FILE);
+            mapView.Invoke(new MethodInvoker(() =>
+            {
+                mapView.Manager = TabPanel.MainInstance.ActiveTab.Manager;
+                mapView.MapConfiguration = TabPanel.MainInstance.ActiveTab.MapConfiguration;
+                mapView.Manager.RefreshData();
+            }));
 
             Microsoft.Office.Interop.PowerPoint.Shape newShape = slide.Shapes.AddPicture(
                 tempImageFile,

@@ -133,6 +133,10 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
         private void map_RibbonButtonClicked(RibbonButton source)
         {
             TabPanel.MainInstance.View = ViewType.Map;
+            // The panel refuses Map when its map view failed to load; the chart or table stays on
+            // screen, and so does its button's focus.
+            if (TabPanel.MainInstance.View != ViewType.Map)
+                return;
             table.RemoveFocus();
             chart.RemoveFocus();
             map.SetFocus();
