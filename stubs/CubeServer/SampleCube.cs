@@ -1,5 +1,6 @@
 // Stand-in for the cube data server's cube store: one cube read from data files (cube.txt and its
-// facts CSV), its structure index and fragments, and table requests aggregated from the facts.
+// facts CSV; Averages names the values averaged, not summed), its structure index and fragments, and
+// table requests aggregated from the facts.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,6 +27,7 @@ namespace CubeServer
         {
             public uint Id;
             public string Name;
+            public bool Averaged;
             public byte[] Fragment;
         }
 
@@ -91,8 +93,10 @@ namespace CubeServer
                 nextMemberId += (uint)level.Members.Count;
                 Levels.Add(level);
             }
+            string averages;
+            var averaged = settings.TryGetValue("Averages", out averages) ? averages.Split(',').Select(s => s.Trim()).ToList() : new List<string>();
             foreach (var name in valueNames)
-                Values.Add(new Value { Id = nextId++, Name = name });
+                Values.Add(new Value { Id = nextId++, Name = name, Averaged = averaged.Contains(name) });
 
             foreach (var row in rows)
             {
@@ -172,8 +176,8 @@ namespace CubeServer
         }
 
         /// <summary>
-        /// Sums the requested values over the facts that pass the filters and the axis member lists,
-        /// split by the column and row fields. An axis lists the member combinations that occur,
+        /// Sums (an averaged value: averages) the requested values over the facts that pass the filters and
+        /// the axis member lists, split by the column and row fields. An axis lists the member combinations that occur,
         /// crossed with the values where the measures field (id 0) stands on it; an axis with no
         /// fields has one line. With excludeYear the filters on "Year" are not applied.
         /// Throws ArgumentException for an unknown field or value.
@@ -218,15 +222,19 @@ namespace CubeServer
                         : valueRow >= 0 ? table.RowLines[y][valueRow] : measures[0].Id;
                     int measure = Values.IndexOf(FindValue(valueId));
                     float sum = float.NaN;
+                    int count = 0;
                     foreach (var fact in passing)
                     {
                         if (!Matches(fact, columns, table.ColumnLines[x]) || !Matches(fact, rows, table.RowLines[y]))
                             continue;
                         var v = factValues[fact][measure];
                         if (!float.IsNaN(v))
+                        {
                             sum = float.IsNaN(sum) ? v : sum + v;
+                            count++;
+                        }
                     }
-                    table.Cells[x, y] = sum;
+                    table.Cells[x, y] = Values[measure].Averaged ? sum / count : sum;
                 }
             }
             return table;
