@@ -2,7 +2,8 @@
 // project's code calls. There is no Excel process: `new Application()` keeps workbooks, sheets, cell
 // values and formats (fonts, fills, borders, merges) in memory. SaveAs/Save writes the workbook as
 // plain files: one CSV of values per sheet ("<name>.<sheet>.csv") and, at the given path, a listing
-// of the sheets and of every cell format. Open reads that listing and its CSVs back.
+// of the sheets and of every cell format. Open reads that listing and its CSVs back. Showing Excel
+// (Visible) writes each open workbook so into EXCEL_OUTBOX (else <temp>/ExcelOutbox).
 // Formulas are kept as text; nothing is calculated.
 using System;
 using System.Collections;
@@ -17,6 +18,8 @@ namespace Microsoft.Office.Interop.Excel
 {
     public class Application
     {
+        private bool visible;
+
         public Application()
         {
             Workbooks = new Workbooks(this);
@@ -31,7 +34,25 @@ namespace Microsoft.Office.Interop.Excel
         public XlFileFormat DefaultSaveFormat { get; set; }
         public XlWindowState WindowState { get; set; }
         public XlCalculation Calculation { get; set; }
-        public bool Visible { get; set; }
+
+        /// <summary>Showing Excel shows the user every open workbook: each is written, as SaveAs does, into the outbox.</summary>
+        public bool Visible
+        {
+            get => visible;
+            set
+            {
+                visible = value;
+                if (!value)
+                    return;
+                string outbox = Environment.GetEnvironmentVariable("EXCEL_OUTBOX");
+                if (string.IsNullOrEmpty(outbox))
+                    outbox = Path.Combine(Path.GetTempPath(), "ExcelOutbox");
+                Directory.CreateDirectory(outbox);
+                foreach (Workbook workbook in Workbooks)
+                    WorkbookFile.Write(workbook, Path.Combine(outbox, Path.GetFileNameWithoutExtension(workbook.Name) + ".xlsx"));
+            }
+        }
+
         public bool DisplayAlerts { get; set; } = true;
         public bool ScreenUpdating { get; set; } = true;
         public bool EnableEvents { get; set; } = true;
@@ -57,7 +78,7 @@ namespace Microsoft.Office.Interop.Excel
     public class Workbooks : IEnumerable
     {
         private readonly List<Workbook> items = new List<Workbook>();
-        private int created;
+        private static int created; // over all instances, so that each workbook has its own name in the outbox
 
         internal Workbooks(Application application)
         {

@@ -3,7 +3,9 @@
 // open presentations (PowerPoint runs once per user), kept in memory with their slides, shapes, text,
 // tags, pictures and charts. SaveAs/Save writes a presentation as a plain listing of its slides and
 // shapes, with the pictures copied into "<name>_files" beside it; Open reads such a listing back.
-// A chart's data is an Excel stand-in workbook.
+// Showing PowerPoint (Visible) writes each open presentation so into POWERPOINT_OUTBOX (else
+// <temp>/PowerPointOutbox); at its start it opens the listings (*.pptx) in POWERPOINT_OPEN, as the
+// presentations the user has open. A chart's data is an Excel stand-in workbook.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,7 +24,8 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class Application : _Application
     {
-        private static readonly Presentations open = new Presentations();
+        private static readonly Presentations open = OpenAtStart();
+        private MsoTriState visible;
 
         /// <summary>Slides copied with Slide.Copy, for Slides.Paste.</summary>
         internal static List<Slide> Clipboard = new List<Slide>();
@@ -30,7 +33,34 @@ namespace Microsoft.Office.Interop.PowerPoint
         public Presentations Presentations => open;
         public DocumentWindows Windows => new DocumentWindows(open);
         public string Name => "PowerPoint";
-        public MsoTriState Visible { get; set; }
+
+        /// <summary>Showing PowerPoint shows the user every open presentation: each is written, as SaveAs does, into the outbox.</summary>
+        public MsoTriState Visible
+        {
+            get => visible;
+            set
+            {
+                visible = value;
+                if (value == MsoTriState.msoFalse)
+                    return;
+                string outbox = Environment.GetEnvironmentVariable("POWERPOINT_OUTBOX");
+                if (string.IsNullOrEmpty(outbox))
+                    outbox = Path.Combine(Path.GetTempPath(), "PowerPointOutbox");
+                Directory.CreateDirectory(outbox);
+                foreach (Presentation presentation in open)
+                    PresentationFile.Write(presentation, Path.Combine(outbox, Path.GetFileNameWithoutExtension(presentation.Name) + ".pptx"));
+            }
+        }
+
+        private static Presentations OpenAtStart()
+        {
+            var presentations = new Presentations();
+            string folder = Environment.GetEnvironmentVariable("POWERPOINT_OPEN");
+            if (Directory.Exists(folder))
+                foreach (string file in Directory.GetFiles(folder, "*.pptx").OrderBy(f => f))
+                    presentations.Open(file);
+            return presentations;
+        }
     }
 
     /// <summary>The windows of the presentations opened with one.</summary>
@@ -327,7 +357,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public IEnumerator GetEnumerator() => shapes.GetEnumerator();
     }
 
-    internal enum ShapeKind { AutoShape, Picture, Line, Placeholder, Chart, Group, Table }
+    internal enum ShapeKind { AutoShape, Picture, Line, Placeholder, Chart, Group, Table, TextBox }
 
     public class Shape
     {
@@ -715,7 +745,7 @@ namespace Microsoft.Office.Interop.PowerPoint
                         var kind = (ShapeKind)Enum.Parse(typeof(ShapeKind), fields[2]);
                         last = new Shape(slide.Shapes, Unescape(fields[1]), kind)
                         {
-                            HasText = kind == ShapeKind.AutoShape || kind == ShapeKind.Placeholder,
+                            HasText = kind == ShapeKind.AutoShape || kind == ShapeKind.Placeholder || kind == ShapeKind.TextBox,
                             Left = float.Parse(fields[3], CultureInfo.InvariantCulture),
                             Top = float.Parse(fields[4], CultureInfo.InvariantCulture),
                             Width = float.Parse(fields[5], CultureInfo.InvariantCulture),

@@ -7,6 +7,7 @@ using Jallalin.ZalnoZa;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.CbScript;
+using Jallalin.ZalnoZa.Gui.PowerPointAuto;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Jallalin.ZalnoZa.IO;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -16,7 +17,8 @@ namespace CubeBrowser.Tests.Jobs
 {
     /// <summary>
     /// The jobs of a tab once the program is logged in to the stand-in data server: save and open
-    /// it, copy its CubeScript, send it by mail, export its chart to PowerPoint.
+    /// it, copy its CubeScript, send it by mail, export its chart to PowerPoint; and File's filling
+    /// of a presentation from the CubeScripts on its slides.
     /// </summary>
     [TestClass]
     public class TabExportJobsTests
@@ -139,6 +141,39 @@ namespace CubeBrowser.Tests.Jobs
             Assert.AreEqual(1, presentation.Slides.Count, "one slide for the one member");
             presentation.SaveAs(Path.Combine(folder, "loop.pptx"));
             StringAssert.EndsWith(Directory.GetFiles(Path.Combine(folder, "loop_files")).Single(), ".png", "Bitmap is the format chosen");
+        }
+
+        [TestMethod]
+        public void FillerPutsTheTableOfACubeScriptTextBoxOnItsSlide()
+        {
+            string deck = Path.Combine(folder, "deck.pptx");
+            File.WriteAllText(deck, "PowerPoint stand-in presentation deck.pptx\t720\t540\nSlide\t1\n"
+                + "Shape\tTextBox 1\tTextBox\t40\t60\t640\t300\t\tCUBEAUTO(Sample Cube) Table\\nC(Year)\\nR(Country)\\nV(Production)\nNotes\t\n");
+            var presentation = new PowerPoint.Application().Presentations.Open(deck); // the user opens it in PowerPoint
+            var filler = new PowerpointAutoFiller();
+            Func<string, object> control = name => typeof(PowerpointAutoFiller).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(filler);
+            try
+            {
+                filler.Show();
+                var list = (ListBox)control("presentationList");
+                TestLogin.Wait(() => list.Items.Count > 0);
+                list.SelectedItem = list.Items.Cast<object>().Single(p => p.ToString() == "deck.pptx");
+                typeof(PowerpointAutoFiller).GetMethod("actionRunAuto_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filler, new object[] { null, EventArgs.Empty });
+                var progress = (Label)control("lblProgressText");
+                TestLogin.Wait(() => progress.Text.EndsWith("Finished!"));
+                StringAssert.StartsWith(progress.Text, "1 shapes filled.");
+
+                presentation.SaveAs(Path.Combine(folder, "filled.pptx"));
+                var cells = File.ReadAllLines(Path.Combine(folder, "filled.pptx")).Where(l => l.StartsWith("Member\t")).Select(l => l.Split('\t')[8]).ToList();
+                string grid = string.Join("|", Enumerable.Range(0, cells.Count / 5).Select(row => string.Join(",", cells.Skip(row * 5).Take(5))));
+                StringAssert.StartsWith(grid, "Year,2020,2021,2022,2023|");
+                StringAssert.EndsWith(grid, "|Denmark,60,72,84,96|Norway,210,224,238,252|United Kingdom,100,110,120,130");
+            }
+            finally
+            {
+                filler.Close();
+                presentation.Close();
+            }
         }
 
         /// <summary>A new chart tab in Chart view, with its PowerPoint export dialog open.</summary>
