@@ -117,7 +117,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartEssentials
         public int FixedWidth { get { return fixedWidth; } set { Set(ref fixedWidth, value, ChartConfigurationChangedType.Width); } }
         public int FixedHeight { get { return fixedHeight; } set { Set(ref fixedHeight, value, ChartConfigurationChangedType.Height); } }
 
-        /// <summary>Room the drawer gave the axis labels last time (width of a vertical axis, height of a horizontal one).</summary>
+        /// <summary>Room the drawer gave the axis labels last time (width of a vertical axis, height of a horizontal one), and the axis' length (the other).</summary>
         public int AutoWidth { get; set; }
         public int AutoHeight { get; set; }
         public int Width { get { return UseFixedWidth ? FixedWidth : AutoWidth; } }

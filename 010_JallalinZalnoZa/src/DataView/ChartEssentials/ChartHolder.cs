@@ -717,6 +717,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartEssentials
                             continue;
                     }
                     ChartConfiguration.ValueFieldNames.Add(mf.Name);
+                    if (mf.HasUnits)
+                        ChartConfiguration.UnitNames.Add(mf.UnitsName);
                 }
 
 

@@ -1,0 +1,102 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+using Jallalin.ZalnoZa.Controls.TabElements;
+using Jallalin.ZalnoZa.Datastructure;
+using Jallalin.ZalnoZa.DataView.ChartTypes;
+using Jallalin.ZalnoZa.DataView.Drawing;
+using Jallalin.ZalnoZa.Gui.TabElements;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace CubeBrowser.Tests.Chart
+{
+    /// <summary>
+    /// Charts of a new tab of the sample cube (Production by Country over the years), drawn by the
+    /// chart drawer; the tab is closed afterwards.
+    /// </summary>
+    [TestClass]
+    public class ChartOfANewTabTests
+    {
+        private static void WithNewChartTab(Action<Tab> use)
+        {
+            TestLogin.StartProgram();
+            TabPanel.MainInstance.AddTab(true);
+            var tab = (Tab)TabPanel.MainInstance.ActiveTab;
+            try
+            {
+                tab.ActiveView = ViewType.Chart;
+                use(tab);
+            }
+            finally
+            {
+                TabPanel.MainInstance.CloseTab(tab);
+            }
+        }
+
+        private static void Refresh(Tab tab)
+        {
+            tab.Manager.RefreshData();
+            TestLogin.Wait(() => tab.Manager.InputDataRequest != null && tab.Manager.InputDataRequest.Done && tab.Manager.Status == DataManagerStatus.Idle);
+        }
+
+        /// <summary>
+        /// Bubble chart: Production on X, Revenue on Y, Production again as size. A bubble a year, its
+        /// area following the year's size total; the biggest reaches a twentieth of the plot's smaller side.
+        /// </summary>
+        [TestMethod]
+        public void BubbleAreaFollowsTheSizeMeasure()
+        {
+            WithNewChartTab(tab =>
+            {
+                tab.ChartConfiguration.ChartType = ChartType.XyChart;
+                tab.Session.AddField((MeasureField)CubeStructure.Structure.Measures.GetFieldByName("Revenue"), MeasureFieldCategories.YAxis);
+                tab.Session.AddField((MeasureField)CubeStructure.Structure.Measures.GetFieldByName("Production"), MeasureFieldCategories.Size);
+                Refresh(tab);
+
+                var drawer = new ChartDrawer(tab);
+                ChartDrawerResultGui result = null;
+                drawer.DataDrawerFinished += (r, settings, t) => result = (ChartDrawerResultGui)r;
+                drawer.Draw(new Size(400, 300), DataDrawerStyle.GuiBuffers, false, null);
+                Assert.IsNotNull(result, "the bubble chart is drawn");
+
+                var bubbles = result.ChartEntities.GroupBy(e => e.ValueIndex).Select(g => new
+                {
+                    Size = g.Sum(e => e.Series.Values.Get(MeasureFieldCategories.Size)[g.Key]),
+                    Bounds = g.Select(e => { var p = (GraphicsPath)e.DrawPath.Clone(); p.Flatten(); return p.GetBounds(); }).Aggregate(RectangleF.Union)
+                }).ToList();
+                Assert.AreEqual(4, bubbles.Count, "a bubble a year");
+                var biggest = bubbles.OrderBy(b => b.Size).Last();
+                Assert.AreEqual(Math.Min(result.ChartArea.Width, result.ChartArea.Height) / 10.0, biggest.Bounds.Width, 1);
+                foreach (var bubble in bubbles)
+                    Assert.AreEqual(bubble.Size / biggest.Size, Math.Pow(bubble.Bounds.Width / biggest.Bounds.Width, 2), 0.03);
+            });
+        }
+
+        /// <summary>{v} and {s} in the chart title, {v} in the value axis' title, draw as the field names typed out.</summary>
+        [TestMethod]
+        public void TitlePlaceholdersDrawAsTheFieldNames()
+        {
+            WithNewChartTab(tab =>
+            {
+                Refresh(tab);
+                ChartConfiguration cc = tab.ChartConfiguration;
+                cc.DrawTitle = true;
+                cc.YAxis.DrawAxisTitle = true;
+                var drawer = new ChartDrawer(tab);
+                Func<string, string, Bitmap> draw = (title, axisTitle) =>
+                {
+                    cc.Title = title;
+                    cc.YAxis.AxisTitle = axisTitle;
+                    return drawer.RenderBitmap(new Size(400, 300), null);
+                };
+
+                using (Bitmap placeholders = draw("{v} by {s}", "{v}"))
+                using (Bitmap names = draw("Production by Country", "Production"))
+                    for (int x = 0; x < names.Width; x++)
+                        for (int y = 0; y < names.Height; y++)
+                            Assert.AreEqual(names.GetPixel(x, y), placeholders.GetPixel(x, y), "pixel " + x + "," + y);
+            });
+        }
+    }
+}
