@@ -111,7 +111,7 @@ namespace Jallalin.ZalnoZa.DataView
 
         public bool IsMapDrawingInProgress { get; private set; }
 
-        /// <summary>The basemaps to choose from; null until the map service has listed them.</summary>
+        /// <summary>The basemaps to choose from, filled from the map when the view is created.</summary>
         public IList<BasemapLayer> Basemaps { get; set; }
 
         public BasemapLayer SelectedBasemap => ViewModel.Basemap;
