@@ -3,6 +3,12 @@
 // login with the licences in CubeData/licence.txt (none by default), serves the sample cube's structure
 // and aggregates its facts for table requests; lists the asset reports of CubeData/assetreports.txt and
 // sends files of the data folder. A register key is always refused.
+// The version answer follows the data folder: cube.txt's UpdateVersion/UpdateHash/UpdateValidation (a
+// client whose vs.bin differs from UpdateHash is told of the update; asked for it, it gets the files of
+// Update/), the user's licence.txt agreement until the user accepts it (kept in memory until the server
+// stops), the files sync.txt lists from SystemFiles/ and the messages of messages.txt. moreinfo.txt's
+// lines (label;value) are pushed after the structure; extensions.txt adds interpolated and present-value
+// measures to it. cube.txt's ResponseDelayMs holds each table answer back (a cancel meanwhile drops it).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -31,6 +37,7 @@ namespace CubeServer
         private readonly SampleCube cube;
         private TcpListener listener;
         private readonly List<TcpClient> clients = new List<TcpClient>();
+        private readonly HashSet<string> accepted = new HashSet<string>();
 
         public DataServer(string dataFolder)
         {
@@ -94,6 +101,28 @@ namespace CubeServer
             return full.StartsWith(root, StringComparison.Ordinal) ? full : null;
         }
 
+        /// <summary>
+        /// A setting of cube.txt (name=value), read anew each time; the default when it has none.
+        /// </summary>
+        private string Setting(string name, string otherwise)
+        {
+            return File.ReadAllLines(Path.Combine(dataFolder, "cube.txt"))
+                .Where(l => l.StartsWith(name + "=")).Select(l => l.Substring(name.Length + 1).Trim())
+                .DefaultIfEmpty(otherwise).First();
+        }
+
+        /// <summary>
+        /// The files under a folder of the data folder, by their path relative to it ('\'-separated).
+        /// </summary>
+        private IEnumerable<KeyValuePair<string, byte[]>> Files(string folder)
+        {
+            var root = Path.Combine(dataFolder, folder);
+            if (!Directory.Exists(root))
+                return Enumerable.Empty<KeyValuePair<string, byte[]>>();
+            return Directory.GetFiles(root, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
+                .Select(f => new KeyValuePair<string, byte[]>(f.Substring(root.Length + 1).Replace(Path.DirectorySeparatorChar, '\\'), File.ReadAllBytes(f)));
+        }
+
         private User FindUser(Func<User, bool> match)
         {
             return ReadData("users.txt").Select(p => new User
@@ -121,6 +150,7 @@ namespace CubeServer
             private int cubeId = -1;
             private readonly BlockingCollection<byte[]> requests = new BlockingCollection<byte[]>();
             private readonly HashSet<long> cancelled = new HashSet<long>();
+            private byte[] clientHash = new byte[32];
 
             public Session(DataServer server, TcpClient client)
             {
@@ -207,19 +237,29 @@ namespace CubeServer
                         break;
                     case 0x53: // disconnect
                         return false;
-                    case 0x5B: // version verify: int status, 64 hash bytes, int cube
+                    case 0x5B: // version verify: int status, 64 hash bytes (application, structure), int cube
                         br.ReadInt();
-                        br.ReadBytes(64);
+                        clientHash = br.ReadBytes(32);
+                        br.ReadBytes(32);
                         var requested = br.ReadInt();
                         if (!Allowed(requested))
                             return false;
                         cubeId = requested;
                         Send(VersionUpdate());
                         break;
+                    case 0x5D: // request update
+                        SendUpdate();
+                        break;
                     case 0x60: // request cube: int cube
                         if (!Allowed(br.ReadInt()))
                             return false;
                         SendStructure();
+                        SendMoreInfo();
+                        break;
+                    case 0x83: // accept licence agreement
+                        lock (server.accepted)
+                            server.accepted.Add(user.Name);
+                        Console.WriteLine(user.Name + " accepted the licence agreement.");
                         break;
                     case 0x63: // request fragment: uint id, int 2
                         SendFragment(br.ReadUInt());
@@ -294,29 +334,90 @@ namespace CubeServer
             }
 
             /// <summary>
-            /// Application, structure and licence all valid (0); the cube version; the user's licence
-            /// agreement text if the licence file has one; no files to sync and no system messages.
+            /// Application valid (0) when the client's vs.bin hash is cube.txt's UpdateHash, else
+            /// UpdateValidation (1 available, 2 required); structure valid; UpdateVersion; the cube
+            /// version; licence valid (0) unless the licence file gives the user an agreement not yet
+            /// accepted (2) with its text; the files sync.txt lists (path under SystemFiles;mandatory or
+            /// optional;packed or plain), packed ones LZMA-packed; then 0x5D and the messages of
+            /// messages.txt (version;text), each tagged 0x96.
             /// </summary>
             private byte[] VersionUpdate()
             {
                 var bw = new ByteWriter();
                 bw.WriteByte(0x5C);
+                var current = BitConverter.ToString(clientHash).Replace("-", "") == server.Setting("UpdateHash", new string('0', 64)).ToUpperInvariant();
+                bw.WriteByte(current ? 0 : byte.Parse(server.Setting("UpdateValidation", "1")));
                 bw.WriteByte(0);
-                bw.WriteByte(0);
-                var version = typeof(DataServer).Assembly.GetName().Version;
-                bw.WriteInt(version.Major);
-                bw.WriteInt(version.Minor);
-                bw.WriteInt(version.Build);
+                foreach (var part in server.Setting("UpdateVersion", "1.0.0").Split('.'))
+                    bw.WriteInt(int.Parse(part));
                 bw.WriteLong(server.cube.Version.Ticks);
                 bw.WriteInt(user.DaysLeft);
-                bw.WriteByte(0);
-                bw.WriteString(string.Join(Environment.NewLine, server.Licences(user.Name, "agreement").Select(p => p[2])));
+                var agreement = string.Join(Environment.NewLine, server.Licences(user.Name, "agreement").Select(p => p[2]));
+                lock (server.accepted)
+                    bw.WriteByte(agreement.Length > 0 && !server.accepted.Contains(user.Name) ? 2 : 0);
+                bw.WriteString(agreement);
                 bw.WriteString("Served by the stand-in cube server: " + server.cube.Name + ".");
-                bw.WriteInt(0);
-                bw.WriteInt(0);
-                bw.WriteInt(0);
-                bw.WriteByte(0);
+                var files = server.ReadData("sync.txt").ToList();
+                bw.WriteInt(files.Count);
+                foreach (var p in files)
+                {
+                    var content = File.ReadAllBytes(server.DataFile(Path.Combine("SystemFiles", p[0])));
+                    content = p[2] == "packed" ? Lzma.Compress(content) : content;
+                    bw.WriteString(p[0]);
+                    bw.WriteInt(content.Length);
+                    bw.WriteBytes(content);
+                }
+                var mandatory = files.Where(p => p[1] == "mandatory").ToList();
+                bw.WriteInt(mandatory.Count);
+                mandatory.ForEach(p => bw.WriteString(p[0]));
+                var packed = files.Where(p => p[2] == "packed").ToList();
+                bw.WriteInt(packed.Count);
+                packed.ForEach(p => bw.WriteString(p[0]));
+                bw.WriteByte(0x5D);
+                foreach (var p in server.ReadData("messages.txt"))
+                {
+                    bw.WriteByte(0x96);
+                    foreach (var part in p[0].Split('.'))
+                        bw.WriteInt(int.Parse(part));
+                    bw.WriteString(p[1]);
+                }
                 return bw.GetBytes();
+            }
+
+            /// <summary>
+            /// The files of Update/, each as '\' + its path, int length and bytes (FileUpdatePackage
+            /// puts them in the program's ToInstall folder).
+            /// </summary>
+            private void SendUpdate()
+            {
+                var bw = new ByteWriter();
+                bw.WriteByte(0x5F);
+                foreach (var file in server.Files("Update"))
+                {
+                    bw.WriteString("\\" + file.Key);
+                    bw.WriteInt(file.Value.Length);
+                    bw.WriteBytes(file.Value);
+                }
+                Send(bw.GetBytes());
+            }
+
+            /// <summary>
+            /// The label;value lines of moreinfo.txt, if it has any.
+            /// </summary>
+            private void SendMoreInfo()
+            {
+                var lines = server.ReadData("moreinfo.txt").ToList();
+                if (lines.Count == 0)
+                    return;
+                var bw = new ByteWriter();
+                bw.WriteByte(0x6B);
+                bw.WriteInt(lines.Count);
+                foreach (var p in lines)
+                {
+                    bw.WriteString(p[0]);
+                    bw.WriteString(p[1]);
+                }
+                Send(bw.GetBytes());
             }
 
             private void SendStructure()
@@ -337,7 +438,10 @@ namespace CubeServer
                 patterns.WriteBytes(Lzma.Compress(new byte[0]));
                 Send(patterns.GetBytes());
 
-                Send(new byte[] { 0x74 }); // no extensions
+                var extensions = new ByteWriter();
+                extensions.WriteByte(0x74);
+                extensions.WriteBytes(server.cube.Extensions(server.ReadData("extensions.txt")));
+                Send(extensions.GetBytes());
             }
 
             private void SendFragment(uint id)
@@ -414,6 +518,7 @@ namespace CubeServer
                     var br = new ByteReader(message);
                     br.ReadByte();
                     var requestId = br.ReadLong();
+                    Thread.Sleep(int.Parse(server.Setting("ResponseDelayMs", "0")));
                     lock (cancelled)
                         if (cancelled.Remove(requestId))
                             continue;

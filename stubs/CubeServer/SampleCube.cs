@@ -1,12 +1,13 @@
 // Stand-in for the cube data server's cube store: one cube read from data files (cube.txt and its
 // facts CSV; Averages names the values averaged, not summed), its structure index and fragments, and
-// table requests aggregated from the facts.
+// table requests aggregated from the facts; the extension records of extensions.txt's measures.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using Jallalin.MeldeRo.Package;
 
 namespace CubeServer
 {
@@ -158,6 +159,54 @@ namespace CubeServer
             }
             bw.Write((byte)0x16);
             return ms.ToArray();
+        }
+
+        /// <summary>
+        /// The structure's extension records (type byte, int length, body) for the lines of
+        /// extensions.txt, ids following the values':
+        /// interpolated;name;factor caption;factor;max;min;granularity;measures;points (0x7B) and
+        /// presentvalue;name;discount rate;measure (0x7E); measures by name, lists comma-separated.
+        /// </summary>
+        public byte[] Extensions(IEnumerable<string[]> lines)
+        {
+            var all = new ByteWriter();
+            var id = Values.Last().Id;
+            foreach (var p in lines)
+            {
+                var bw = new ByteWriter();
+                bw.WriteUInt(++id);
+                bw.WriteString(p[1]);
+                var interpolated = p[0] == "interpolated";
+                if (interpolated)
+                {
+                    bw.WriteString(p[2]);
+                    foreach (var number in p.Skip(3).Take(4))
+                        bw.WriteFloat(float.Parse(number, CultureInfo.InvariantCulture));
+                }
+                bw.WriteInt(-1); // no folder
+                if (!interpolated)
+                    bw.WriteFloat(float.Parse(p[2], CultureInfo.InvariantCulture));
+                bw.WriteByte(0x64);
+                foreach (var name in p[interpolated ? 7 : 3].Split(','))
+                {
+                    bw.WriteByte(0x96);
+                    bw.WriteUInt(Values.First(v => v.Name == name.Trim()).Id);
+                }
+                if (interpolated)
+                {
+                    bw.WriteByte(0x66);
+                    foreach (var point in p[8].Split(','))
+                    {
+                        bw.WriteByte(0x96);
+                        bw.WriteFloat(float.Parse(point, CultureInfo.InvariantCulture));
+                    }
+                }
+                var body = bw.GetBytes();
+                all.WriteByte(interpolated ? 0x7B : 0x7E);
+                all.WriteInt(body.Length);
+                all.WriteBytes(body);
+            }
+            return all.GetBytes();
         }
 
         public static byte[] Hash(byte[] data)

@@ -103,6 +103,37 @@ namespace CubeBrowser.Tests
             }
         }
 
+        /// <summary>
+        /// What the optional-files form offered at the first start (its checkbox text); null if no
+        /// form came.
+        /// </summary>
+        public static string OptionalFilesOffered { get; private set; }
+
+        /// <summary>
+        /// Runs start-up steps, declining the optional synced files offered meanwhile (so new tabs
+        /// stay plain); returns what the form offered, or null.
+        /// </summary>
+        public static string DecliningOptionalFiles(Action steps)
+        {
+            string offered = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<FilesSyncOptionalForm>().FirstOrDefault();
+                    if (form == null)
+                        return;
+                    var files = (CheckBox)form.Controls["templatesCheckBox"];
+                    offered = files.Text;
+                    files.Checked = false;
+                    form.Close();
+                };
+                timer.Start();
+                steps();
+            }
+            return offered;
+        }
+
         /// <summary>The tab the main window opened with (others' new tabs may move ahead of it).</summary>
         public static TabBase FirstTab { get; private set; }
 
@@ -118,8 +149,11 @@ namespace CubeBrowser.Tests
                 PointAtServer();
                 loader = new ApplicationLoader();
                 loader.Start();
-                loader.Login("demo", "demo");
-                Wait(() => loader.CurrentStep == ApplicationLoader.Step.MainWindow);
+                OptionalFilesOffered = DecliningOptionalFiles(() =>
+                {
+                    loader.Login("demo", "demo");
+                    Wait(() => loader.CurrentStep == ApplicationLoader.Step.MainWindow);
+                });
                 structure = CubeStructure.Structure;
                 FirstTab = TabPanel.MainInstance.Tabs.First();
             }
