@@ -127,6 +127,7 @@ namespace CubeBrowser.Tests.Startup
             {
                 ClientConnection.Connection.PackageReceived -= versionAnswer;
                 File.WriteAllText(licence, shipped);
+                TestLogin.StartProgram(); // the main window's structure again
             }
         }
 
