@@ -313,6 +313,9 @@ namespace Jallalin.ZalnoZa.DataView
             content.Locker.WaitToRead();
             try
             {
+                // A table refreshed since its layout waits for content_Changed to lay it out again.
+                if (columnLefts.Length != ColumnCount + 1)
+                    return;
                 int colLevels = content.ColDimension.GetLevelCount();
                 int rowLevels = content.RowDimension.GetLevelCount();
                 VisibleColumns(out int firstCol, out int lastCol);

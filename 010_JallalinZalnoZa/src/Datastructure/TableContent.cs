@@ -668,32 +668,41 @@ namespace Jallalin.ZalnoZa.Datastructure
 	/// </summary>
 	public void RefreshTable(ResultDataTable dataTable)
 		{
-			refreshing = true;
-			
-			readDimension(TableViewMember.TableViewMemberType.Column, ColDimension, LeafColMembers, manager.Cols, dataTable.ColDim);
-			readDimension(TableViewMember.TableViewMemberType.Row, RowDimension, LeafRowMembers, manager.Rows, dataTable.RowDim);
-
-			int width = dataTable.Width;
-			int height = dataTable.Height;
-
-			for(int x = 0; x < width; x++)
+			// The view reads the rows under this lock while it paints.
+			locker.WaitToWrite();
+			try
 			{
-				bool colTotal = LeafColMembers[x].PartOfTotal;
-				for(int y = 0; y < height; y++)
+				refreshing = true;
+			
+				readDimension(TableViewMember.TableViewMemberType.Column, ColDimension, LeafColMembers, manager.Cols, dataTable.ColDim);
+				readDimension(TableViewMember.TableViewMemberType.Row, RowDimension, LeafRowMembers, manager.Rows, dataTable.RowDim);
+
+				int width = dataTable.Width;
+				int height = dataTable.Height;
+
+				for(int x = 0; x < width; x++)
 				{
-					float value = dataTable[x, y];
-					// A cell is a total if either its row or its column leaf is part of a total.
-					bool total = LeafRowMembers[y].PartOfTotal || colTotal;
-					// Leaf columns cycle through the measures, so column x uses measure x modulo
-					// the measure count.
-					LeafRowMembers[y].Cells.Add(new TableViewDataCell(x, y, cellWidth, 20, value, total, (object)manager.Datas[x % manager.Datas.Count] as MeasureField));
+					bool colTotal = LeafColMembers[x].PartOfTotal;
+					for(int y = 0; y < height; y++)
+					{
+						float value = dataTable[x, y];
+						// A cell is a total if either its row or its column leaf is part of a total.
+						bool total = LeafRowMembers[y].PartOfTotal || colTotal;
+						// Leaf columns cycle through the measures, so column x uses measure x modulo
+						// the measure count.
+						LeafRowMembers[y].Cells.Add(new TableViewDataCell(x, y, cellWidth, 20, value, total, (object)manager.Datas[x % manager.Datas.Count] as MeasureField));
+					}
 				}
+
+				// clear selection
+				ResetSelection();
+
+				refreshing = false;
 			}
-
-			// clear selection
-			ResetSelection();
-
-			refreshing = false;
+			finally
+			{
+				locker.Done();
+			}
 
 			if(Changed != null)
 				Changed();

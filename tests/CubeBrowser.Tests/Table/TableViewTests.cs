@@ -2,11 +2,14 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.DataView;
+using Jallalin.ZalnoZa.Design;
 using Jallalin.ZalnoZa.Gui;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -99,6 +102,45 @@ namespace CubeBrowser.Tests.Table
             Assert.AreEqual(1.5, sheet.Cells[3, 2].Value2);
             Assert.IsNull(sheet.Cells[3, 3].Value2);
             Assert.AreEqual(3.25, sheet.Cells[4, 3].Value2);
+        }
+
+        [TestMethod]
+        public void PaintWaitsForTheLayoutOfARefreshedTable()
+        {
+            ImageLibrary.LoadLibrary();
+            DesignLibrary.LoadLibrary();
+            var table = smallTable();
+            var view = new TableView { Size = new Size(300, 200) };
+            FieldInfo refreshing = typeof(TableContent).GetField("refreshing", BindingFlags.NonPublic | BindingFlags.Instance);
+            refreshing.SetValue(table, true);
+            view.ShowTable(table, new TableViewConfiguration());
+            // The data manager's refresh is done; its Changed event has not reached the view yet.
+            refreshing.SetValue(table, false);
+            using (var bitmap = new Bitmap(300, 200))
+            using (var g = Graphics.FromImage(bitmap))
+                typeof(TableView).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new PaintEventArgs(g, view.ClientRectangle) });
+        }
+
+        [TestMethod]
+        public void ARefreshWaitsWhileTheTableIsRead()
+        {
+            TestLogin.StartProgram();
+            TableContent content = TestLogin.FirstTab.Manager.TableContent;
+            var result = TestLogin.FirstTab.Manager.ResultTable;
+            var refresh = new Thread(() => content.RefreshTable(result));
+            TableViewMember row = content.LeafRowMembers[0];
+            content.Locker.WaitToRead();
+            try
+            {
+                refresh.Start();
+                Thread.Sleep(300);
+                Assert.AreSame(row, content.LeafRowMembers[0], "the refresh rebuilds the rows while the view paints them");
+            }
+            finally
+            {
+                content.Locker.Done();
+            }
+            Assert.IsTrue(refresh.Join(5000));
         }
 
         [TestMethod]
