@@ -41,11 +41,10 @@ namespace Jallalin.ZalnoZa.Feedback
             {
                 // The summary is "(Exception)" or "(FATAL Exception)" followed directly by the
                 // message, with no space. For example, a fatal "Out of memory" gives "(FATAL
-                // Exception)Out of memory". The full exception text goes in the body, and
-                // userDetails is passed on as given, even when null.
+                // Exception)Out of memory". The full exception text goes in the body.
                 FeedbackPackage fp = new FeedbackPackage(FeedbackType.BugReport,
                     "(" + ( isFatal ? "FATAL ": "" )+  "Exception)" +  exp.Message
-                    , exp.ToString(), userDetails, "", "");
+                    , exp.ToString(), userDetails ?? "", "", "");
                 ClientConnection.Connection.Send((CubePackage)fp);
             }
             catch {}

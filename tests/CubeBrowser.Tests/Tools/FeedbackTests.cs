@@ -16,22 +16,36 @@ namespace CubeBrowser.Tests.Tools
         [TestMethod]
         public void SendPassesTheSuggestionToTheServer()
         {
-            TestLogin.LogIn();
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(TextWriter.Synchronized(output));
-            try
+            using (var form = new SendFeedback())
             {
-                using (var form = new SendFeedback())
+                AssertServerWrites("Feedback 2 from demo: Wish: export to PDF", () =>
                 {
                     form.Show();
                     ((ComboBox)Control(form, "feedbackTypeSelect")).SelectedIndex = 1;
                     Control(form, "feedbackDesc").Text = "Wish: export to PDF";
                     Control(form, "feedbackText").Text = "A PDF export button";
                     ((Button)Control(form, "feedbackSend")).PerformClick();
-                    // The stand-in server writes the type and the short description.
-                    TestLogin.Wait(() => output.ToString().Contains("Feedback 2 from demo: Wish: export to PDF"));
-                }
+                });
+            }
+        }
+
+        [TestMethod]
+        public void AnErrorReportWithoutUserTextReachesTheServer()
+        {
+            AssertServerWrites("from demo: (Exception)A file failed to open", () => ErrorCatcher.FeedBackException(new Exception("A file failed to open")));
+        }
+
+        /// <summary>The stand-in server writes the type and the short description of what it receives.</summary>
+        private static void AssertServerWrites(string text, Action send)
+        {
+            TestLogin.LogIn();
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(TextWriter.Synchronized(output));
+            try
+            {
+                send();
+                TestLogin.Wait(() => output.ToString().Contains(text));
             }
             finally
             {
