@@ -433,10 +433,9 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
                     else if (value is TabSlave)
                         ActiveMasterTab = ((TabSlave)value).Parent;
 
-                    // Hiding the box raises LostFocus if it had focus. That renames the old tab
-                    // before activeTab changes.
+                    // An open rename box renames the old tab before activeTab changes.
                     if (tbName != null && tbName.Visible)
-                        tbName.Visible = false;
+                        changeSessionName();
                     activeTab = value;
                     activeTab.IsLayerActive = true;
                     this.Invalidate();
@@ -465,7 +464,9 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
 
         private void tb_LostFocus(object sender, EventArgs e)
         {
-            changeSessionName();
+            // Under Mono a hidden box keeps the focus, and loses it later to any dialog.
+            if (tbName.Visible)
+                changeSessionName();
         }
 
         /// <summary>
