@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -7,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Datastructure.License;
+using Jallalin.ZalnoZa.Datastructure.UserData;
 using Jallalin.ZalnoZa.Design;
 using Jallalin.ZalnoZa.Feedback;
 using Jallalin.ZalnoZa.Gui;
@@ -296,6 +298,24 @@ namespace Jallalin.ZalnoZa
             {
                 openFile(lastSession, true);
             }
+            if (DocumentId != 0)
+                openDocument();
+        }
+
+        /// <summary>
+        /// Opens the document of a start-up link as the notifications window does: marks it read
+        /// and opens its address. An id the feed does not list opens nothing.
+        /// </summary>
+        private async void openDocument()
+        {
+            int id = DocumentId;
+            DocumentId = 0;
+            var document = (await UserProfileDataService.Instance.GetLastDocuments()).FirstOrDefault(d => d.Id == id);
+            if (document == null)
+                return;
+            UserProfileDataService.Instance.MarkAsRead(document);
+            if (!string.IsNullOrEmpty(document.Url))
+                Process.Start(new ProcessStartInfo(document.Url));
         }
 
         protected override void WndProc(ref Message m)

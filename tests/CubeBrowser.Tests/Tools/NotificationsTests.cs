@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Jallalin.ZalnoZa;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Datastructure.UserData;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -33,6 +35,33 @@ namespace CubeBrowser.Tests.Tools
             var again = Read(service);
             Assert.IsTrue(again[0].IsRead);
             Assert.IsFalse(again[1].IsRead);
+        }
+
+        [TestMethod]
+        public void AStartUpLinkMarksItsDocumentReadOnceTheWindowIsShown()
+        {
+            TestLogin.StartProgram();
+            var service = UserProfileDataService.Instance;
+            var shown = typeof(ClientForm).GetMethod("OnShown", BindingFlags.NonPublic | BindingFlags.Instance);
+            var readIds = ((UserProfileData)typeof(UserProfileDataService).GetProperty("Profile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(service)).ReadDocumentIds;
+            bool wasRead = readIds.Remove(2);
+            try
+            {
+                ClientForm.DocumentId = 99; // a link to a document the feed does not list
+                shown.Invoke(ClientForm.MainInstance, new object[] { EventArgs.Empty });
+                Assert.AreEqual(0, ClientForm.DocumentId);
+
+                ClientForm.DocumentId = 2;
+                shown.Invoke(ClientForm.MainInstance, new object[] { EventArgs.Empty });
+                TestLogin.Wait(() => readIds.Contains(2));
+                Assert.AreEqual(0, ClientForm.DocumentId);
+            }
+            finally
+            {
+                if (!wasRead)
+                    readIds.Remove(2);
+                typeof(UserProfileDataService).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, null);
+            }
         }
 
         /// <summary>As the ribbon awaits it: the continuations come back through this thread's messages.</summary>
