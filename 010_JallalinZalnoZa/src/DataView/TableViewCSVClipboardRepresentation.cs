@@ -17,17 +17,17 @@ namespace Jallalin.ZalnoZa.DataView {
 		/// <param name="data">Expanded data table indexed by coordinates</param>
 		/// <returns>Clipboard representation</returns>
 		internal static MemoryStream getClipboardRepresentation(RC.TableContent tc, object[,] data) {
-			// Dimension 0 is rows and dimension 1 is columns, as in the text form.
-			int cols = data.GetUpperBound(1) + 1;
-			int rows = data.GetUpperBound(0) + 1;
+			// Dimension 0 is rows and dimension 1 is columns, as in the text form; a worksheet's
+			// values (the exporter's) count from 1.
+			int firstCol = data.GetLowerBound(1);
 			// The delimiter is the "List separator" of the region settings, as the exporter's CSV
 			// format tells the user.
 			string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 
 			StringBuilder sb = new StringBuilder();
 
-			for (int i = 0; i < rows; i++) {
-				for (int j = 0; j < cols; j++) {
+			for (int i = data.GetLowerBound(0); i <= data.GetUpperBound(0); i++) {
+				for (int j = firstCol; j <= data.GetUpperBound(1); j++) {
 					Object o = data[i, j];
 					String s = null;
 					if (o is TableViewMember) {
@@ -50,8 +50,12 @@ namespace Jallalin.ZalnoZa.DataView {
 					else if (o is TableViewLabel) {
 						s = ((TableViewLabel) o).Field.Name;
 					}
+					else if (o is IConvertible) {
+						// A worksheet's texts and numbers.
+						s = Convert.ToString(o, CultureInfo.InvariantCulture);
+					}
 
-					if (j != 0) {
+					if (j != firstCol) {
 						sb.Append(separator);
 					}
 

@@ -103,6 +103,7 @@ namespace Jallalin.ZalnoZa.Gui
         private Color? m_refHeadersColor;
         private string m_strSetSheetName;
         private string m_strTableName;
+        private string m_strCsvFile;
 
         public ExcelExporter()
         {
@@ -365,26 +366,23 @@ namespace Jallalin.ZalnoZa.Gui
         }
 
         /// <summary>
-        /// CSV: the table with its headers, delimited by the region's list separator, into a file
-        /// the user picks.
+        /// CSV: the rows the Excel path writes for the copy mode (with flat headers), taken from a
+        /// workbook of its own, delimited by the region's list separator, into the file asked for.
         /// </summary>
         private void ExportCsv(TableContent table)
         {
-            byte[] bytes;
-            table.Locker.WaitToRead();
+            Excel.Workbook workbook = new Excel.Application().Workbooks.Add();
             try
             {
-                object[,] data = TableView.GetCopyData(table, new Rect(table, m_nStartX, m_nStartY, m_nEndX, m_nEndY), true);
-                bytes = TableViewCSVClipboardRepresentation.getClipboardRepresentation(table, data).ToArray();
+                Excel.Worksheet sheet = (Excel.Worksheet)workbook.Sheets[1];
+                WriteTable(table, sheet, 1, 1, out int width, out int height, false, false, m_bReplaceBlanksAsZeroes, null, null,
+                           m_nStartX, m_nStartY, m_nEndX, m_nEndY, true, true, false);
+                File.WriteAllBytes(m_strCsvFile, TableViewCSVClipboardRepresentation.getClipboardRepresentation(table, (object[,])sheet.UsedRange.Value2).ToArray());
             }
             finally
             {
-                table.Locker.Done();
-            }
-            using (var dialog = new SaveFileDialog { Filter = "CSV files (*.csv)|*.csv", DefaultExt = "csv" })
-            {
-                if (dialog.ShowDialog() == DialogResult.OK)
-                    File.WriteAllBytes(dialog.FileName, bytes);
+                workbook.Close(false);
+                workbook.Application.Quit();
             }
         }
 

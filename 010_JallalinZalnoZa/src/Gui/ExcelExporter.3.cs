@@ -193,6 +193,20 @@ namespace Jallalin.ZalnoZa.Gui
                     filter = (SplitItem)cbLoopFilter.SelectedItem;
                 }
 
+                // The CSV file is asked for here, on the UI thread; the export thread only writes it.
+                if (m_bFlatHeaders)
+                {
+                    using (var dialog = new SaveFileDialog { Filter = "CSV files (*.csv)|*.csv", DefaultExt = "csv" })
+                    {
+                        if (dialog.ShowDialog(this) != DialogResult.OK)
+                        {
+                            FilterLoopCallback();
+                            return true;
+                        }
+                        m_strCsvFile = dialog.FileName;
+                    }
+                }
+
                 // Empty string when unset, while the sheet name uses null.
                 m_strTableName = chkSetTableName.Checked ? txtTableName.Text : string.Empty;
                 // en-US culture on the worker gives a '.' decimal separator whatever the user's

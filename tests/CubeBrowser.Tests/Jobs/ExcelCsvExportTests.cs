@@ -1,0 +1,67 @@
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Jallalin.ZalnoZa.Datastructure;
+using Jallalin.ZalnoZa.Gui;
+using Jallalin.ZalnoZa.Gui.TabElements;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace CubeBrowser.Tests.Jobs
+{
+    /// <summary>
+    /// The Excel export dialog's CSV format: the file holds the rows the Excel path writes for the
+    /// copy mode chosen.
+    /// </summary>
+    [TestClass]
+    public class ExcelCsvExportTests
+    {
+        [TestMethod]
+        public void CsvHoldsTheRowsOfTheCopyMode()
+        {
+            TestLogin.StartProgram();
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            TabPanel.MainInstance.AddTab(true);
+            var tab = (Tab)TabPanel.MainInstance.ActiveTab;
+            try
+            {
+                // Production by Country and Year down the rows.
+                tab.Manager.MoveField(tab.Manager.Cols.GetFieldByName("Country"), FieldPosition.Columns, FieldPosition.Rows, 0);
+                TestLogin.Wait(() => tab.Manager.Status == DataManagerStatus.Idle && tab.Manager.TableContent.LeafRowMembers.Count == 13);
+
+                string[] flat = Export(ExcelExporter.ExportMethod.FlatFormat);
+                CollectionAssert.AreEqual(new[] { "Country,Year,Production", "Denmark,2020,60", "Denmark,2021,72" }, flat.Take(3).ToArray(), "each row has its labels");
+                Assert.AreEqual("Sum,Sum,1696", flat.Last());
+
+                string[] pivotable = Export(ExcelExporter.ExportMethod.PivotableFormat);
+                Assert.AreEqual("Country,Year,[Data Values],Value", pivotable[0]);
+                Assert.AreEqual("United Kingdom,2023,Production,130", pivotable.Last());
+                Assert.AreEqual(13, pivotable.Length, "a line a country and year, without the sum");
+            }
+            finally
+            {
+                TabPanel.MainInstance.CloseTab(tab);
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        /// <summary>The active tab's whole table as CSV, as the export thread writes it once the file is chosen.</summary>
+        private static string[] Export(ExcelExporter.ExportMethod method)
+        {
+            string path = Path.Combine(SmallParts.TestUserData.Folder, method + ".csv");
+            using (var exporter = new ExcelExporter())
+            {
+                void set(string field, object value) => typeof(ExcelExporter).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(exporter, value);
+                exporter.SelectedExportMethod = method;
+                set("m_bFlatHeaders", true);
+                set("m_strCsvFile", path);
+                TableContent table = TabPanel.MainInstance.ActiveTab.Manager.TableContent;
+                set("m_nEndX", table.LeafColMembers.Count - 1);
+                set("m_nEndY", table.LeafRowMembers.Count - 1);
+                typeof(ExcelExporter).GetMethod("HandleExport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(exporter, new object[] { null });
+            }
+            return File.ReadAllLines(path);
+        }
+    }
+}
