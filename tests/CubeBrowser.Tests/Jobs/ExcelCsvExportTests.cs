@@ -31,12 +31,12 @@ namespace CubeBrowser.Tests.Jobs
                 TestLogin.Wait(() => tab.Manager.Status == DataManagerStatus.Idle && tab.Manager.TableContent.LeafRowMembers.Count == 13);
 
                 string[] flat = Export(ExcelExporter.ExportMethod.FlatFormat);
-                CollectionAssert.AreEqual(new[] { "Country,Year,Production", "Denmark,2020,60", "Denmark,2021,72" }, flat.Take(3).ToArray(), "each row has its labels");
+                CollectionAssert.AreEqual(new[] { "Country,Year,Production (kboe/d)", "Denmark,2020,60", "Denmark,2021,72" }, flat.Take(3).ToArray(), "each row has its labels");
                 Assert.AreEqual("Sum,Sum,1696", flat.Last());
 
                 string[] pivotable = Export(ExcelExporter.ExportMethod.PivotableFormat);
                 Assert.AreEqual("Country,Year,[Data Values],Value", pivotable[0]);
-                Assert.AreEqual("United Kingdom,2023,Production,130", pivotable.Last());
+                Assert.AreEqual("United Kingdom,2023,Production (kboe/d),130", pivotable.Last());
                 Assert.AreEqual(13, pivotable.Length, "a line a country and year, without the sum");
             }
             finally
