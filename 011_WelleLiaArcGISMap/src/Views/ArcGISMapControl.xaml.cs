@@ -114,6 +114,12 @@ namespace WelleLia.ArcGISMap.Views
             // Zoom buttons and scale line both act on the main map, not the overview map.
             MapNavigationControl.MapView = MainMapView;
             ScaleLineControl.MapView = MainMapView;
+            // The layer tree and legends, the pop-up and the zoom buttons show the locator's shared
+            // view models; the zoom control hands itself to its view model when this is set.
+            var viewModelLocator = new ViewModelLocator();
+            MapManagerControl.DataContext = viewModelLocator.MapLayer;
+            PopupControl.DataContext = viewModelLocator.PopUp;
+            MapNavigationControl.DataContext = viewModelLocator.Zoom;
             this.Unloaded += (sender, args) =>
             {
                 // Dispose of viewmodel to remove reference to this view,
