@@ -22,6 +22,7 @@ using WelleLia.ArcGISMap.ViewModels;
 using WelleLia.ArcGISMap.Views;
 using WelleLia.CubeBrowser.Data;
 using WelleLia.CubeBrowser.Data.Configuration;
+using WelleLia.CubeBrowser.Data.Configuration.CustomLayers;
 using WelleLia.CubeBrowser.Data.Map;
 
 namespace Jallalin.ZalnoZa.DataView
@@ -41,12 +42,14 @@ namespace Jallalin.ZalnoZa.DataView
         private List<string> _matches = new List<string>();
         private int _selectedMatch = -1;
         private DataManager _manager;
+        private CustomLayersConfiguration _customLayersConfiguration;
 
         public ArcGisMapView(IMapManager mapManager)
         {
             _mapManager = mapManager;
             CreateMapControl();
             Messenger.Default.Register<DataPointsDisplayedEvent>(this, OnDataPointsDisplayed);
+            Messenger.Default.Register<CustomLayersInitMessage>(this, message => SendLayers(MapConfiguration, CustomLayersConfiguration));
         }
 
         /// <summary>Kept apart from the constructor: only this method names the WPF types.</summary>
@@ -81,19 +84,42 @@ namespace Jallalin.ZalnoZa.DataView
             }
         }
 
-        /// <summary>The tab's map settings; its custom and buffer layers are handed to the map with them.</summary>
+        /// <summary>The tab's map settings; the custom layers and the tab's buffer layers are handed to the map with them.</summary>
         public WelleLia.CubeBrowser.Data.Configuration.MapConfiguration MapConfiguration
         {
             get => MapControl.MapConfiguration;
             set
             {
                 MapControl.MapConfiguration = value;
-                var customLayers = value.CustomLayersConfiguration;
-                var layers = new OperationalLayer[] { new CustomOperationalLayer(customLayers.CustomLayerHeader) { Type = ELayerType.Folder } }
-                    .Concat(customLayers.CustomLayers.Select(layer => new CustomOperationalLayer(layer)))
-                    .Concat(value.BufferLayersConfiguration.BufferLayers.Select(buffer => new BufferOperationalLayer(buffer) { Id = buffer.Id }));
-                Messenger.Default.Send(new OperationalLayersDisplayCommand(new ObservableCollection<OperationalLayer>(layers)));
+                SendLayers(value, CustomLayersConfiguration);
             }
+        }
+
+        /// <summary>
+        /// The custom layers the Custom layers form edits (TabPanel's, loaded at start, saved at exit), set once:
+        /// every tab's map shows them, and they are sent to the map again each time they change.
+        /// </summary>
+        public CustomLayersConfiguration CustomLayersConfiguration
+        {
+            get => _customLayersConfiguration;
+            set
+            {
+                _customLayersConfiguration = value;
+                value.PropertyChanged += (sender, args) => SendLayers(MapConfiguration, value);
+            }
+        }
+
+        /// <summary>
+        /// Hands the map its custom layers, which the tab's settings take (the layer tree finds and removes
+        /// custom layers there), and the tab's buffer layers.
+        /// </summary>
+        internal static void SendLayers(WelleLia.CubeBrowser.Data.Configuration.MapConfiguration configuration, CustomLayersConfiguration customLayers)
+        {
+            configuration.CustomLayersConfiguration = customLayers;
+            var layers = new OperationalLayer[] { new CustomOperationalLayer(customLayers.CustomLayerHeader) { Type = ELayerType.Folder } }
+                .Concat(customLayers.CustomLayers.Select(layer => new CustomOperationalLayer(layer)))
+                .Concat(configuration.BufferLayersConfiguration.BufferLayers.Select(buffer => new BufferOperationalLayer(buffer) { Id = buffer.Id }));
+            Messenger.Default.Send(new OperationalLayersDisplayCommand(new ObservableCollection<OperationalLayer>(layers)));
         }
 
         /// <summary>
@@ -181,19 +207,24 @@ namespace Jallalin.ZalnoZa.DataView
                 Manager.FetchGeoPackages = Active;
         }
 
-        /// <summary>Raised on a worker thread; the map is drawn on the GUI thread.</summary>
+        /// <summary>
+        /// Raised on a worker thread; the map is drawn on the GUI thread, or here while neither the view
+        /// (created hidden) nor its window has a handle to reach that thread by.
+        /// </summary>
         private void Manager_DataChanged(object source, DataChangedArgs args)
         {
-            if (IsHandleCreated)
+            if (InvokeRequired)
                 BeginInvoke(new MethodInvoker(() => DisplayDataPoints(CreateDataPoints((DataManager)source))));
+            else
+                DisplayDataPoints(CreateDataPoints((DataManager)source));
         }
 
         /// <summary>
         /// The table's places as map points: each column of the result table (its members other
         /// than the measure, e.g. a country) is a point at the latitude and longitude the geo
         /// request answered for the same members, and each row (the data split, e.g. a year) a
-        /// series holding the first measure's value there. Totals, empty cells and places without
-        /// a location are left out.
+        /// series holding the first measure's value there. Totals, empty cells, places without
+        /// a location and places whose cells are all empty are left out.
         /// </summary>
         internal static List<MapDataPoint> CreateDataPoints(DataManager manager)
         {
@@ -235,7 +266,8 @@ namespace Jallalin.ZalnoZa.DataView
                 }
                 point.Total = (float)point.DataSeries.Sum(series => series.Value);
                 point.AllDataSeriesCount = table.RowDim.IndexCount;
-                points.Add(point);
+                if (point.DataSeries.Count > 0)
+                    points.Add(point);
             }
             return points;
         }

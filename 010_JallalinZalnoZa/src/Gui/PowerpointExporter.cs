@@ -1368,12 +1368,13 @@ namespace Jallalin.ZalnoZa.Gui
 
     /// <summary>
     /// Rebuilds the tab and its slave tabs from cloned parts, so exportProject refreshes copies
-    /// rather than the tabs on screen.
+    /// rather than the tabs on screen. A map tab's copy asks for its places' locations.
     /// </summary>
     private Tab cloneTab(Tab tab)
     {
       Tab newTab = new Tab(tab.Session.Clone(),tab.ChartConfiguration.Clone(), tab.MapConfiguration.Clone(), (GeneralOptions)tab.GeneralOptions.Clone());
       newTab.ActiveView = tab.ActiveView;
+      newTab.Manager.FetchGeoPackages = newTab.ActiveView == ViewType.Map;
       foreach (TabSlave t in tab.SlaveTabs)
       {
         newTab.SlaveTabs.Add(new TabSlave( t.Session.Clone(), t.ChartConfiguration.Clone(), t.MapConfiguration.Clone(),

@@ -2,19 +2,25 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using GalaSoft.MvvmLight.Messaging;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.DataView;
+using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.RibbonElements;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using WelleLia.ArcGISMap.Messages;
 using WelleLia.ArcGISMap.ViewModels;
+using WelleLia.CubeBrowser.Data.Configuration;
+using WelleLia.CubeBrowser.Data.Configuration.CustomLayers;
 
 namespace CubeBrowser.Tests.Map010
 {
     /// <summary>
     /// What the map is given once the program is logged in to the stand-in data server: the
-    /// table's places with the locations the geo request answers, and the folder the map is
-    /// exported to; and the Map button where the map view could not load (as under Mono).
+    /// table's places with the locations the geo request answers, the custom layers, and the folder
+    /// the map is exported to (Export all's map tabs with their locations); and the Map button where
+    /// the map view could not load (as under Mono).
     /// </summary>
     [TestClass]
     public class MapDataJobsTests
@@ -45,6 +51,66 @@ namespace CubeBrowser.Tests.Map010
             finally
             {
                 manager.FetchGeoPackages = false;
+            }
+        }
+
+        [TestMethod]
+        public void APlaceWithNoValuesIsNoMapPoint()
+        {
+            TestLogin.StartProgram();
+            var manager = new DataManager(); // Production by Country and Year
+            try
+            {
+                manager.FetchGeoPackages = true;
+                TestLogin.Wait(() => manager.InputGeoDataRequest != null && manager.InputGeoDataRequest.Done && manager.Status == DataManagerStatus.Idle);
+                // Denmark keeps its location, but none of its cells holds a value.
+                var table = manager.ResultTable;
+                int denmark = Enumerable.Range(0, table.ColDim.IndexCount).Single(x => table.ColDim[0, x].Item.Caption == "Denmark");
+                for (int y = 0; y < table.RowDim.IndexCount; y++)
+                    table[denmark, y] = float.NaN;
+
+                CollectionAssert.AreEqual(new[] { "Norway", "United Kingdom" }, ArcGisMapView.CreateDataPoints(manager).Select(p => p.GeographicalEntity.Name).ToArray());
+            }
+            finally
+            {
+                manager.Close();
+            }
+        }
+
+        [TestMethod]
+        public void TheCustomLayersTheFormEditsAreTheOnesSentToTheMap()
+        {
+            // TabPanel's list, which the Custom layers form edits (under Mono no map view takes it).
+            var customLayers = new CustomLayersConfiguration();
+            customLayers.Add(new CustomLayerConfiguration(1) { Name = "Wells" });
+            var tabSettings = new MapConfiguration();
+            OperationalLayersDisplayCommand sent = null;
+            Messenger.Default.Register<OperationalLayersDisplayCommand>(this, command => sent = command);
+            ArcGisMapView.SendLayers(tabSettings, customLayers);
+            Messenger.Default.Unregister(this);
+
+            CollectionAssert.AreEqual(new[] { CustomLayersConfiguration.CUSTOM_LAYERS, "Wells" }, sent.Layers.Select(layer => layer.Name).ToArray());
+            // The layer tree's nodes find (and remove) custom layers in the tab's settings.
+            Assert.AreSame(customLayers, tabSettings.CustomLayersConfiguration);
+        }
+
+        [TestMethod]
+        public void ExportAllsCopyOfAMapTabAsksForItsPlacesLocations()
+        {
+            TestLogin.StartProgram();
+            TabPanel.MainInstance.AddTab(true);
+            var tab = (Tab)TabPanel.MainInstance.ActiveTab;
+            tab.ActiveView = ViewType.Map;
+            var exporter = new PowerpointExporter(TabPanel.MainInstance.ChartView);
+            exporter.Show();
+            try
+            {
+                var copy = (Tab)typeof(PowerpointExporter).GetMethod("cloneTab", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(exporter, new object[] { tab });
+                Assert.IsTrue(copy.Manager.FetchGeoPackages);
+            }
+            finally
+            {
+                exporter.Close();
             }
         }
 

@@ -227,6 +227,8 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
                 var loadedConfiguration = customLayersProvider?.LoadCustomLayersConfiguration();
                 if (loadedConfiguration != null)
                     CustomLayersConfiguration = loadedConfiguration;
+                // The list the Custom layers form edits is the one the map shows.
+                MapView.CustomLayersConfiguration = CustomLayersConfiguration;
             }
             catch (Exception e1)
             {
