@@ -208,15 +208,12 @@ namespace Jallalin.ZalnoZa.DataView
         }
 
         /// <summary>
-        /// Raised on a worker thread; the map is drawn on the GUI thread, or here while neither the view
-        /// (created hidden) nor its window has a handle to reach that thread by.
+        /// Raised on a worker thread; the map is drawn on the GUI thread, through the map control's
+        /// dispatcher, which reaches it also while the view (created hidden) has no window handle.
         /// </summary>
         private void Manager_DataChanged(object source, DataChangedArgs args)
         {
-            if (InvokeRequired)
-                BeginInvoke(new MethodInvoker(() => DisplayDataPoints(CreateDataPoints((DataManager)source))));
-            else
-                DisplayDataPoints(CreateDataPoints((DataManager)source));
+            MapControl.Dispatcher.BeginInvoke(new Action(() => DisplayDataPoints(CreateDataPoints((DataManager)source))));
         }
 
         /// <summary>
