@@ -3,9 +3,10 @@
 // open presentations (PowerPoint runs once per user), kept in memory with their slides, shapes, text,
 // tags, pictures and charts. SaveAs/Save writes a presentation as a plain listing of its slides and
 // shapes, with the pictures copied into "<name>_files" beside it; Open reads such a listing back.
-// Showing PowerPoint (Visible) writes each open presentation so into POWERPOINT_OUTBOX (else
-// <temp>/PowerPointOutbox); at its start it opens the listings (*.pptx) in POWERPOINT_OPEN, as the
-// presentations the user has open. A chart's data is an Excel stand-in workbook.
+// Showing PowerPoint (Visible), and the program's end, write each open presentation so into
+// POWERPOINT_OUTBOX (else <temp>/PowerPointOutbox); at its start it opens the listings (*.pptx) in
+// POWERPOINT_OPEN, as the presentations the user has open. A new presentation takes the first name
+// "Presentation<n>" no open one has. A chart's data is an Excel stand-in workbook.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -41,19 +42,25 @@ namespace Microsoft.Office.Interop.PowerPoint
             set
             {
                 visible = value;
-                if (value == MsoTriState.msoFalse)
-                    return;
-                string outbox = Environment.GetEnvironmentVariable("POWERPOINT_OUTBOX");
-                if (string.IsNullOrEmpty(outbox))
-                    outbox = Path.Combine(Path.GetTempPath(), "PowerPointOutbox");
-                Directory.CreateDirectory(outbox);
-                foreach (Presentation presentation in open)
-                    PresentationFile.Write(presentation, Path.Combine(outbox, Path.GetFileNameWithoutExtension(presentation.Name) + ".pptx"));
+                if (value != MsoTriState.msoFalse)
+                    WriteOpen();
             }
         }
 
+        private static void WriteOpen()
+        {
+            string outbox = Environment.GetEnvironmentVariable("POWERPOINT_OUTBOX");
+            if (string.IsNullOrEmpty(outbox))
+                outbox = Path.Combine(Path.GetTempPath(), "PowerPointOutbox");
+            Directory.CreateDirectory(outbox);
+            foreach (Presentation presentation in open)
+                PresentationFile.Write(presentation, Path.Combine(outbox, Path.GetFileNameWithoutExtension(presentation.Name) + ".pptx"));
+        }
+
+        /// <summary>The presentations still open when the program ends stay with the user: they are written as on Visible.</summary>
         private static Presentations OpenAtStart()
         {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => WriteOpen();
             var presentations = new Presentations();
             string folder = Environment.GetEnvironmentVariable("POWERPOINT_OPEN");
             if (Directory.Exists(folder))
@@ -87,7 +94,11 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Presentation Add(MsoTriState withWindow = MsoTriState.msoTrue)
         {
-            var presentation = new Presentation(this, "Presentation" + ++created, withWindow != MsoTriState.msoFalse);
+            string name;
+            do
+                name = "Presentation" + ++created;
+            while (items.Any(p => string.Equals(Path.GetFileNameWithoutExtension(p.Name), name, StringComparison.OrdinalIgnoreCase)));
+            var presentation = new Presentation(this, name, withWindow != MsoTriState.msoFalse);
             items.Add(presentation);
             return presentation;
         }
