@@ -303,8 +303,8 @@ namespace Jallalin.ZalnoZa
         }
 
         /// <summary>
-        /// Opens the document of a start-up link as the notifications window does: marks it read
-        /// and opens its address. An id the feed does not list opens nothing.
+        /// Opens the document of a start-up link as the notifications window does: marks it read,
+        /// updates the badge and opens its address. An id the feed does not list opens nothing.
         /// </summary>
         private async void openDocument()
         {
@@ -314,6 +314,7 @@ namespace Jallalin.ZalnoZa
             if (document == null)
                 return;
             UserProfileDataService.Instance.MarkAsRead(document);
+            await TabPanel.MainInstance.RibbonFixed.OnNumberOfReadDocumentsChangedAction();
             if (!string.IsNullOrEmpty(document.Url))
                 Process.Start(new ProcessStartInfo(document.Url));
         }

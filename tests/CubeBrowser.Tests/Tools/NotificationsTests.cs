@@ -6,6 +6,8 @@ using System.Reflection;
 using Jallalin.ZalnoZa;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Datastructure.UserData;
+using Jallalin.ZalnoZa.Gui.RibbonElements;
+using Jallalin.ZalnoZa.Gui.TabElements;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using WelleLia.CoreApiClientExtensions.ModelExtensions;
 using WelleLia.FileControl;
@@ -38,28 +40,34 @@ namespace CubeBrowser.Tests.Tools
         }
 
         [TestMethod]
-        public void AStartUpLinkMarksItsDocumentReadOnceTheWindowIsShown()
+        public void AStartUpLinkMarksItsDocumentReadOnceTheWindowIsShownAndTheBadgeDrops()
         {
             TestLogin.StartProgram();
             var service = UserProfileDataService.Instance;
             var shown = typeof(ClientForm).GetMethod("OnShown", BindingFlags.NonPublic | BindingFlags.Instance);
             var readIds = ((UserProfileData)typeof(UserProfileDataService).GetProperty("Profile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(service)).ReadDocumentIds;
-            bool wasRead = readIds.Remove(2);
+            var readBefore = readIds.ToList();
+            readIds.Clear();
+            var badge = (RibbonButton)typeof(RibbonFixed).GetField("ribbonNotificationButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TabPanel.MainInstance.RibbonFixed);
             try
             {
                 ClientForm.DocumentId = 99; // a link to a document the feed does not list
                 shown.Invoke(ClientForm.MainInstance, new object[] { EventArgs.Empty });
                 Assert.AreEqual(0, ClientForm.DocumentId);
 
+                Read(service);
+                badge.SetBadgeText("2", true); // both listed documents unread, as the ribbon shows them
                 ClientForm.DocumentId = 2;
                 shown.Invoke(ClientForm.MainInstance, new object[] { EventArgs.Empty });
                 TestLogin.Wait(() => readIds.Contains(2));
                 Assert.AreEqual(0, ClientForm.DocumentId);
+                Assert.AreEqual("1", typeof(RibbonButton).GetField("badgeText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(badge));
             }
             finally
             {
-                if (!wasRead)
-                    readIds.Remove(2);
+                readIds.Clear();
+                foreach (int id in readBefore)
+                    readIds.Add(id);
                 typeof(UserProfileDataService).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, null);
             }
         }

@@ -254,9 +254,9 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
         }
 
         /// <summary>
-        /// Called when the window changes read counts, so the badge stays in step with it.
+        /// Called when the window or a start-up link changes read counts, so the badge stays in step with it.
         /// </summary>
-        private async Task OnNumberOfReadDocumentsChangedAction()
+        internal async Task OnNumberOfReadDocumentsChangedAction()
         {
             var numberOfUnseenDocuments = (await UserProfileDataService.Instance.GetLastDocuments()).Count(d => !d.IsRead);
             ribbonNotificationButton.SetBadgeText(numberOfUnseenDocuments.ToString(), true);

@@ -69,6 +69,7 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
         /// </summary>
         private readonly int tabStartX = 76;
         private RibbonFixed ribbonFixed;
+        internal RibbonFixed RibbonFixed => ribbonFixed;
         private RibbonStatusbar ribbonStatusbar;
         private RibbonChart ribbonChart;
         private RibbonTable ribbonTable;
