@@ -1,6 +1,7 @@
 // Stand-in for Esri.ArcGISRuntime.Data (ArcGIS Runtime SDK for .NET, not served): features, tables and
-// queries. ShapefileFeatureTable reads a shapefile's own header (.shp), fields and rows (.dbf) and
-// notes whether its projection file (.prj) is there; geometry is not read.
+// queries. ShapefileFeatureTable reads a shapefile's header and shapes (.shp: points, multipoints,
+// lines and polygons, x and y only), fields and rows (.dbf) and notes whether its projection file
+// (.prj) is there.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -70,6 +71,17 @@ namespace Esri.ArcGISRuntime.Data
         public IReadOnlyList<Field> Fields { get; protected set; } = new Field[0];
 
         protected virtual IList<Feature> ReadFeatures() => new List<Feature>();
+
+        /// <summary>The box around all features' geometry; null when none has any.</summary>
+        public Envelope Extent
+        {
+            get
+            {
+                var points = ReadFeatures().Where(feature => feature.Geometry != null).SelectMany(feature => feature.Geometry.Points).ToList();
+                return points.Count == 0 ? null
+                    : new Envelope(points.Min(p => p.X), points.Min(p => p.Y), points.Max(p => p.X), points.Max(p => p.Y), SpatialReference);
+            }
+        }
 
         /// <summary>Only the all-rows clause "1=1" (or none) is understood; another clause is refused.</summary>
         public Task<FeatureQueryResult> QueryFeaturesAsync(QueryParameters parameters)
@@ -146,7 +158,49 @@ namespace Esri.ArcGISRuntime.Data
         protected override IList<Feature> ReadFeatures()
         {
             ReadDbf(out var rows);
-            return rows.Select(row => (Feature)new ArcGISFeature(this, row)).ToList();
+            var shapes = ReadShapes();
+            return rows.Select((row, i) => (Feature)new ArcGISFeature(this, row, i < shapes.Count ? shapes[i] : null)).ToList();
+        }
+
+        /// <summary>
+        /// The .shp records after the 100-byte header: a big-endian record header (number, length in
+        /// 16-bit words), then the shape type; a point is x, y; a multipoint, line or polygon is a
+        /// box, the part and point counts, the parts' first point indexes and the points (any z and
+        /// m values after them are skipped). A null shape gives no geometry.
+        /// </summary>
+        private List<Geometry.Geometry> ReadShapes()
+        {
+            var shapes = new List<Geometry.Geometry>();
+            using (var reader = new BinaryReader(File.OpenRead(_path)))
+            {
+                reader.BaseStream.Position = 100;
+                while (reader.BaseStream.Position + 8 <= reader.BaseStream.Length)
+                {
+                    reader.ReadInt32();
+                    var length = reader.ReadBytes(4);
+                    var next = reader.BaseStream.Position + 2L * ((length[0] << 24) | (length[1] << 16) | (length[2] << 8) | length[3]);
+                    var type = ToGeometryType(reader.ReadInt32());
+                    Func<MapPoint> point = () => new MapPoint(reader.ReadDouble(), reader.ReadDouble(), SpatialReference);
+                    if (type == GeometryType.Point)
+                        shapes.Add(point());
+                    else if (type == GeometryType.Unknown)
+                        shapes.Add(null);
+                    else
+                    {
+                        reader.BaseStream.Position += 32;
+                        var partCount = type == GeometryType.Multipoint ? 1 : reader.ReadInt32();
+                        var pointCount = reader.ReadInt32();
+                        var starts = Enumerable.Range(0, partCount).Select(i => type == GeometryType.Multipoint ? 0 : reader.ReadInt32()).ToList();
+                        var points = Enumerable.Range(0, pointCount).Select(i => point()).ToList();
+                        var parts = starts.Select((start, i) => points.Skip(start).Take((i + 1 < starts.Count ? starts[i + 1] : pointCount) - start));
+                        shapes.Add(type == GeometryType.Multipoint ? new Multipoint(points, SpatialReference)
+                            : type == GeometryType.Polyline ? new Polyline(parts, SpatialReference)
+                            : (Geometry.Geometry)new Polygon(parts, SpatialReference));
+                    }
+                    reader.BaseStream.Position = next;
+                }
+            }
+            return shapes;
         }
 
         /// <summary>dBASE III: 32-byte header, 32-byte field descriptors ended by 0x0D, then fixed-width rows.</summary>

@@ -1,11 +1,12 @@
 // Stand-in for Esri.ArcGISRuntime.Mapping (ArcGIS Runtime SDK for .NET, not served): maps, layers,
-// legends and label definitions as plain objects; nothing is fetched or drawn.
+// legends, label definitions and identify results as plain objects; nothing is fetched or drawn.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Esri.ArcGISRuntime.Data;
+using Esri.ArcGISRuntime.Geometry;
 using Esri.ArcGISRuntime.Symbology;
 
 namespace Esri.ArcGISRuntime.Mapping
@@ -18,6 +19,8 @@ namespace Esri.ArcGISRuntime.Mapping
         public double Opacity { get; set; } = 1;
         public double MinScale { get; set; }
         public double MaxScale { get; set; }
+        /// <summary>The box around the layer's content; null when it is not known.</summary>
+        public virtual Envelope FullExtent => null;
     }
 
     public class LayerCollection : ObservableCollection<Layer>
@@ -67,6 +70,7 @@ namespace Esri.ArcGISRuntime.Mapping
         public bool LabelsEnabled { get; set; }
         public IList<LabelDefinition> LabelDefinitions { get; } = new List<LabelDefinition>();
         public IReadOnlyCollection<Feature> SelectedFeatures => _selected;
+        public override Envelope FullExtent => FeatureTable?.Extent;
 
         public override async Task LoadAsync()
         {
@@ -86,6 +90,21 @@ namespace Esri.ArcGISRuntime.Mapping
         public void SelectFeature(Feature feature) => _selected.Add(feature);
 
         public void ClearSelection() => _selected.Clear();
+    }
+
+    /// <summary>What an identify found on one layer: its features under the point, or the error that stopped it.</summary>
+    public class IdentifyLayerResult
+    {
+        public IdentifyLayerResult(Layer layerContent, IReadOnlyList<Feature> geoElements, Exception error = null)
+        {
+            LayerContent = layerContent;
+            GeoElements = geoElements;
+            Error = error;
+        }
+
+        public Layer LayerContent { get; }
+        public IReadOnlyList<Feature> GeoElements { get; }
+        public Exception Error { get; }
     }
 
     public class ArcGISSublayer

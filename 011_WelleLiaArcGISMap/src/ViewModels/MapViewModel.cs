@@ -9,9 +9,12 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using Esri.ArcGISRuntime.Data;
 using Esri.ArcGISRuntime.Geometry;
 using Esri.ArcGISRuntime.Mapping;
+using Esri.ArcGISRuntime.Symbology;
 using Esri.ArcGISRuntime.UI;
+using Esri.ArcGISRuntime.UI.Controls;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
@@ -22,9 +25,11 @@ using WelleLia.ArcGISMap.Helpers;
 using WelleLia.ArcGISMap.Messages;
 using WelleLia.ArcGISMap.Models;
 using WelleLia.ArcGISMap.UI.Dialogs.BufferSelection;
+using WelleLia.ArcGISMap.UI.Dialogs.FilterByAttribute;
 using WelleLia.ArcGISMap.Views;
 using WelleLia.CubeBrowser.Data.Configuration;
 using WelleLia.CubeBrowser.Data.Configuration.Map;
+using WelleLia.CubeBrowser.Data.Map;
 using Geometry = Esri.ArcGISRuntime.Geometry.Geometry;
 
 namespace WelleLia.ArcGISMap.ViewModels
@@ -46,6 +51,9 @@ namespace WelleLia.ArcGISMap.ViewModels
         /// export tells them apart: Legend2 the sizes, Legend3 the data split, Popup the pop-up.
         /// </summary>
         public const string EXPORT_FILE = "_MapExport.png";
+        /// <summary>How near a tap (in pixels) a feature is identified for the pop-up, and how many per layer.</summary>
+        private const double IDENTIFY_TOLERANCE = 5;
+        private const int IDENTIFY_MAXIMUM_RESULTS = 20;
 
         private readonly IMapController _mapController;
         private readonly GraphicsOverlay _dataOverlay = new GraphicsOverlay { Id = "Data" };
@@ -74,6 +82,10 @@ namespace WelleLia.ArcGISMap.ViewModels
             Messenger.Default.Register<SelectionToolMessage>(this, message => _ = SelectToolAsync(message.SelectedTool));
             Messenger.Default.Register<BasemapChangeCommand>(this, OnBasemapChange);
             Messenger.Default.Register<BufferSelectionDialogOpenMessage>(this, OpenBufferSelectionDialog);
+            Messenger.Default.Register<BufferSelectionSettingsChangedEvent>(this, message => _ = DrawBufferAsync(message));
+            Messenger.Default.Register<BufferRemoveEvent>(this, message => RemoveBuffer(message.BufferSettings.BufferId));
+            Messenger.Default.Register<FilterByAttributeDialogOpenMessage>(this, OpenFilterByAttributeDialog);
+            Messenger.Default.Register<LayerZoomMessage>(this, message => _ = ZoomToLayerAsync(message.Layer));
         }
 
         public Map Map { get; } = new Map();
@@ -95,6 +107,8 @@ namespace WelleLia.ArcGISMap.ViewModels
                 mapView.Map = Map;
                 if (!mapView.GraphicsOverlays.Contains(_dataOverlay))
                     mapView.GraphicsOverlays.Add(_dataOverlay);
+                mapView.GeoViewTapped -= OnMapViewTapped;
+                mapView.GeoViewTapped += OnMapViewTapped;
                 // The drawing controller takes this view model from the locator, so it is
                 // resolved once the view (and its sketch editor) is here.
                 _drawingController = SimpleIoc.Default.GetInstance<IMapShapeDrawingController>();
@@ -176,6 +190,12 @@ namespace WelleLia.ArcGISMap.ViewModels
                 return;
             }
 
+            await ZoomToPointsAsync(points);
+        }
+
+        /// <summary>Centres on the points (Web Mercator) at the scale that shows them all.</summary>
+        private async Task ZoomToPointsAsync(IList<MapPoint> points)
+        {
             var mapView = _view.MainMapView;
             var minX = points.Min(p => p.X);
             var maxX = points.Max(p => p.X);
@@ -184,6 +204,19 @@ namespace WelleLia.ArcGISMap.ViewModels
             var scale = CalculateScaleToFit(maxX - minX, maxY - minY, mapView.ActualWidth, mapView.ActualHeight);
             await mapView.SetViewpointCenterAsync(new MapPoint((minX + maxX) / 2, (minY + maxY) / 2, SpatialReferences.WebMercator), scale);
             Messenger.Default.Send(new ZoomScaleMessage { MapScale = scale });
+        }
+
+        /// <summary>Zooms to a layer: to the full extent of its layer on the map, or to a buffer's shapes.</summary>
+        private async Task ZoomToLayerAsync(OperationalLayer layer)
+        {
+            var geometries = layer is BufferOperationalLayer buffer
+                ? _view.MainMapView.GraphicsOverlays.Where(overlay => overlay.Id == buffer.BufferSettings.BufferId.ToString())
+                    .SelectMany(overlay => overlay.Graphics).Select(graphic => graphic.Geometry)
+                : Map.OperationalLayers.Where(mapLayer => mapLayer.Id == layer.Id.ToString()).Select(mapLayer => (Geometry)mapLayer.FullExtent);
+            var points = geometries.Where(geometry => geometry != null)
+                .SelectMany(geometry => GeometryEngine.Project(geometry, SpatialReferences.WebMercator).Points).ToList();
+            if (points.Count > 0)
+                await ZoomToPointsAsync(points);
         }
 
         /// <summary>
@@ -300,6 +333,104 @@ namespace WelleLia.ArcGISMap.ViewModels
                     OutlineWidth = settings.OutlineWidth
                 });
             }
+        }
+
+        /// <summary>
+        /// Draws a buffer in an overlay of its own, keyed by its BufferId (drawn again, it replaces
+        /// the old one): around the features chosen for it, else around the features of its layer on
+        /// the map that its where clause (all, when none) selects.
+        /// </summary>
+        private async Task DrawBufferAsync(BufferSelectionSettingsChangedEvent message)
+        {
+            var features = message.SelectedFeatures;
+            if (features == null)
+            {
+                var layer = Map.OperationalLayers.FirstOrDefault(mapLayer => mapLayer.Id == message.LayerId) as FeatureLayer;
+                features = layer == null
+                    ? new Feature[0]
+                    : await layer.FeatureTable.QueryFeaturesAsync(new QueryParameters
+                    {
+                        WhereClause = string.IsNullOrEmpty(message.WhereClauseExpression) ? "1=1" : message.WhereClauseExpression,
+                        ReturnGeometry = true
+                    });
+            }
+            RemoveBuffer(message.BufferId);
+            _view.MainMapView.GraphicsOverlays.Add(CreateBufferOverlay(message, features, MapConfiguration.MeasurementSystem));
+        }
+
+        private void RemoveBuffer(Guid bufferId)
+        {
+            var overlays = _view.MainMapView.GraphicsOverlays;
+            foreach (var overlay in overlays.Where(overlay => overlay.Id == bufferId.ToString()).ToList())
+                overlays.Remove(overlay);
+        }
+
+        /// <summary>
+        /// A buffer's overlay, with the BufferId as its id: a shape around each feature, or with
+        /// DissolveBuffer one around them all, BufferDistance away in kilometres or miles (as the
+        /// buffer dialog asks it), geodesic with UseGeodesicCurveType; filled with BufferColor,
+        /// Transparent per cent see-through, and outlined with OutlineColor and OutlineWidth.
+        /// </summary>
+        public static GraphicsOverlay CreateBufferOverlay(BufferSelectionSettingsChangedEvent message, IEnumerable<Feature> features, EMeasurementSystem measurementSystem)
+        {
+            var overlay = new GraphicsOverlay { Id = message.BufferId.ToString() };
+            var symbol = new SimpleFillSymbol
+            {
+                Style = SimpleFillSymbolStyle.Solid,
+                Color = System.Drawing.Color.FromArgb(255 * (100 - message.Transparent) / 100, message.BufferColor),
+                Outline = new SimpleLineSymbol { Style = SimpleLineSymbolStyle.Solid, Color = message.OutlineColor, Width = message.OutlineWidth }
+            };
+            var buffers = GeometryEngine.BufferGeodetic(features.Select(feature => feature.Geometry).Where(geometry => geometry != null),
+                new[] { message.BufferDistance }, measurementSystem == EMeasurementSystem.Metric ? LinearUnits.Kilometers : LinearUnits.Miles,
+                double.NaN, message.UseGeodesicCurveType ? GeodeticCurveType.Geodesic : GeodeticCurveType.ShapePreserving, message.DissolveBuffer);
+            foreach (var buffer in buffers)
+                overlay.Graphics.Add(new Graphic(buffer, new Dictionary<string, object> { { "Name", message.BufferLayerName } }, symbol));
+            return overlay;
+        }
+
+        /// <summary>
+        /// Opens the attribute filter on the layer's feature layer on the map (for vector tiles, the
+        /// feature layer loaded behind them).
+        /// </summary>
+        private void OpenFilterByAttributeDialog(FilterByAttributeDialogOpenMessage message)
+        {
+            var mapLayer = Map.OperationalLayers.FirstOrDefault(layer => layer.Id == message.Layer.Id.ToString());
+            if (mapLayer is ArcGISVectorTiledLayer)
+                mapLayer = Map.OperationalLayers.FirstOrDefault(layer => layer.Id == message.Layer.BackGroundFeatureLayerId.ToString());
+            if (mapLayer == null)
+                return;
+            using (var dialog = new FilterByAttributeDialog(mapLayer, message.Layer, message.IsCustomLayer))
+                dialog.ShowDialog();
+        }
+
+        /// <summary>A tap on the map shows the features under it in the pop-up (an empty list hides it).</summary>
+        private async void OnMapViewTapped(object sender, GeoViewInputEventArgs e)
+        {
+            var results = await ((MapView)sender).IdentifyLayersAsync(e.Position, IDENTIFY_TOLERANCE, false, IDENTIFY_MAXIMUM_RESULTS);
+            Messenger.Default.Send(new PopUpContentLoadedMessage(CreatePopUpContentItems(results, OperationalLayers)));
+        }
+
+        /// <summary>
+        /// The pop-up's pages for what a tap identified: one for each feature of a layer that has a
+        /// pop-up, titled as the pop-up, with its attributes in their order under their aliases (all
+        /// of a custom layer's, the visible ones of another layer's).
+        /// </summary>
+        public static IList<PopUpContentItem> CreatePopUpContentItems(IEnumerable<IdentifyLayerResult> results, IEnumerable<OperationalLayer> operationalLayers)
+        {
+            return (from result in results
+                    let featureLayer = result.LayerContent as FeatureLayer
+                    let layer = operationalLayers.FirstOrDefault(operationalLayer => operationalLayer.Id.ToString() == featureLayer?.Id)
+                    where featureLayer != null && layer?.Popup != null
+                    from feature in result.GeoElements.OfType<Feature>()
+                    select new PopUpContentItem
+                    {
+                        Title = layer.Popup.Title,
+                        Attributes = layer.Popup.Attributes.Where(attribute => attribute.IsVisible || layer is CustomOperationalLayer)
+                            .OrderBy(attribute => attribute.SortOrder)
+                            .ToDictionary(attribute => attribute.FieldAlias, attribute => feature.Attributes.TryGetValue(attribute.FieldName, out var value) ? value : null),
+                        Feature = feature,
+                        FeatureLayer = featureLayer
+                    }).ToList();
         }
 
         private async Task ToggleOperationalLayerAsync(OperationalLayerSelectionMessage message)

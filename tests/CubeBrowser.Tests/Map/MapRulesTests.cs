@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Esri.ArcGISRuntime.Data;
+using Esri.ArcGISRuntime.Geometry;
 using Esri.ArcGISRuntime.Mapping;
+using Esri.ArcGISRuntime.Symbology;
 using Esri.ArcGISRuntime.UI;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using WelleLia.ArcGISMap.Controllers;
@@ -14,7 +18,9 @@ using WelleLia.ArcGISMap.Models;
 using WelleLia.ArcGISMap.Providers;
 using WelleLia.ArcGISMap.UI;
 using WelleLia.ArcGISMap.ViewModels;
+using WelleLia.CubeBrowser.Data.Configuration.BufferLayers;
 using WelleLia.CubeBrowser.Data.Configuration.Map;
+using WelleLia.CubeBrowser.Data.Map;
 
 namespace CubeBrowser.Tests.ArcGisMap
 {
@@ -130,6 +136,50 @@ namespace CubeBrowser.Tests.ArcGisMap
             StringAssert.Contains(definition.ToJson(), "\"where\": \"[Total] >= '12'\"");
 
             Assert.IsNull(creator.GetChartLabelDefinition(new LabelConfiguration(EMapLabelDisplayType.None), points));
+        }
+
+        [TestMethod]
+        public void Buffer_DrawsAShapeAroundEachFeature_OrOneAroundAllWhenDissolved()
+        {
+            var settings = new BufferSettings { LayerId = 3, BufferId = Guid.NewGuid() };
+            var message = new BufferSelectionSettingsChangedEvent(new BufferOperationalLayer(settings)) { BufferId = settings.BufferId, BufferDistance = 10,
+                BufferColor = Color.Orange, Transparent = 40, OutlineColor = Color.DarkOrange, OutlineWidth = 2, DissolveBuffer = true };
+            var centres = new[] { new MapPoint(0, 0, SpatialReferences.WebMercator), new MapPoint(5000, 0, SpatialReferences.WebMercator), new MapPoint(100000, 0, SpatialReferences.WebMercator) };
+            var features = centres.Select(centre => new Feature(null, new Dictionary<string, object>(), centre)).ToList();
+
+            var overlay = MapViewModel.CreateBufferOverlay(message, features, EMeasurementSystem.Metric);
+            Assert.AreEqual(settings.BufferId.ToString(), overlay.Id);
+            // The two near points' circles (10 km) join into one ring, the far point keeps its own.
+            var dissolved = (Polygon)overlay.Graphics.Single().Geometry;
+            Assert.AreEqual(2, dissolved.Parts.Count);
+            Assert.IsTrue(dissolved.Points.All(p => centres.Min(c => Math.Sqrt(Math.Pow(p.X - c.X, 2) + Math.Pow(p.Y - c.Y, 2))) is var d && d > 9980 && d < 10000.01));
+            var symbol = (SimpleFillSymbol)overlay.Graphics[0].Symbol;
+            Assert.AreEqual(Color.FromArgb(153, Color.Orange).ToArgb(), symbol.Color.ToArgb());
+            Assert.AreEqual(2, symbol.Outline.Width);
+
+            message.DissolveBuffer = false;
+            Assert.AreEqual(3, MapViewModel.CreateBufferOverlay(message, features, EMeasurementSystem.Metric).Graphics.Count);
+        }
+
+        [TestMethod]
+        public void PopUp_ShowsTheVisibleAttributesOfTappedFeatures_UnderTheirAliases()
+        {
+            var popup = new MapPopup { Title = "Wells" };
+            popup.Attributes.Add(new MapPopupAttribute { FieldName = "NAME", FieldAlias = "Name", IsVisible = true, SortOrder = 2 });
+            popup.Attributes.Add(new MapPopupAttribute { FieldName = "OWNER", FieldAlias = "Owner", IsVisible = false, SortOrder = 1 });
+            popup.Attributes.Add(new MapPopupAttribute { FieldName = "DEPTH", FieldAlias = "Depth", IsVisible = true, SortOrder = 1 });
+            var layers = new[] { new OperationalLayer { Id = 7, Name = "Wells", Popup = popup }, new OperationalLayer { Id = 8, Name = "Roads" } };
+            var wells = new FeatureLayer(new Uri("http://127.0.0.1/wells")) { Id = "7" };
+            var well = new Feature(wells.FeatureTable, new Dictionary<string, object> { { "NAME", "A-1" }, { "OWNER", "X" }, { "DEPTH", 3000d } });
+            var roads = new FeatureLayer(new Uri("http://127.0.0.1/roads")) { Id = "8" };
+            var results = new[] { new IdentifyLayerResult(wells, new[] { well }), new IdentifyLayerResult(roads, new[] { new Feature(roads.FeatureTable, new Dictionary<string, object>()) }) };
+
+            var item = MapViewModel.CreatePopUpContentItems(results, layers).Single();
+            Assert.AreEqual("Wells", item.Title);
+            CollectionAssert.AreEqual(new object[] { "Depth", "Name" }, item.Attributes.Keys.ToArray());
+            CollectionAssert.AreEqual(new object[] { 3000d, "A-1" }, item.Attributes.Values.ToArray());
+            Assert.AreSame(wells, item.FeatureLayer);
+            Assert.AreSame(well, item.Feature);
         }
     }
 }
