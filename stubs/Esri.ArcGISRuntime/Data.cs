@@ -1,10 +1,11 @@
 // Stand-in for Esri.ArcGISRuntime.Data (ArcGIS Runtime SDK for .NET, not served): features, tables and
-// queries. ShapefileFeatureTable reads a shapefile's header and shapes (.shp: points, multipoints,
-// lines and polygons, x and y only), fields and rows (.dbf) and notes whether its projection file
-// (.prj) is there.
+// queries (a where clause is run by System.Data's DataTable.Select). ShapefileFeatureTable reads a
+// shapefile's header and shapes (.shp: points, multipoints, lines and polygons, x and y only), fields
+// and rows (.dbf) and notes whether its projection file (.prj) is there.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -83,13 +84,25 @@ namespace Esri.ArcGISRuntime.Data
             }
         }
 
-        /// <summary>Only the all-rows clause "1=1" (or none) is understood; another clause is refused.</summary>
+        /// <summary>
+        /// The features whose attributes match the where clause (all, when none), handed on to
+        /// System.Data's expression evaluator (DataTable.Select) over a table of one column per field
+        /// or attribute, typed from the values; a clause it cannot parse, or that names no column,
+        /// throws its error.
+        /// </summary>
         public Task<FeatureQueryResult> QueryFeaturesAsync(QueryParameters parameters)
         {
-            var where = (parameters?.WhereClause ?? "1=1").Replace(" ", "");
-            if (where != "1=1")
-                throw new NotSupportedException("The map stand-in runs no where clause: " + parameters.WhereClause);
-            IEnumerable<Feature> features = ReadFeatures();
+            var all = ReadFeatures();
+            var table = new DataTable();
+            foreach (var name in Fields.Select(field => field.Name).Concat(all.SelectMany(feature => feature.Attributes.Keys)).Distinct())
+            {
+                var types = all.Select(feature => feature.Attributes.TryGetValue(name, out var value) ? value : null).Where(value => value != null).Select(value => value.GetType()).Distinct().ToList();
+                table.Columns.Add(name, types.Count == 1 ? types[0] : typeof(object));
+            }
+            foreach (var feature in all)
+                table.Rows.Add(table.Columns.Cast<DataColumn>().Select(column => feature.Attributes.TryGetValue(column.ColumnName, out var value) ? value ?? DBNull.Value : DBNull.Value).ToArray());
+            var matches = new HashSet<DataRow>(table.Select(parameters?.WhereClause ?? ""));
+            IEnumerable<Feature> features = all.Where((feature, i) => matches.Contains(table.Rows[i]));
             if (parameters != null && parameters.ResultOffset > 0) features = features.Skip(parameters.ResultOffset);
             if (parameters != null && parameters.MaxFeatures > 0) features = features.Take(parameters.MaxFeatures);
             return Task.FromResult(new FeatureQueryResult(features.ToList()));
@@ -203,7 +216,7 @@ namespace Esri.ArcGISRuntime.Data
             return shapes;
         }
 
-        /// <summary>dBASE III: 32-byte header, 32-byte field descriptors ended by 0x0D, then fixed-width rows.</summary>
+        /// <summary>dBASE III: 32-byte header, 32-byte field descriptors ended by 0x0D, then fixed-width rows (a blank number is null).</summary>
         private (IReadOnlyList<Field> Fields, int Count) ReadDbf(out List<IDictionary<string, object>> rows)
         {
             rows = new List<IDictionary<string, object>>();
@@ -235,8 +248,9 @@ namespace Esri.ArcGISRuntime.Data
                 {
                     var text = Encoding.ASCII.GetString(bytes, position, widths[f]).Trim();
                     position += widths[f];
-                    row[fields[f + 1].Name] = (types[f] == 'N' || types[f] == 'F') && double.TryParse(text, System.Globalization.NumberStyles.Float,
-                        System.Globalization.CultureInfo.InvariantCulture, out var number) ? (object)number : text;
+                    var numeric = types[f] == 'N' || types[f] == 'F';
+                    row[fields[f + 1].Name] = numeric && double.TryParse(text, System.Globalization.NumberStyles.Float,
+                        System.Globalization.CultureInfo.InvariantCulture, out var number) ? (object)number : numeric && text.Length == 0 ? null : text;
                 }
                 rows.Add(row);
             }
