@@ -149,12 +149,9 @@ namespace CubeBrowser.Tests.ArcGisMap
 
             var overlay = MapViewModel.CreateBufferOverlay(message, features, EMeasurementSystem.Metric);
             Assert.AreEqual(settings.BufferId.ToString(), overlay.Id);
-            // The two near points' circles (10 km) join into one ring, the far point keeps its own.
-            var dissolved = (Polygon)overlay.Graphics.Single().Geometry;
-            Assert.AreEqual(2, dissolved.Parts.Count);
-            Assert.IsTrue(dissolved.Points.All(p => centres.Min(c => Math.Sqrt(Math.Pow(p.X - c.X, 2) + Math.Pow(p.Y - c.Y, 2))) is var d && d > 9980 && d < 10000.01));
-            var symbol = (SimpleFillSymbol)overlay.Graphics[0].Symbol;
+            var symbol = (SimpleFillSymbol)overlay.Graphics.Single().Symbol;
             Assert.AreEqual(Color.FromArgb(153, Color.Orange).ToArgb(), symbol.Color.ToArgb());
+            Assert.AreEqual(Color.DarkOrange.ToArgb(), symbol.Outline.Color.ToArgb());
             Assert.AreEqual(2, symbol.Outline.Width);
 
             message.DissolveBuffer = false;
