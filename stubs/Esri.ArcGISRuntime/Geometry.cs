@@ -1,8 +1,11 @@
 // Stand-in for Esri.ArcGISRuntime.Geometry (ArcGIS Runtime SDK for .NET, not served): geometries,
-// spatial references, units and the few GeometryEngine operations 011 calls, on plain planar maths.
+// spatial references, units and the few GeometryEngine operations 011 calls, on plain planar maths
+// (buffers and their union hand on to NetTopologySuite).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NetTopologySuite.Operation.Union;
+using Nts = NetTopologySuite.Geometries;
 
 namespace Esri.ArcGISRuntime.Geometry
 {
@@ -41,20 +44,59 @@ namespace Esri.ArcGISRuntime.Geometry
         public override IReadOnlyList<MapPoint> Points => new[] { this };
     }
 
-    public class Polyline : Geometry
+    public class Multipoint : Geometry
     {
         private readonly MapPoint[] _points;
-        public Polyline(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) : base(spatialReference) { _points = points.ToArray(); }
-        public override GeometryType GeometryType => GeometryType.Polyline;
+        public Multipoint(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) : base(spatialReference) { _points = points.ToArray(); }
+        public override GeometryType GeometryType => GeometryType.Multipoint;
         public override IReadOnlyList<MapPoint> Points => _points;
     }
 
-    public class Polygon : Geometry
+    /// <summary>A line or area of one or more parts (paths or rings); Points are all parts' vertices in order.</summary>
+    public abstract class Multipart : Geometry
     {
-        private readonly MapPoint[] _points;
-        public Polygon(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) : base(spatialReference) { _points = points.ToArray(); }
+        private readonly MapPoint[][] _parts;
+        protected Multipart(IEnumerable<IEnumerable<MapPoint>> parts, SpatialReference spatialReference) : base(spatialReference)
+        {
+            _parts = parts.Select(part => part.ToArray()).ToArray();
+        }
+
+        public IReadOnlyList<IReadOnlyList<MapPoint>> Parts => _parts;
+        public override IReadOnlyList<MapPoint> Points => _parts.SelectMany(part => part).ToArray();
+    }
+
+    public class Polyline : Multipart
+    {
+        public Polyline(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) : this(new[] { points }, spatialReference) { }
+        public Polyline(IEnumerable<IEnumerable<MapPoint>> parts, SpatialReference spatialReference = null) : base(parts, spatialReference) { }
+        public override GeometryType GeometryType => GeometryType.Polyline;
+    }
+
+    /// <summary>Rings filled even-odd: a ring inside another is a hole.</summary>
+    public class Polygon : Multipart
+    {
+        public Polygon(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) : this(new[] { points }, spatialReference) { }
+        public Polygon(IEnumerable<IEnumerable<MapPoint>> parts, SpatialReference spatialReference = null) : base(parts, spatialReference) { }
         public override GeometryType GeometryType => GeometryType.Polygon;
-        public override IReadOnlyList<MapPoint> Points => _points;
+    }
+
+    public class Envelope : Geometry
+    {
+        public Envelope(double xMin, double yMin, double xMax, double yMax, SpatialReference spatialReference = null) : base(spatialReference)
+        {
+            XMin = xMin;
+            YMin = yMin;
+            XMax = xMax;
+            YMax = yMax;
+        }
+
+        public double XMin { get; }
+        public double YMin { get; }
+        public double XMax { get; }
+        public double YMax { get; }
+        public override GeometryType GeometryType => GeometryType.Envelope;
+        public override IReadOnlyList<MapPoint> Points => new[]
+            { new MapPoint(XMin, YMin, SpatialReference), new MapPoint(XMax, YMin, SpatialReference), new MapPoint(XMax, YMax, SpatialReference), new MapPoint(XMin, YMax, SpatialReference) };
     }
 
     public class LinearUnit
@@ -103,29 +145,19 @@ namespace Esri.ArcGISRuntime.Geometry
                     (2 * Math.Atan(Math.Exp(p.Y / EarthRadius)) - Math.PI / 2) * 180 / Math.PI, outputSpatialReference);
             else
                 return geometry;
-            return Rebuild(geometry, geometry.Points.Select(convert), outputSpatialReference);
+            return Rebuild(geometry, convert, outputSpatialReference);
         }
 
         public static Geometry NormalizeCentralMeridian(Geometry geometry) => geometry;
 
         public static Geometry Simplify(Geometry geometry) => geometry;
 
-        /// <summary>Point in polygon (ray casting), or containment of every vertex of the other geometry.</summary>
+        /// <summary>Point in polygon (ray casting over every ring), or containment of every vertex of the other geometry.</summary>
         public static bool Contains(Geometry container, Geometry within)
         {
             if (container == null || within == null || container.GeometryType != GeometryType.Polygon) return false;
-            var ring = container.Points;
-            return within.Points.All(p =>
-            {
-                var inside = false;
-                for (int i = 0, j = ring.Count - 1; i < ring.Count; j = i++)
-                {
-                    if ((ring[i].Y > p.Y) != (ring[j].Y > p.Y)
-                        && p.X < (ring[j].X - ring[i].X) * (p.Y - ring[i].Y) / (ring[j].Y - ring[i].Y) + ring[i].X)
-                        inside = !inside;
-                }
-                return inside;
-            });
+            var rings = ((Polygon)container).Parts.Select(ring => ring.Select(p => new Pt(p.X, p.Y)).ToList()).ToList();
+            return within.Points.All(p => Inside(rings, new Pt(p.X, p.Y)));
         }
 
         /// <summary>Length along the vertices, in metres of the map's plane, converted to the unit.</summary>
@@ -151,14 +183,112 @@ namespace Esri.ArcGISRuntime.Geometry
         private static IReadOnlyList<MapPoint> Metric(Geometry geometry)
             => geometry?.SpatialReference?.Wkid == 4326 ? Project(geometry, SpatialReferences.WebMercator).Points : geometry?.Points ?? new MapPoint[0];
 
-        private static Geometry Rebuild(Geometry source, IEnumerable<MapPoint> points, SpatialReference spatialReference)
+        private static Geometry Rebuild(Geometry source, Func<MapPoint, MapPoint> convert, SpatialReference spatialReference)
         {
-            switch (source.GeometryType)
+            switch (source)
             {
-                case GeometryType.Point: return points.Single();
-                case GeometryType.Polyline: return new Polyline(points, spatialReference);
-                default: return new Polygon(points, spatialReference);
+                case MapPoint point: return convert(point);
+                case Multipoint multipoint: return new Multipoint(multipoint.Points.Select(convert), spatialReference);
+                case Polyline polyline: return new Polyline(polyline.Parts.Select(part => part.Select(convert)), spatialReference);
+                case Polygon polygon: return new Polygon(polygon.Parts.Select(part => part.Select(convert)), spatialReference);
+                default:
+                    var envelope = (Envelope)source;
+                    var min = convert(new MapPoint(envelope.XMin, envelope.YMin));
+                    var max = convert(new MapPoint(envelope.XMax, envelope.YMax));
+                    return new Envelope(min.X, min.Y, max.X, max.Y, spatialReference);
             }
+        }
+
+        /// <summary>
+        /// Buffers each geometry by its distance (the last distance serves the rest), handing on to
+        /// NetTopologySuite: the geometry (a polygon's rings filled even-odd) goes to Web Mercator
+        /// metres and is buffered there (<see cref="QuadrantSegments"/> segments a quarter circle);
+        /// with unionResult all buffers are joined into one polygon. A geodesic buffer is a
+        /// plain approximation: its distance is scaled by Web Mercator's scale factor 1/cos(latitude)
+        /// at the geometry's centre, so it is about the right size on the ground there; other curve
+        /// types buffer by plain Web Mercator metres. The result is in the first geometry's spatial
+        /// reference, its parts the shells and holes of every polygon; maxDeviation is not used.
+        /// </summary>
+        public static IReadOnlyList<Polygon> BufferGeodetic(IEnumerable<Geometry> geometries, IEnumerable<double> distances, LinearUnit distanceUnit,
+            double maxDeviation, GeodeticCurveType curveType, bool unionResult)
+        {
+            var list = geometries.ToList();
+            var metres = distances.Select(distance => distance * distanceUnit.Metres).ToList();
+            if (list.Any(geometry => geometry.SpatialReference == null))
+                throw new ArgumentException("A geometry to buffer needs a spatial reference.");
+            var buffers = list.Select((geometry, i) =>
+            {
+                var plane = ToNts(Project(geometry, SpatialReferences.WebMercator));
+                var distance = metres[Math.Min(i, metres.Count - 1)];
+                if (curveType == GeodeticCurveType.Geodesic)
+                {
+                    var centre = plane.EnvelopeInternal.Centre;
+                    var latitude = ((MapPoint)Project(new MapPoint(centre.X, centre.Y, SpatialReferences.WebMercator), SpatialReferences.Wgs84)).Y;
+                    distance /= Math.Cos(latitude * Math.PI / 180);
+                }
+                return plane.Buffer(distance, QuadrantSegments);
+            }).ToList();
+            if (unionResult && buffers.Count > 0)
+                buffers = new List<Nts.Geometry> { UnaryUnionOp.Union(buffers) };
+            var spatialReference = list.FirstOrDefault()?.SpatialReference;
+            return buffers.Select(buffer => (Polygon)Project(ToPolygon(buffer), spatialReference)).ToList();
+        }
+
+        /// <summary>Segments of a quarter circle in a buffer (64 vertices a circle).</summary>
+        private const int QuadrantSegments = 16;
+
+        /// <summary>The geometry as NetTopologySuite's; a polygon's rings are joined even-odd (a ring inside another is a hole).</summary>
+        private static Nts.Geometry ToNts(Geometry geometry)
+        {
+            var factory = Nts.GeometryFactory.Default;
+            Func<IEnumerable<MapPoint>, Nts.Coordinate[]> coordinates = points => points.Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray();
+            switch (geometry)
+            {
+                case MapPoint point: return factory.CreatePoint(new Nts.Coordinate(point.X, point.Y));
+                case Polyline polyline: return factory.CreateMultiLineString(polyline.Parts.Select(part => factory.CreateLineString(coordinates(part))).ToArray());
+                case Polygon polygon:
+                    return polygon.Parts.Select(ring => (Nts.Geometry)factory.CreatePolygon(coordinates(ring.Concat(new[] { ring[0] }))))
+                        .Aggregate((area, ring) => area.SymmetricDifference(ring));
+                default: return factory.CreateMultiPointFromCoords(coordinates(geometry.Points));
+            }
+        }
+
+        /// <summary>A polygon or multipolygon of NetTopologySuite's (Web Mercator) as a polygon whose parts are every shell and hole, each without its closing vertex.</summary>
+        private static Polygon ToPolygon(Nts.Geometry area)
+        {
+            var rings = Enumerable.Range(0, area.NumGeometries).Select(area.GetGeometryN).OfType<Nts.Polygon>()
+                .SelectMany(polygon => new[] { polygon.ExteriorRing }.Concat(polygon.InteriorRings));
+            return new Polygon(rings.Select(ring => ring.Coordinates.Take(ring.NumPoints - 1).Select(c => new MapPoint(c.X, c.Y))), SpatialReferences.WebMercator);
+        }
+
+        internal struct Pt
+        {
+            public Pt(double x, double y) { X = x; Y = y; }
+            public readonly double X, Y;
+            public static Pt operator -(Pt a, Pt b) => new Pt(a.X - b.X, a.Y - b.Y);
+            public static double Dot(Pt a, Pt b) => a.X * b.X + a.Y * b.Y;
+            public double Length => Math.Sqrt(X * X + Y * Y);
+            public Pt Along(Pt to, double t) => new Pt(X + (to.X - X) * t, Y + (to.Y - Y) * t);
+        }
+
+        internal static bool Inside(List<List<Pt>> rings, Pt p)
+        {
+            var inside = false;
+            foreach (var ring in rings)
+                for (int i = 0, j = ring.Count - 1; i < ring.Count; j = i++)
+                {
+                    if ((ring[i].Y > p.Y) != (ring[j].Y > p.Y)
+                        && p.X < (ring[j].X - ring[i].X) * (p.Y - ring[i].Y) / (ring[j].Y - ring[i].Y) + ring[i].X)
+                        inside = !inside;
+                }
+            return inside;
+        }
+
+        internal static double DistanceToSegment(Pt p, Pt a, Pt b)
+        {
+            var ab = b - a;
+            var t = Pt.Dot(ab, ab) > 0 ? Math.Max(0, Math.Min(1, Pt.Dot(p - a, ab) / Pt.Dot(ab, ab))) : 0;
+            return (p - a.Along(b, t)).Length;
         }
     }
 }
