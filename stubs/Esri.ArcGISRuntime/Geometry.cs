@@ -152,12 +152,12 @@ namespace Esri.ArcGISRuntime.Geometry
 
         public static Geometry Simplify(Geometry geometry) => geometry;
 
-        /// <summary>Point in polygon (ray casting over every ring), or containment of every vertex of the other geometry.</summary>
+        /// <summary>Every vertex of the other geometry inside the polygon (its rings filled even-odd), by NetTopologySuite.</summary>
         public static bool Contains(Geometry container, Geometry within)
         {
             if (container == null || within == null || container.GeometryType != GeometryType.Polygon) return false;
-            var rings = ((Polygon)container).Parts.Select(ring => ring.Select(p => new Pt(p.X, p.Y)).ToList()).ToList();
-            return within.Points.All(p => Inside(rings, new Pt(p.X, p.Y)));
+            var area = ToNts(container);
+            return within.Points.All(p => area.Contains(ToNts(p)));
         }
 
         /// <summary>Length along the vertices, in metres of the map's plane, converted to the unit.</summary>
@@ -238,7 +238,7 @@ namespace Esri.ArcGISRuntime.Geometry
         private const int QuadrantSegments = 16;
 
         /// <summary>The geometry as NetTopologySuite's; a polygon's rings are joined even-odd (a ring inside another is a hole).</summary>
-        private static Nts.Geometry ToNts(Geometry geometry)
+        internal static Nts.Geometry ToNts(Geometry geometry)
         {
             var factory = Nts.GeometryFactory.Default;
             Func<IEnumerable<MapPoint>, Nts.Coordinate[]> coordinates = points => points.Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray();
@@ -259,36 +259,6 @@ namespace Esri.ArcGISRuntime.Geometry
             var rings = Enumerable.Range(0, area.NumGeometries).Select(area.GetGeometryN).OfType<Nts.Polygon>()
                 .SelectMany(polygon => new[] { polygon.ExteriorRing }.Concat(polygon.InteriorRings));
             return new Polygon(rings.Select(ring => ring.Coordinates.Take(ring.NumPoints - 1).Select(c => new MapPoint(c.X, c.Y))), SpatialReferences.WebMercator);
-        }
-
-        internal struct Pt
-        {
-            public Pt(double x, double y) { X = x; Y = y; }
-            public readonly double X, Y;
-            public static Pt operator -(Pt a, Pt b) => new Pt(a.X - b.X, a.Y - b.Y);
-            public static double Dot(Pt a, Pt b) => a.X * b.X + a.Y * b.Y;
-            public double Length => Math.Sqrt(X * X + Y * Y);
-            public Pt Along(Pt to, double t) => new Pt(X + (to.X - X) * t, Y + (to.Y - Y) * t);
-        }
-
-        internal static bool Inside(List<List<Pt>> rings, Pt p)
-        {
-            var inside = false;
-            foreach (var ring in rings)
-                for (int i = 0, j = ring.Count - 1; i < ring.Count; j = i++)
-                {
-                    if ((ring[i].Y > p.Y) != (ring[j].Y > p.Y)
-                        && p.X < (ring[j].X - ring[i].X) * (p.Y - ring[i].Y) / (ring[j].Y - ring[i].Y) + ring[i].X)
-                        inside = !inside;
-                }
-            return inside;
-        }
-
-        internal static double DistanceToSegment(Pt p, Pt a, Pt b)
-        {
-            var ab = b - a;
-            var t = Pt.Dot(ab, ab) > 0 ? Math.Max(0, Math.Min(1, Pt.Dot(p - a, ab) / Pt.Dot(ab, ab))) : 0;
-            return (p - a.Along(b, t)).Length;
         }
     }
 }

@@ -81,14 +81,14 @@ namespace Esri.ArcGISRuntime.UI.Controls
             if (location == null || Map == null)
                 return results;
             var reach = tolerance * MapScale * METRES_PER_PIXEL;
-            var point = new GeometryEngine.Pt(location.X, location.Y);
+            var point = GeometryEngine.ToNts(location);
             foreach (var layer in Map.OperationalLayers.OfType<FeatureLayer>().Where(layer => layer.IsVisible && layer.FeatureTable != null).Reverse().ToList())
             {
                 try
                 {
                     var features = await layer.FeatureTable.QueryFeaturesAsync(new QueryParameters
                         { WhereClause = string.IsNullOrEmpty(layer.DefinitionExpression) ? "1=1" : layer.DefinitionExpression, ReturnGeometry = true });
-                    var hits = features.Where(feature => feature.Geometry != null && IsNear(GeometryEngine.Project(feature.Geometry, location.SpatialReference), point, reach))
+                    var hits = features.Where(feature => feature.Geometry != null && GeometryEngine.ToNts(GeometryEngine.Project(feature.Geometry, location.SpatialReference)).IsWithinDistance(point, reach))
                         .Take((int)Math.Min(maximumResultsPerLayer, int.MaxValue)).ToList();
                     if (hits.Count > 0)
                         results.Add(new IdentifyLayerResult(layer, hits));
@@ -106,17 +106,6 @@ namespace Esri.ArcGISRuntime.UI.Controls
             base.OnMouseLeftButtonUp(e);
             var position = e.GetPosition(this);
             GeoViewTapped?.Invoke(this, new GeoViewInputEventArgs(position, ScreenToLocation(position)));
-        }
-
-        private static bool IsNear(Geometry.Geometry geometry, GeometryEngine.Pt point, double reach)
-        {
-            var rings = geometry is Multipart multipart
-                ? multipart.Parts.Select(part => part.Select(p => new GeometryEngine.Pt(p.X, p.Y)).ToList()).ToList()
-                : geometry.Points.Select(p => new List<GeometryEngine.Pt> { new GeometryEngine.Pt(p.X, p.Y) }).ToList();
-            if (geometry is Polygon && GeometryEngine.Inside(rings, point))
-                return true;
-            return rings.Any(part => part.Select((p, i) => GeometryEngine.DistanceToSegment(point, p,
-                part[geometry is Polygon ? (i + 1) % part.Count : Math.Min(i + 1, part.Count - 1)])).Min() <= reach);
         }
     }
 }
