@@ -83,7 +83,7 @@ namespace WelleLia.ArcGISMap.ViewModels
             Messenger.Default.Register<BasemapChangeCommand>(this, OnBasemapChange);
             Messenger.Default.Register<BufferSelectionDialogOpenMessage>(this, OpenBufferSelectionDialog);
             Messenger.Default.Register<BufferSelectionSettingsChangedEvent>(this, message => _ = DrawBufferAsync(message));
-            Messenger.Default.Register<BufferRemoveEvent>(this, message => RemoveBuffer(message.BufferSettings.BufferId));
+            Messenger.Default.Register<BufferRemoveEvent>(this, OnBufferRemove);
             Messenger.Default.Register<FilterByAttributeDialogOpenMessage>(this, OpenFilterByAttributeDialog);
             Messenger.Default.Register<LayerZoomMessage>(this, message => _ = ZoomToLayerAsync(message.Layer));
         }
@@ -356,6 +356,20 @@ namespace WelleLia.ArcGISMap.ViewModels
             }
             RemoveBuffer(message.BufferId);
             _view.MainMapView.GraphicsOverlays.Add(CreateBufferOverlay(message, features, MapConfiguration.MeasurementSystem));
+        }
+
+        /// <summary>
+        /// A buffer switched off loses its overlay; one removed from the tree (sent with its layer id)
+        /// also leaves the operational layers, and the tree is built again without it.
+        /// </summary>
+        private void OnBufferRemove(BufferRemoveEvent message)
+        {
+            RemoveBuffer(message.BufferSettings.BufferId);
+            if (message.LayerId == null)
+                return;
+            foreach (var layer in OperationalLayers.Where(layer => layer is BufferOperationalLayer && layer.Id == message.LayerId).ToList())
+                OperationalLayers.Remove(layer);
+            Messenger.Default.Send(new UpdateOperationalLayersMessage(OperationalLayers));
         }
 
         private void RemoveBuffer(Guid bufferId)

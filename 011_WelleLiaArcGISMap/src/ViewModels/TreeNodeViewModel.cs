@@ -284,6 +284,9 @@ namespace WelleLia.ArcGISMap.ViewModels
 
 		public bool IsCustomLayer { get; private set; }
 
+		/// <summary>Custom layers and buffer layers can be removed from the tree.</summary>
+		public bool IsRemoveVisible => IsCustomLayer || Layer is BufferOperationalLayer;
+
 		public ICommand RemoveCommand => _deleteCommand ?? (_deleteCommand = new RelayCommand(OnDelete));
 
 		public ICommand ClickCommand => _clickCommand ?? (_clickCommand = new RelayCommand<EventArgs>(OnClick));
@@ -598,6 +601,8 @@ namespace WelleLia.ArcGISMap.ViewModels
 			{
 				var configurationToDelete = Configuration.BufferLayersConfiguration.BufferLayers.Single(x => x.Id == Layer.Id);
 				Configuration.BufferLayersConfiguration.Remove(configurationToDelete);
+				// With its layer id the map also takes the buffer's layer out of the tree.
+				Messenger.Default.Send(new BufferRemoveEvent(configurationToDelete, Layer.Id));
 			}
 		}
 
