@@ -90,9 +90,9 @@ namespace DalbeRa
 
 
             // On the terminal server the folder is under D:\TSUsers, named by the lowercased part
-            // of the account name before the first backslash. Elsewhere it is a per-application
+            // of the account name after the last backslash. Elsewhere it is a per-application
             // folder under local application data.
-            string folder = Environment.MachineName.Equals("termserver.example") ? Path.Combine(@"D:\TSUsers\" + WindowsIdentity.GetCurrent().Name.Split('\\')[0].ToString().ToLowerInvariant(), "Application Data")
+            string folder = Environment.MachineName.Equals("termserver.example") ? Path.Combine(@"D:\TSUsers\" + WindowsIdentity.GetCurrent().Name.Substring(WindowsIdentity.GetCurrent().Name.LastIndexOf('\\') + 1).ToLowerInvariant(), "Application Data")
                 : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Jallalin Energy", pApplicationName);
             // CreateDirectory also creates any missing parent folders.
             if (!Directory.Exists(folder))
