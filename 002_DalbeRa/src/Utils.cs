@@ -161,8 +161,8 @@ namespace DalbeRa
         }
 
         /// <summary>
-        /// With add set, moves d by incDate years, a whole year at a time as 365 or 366 days taken
-        /// from the year reached so far, then any fraction as that share of a year. With add
+        /// With add set, moves d by incDate years, a whole calendar year at a time, then any
+        /// fraction as that share of the year reached so far. With add
         /// cleared, incDate is used as an absolute year for the same month and day.
         /// </summary>
         public static DateTime newDate(DateTime d, float incDate, bool add = true)
@@ -192,9 +192,9 @@ namespace DalbeRa
 
                     if (Math.Abs(date) >= 1)
                     {
-                        // Each step counts the days of the year it starts in, so adding 1 year
-                        // from 2020-03-01 takes 366 days and lands on 2021-03-01.
-                        if (DateTime.IsLeapYear(newDate.Year)) newDate = newDate.AddDays(sign * 366); else newDate = newDate.AddDays(sign * 365);
+                        // Each step moves one calendar year, so adding 1 year
+                        // from 2020-03-01 lands on 2021-03-01.
+                        newDate = newDate.AddYears(sign);
 
                         if (date > 0) date--; else date++;
                     }
@@ -401,9 +401,9 @@ namespace DalbeRa
             int day_rest = (int)Math.Round(refYearQuota * lastOfYear.DayOfYear, 0);
 
             DateTime firstOfYear = new DateTime(year, 1, 1);
-            // A fraction that rounds to 0 is clamped to day 1 so the date never goes back into the
-            // previous year.
-            firstOfYear = firstOfYear.AddDays(Math.Max(day_rest, 1) - 1);
+            // The rest counts the days after 1 January, so a fraction that rounds to 0 gives 1
+            // January and the date never goes back into the previous year.
+            firstOfYear = firstOfYear.AddDays(Math.Max(day_rest, 0));
 
             return firstOfYear;
         }
@@ -683,7 +683,7 @@ namespace DalbeRa
             productionUnitConvMap[ProductionUnit.mmcfe] = 1e6f / (6f * 1000f);
             productionUnitConvMap[ProductionUnit.bcfe] = 1e9f / (6f * 1000f);
             //Standard cubic meter to convert to: 
-            productionUnitConvMap[ProductionUnit.sm3] = 6.439e-06f;
+            productionUnitConvMap[ProductionUnit.sm3] = 6.439e-03f;
             productionUnitConvMap[ProductionUnit.msm3] = 6.439f;
             productionUnitConvMap[ProductionUnit.mmsm3] = 6439f;
 
@@ -731,18 +731,18 @@ namespace DalbeRa
 
             //square kilometers to convert to:
             areaUnitConvMap[AreaUnit.square_Km] = 1f;
-            // This factor and the mile factor are km² per unit, the opposite of the others, so
-            // conversions that involve these two units are not consistent with the rest of the
+            // This factor and the mile factor are written as the inverse of km² per unit, which
+            // gives the number of units in one square km like the rest of the
             // table.
-            areaUnitConvMap[AreaUnit.Acres] = 0.0040468564f;
+            areaUnitConvMap[AreaUnit.Acres] = 1 / 0.0040468564f;
             areaUnitConvMap[AreaUnit.square_Metter] = 1000f * 1000f;
             areaUnitConvMap[AreaUnit.square_Foot] = 9293681f;
             areaUnitConvMap[AreaUnit.square_Inch] = 6.4516134e+08f;
-            areaUnitConvMap[AreaUnit.square_Mile] = 2.5899892f;
-            areaUnitConvMap[AreaUnit.Hectare] = 1 / 100f;
+            areaUnitConvMap[AreaUnit.square_Mile] = 1 / 2.5899892f;
+            areaUnitConvMap[AreaUnit.Hectare] = 100f;
             areaUnitConvMap[AreaUnit.square_Yard] = 836820f;
 
-            return value * areaUnitConvMap[fromUnit] * 1 / areaUnitConvMap[toUnit];
+            return value / areaUnitConvMap[fromUnit] * areaUnitConvMap[toUnit];
         }
 
         //creates a DataTable from IList<T>
