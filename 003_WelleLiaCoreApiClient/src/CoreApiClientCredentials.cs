@@ -20,7 +20,7 @@ namespace WelleLia.CoreApiClient
         private readonly string _password;
         private readonly string _clientId;
         private readonly string _clientSecret;
-        private readonly string _refreshToken;
+        private string _refreshToken;
         private string _accessToken;
         private System.Timers.Timer _refreshTimer;
 
@@ -129,18 +129,33 @@ namespace WelleLia.CoreApiClient
 
         private void RefreshToken()
         {
+            if (_refreshToken == null)
+            {
+                var newTokenResponse = _userName == null ? GetClientCredentialsToken() : GetUserPasswordToken();
+                if (!newTokenResponse.IsError)
+                    this._accessToken = newTokenResponse.AccessToken;
+                return;
+            }
+
             HttpClient httpClient = new HttpClient();
             DiscoveryDocumentResponse disco = httpClient.GetDiscoveryDocumentAsync(AUTH_SERVER_ADDRESS).Result;
 
-            // Only the access token is replaced; the original refresh token is reused on every
-            // later refresh.
-            this._accessToken = httpClient.RequestRefreshTokenAsync(new RefreshTokenRequest
+            // A successful answer replaces the access token, and the refresh token too when the
+            // server issues a new one; an error keeps both.
+            var response = httpClient.RequestRefreshTokenAsync(new RefreshTokenRequest
             {
                 Address = disco.TokenEndpoint,
                 ClientId = _clientId,
                 ClientSecret = _clientSecret,
                 RefreshToken = _refreshToken
-            }).Result.AccessToken;
+            }).Result;
+
+            if (!response.IsError)
+            {
+                this._accessToken = response.AccessToken;
+                if (response.RefreshToken != null)
+                    this._refreshToken = response.RefreshToken;
+            }
 
         }
     }
