@@ -31,12 +31,13 @@ namespace CubeBrowserConfiguration
 
 		public override void WriteFullEndElement()
 		{
-			// With one value element open and no text, writing empty raw text instead of the end
-			// tag leaves it unclosed.
+			// With one value element open and no text, empty raw text is written before the
+			// full end tag.
 			if (countMan == 1)
 			{
 				WriteRaw("");
 				countMan = 0;
+				base.WriteFullEndElement();
 				return;
 			}
 			base.WriteFullEndElement();
@@ -58,7 +59,7 @@ namespace CubeBrowserConfiguration
 
 		public override void WriteString(string text)
 		{
-			// Empty text keeps the count, so an empty value still loses its closing tag.
+			// Empty text keeps the count, so an empty value still takes the raw-text path.
 			if (text != "")
 			{
 				countMan = 0;
