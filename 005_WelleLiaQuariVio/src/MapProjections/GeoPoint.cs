@@ -18,9 +18,9 @@ namespace WelleLia.QuariVio.MapProjections
         {
             float earthRadius = 6371e3f; // meters
 
-            return (float)(Math.Acos(
+            return (float)(Math.Acos(Math.Min(1.0, Math.Max(-1.0,
                 Math.Sin(p1.Latitude * Math.PI / 180) * Math.Sin(p2.Latitude * Math.PI / 180) +
-                Math.Cos(p1.Latitude * Math.PI / 180) * Math.Cos(p2.Latitude * Math.PI / 180) * Math.Cos((p2.Longitude - p1.Longitude) * Math.PI / 180)) * earthRadius);
+                Math.Cos(p1.Latitude * Math.PI / 180) * Math.Cos(p2.Latitude * Math.PI / 180) * Math.Cos((p2.Longitude - p1.Longitude) * Math.PI / 180)))) * earthRadius);
         }
 
         public static bool operator ==(GeoPoint x, GeoPoint y)
