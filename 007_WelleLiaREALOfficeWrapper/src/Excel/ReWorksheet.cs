@@ -72,12 +72,12 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
 
             // Value2 of a multi-cell range is a 1-based object[,] array, which is why the header
             // loop below starts at index 1.
-            var contentInHeaderRow = (object[,])headersRange.Value2;
+            var contentInHeaderRow = ToTwoDimensionalArray(headersRange.Value2);
 
             // Each pass first moves NumberOfRows down one row and then tests that row across the
             // header width. The loop stops at the first row with no content. For example, headers
             // in row 1, data in rows 2 to 5 and row 6 empty ends the loop at 6.
-            while (!HasOnlyNulls((object[,])Worksheet.Range[Worksheet.Cells[++NumberOfRows, 1], Worksheet.Cells[NumberOfRows, contentInHeaderRow.GetLength(1)]].Value2)) { }
+            while (!HasOnlyNulls(ToTwoDimensionalArray(Worksheet.Range[Worksheet.Cells[++NumberOfRows, 1], Worksheet.Cells[NumberOfRows, contentInHeaderRow.GetLength(1)]].Value2))) { }
             // Steps back from the first empty row to the last row with content, so the 6 from the
             // example above becomes 5. A sheet with only headers gives lastHeaderRow.
             NumberOfRows--;
@@ -169,6 +169,13 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
             string columnName = GetColumnName(column);
             Worksheet.Range[columnLetter + "1", columnLetter + "1"].EntireColumn.Delete();
             Columns.Remove(columnName);
+            foreach (string key in new List<string>(Columns.Keys))
+            {
+                if (Columns[key] > columnNumber)
+                {
+                    Columns[key] = Columns[key] - 1;
+                }
+            }
         }
 
         /// <summary>
@@ -275,17 +282,17 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
 
             // Sort fields from earlier calls are cleared so that only this column decides the
             // order.
-            Worksheet.AutoFilter.Sort.SortFields.Clear();
-            Worksheet.AutoFilter.Sort.SortFields.Add(From, XlSortOn.xlSortOnValues, (sortDirection == SortDirection.Ascending) ? XlSortOrder.xlAscending : XlSortOrder.xlDescending, Type.Missing, XlSortDataOption.xlSortNormal);
-            // The sort range runs from row 2 to NumberOfRows, so ReadSheet or the Set methods must
+            Worksheet.Sort.SortFields.Clear();
+            Worksheet.Sort.SortFields.Add(From, XlSortOn.xlSortOnValues, (sortDirection == SortDirection.Ascending) ? XlSortOrder.xlAscending : XlSortOrder.xlDescending, Type.Missing, XlSortDataOption.xlSortNormal);
+            // The sort range runs from row 1 to NumberOfRows, so ReadSheet or the Set methods must
             // have set the row count first. Row 1 is treated as the header.
-            var range = Worksheet.Range[Worksheet.Cells[2, columnNumber], Worksheet.Cells[NumberOfRows, columnNumber]];
+            var range = Worksheet.Range[Worksheet.Cells[1, 1], Worksheet.Cells[NumberOfRows, Worksheet.UsedRange.Columns.Count]];
             Worksheet.Sort.SetRange(range);
-            Worksheet.AutoFilter.Sort.Header = XlYesNoGuess.xlYes;
-            Worksheet.AutoFilter.Sort.MatchCase = false;
-            Worksheet.AutoFilter.Sort.Orientation = XlSortOrientation.xlSortColumns;
-            Worksheet.AutoFilter.Sort.SortMethod = XlSortMethod.xlPinYin;
-            Worksheet.AutoFilter.Sort.Apply();
+            Worksheet.Sort.Header = XlYesNoGuess.xlYes;
+            Worksheet.Sort.MatchCase = false;
+            Worksheet.Sort.Orientation = XlSortOrientation.xlSortColumns;
+            Worksheet.Sort.SortMethod = XlSortMethod.xlPinYin;
+            Worksheet.Sort.Apply();
         }
 
         public void ClearFilter(string rangeAddress, int field = 1)
@@ -735,10 +742,10 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
             }
             dataRange.Value2 = table;
 
-            if ((topRowNumber + numberOfRows) > numberOfRows)
+            if ((topRowNumber + numberOfRows - 1) > NumberOfRows)
             {
-                // NumberOfRows is set to the row after the block plus two more rows.
-                NumberOfRows = topRowNumber + numberOfRows + 2;
+                // NumberOfRows is set to the last row of the block.
+                NumberOfRows = topRowNumber + numberOfRows - 1;
             }
         }
 
@@ -1096,6 +1103,19 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
             }
 
             return columnName;
+        }
+
+        // Value2 of a single cell is the value itself; it comes back in a 1-based 1x1 array.
+        private static object[,] ToTwoDimensionalArray(object value)
+        {
+            var array = value as object[,];
+            if (array != null)
+            {
+                return array;
+            }
+            array = (object[,])Array.CreateInstance(typeof(object), new[] { 1, 1 }, new[] { 1, 1 });
+            array[1, 1] = value;
+            return array;
         }
 
         /// <summary>
