@@ -245,6 +245,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public Shapes Shapes => NotesShapes ?? slide.Shapes;
         public int SlideIndex => slide.SlideIndex;
         public int Count => 1;
+        public Slide this[object index] => Convert.ToInt32(index) == 1 ? slide : throw new COMException("The index is out of range.");
     }
 
     public class Shapes : IEnumerable

@@ -35,11 +35,11 @@ namespace WelleLia.REAL.OfficeWrapper.PowerPoint
         public ReSlide CopyAndPast(int slideIndexToCopy, int slideIndexToPaste = -1)
         {
             Presentation.Slides[slideIndexToCopy].Copy();
-            Presentation.Slides.Paste(slideIndexToPaste);
+            SlideRange pastedSlides = Presentation.Slides.Paste(slideIndexToPaste);
 
-            // The pasted slide is taken to be the last one in the collection, whatever
-            // slideIndexToPaste was; slide indexes are 1-based.
-            ReSlide slide = new ReSlide(Presentation.Slides[Presentation.Slides.Count]);
+            // The pasted slide is taken from the range returned by Paste, wherever
+            // slideIndexToPaste put it; slide indexes are 1-based.
+            ReSlide slide = new ReSlide(pastedSlides[1]);
 
             slide.Slide.Select();
 
