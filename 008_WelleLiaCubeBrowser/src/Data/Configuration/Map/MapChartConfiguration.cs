@@ -128,7 +128,7 @@ namespace WelleLia.CubeBrowser.Data.Configuration.Map
 
 
 		/// <summary>
-		/// Read-only. Its notification is raised only by the pie and bar setters.
+		/// Read-only. Its notification is raised only by the pie, bar and symbol setters.
 		/// </summary>
 		public bool ScalableChartSelected
 		{
@@ -148,6 +148,9 @@ namespace WelleLia.CubeBrowser.Data.Configuration.Map
 				_chartType = EMapPointChartType.Symbol;
 				_sizeType = EMapChartSizeType.Fixed;
 				_size = DEFAULT_SYMBOL_WIDTH;
+				OnPropertyChanged(nameof(ChartType));
+				OnPropertyChanged(nameof(ScalableChartSelected));
+				OnPropertyChanged(nameof(AutoSizeSelected));
 				OnPropertyChanged(nameof(FixedSizeSelected));
 				OnPropertyChanged(nameof(Size));
 				OnPropertyChanged(nameof(SymbolSelected));
