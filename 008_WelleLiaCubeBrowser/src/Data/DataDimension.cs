@@ -236,7 +236,7 @@ namespace WelleLia.CubeBrowser.Data
 
             bool hasBreak = (breakLevel < this.LevelCount && breakLevel > level);
 
-            if (breakLevel <= level)
+            if (!hasBreak)
                 breakLevel = this.LevelCount;
 
             if (!hasBreak)
