@@ -73,6 +73,8 @@ namespace WelleLia.CubeBrowser.Data
 
         void ColDim_LineSwapped(int indexFrom, int indexTo)
         {
+            if (cells == null)
+                return; // no op
             // Only the two column slots change. Every row value in them is exchanged.
             for (int i = 0; i < cells.GetLength(1); i++)
             {
@@ -83,6 +85,8 @@ namespace WelleLia.CubeBrowser.Data
         }
         void RowDim_LineSwapped(int indexFrom, int indexTo)
         {
+            if (cells == null)
+                return; // no op
             for (int i = 0; i < cells.GetLength(0); i++)
             {
                 float temp = cells[i, indexTo];
@@ -93,6 +97,8 @@ namespace WelleLia.CubeBrowser.Data
 
         void ColDim_LineMoved(int indexFrom, int indexTo)
         {
+            if (cells == null)
+                return; // no op
             // The moved line is buffered first because the shift overwrites its slot.
             var data = new float[cells.GetLength(1)];
             for (int i = 0; i < cells.GetLength(1); i++)
@@ -128,6 +134,8 @@ namespace WelleLia.CubeBrowser.Data
         }
         void RowDim_LineMoved(int indexFrom, int indexTo)
         {
+            if (cells == null)
+                return; // no op
             var data = new float[cells.GetLength(0)];
             for (int i = 0; i < cells.GetLength(0); i++)
             {
@@ -221,6 +229,8 @@ namespace WelleLia.CubeBrowser.Data
         }
         void ColDim_LineRemoved(int index)
         {
+            if (cells == null)
+                return; // no op
             // Lines after index move up one place. The array keeps its size, so the last line
             // keeps its old values.
             for (int i = index; i < Width && i < cells.GetLength(0) - 1; i++)
@@ -229,6 +239,8 @@ namespace WelleLia.CubeBrowser.Data
         }
         void RowDim_LineRemoved(int index)
         {
+            if (cells == null)
+                return; // no op
             for (int i = 0; i < Width && i < cells.GetLength(0); i++)
                 for (int j = index; j < Height && j < cells.GetLength(1) - 1; j++)
                     cells[i, j] = cells[i, j + 1];
@@ -752,6 +764,7 @@ namespace WelleLia.CubeBrowser.Data
             ColDim.LineMoved -= ColDim_LineMoved;
             ColDim.LineSwapped -= ColDim_LineSwapped;
             ColDim.CollapseLines -= ColDim_CollapseLines;
+            ColDim.CollapseSpecificLines -= ColDim_CollapseSpecificLines;
             ColDim = replacement;
             ColDim.LineRemoved += ColDim_LineRemoved;
             ColDim.LineInserted += ColDim_LineInserted;
@@ -759,6 +772,7 @@ namespace WelleLia.CubeBrowser.Data
             ColDim.LineMoved += ColDim_LineMoved;
             ColDim.LineSwapped += ColDim_LineSwapped;
             ColDim.CollapseLines += ColDim_CollapseLines;
+            ColDim.CollapseSpecificLines += ColDim_CollapseSpecificLines;
         }
 
 
@@ -767,6 +781,7 @@ namespace WelleLia.CubeBrowser.Data
         /// </summary>
         public void SwapRowDimension(DataDimension<AxisItem, HeaderItem> replacement)
         {
+            fixCellSize();
             int extent = cells.GetLength(1);
             // Room for both sets of lines, since old lines can be inserted into the replacement.
             if (replacement.AxisList.Count > 0)
@@ -787,7 +802,7 @@ namespace WelleLia.CubeBrowser.Data
                     // Both items null at a level count as a match.
                     if (RowDim[k, i].Item != null || replacement[k, j].Item != null)
                     {
-                        if (!RowDim[k, i].Item.Equals(replacement[k, j].Item))
+                        if (!EqualityComparer<HeaderItem>.Default.Equals(RowDim[k, i].Item, replacement[k, j].Item))
                         {
                             matchItem = false;
                             firstBreakLevel = k;
@@ -801,7 +816,7 @@ namespace WelleLia.CubeBrowser.Data
                     // if j is at end of new dimension
                     if (j >= replacement.IndexCount)
                         insertRow = true;
-                    else if (RowDim[firstBreakLevel, i].Item.CompareTo(replacement[firstBreakLevel, j].Item) < 0)
+                    else if (Comparer<HeaderItem>.Default.Compare(RowDim[firstBreakLevel, i].Item, replacement[firstBreakLevel, j].Item) < 0)
                         insertRow = true;
                 }
                 if (matchItem || insertRow)
@@ -841,6 +856,7 @@ namespace WelleLia.CubeBrowser.Data
             RowDim.LineMoved -= RowDim_LineMoved;
             RowDim.LineSwapped -= RowDim_LineSwapped;
             RowDim.CollapseLines -= RowDim_CollapseLines;
+            RowDim.CollapseSpecificLines -= RowDim_CollapseSpecificLines;
             RowDim = replacement;
             // The cells are replaced together with the dimension so that their sizes stay matched.
             cells = replCells;
@@ -850,6 +866,7 @@ namespace WelleLia.CubeBrowser.Data
             RowDim.LineMoved += RowDim_LineMoved;
             RowDim.LineSwapped += RowDim_LineSwapped;
             RowDim.CollapseLines += RowDim_CollapseLines;
+            RowDim.CollapseSpecificLines += RowDim_CollapseSpecificLines;
         }
 
         /// <summary>
@@ -870,9 +887,9 @@ namespace WelleLia.CubeBrowser.Data
         /// <returns>Data table with the same dimensions and cell values as this instance.</returns>
         public virtual DataTable<AxisItem, HeaderItem> Clone()
         {
-            // The clone shares the same array and dimensions, so writes through either table show
-            // in both, and both react to dimension events.
-            return new DataTable<AxisItem, HeaderItem>(this.ColDim, this.RowDim) { cells = this.cells };
+            // The clone shares the dimensions but holds its own copy of the cells, and both react
+            // to dimension events.
+            return new DataTable<AxisItem, HeaderItem>(this.ColDim, this.RowDim) { cells = (float[,])this.cells?.Clone() };
         }
     }
 

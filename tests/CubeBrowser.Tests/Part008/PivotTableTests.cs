@@ -127,7 +127,7 @@ namespace CubeBrowser.Tests.Part008
         }
 
         [TestMethod]
-        public void ClonedDimensionIsIndependentAndClonedTableSharesValues()
+        public void ClonedDimensionIsIndependentAndClonedTableCopiesValues()
         {
             var t = RegionTable();
             var rows = t.RowDim.Clone();
@@ -137,8 +137,23 @@ namespace CubeBrowser.Tests.Part008
             Assert.AreEqual(7, rows.IndexCount);
 
             var clone = t.Clone();
+            t.RowDim.Swap(0, 1);
             clone[0, 1] = 42;
-            Assert.AreEqual(42f, t[0, 1]);
+            CollectionAssert.AreEqual(new float[] { 2, 1, 3, 4 }, Column(t), "each table swaps its own cells once");
+            CollectionAssert.AreEqual(new float[] { 2, 42, 3, 4 }, Column(clone));
+        }
+
+        [TestMethod]
+        public void ATableNotYetWrittenFollowsLineEditsAndARowDimensionSwap()
+        {
+            // Like a measure's output table that got no values, beside one that did.
+            var t = RegionTable();
+            var unwritten = t.EmptyClone();
+            t.RowDim.Swap(0, 1);
+            t.RowDim.Remove(3);
+            unwritten.SwapRowDimension(t.RowDim.Clone());
+            Assert.AreEqual(0f, unwritten[0, 0]);
+            CollectionAssert.AreEqual(new float[] { 2, 1, 3 }, Column(t));
         }
 
         private sealed class Item : IEquatable<Item>, IComparable<Item>, ICompositionalItem
