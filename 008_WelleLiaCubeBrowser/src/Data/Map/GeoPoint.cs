@@ -45,8 +45,8 @@ namespace WelleLia.CubeBrowser.Data.Map
             float earthRadiusMeters = 6.371e6f;
             double toRadians = Math.PI / 180.0;
 
-            return ((float)Math.Acos(Math.Sin(p1.Latitude * toRadians) * Math.Sin(p2.Latitude * toRadians)
-                + Math.Cos(p1.Latitude * toRadians) * Math.Cos(p2.Latitude * toRadians) * Math.Cos((p2.Longitude - p1.Longitude) * toRadians))
+            return ((float)Math.Acos(Math.Max(-1.0, Math.Min(1.0, Math.Sin(p1.Latitude * toRadians) * Math.Sin(p2.Latitude * toRadians)
+                + Math.Cos(p1.Latitude * toRadians) * Math.Cos(p2.Latitude * toRadians) * Math.Cos((p2.Longitude - p1.Longitude) * toRadians))))
                 * earthRadiusMeters);
         }
 
