@@ -27,6 +27,7 @@ namespace WelleLia.CubeBrowser.Data.Map
 
         public bool AutoZoom { get; set; }
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         [NotifyPropertyChangedInvocator]
