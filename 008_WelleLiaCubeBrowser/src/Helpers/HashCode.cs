@@ -31,6 +31,13 @@ namespace WelleLia.CubeBrowser.Helpers
             return p != null && Equals(this, p);
         }
 
+        public override int GetHashCode()
+        {
+            int h = 17;
+            foreach (byte b in hash) h = unchecked(h * 31 + b);
+            return h;
+        }
+
         public bool Equals(HashCode x, HashCode y)
         {
             if (x == null || y == null) return false;
