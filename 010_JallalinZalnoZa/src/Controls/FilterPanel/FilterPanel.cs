@@ -772,6 +772,7 @@ namespace Jallalin.ZalnoZa.Controls.FilterPanel
 		private void mainWindowTabPanel_ActiveTabChanged(Jallalin.ZalnoZa.Controls.TabElements.TabBase tab)
 		{
 			this.collapsePanel();
+			this.lastSelectedTab = null;
 			this.dataManager.FieldInserted -= new FieldInsertedHandler(dataManager_FieldInserted);
 			this.dataManager.FieldMoved -= new FieldMovedHandler(dataManager_FieldMoved);
 			this.dataManager.FieldRemoved -= new FieldRemovedHandler(dataManager_FieldRemoved);
