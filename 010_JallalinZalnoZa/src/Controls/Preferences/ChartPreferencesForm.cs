@@ -129,10 +129,11 @@ namespace Jallalin.ZalnoZa.Controls.Preferences
 
             // These handlers keep the shown page in step with the main window: tab switches, and
             // chart configuration and field list changes of the active tab.
+            tab = TabPanel.MainInstance.ActiveTab;
             TabPanel.MainInstance.ActiveTabChanged += new ActiveTabChangedHandler(MainInstance_ActiveTabChanged);
-            TabPanel.MainInstance.ActiveTab.ChartConfiguration.ChartConfigurationChanged += new ChartConfigurationChangedHandler(ChartConfiguration_ChartConfigurationChanged);
+            tab.ChartConfiguration.ChartConfigurationChanged += new ChartConfigurationChangedHandler(ChartConfiguration_ChartConfigurationChanged);
 
-            TabPanel.MainInstance.ActiveTab.Manager.Datas.OnFieldListChanged += new FieldListChangedHandler(Datas_OnFieldListChanged);
+            tab.Manager.Datas.OnFieldListChanged += new FieldListChangedHandler(Datas_OnFieldListChanged);
 
             xaxisButton.PreferencesButtonClick += new PreferencesButtonClickHandler(xaxesButton_PreferencesButtonClick);
             yaxisButton.PreferencesButtonClick += new PreferencesButtonClickHandler(yaxesButton_PreferencesButtonClick);
@@ -183,8 +184,8 @@ namespace Jallalin.ZalnoZa.Controls.Preferences
             preferencePanel.AutoScroll = true;
             preferencePanel.BorderStyle = BorderStyle.FixedSingle;
             preferencePanel.BackColor = Color.White;
-            // Attached after the initial Size is set, so it runs only for later size changes of
-            // the page area.
+            // Attached after the initial Size is set. It is called once below for the initial
+            // layout and then runs for later size changes of the page area.
             preferencePanel.SizeChanged += new EventHandler(preferencePanel_SizeChanged);
 
             Controls.Add(preferencePanel);
@@ -195,6 +196,7 @@ namespace Jallalin.ZalnoZa.Controls.Preferences
             this.btnClose.Location = new Point(343, 465);
             this.btnClose.Click += new EventHandler(btnClose_Click);
             Controls.Add(this.btnClose);
+            preferencePanel_SizeChanged(preferencePanel, EventArgs.Empty);
 
             // Must come after buttonPanel and preferencePanel exist, because SetPanel fills one
             // and selects in the other.
@@ -288,9 +290,11 @@ namespace Jallalin.ZalnoZa.Controls.Preferences
             if (this.tab != null)
             {
                 this.tab.ChartConfiguration.ChartConfigurationChanged -= new ChartConfigurationChangedHandler(ChartConfiguration_ChartConfigurationChanged);
+                this.tab.Manager.Datas.OnFieldListChanged -= new FieldListChangedHandler(Datas_OnFieldListChanged);
             }
             this.tab = tab;
             tab.ChartConfiguration.ChartConfigurationChanged += new ChartConfigurationChangedHandler(ChartConfiguration_ChartConfigurationChanged);
+            tab.Manager.Datas.OnFieldListChanged += new FieldListChangedHandler(Datas_OnFieldListChanged);
             SetPanel(ChartPreferencesForm.lastPanel);
         }
 
@@ -321,6 +325,13 @@ namespace Jallalin.ZalnoZa.Controls.Preferences
 
         void ChartPreferencesForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            TabPanel.MainInstance.ActiveTabChanged -= new ActiveTabChangedHandler(MainInstance_ActiveTabChanged);
+            if (tab != null)
+            {
+                tab.ChartConfiguration.ChartConfigurationChanged -= new ChartConfigurationChangedHandler(ChartConfiguration_ChartConfigurationChanged);
+                tab.Manager.Datas.OnFieldListChanged -= new FieldListChangedHandler(Datas_OnFieldListChanged);
+                tab = null;
+            }
             instance = null;
         }
 
