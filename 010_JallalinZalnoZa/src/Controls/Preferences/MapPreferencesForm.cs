@@ -123,6 +123,7 @@ namespace Jallalin.ZalnoZa.Controls.Preferences
             layersButton.Selected = false;
             legendButton.Selected = false;
             projectionsButton.Selected = false;
+            generalOptionsButton.Selected = false;
 
         }
 
