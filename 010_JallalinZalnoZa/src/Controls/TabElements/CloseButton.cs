@@ -95,12 +95,11 @@ namespace Jallalin.ZalnoZa.Controls.TabElements
         }
 
         /// <summary>
-        /// This raises the event as well, so one left click can reach listeners both from OnMouseUp
-        /// and from here. Handlers should cope with being called twice.
+        /// Left clicks are raised from OnMouseUp only, so this raises the event for other buttons.
         /// </summary>
         protected override void OnMouseClick(MouseEventArgs e)
         {
-            if (OnCloseButtonClicked != null) OnCloseButtonClicked();
+            if ((e.Button & MouseButtons.Left) != MouseButtons.Left && OnCloseButtonClicked != null) OnCloseButtonClicked();
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
