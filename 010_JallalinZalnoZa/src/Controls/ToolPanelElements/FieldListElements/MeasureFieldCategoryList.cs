@@ -89,6 +89,7 @@ namespace Jallalin.ZalnoZa.Controls.ToolPanelElements.FieldListElements
             session.MeasureFieldInserted -= session_MeasureFieldInserted;
             session.MeasureFieldMoved -= session_MeasureFieldMoved;
             session.SessionCategories -= session_SessionCategories;
+            session.DataManager.FieldInserted -= DataManager_FieldInserted;
         }
         #region Context Menu
         private void calculationItem_Click(object sender, EventArgs e)
