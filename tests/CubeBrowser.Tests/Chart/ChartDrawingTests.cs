@@ -115,5 +115,17 @@ namespace CubeBrowser.Tests.Chart
                 Assert.AreEqual(4.0, heights[3] / heights[0], 0.05);
             }
         }
+
+        [TestMethod]
+        public void StackedAreaLabelsShowEachLayersShare()
+        {
+            ChartHolder ch = LaidOut(ChartType.AreaStacked100, 4);
+            // At the last position the series hold 4, 2 and 1 of 7.
+            float[] last = ch.ChartLabels.Where(l => l.Position.X == 3).Select(l => l.Value).ToArray();
+            Assert.AreEqual(3, last.Length);
+            Assert.AreEqual(400 / 7f, last[0], 0.01);
+            Assert.AreEqual(200 / 7f, last[1], 0.01);
+            Assert.AreEqual(100 / 7f, last[2], 0.01);
+        }
     }
 }

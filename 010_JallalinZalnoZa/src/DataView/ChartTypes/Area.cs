@@ -123,7 +123,10 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                     min = Math.Min(min, curr);
                     max = Math.Max(max, curr);
 
-                    ch.ChartLabels.Add(new ChartLabel(new PointF(range.To, curr), ChartLabelOffsetType.OnTopCenter, curr));
+                    if (this is AreaStacked100)
+                        ch.ChartLabels.Add(new ChartLabel(new PointF(range.To, curr), ChartLabelOffsetType.OnTopCenter, (curr - offset[range.To]) * 100, true));
+                    else
+                        ch.ChartLabels.Add(new ChartLabel(new PointF(range.To, curr), ChartLabelOffsetType.OnTopCenter, curr - offset[range.To]));
 
 
                     // A one-point range has no segment of its own, so it becomes either a bar or a
