@@ -65,7 +65,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 ss = ch.SplitFieldSeries.AllSeries;
             }
 
-            if (ss != null)
+            if (ss != null && ss.Count > 0)
             {
                 // gottaa remove bottom gap in case of single dimensions
 
