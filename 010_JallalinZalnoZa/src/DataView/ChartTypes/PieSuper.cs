@@ -66,11 +66,13 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         if (!float.IsNaN(s.Values[i]))
                         {
                             ringsum[i] += s.Values[i];
-                            sum += s.Values[i];
                         }
                     }
                 }
 
+
+                foreach (float r in ringsum)
+                    sum += Math.Abs(r);
 
                 for (int i = 0; i < valueCount; i++)
                 {
