@@ -119,11 +119,11 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                     }
                 }
 
-                // Pads the range by 5%; with negative values the factors move the bounds inward.
-                maxX *= 1.05f;
-                maxY *= 1.05f;
-                minX *= 0.95f;
-                minY *= 0.95f;
+                // Pads the range outward by 5% of each bound's magnitude.
+                maxX += Math.Abs(maxX) * 0.05f;
+                maxY += Math.Abs(maxY) * 0.05f;
+                minX -= Math.Abs(minX) * 0.05f;
+                minY -= Math.Abs(minY) * 0.05f;
 
                 // One entity per series, with value index -1 because it stands for the whole line,
                 // not a single point.
@@ -194,9 +194,9 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         {
                             ps.Add(new PointF(xValueList[i], yValueList[i]));
 
-                            // Path type 0 starts a figure and 1 draws a line; only index 0 starts
-                            // one, so when the first value is NaN the path has no start point.
-                            if (i == 0)
+                            // Path type 0 starts a figure and 1 draws a line; the first kept point
+                            // starts the figure.
+                            if (pointTypes.Count == 0)
                             {
                                 pointTypes.Add(0);
                             }
