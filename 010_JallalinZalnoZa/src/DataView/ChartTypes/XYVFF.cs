@@ -169,18 +169,18 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 				{
 					List<float> xValues = series[i].Values.Get(MeasureFieldCategories.XAxis);
 					List<float> yValues = series[i].Values.Get(MeasureFieldCategories.YAxis);
-					// Get is called for Size without a HasCategory check, unlike the other charts.
-					List<float> sizeValues = series[i].Values.Get(MeasureFieldCategories.Size);
+					// Size is only read when the series has that category, like the other charts.
+					List<float> sizeValues = series[i].Values.HasCategory(MeasureFieldCategories.Size) ? series[i].Values.Get(MeasureFieldCategories.Size) : null;
 					for (int j = 0; j < xValues.Count; j++)
 					{
 						xSums[j] += xValues[j];
 
 						ySums[j] += yValues[j];
 
-						sizeSums[j] += sizeValues[j];
+						if (sizeValues != null) sizeSums[j] += sizeValues[j];
 						// One positive size anywhere switches every pie to size-based radius and
 						// slice angles.
-						if (sizeValues[j] > 0) hasSizeSeries = true;
+						if (sizeValues != null && sizeValues[j] > 0) hasSizeSeries = true;
 					}
 				}
 
@@ -206,7 +206,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 					
 					List<float> xValues = s.Series.Values.Get(MeasureFieldCategories.XAxis);
 					List<float> yValues = s.Series.Values.Get(MeasureFieldCategories.YAxis);
-					List<float> sizeValues = s.Series.Values.Get(MeasureFieldCategories.Size);
+					List<float> sizeValues = s.Series.Values.HasCategory(MeasureFieldCategories.Size) ? s.Series.Values.Get(MeasureFieldCategories.Size) : null;
 
 
 
