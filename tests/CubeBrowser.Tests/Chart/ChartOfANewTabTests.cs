@@ -73,6 +73,36 @@ namespace CubeBrowser.Tests.Chart
             });
         }
 
+        /// <summary>
+        /// Cost of supply: Production wide, Revenue high, a box a year laid end to end. With both
+        /// measures in TotalSum mode the axes still span the boxes.
+        /// </summary>
+        [TestMethod]
+        public void CostOfSupplyBoxesLieInsideThePlot()
+        {
+            WithNewChartTab(tab =>
+            {
+                tab.ChartConfiguration.ChartType = ChartType.XyBox;
+                tab.Session.AddField((MeasureField)CubeStructure.Structure.Measures.GetFieldByName("Revenue"), MeasureFieldCategories.YAxis);
+                tab.Session.RemoveField(tab.Session.GetSplitFieldsByCategory(SplitFieldCategories.PointSplit).First(f => f.Name == "Country"), SplitFieldCategories.PointSplit);
+                foreach (MeasureField mf in tab.Session.GetMeasureFieldsByCategory(MeasureFieldCategories.XAxis).Concat(tab.Session.GetMeasureFieldsByCategory(MeasureFieldCategories.YAxis)))
+                    mf.Calculations.CompositionMode = WelleLia.CubeBrowser.Data.ItemCompositionMode.TotalSum;
+                Refresh(tab);
+
+                var drawer = new ChartDrawer(tab);
+                ChartDrawerResultGui result = null;
+                drawer.DataDrawerFinished += (r, settings, t) => result = (ChartDrawerResultGui)r;
+                drawer.Draw(new Size(400, 300), DataDrawerStyle.GuiBuffers, false, null);
+
+                var boxes = result.ChartEntities.Where(e => e.DrawPath.PointCount > 0).Select(e => e.DrawPath.GetBounds()).ToList();
+                Assert.AreEqual(4, boxes.Count, "a box a year");
+                RectangleF plot = result.ChartArea;
+                plot.Inflate(2, 2);
+                foreach (RectangleF box in boxes)
+                    Assert.IsTrue(plot.Contains(box), "box " + box + " outside the plot " + plot);
+            });
+        }
+
         /// <summary>{v} and {s} in the chart title, {v} in the value axis' title, draw as the field names typed out.</summary>
         [TestMethod]
         public void TitlePlaceholdersDrawAsTheFieldNames()

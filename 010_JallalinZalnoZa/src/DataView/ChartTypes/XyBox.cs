@@ -45,8 +45,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
                 int valueCount = series[0].Values.Count;
 
-                // xSum is declared outside the row loop, so it still holds the previous row's
-                // result when the next row starts.
+                // xSum is declared outside the row loop, so it runs on from row to row: the boxes
+                // are laid end to end, and the running total is the right edge of each row's boxes.
                 float xSum = 0;
 
                 for (int j = 0; j < valueCount; j++)
@@ -109,9 +109,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             xSum = (currentXSum == 0) ? 0 : xSum / currentXSum;
                             break;
                         case ItemCompositionMode.TotalSum:
-                            // TotalSum mode replaces the sum with the number of non-NaN values
-                            // that were added.
-                            xSum = currentXSum;
+                            // TotalSum mode keeps the running sum of the non-NaN values.
                             break;
                         default:
                             break;
@@ -123,7 +121,6 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             ySum = (currentYSum == 0) ? 0 : ySum / currentYSum;
                             break;
                         case ItemCompositionMode.TotalSum:
-                            ySum = currentYSum;
                             break;
                         default:
                             break;
@@ -140,12 +137,12 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
 
                 // Pads the axis range by 5 % on each side, e.g. 100 becomes 105 and 10 becomes
-                // 9.5. This widens the range only when the values are positive.
-                maxX = maxX * 1.05f;
-                maxY = maxY * 1.05f;
+                // 9.5. This widens the range for positive and negative values alike.
+                maxX = maxX + Math.Abs(maxX) * 0.05f;
+                maxY = maxY + Math.Abs(maxY) * 0.05f;
 
-                minX = minX * 0.95f;
-                minY = minY * 0.95f;
+                minX = minX - Math.Abs(minX) * 0.05f;
+                minY = minY - Math.Abs(minY) * 0.05f;
 
                 ch.ChartConfiguration.YAxis.MaxDataValue = maxY;
                 ch.ChartConfiguration.YAxis.MinDataValue = minY;
@@ -178,7 +175,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             if (ch.SplitFieldSeries != null)
                 series = ch.SplitFieldSeries.AllSeries;
 
-            if (series != null)
+            if (series != null && series.Count > 0)
             {
                 MeasureField xMeasureField = ch.Session.GetMeasureFieldsByCategory(MeasureFieldCategories.XAxis)[0];
                 MeasureField yMeasureField = ch.Session.GetMeasureFieldsByCategory(MeasureFieldCategories.YAxis)[0];
