@@ -73,6 +73,24 @@ namespace CubeBrowser.Tests.Chart
             });
         }
 
+        /// <summary>A bubble chart with X and Y measures and no Size measure is drawn.</summary>
+        [TestMethod]
+        public void BubbleChartWithoutASizeMeasureIsDrawn()
+        {
+            WithNewChartTab(tab =>
+            {
+                tab.ChartConfiguration.ChartType = ChartType.XyChart;
+                tab.Session.AddField((MeasureField)CubeStructure.Structure.Measures.GetFieldByName("Revenue"), MeasureFieldCategories.YAxis);
+                Refresh(tab);
+
+                var drawer = new ChartDrawer(tab);
+                DataDrawerResult result = null;
+                drawer.DataDrawerFinished += (r, settings, t) => result = r;
+                drawer.Draw(new Size(400, 300), DataDrawerStyle.GuiBuffers, false, null);
+                Assert.IsNotNull(result, "the bubble chart is drawn");
+            });
+        }
+
         /// <summary>
         /// Cost of supply: Production wide, Revenue high, a box a year laid end to end. With both
         /// measures in TotalSum mode the axes still span the boxes.

@@ -186,11 +186,11 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 #endregion
 
                 // Pads the range by 5% on each side, e.g. 0..100 becomes 0..105; for negative
-                // values the factors shrink the range instead of widening it.
-                maxX *= 1.05f;
-                maxY *= 1.05f;
-                minX *= 0.95f;
-                minY *= 0.95f;
+                // values the factors are swapped so the range still widens.
+                maxX *= maxX >= 0 ? 1.05f : 0.95f;
+                maxY *= maxY >= 0 ? 1.05f : 0.95f;
+                minX *= minX >= 0 ? 0.95f : 1.05f;
+                minY *= minY >= 0 ? 0.95f : 1.05f;
 
 
                 ch.ChartConfiguration.YAxis.MaxDataValue = maxY;
@@ -219,7 +219,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 ss = ch.SplitFieldSeries.AllSeries;
             }
 
-            if (ss != null)
+            if (ss != null && ss.Count > 0)
             {
 
                 MeasureField xMf = ch.Session.GetMeasureFieldsByCategory(MeasureFieldCategories.XAxis)[0];
@@ -242,7 +242,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 {
                     List<float> xValueList = ss[i].Values.Get(MeasureFieldCategories.XAxis);
                     List<float> yValueList = ss[i].Values.Get(MeasureFieldCategories.YAxis);
-                    List<float> sizeValueList = ss[i].Values.Get(MeasureFieldCategories.Size);
+                    List<float> sizeValueList = ss[i].Values.HasCategory(MeasureFieldCategories.Size) ? ss[i].Values.Get(MeasureFieldCategories.Size) : null;
 
                     // The Y and Size lists are indexed with the X list length, so they must be at
                     // least as long.
@@ -259,7 +259,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             ycounts[j]++;
                         }
 
-                        if (!Single.IsNaN(sizeValueList[j]))
+                        if (sizeValueList != null && !Single.IsNaN(sizeValueList[j]))
                         {
                             sums[j] += sizeValueList[j];
 
@@ -282,7 +282,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                     List<float> xValueList = ce.Series.Values.Get(MeasureFieldCategories.XAxis);
                     List<float> yValueList = ce.Series.Values.Get(MeasureFieldCategories.YAxis);
 
-                    List<float> sizeValueList = ce.Series.Values.Get(MeasureFieldCategories.Size);
+                    List<float> sizeValueList = ce.Series.Values.HasCategory(MeasureFieldCategories.Size) ? ce.Series.Values.Get(MeasureFieldCategories.Size) : null;
 
                     // Entities for the same value index arrive one after another, so the
                     // transformed centre is computed once and reused until the index changes.
@@ -323,6 +323,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         valueI = ce.ValueIndex;
                     }
 
+                    if (sizeValueList == null)
+                        continue;
                     // Slice angle is this series' share of the total, e.g. size 25 of a sum of 100
                     // gives 90 degrees.
                     float angle = 360 * (sizeValueList[ce.ValueIndex] / sums[ce.ValueIndex]);
