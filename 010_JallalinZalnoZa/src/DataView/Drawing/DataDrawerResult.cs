@@ -347,12 +347,12 @@ namespace Jallalin.ZalnoZa.DataView.Drawing
           break;
         case LineMarkerType.TriangleDown:
           triangleDown = new GraphicsPath();
-          // Same radius, with the third corner at -180 degrees. This gives the mirrored,
+          // Same radius, with corners at -30, -150 and 90 degrees. This gives the mirrored,
           // downward-pointing triangle.
           triangleDown.AddPolygon(new PointF[]{
-					new PointF((float) System.Math.Cos(-System.Math.PI*4/3 - System.Math.PI/2)*0.5f  ,(float) System.Math.Sin(-System.Math.PI*4/3 - System.Math.PI/2)*0.5f ),
-					new PointF((float)System.Math.Cos(-System.Math.PI*2/3 -  System.Math.PI/2)*0.5f,(float)System.Math.Sin(-System.Math.PI*2/3 -  System.Math.PI/2)*0.5f),
-					new PointF((float)System.Math.Cos(-System.Math.PI/2 -System.Math.PI/2)*0.5f,(float)System.Math.Sin(-System.Math.PI/2 -System.Math.PI/2)*0.5f)
+					new PointF((float) System.Math.Cos(-System.Math.PI/6)*0.5f  ,(float) System.Math.Sin(-System.Math.PI/6)*0.5f ),
+					new PointF((float)System.Math.Cos(-System.Math.PI*5/6)*0.5f,(float)System.Math.Sin(-System.Math.PI*5/6)*0.5f),
+					new PointF((float)System.Math.Cos(System.Math.PI/2)*0.5f,(float)System.Math.Sin(System.Math.PI/2)*0.5f)
 				});
           break;
 
