@@ -214,6 +214,8 @@ namespace Jallalin.ZalnoZa.DataView.MapEssentials
             var textString = string.Join(" ", parts.ToArray());
             
             SizeF textSize = dummyGraphic.MeasureString(textString, useFont);
+            dummyGraphic.Dispose();
+            dummyBitmap.Dispose();
             // The measured text gets 20px of padding on each axis, leaving room for the 5/10px
             // text offset used in OnPaint.
             width = (int)textSize.Width + 20;
