@@ -134,7 +134,10 @@ namespace Jallalin.ZalnoZa.DataView {
 					else if (o is TableViewLabel) {
 						s = ((TableViewLabel)o).Field.Name;
 					}
-					else if (o == null || o is CopyCellMergeLeft || o is CopyCellMergeUp) {
+					else if (o == null) {
+						s = "";
+					}
+					else if (o is CopyCellMergeLeft || o is CopyCellMergeUp) {
 						s = null;
 					}
 
@@ -165,12 +168,11 @@ namespace Jallalin.ZalnoZa.DataView {
 			contentSb.Append("<!--EndFragment-->\r\n</table>\r\n\r\n</body>\r\n\r\n</html>");
 
 			// These offsets are only used to measure the byte length of the header block. It has
-			// the same shape as finalHeader and every number has ten digits, so the length matches
-			// as long as Environment.NewLine is "\r\n".
-			String headerString = "Version:1.0\r\n" +
-"StartHTML:0000000182\r\n" +
-"EndHTML:0000003076\r\n" +
-"StartFragment:0000001739\r\n" +
+			// the same shape as finalHeader and every number has ten digits, so the length matches.
+			String headerString = "Version:1.0" + Environment.NewLine +
+"StartHTML:0000000182" + Environment.NewLine +
+"EndHTML:0000003076" + Environment.NewLine +
+"StartFragment:0000001739" + Environment.NewLine +
 "EndFragment:0000003024" + Environment.NewLine;
 
 			// The clipboard HTML header counts offsets in UTF-8 bytes, not characters, so lengths
@@ -183,9 +185,9 @@ namespace Jallalin.ZalnoZa.DataView {
 			finalHeader += "StartHTML:" + headerBlockLength.ToString("0000000000") + Environment.NewLine;
 			finalHeader += "EndHTML:" + (headerBlockLength + htmlSegmentLength + contextSegmentLength - 1).ToString("0000000000") + Environment.NewLine;
 			finalHeader += "StartFragment:" + (headerBlockLength + htmlSegmentLength).ToString("0000000000") + Environment.NewLine;
-			// The 28 taken off at the end is the byte length of "<!--EndFragment-->\r\n</table>"
-			// minus one, which places EndFragment just before that closing text.
-			finalHeader += "EndFragment:" + (headerBlockLength + htmlSegmentLength + contextSegmentLength - 28).ToString("0000000000") + Environment.NewLine;
+			// The 50 taken off at the end is the byte length of the closing text from
+			// "<!--EndFragment-->" to "</html>", which places EndFragment at the start of that text.
+			finalHeader += "EndFragment:" + (headerBlockLength + htmlSegmentLength + contextSegmentLength - 50).ToString("0000000000") + Environment.NewLine;
 
 			// The byte order must match the offsets above: the header block first, then the HTML
 			// head, then the content.

@@ -85,6 +85,25 @@ namespace CubeBrowser.Tests.Table
             StringAssert.Contains(read(TableViewHTMLClipboardRepresentation.getClipboardRepresentation(table, data)), "rowspan=2>2020</td>");
         }
 
+        /// <summary>Empty cells keep their place in the HTML; its header's byte offsets mark the rows between the fragment comments.</summary>
+        [TestMethod]
+        public void CopyHtmlKeepsEmptyCellsAndMarksTheFragment()
+        {
+            var table = smallTable();
+            table.ColDimension.Labels[0].Field.Empty = true;
+            object[,] data = TableView.GetCopyData(table, new Rect(table, 0, 0, 1, 1), true);
+            Assert.IsNull(data[0, 0], "no column field name in the corner");
+            byte[] bytes = ((MemoryStream)TableViewHTMLClipboardRepresentation.getClipboardRepresentation(table, data)).ToArray();
+            string html = Encoding.UTF8.GetString(bytes);
+            StringAssert.Contains(html, "<tr height=20 style='height:15.0pt'><td width=248 class=xl69 style='height:15.0pt' ></td>" + NL + "<td width=248 class=xl69 style='height:15.0pt' >Norway</td>");
+
+            Func<string, int> offset = name => int.Parse(System.Text.RegularExpressions.Regex.Match(html, name + ":(\\d+)").Groups[1].Value);
+            Assert.AreEqual("<html", Encoding.UTF8.GetString(bytes, offset("StartHTML"), 5));
+            string fragment = Encoding.UTF8.GetString(bytes, offset("StartFragment"), offset("EndFragment") - offset("StartFragment"));
+            StringAssert.StartsWith(fragment, "<!--StartFragment--><tr");
+            StringAssert.EndsWith(fragment, "3.25</td>" + NL + "</tr>");
+        }
+
         [TestMethod]
         public void ExcelExportWritesTheTableIntoTheWorkbook()
         {
