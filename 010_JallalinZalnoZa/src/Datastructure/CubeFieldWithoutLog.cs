@@ -404,12 +404,12 @@ namespace Jallalin.ZalnoZa.Datastructure {
 
         /// <summary>
         /// An empty split item is dropped when the list already holds exactly one empty split item,
-        /// so there is at most one empty placeholder. That check casts fields[0] as a split item.
+        /// so there is at most one empty placeholder. That check tests whether fields[0] is a split item.
         /// </summary>
         public void Insert(int index, CubeField field) {
             if (field is SplitItem si && si.Empty) {
                 Locker.WaitToRead();
-                if (fields.Count == 1 && ((SplitItem)fields[0]).Empty) {
+                if (fields.Count == 1 && fields[0] is SplitItem first && first.Empty) {
                     Locker.Done();
                     return;
                 }
@@ -474,7 +474,7 @@ namespace Jallalin.ZalnoZa.Datastructure {
         public void Add(CubeField field) {
             if (field is SplitItem && ((SplitItem)field).Empty) {
                 Locker.WaitToRead();
-                if (fields.Count == 1 && ((SplitItem)fields[0]).Empty) {
+                if (fields.Count == 1 && fields[0] is SplitItem first && first.Empty) {
                     Locker.Done();
                     return;
                 }
