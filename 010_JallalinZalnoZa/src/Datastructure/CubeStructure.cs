@@ -590,6 +590,7 @@ namespace Jallalin.ZalnoZa.Datastructure {
         public static CustomCalculatedMeasureField CreateCustomCalculatedItem(string command, string fullName, uint id, object unit, List<MeasureField> list, bool creatingNew, bool considerBlankAsZero) {
             var customRootHierarchy = GetCustomCalculatedItemsHierarchy();
             CustomCalculatedMeasureField field = null;
+            var reusedExisting = false;
             CubeField fieldToRemove = null;
             if (customRootHierarchy != null) {
                 foreach (var xField in customRootHierarchy.SubFields) {
@@ -614,6 +615,7 @@ namespace Jallalin.ZalnoZa.Datastructure {
                                     break;
                                 case DialogResult.Ignore:
                                     field = (CustomCalculatedMeasureField)xField;
+                                    reusedExisting = true;
                                     break;
                                 default:
                                     return null;
@@ -678,7 +680,8 @@ namespace Jallalin.ZalnoZa.Datastructure {
             }
 
             if (customRootHierarchy != null) {
-                customRootHierarchy.SubFields.Add(field);
+                if (!reusedExisting)
+                    customRootHierarchy.SubFields.Add(field);
                 ToolPanel.Instance.TestFetch();
             }
             return field;

@@ -133,5 +133,37 @@ namespace CubeBrowser.Tests.Gui
                 CubeStructure.GetCustomCalculatedItemsHierarchy().SubFields.Remove(item);
             }
         }
+
+        /// <summary>
+        /// "Use stored" on the create form takes the stored item, which stays in the items once.
+        /// </summary>
+        [TestMethod]
+        public void UsedStoredItemIsNotAddedAgain()
+        {
+            TestLogin.StartProgram();
+            var hierarchy = CubeStructure.GetCustomCalculatedItemsHierarchy();
+            var stored = new CustomCalculatedMeasureField("values[0] * 2", "Double", 2147483004, false);
+            hierarchy.SubFields.Add(stored);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<CustomCalculatedItemCreateForm>().FirstOrDefault();
+                if (form == null) return;
+                timer.Stop();
+                form.Controls.OfType<Button>().Single(b => b.Text == "Use stored").PerformClick();
+            };
+            timer.Start();
+            try
+            {
+                Assert.AreSame(stored, CubeStructure.GetCustomItem(new CustomCalculatedMeasureField("values[0] * 4", "Double", 2147483005, false)));
+                Assert.AreEqual(1, hierarchy.SubFields.Count(f => f == stored));
+            }
+            finally
+            {
+                timer.Dispose();
+                foreach (var field in hierarchy.SubFields.Where(f => f == stored).ToList())
+                    hierarchy.SubFields.Remove(field);
+            }
+        }
     }
 }
