@@ -12,6 +12,7 @@ using System.Security.Cryptography;
 using Jallalin.MeldeRo.Package;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Jallalin.ZalnoZa.Datastructure
 {
@@ -114,8 +115,23 @@ namespace Jallalin.ZalnoZa.Datastructure
 
     #region Methods
 
+    private static bool isAllowedExpression(string command)
+    {
+      if (command == null || command.IndexOfAny(new[] { ';', '{', '}', '"', '\'', '@', '#', '$', '\\', '`', '\r', '\n' }) >= 0)
+      {
+        return false;
+      }
+      HashSet<string> allowed = new HashSet<string>(typeof(Math).GetMembers(BindingFlags.Public | BindingFlags.Static).Select(m => m.Name))
+        { "values", "System", "Math", "double", "float", "int", "long", "short", "byte", "decimal", "Double", "Single", "NaN", "PositiveInfinity", "NegativeInfinity", "MaxValue", "MinValue", "Length", "true", "false" };
+      return Regex.Matches(command, @"(?<!\w)[\p{L}_]\w*").Cast<Match>().All(m => allowed.Contains(m.Value));
+    }
+
     private MethodInfo makeMethod(string command)
     {
+      if (!isAllowedExpression(command))
+      {
+        throw new ArgumentException("Expression cannot be evaluated, please use a valid C# expression");
+      }
       CSharpCodeProvider cscp = new CSharpCodeProvider();
       CompilerParameters cplr = new CompilerParameters();
       cplr.GenerateExecutable = false;
