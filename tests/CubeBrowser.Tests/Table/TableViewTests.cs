@@ -1,17 +1,21 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Jallalin.ZalnoZa.Datastructure;
+using Jallalin.ZalnoZa.Datastructure.Data;
 using Jallalin.ZalnoZa.DataView;
 using Jallalin.ZalnoZa.Design;
 using Jallalin.ZalnoZa.Gui;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using WelleLia.CubeBrowser.Data;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace CubeBrowser.Tests.Table
@@ -188,6 +192,49 @@ namespace CubeBrowser.Tests.Table
             config.Freezed = TableViewConfiguration.FreezeType.None;
             config.RowsWidth = 50;
             Assert.IsFalse(view.RowHeadersFrozen);
+        }
+
+        /// <summary>
+        /// Rows sorted by the median of a measure: a country takes the median of all its years'
+        /// cells, and each year only its own, though the same year shows under both countries.
+        /// </summary>
+        [TestMethod]
+        public void PercentileSortValueOfARowTakesAllItsOwnCells()
+        {
+            var measure = (MeasureField)new MeasureField("Oil", 5).Clone();
+            var country = new SplitItem("Country", 1) { Members = new List<MemberField> { new MemberField("Norway", 10), new MemberField("Sweden", 20) } };
+            var year = new SplitItem("Year", 2) { Members = new List<MemberField> { new MemberField("2020", 31), new MemberField("2021", 32) } };
+            var company = new SplitItem("Company", 3) { Members = new List<MemberField> { new MemberField("A", 41), new MemberField("B", 42) } };
+            foreach (var level in new[] { country, year })
+            {
+                level.Sorting.ValueSortData = measure;
+                level.Sorting.PercentileFactor = 50;
+            }
+            var input = new DataTable<uint, uint>();
+            input.ColDim.AddLevel(3);
+            input.ColDim.AddItem(new DataAxisItem<uint>(41), 0);
+            input.ColDim.AddItem(new DataAxisItem<uint>(42), 0);
+            input.RowDim.AddLevel(1);
+            input.RowDim.AddLevel(2);
+            for (int i = 0; i < 4; i++)
+            {
+                input.RowDim.AddItem(new DataAxisItem<uint>(i < 2 ? 10u : 20u), 0);
+                input.RowDim.AddItem(new DataAxisItem<uint>(31u + (uint)(i % 2)), 1);
+            }
+            var split = new SplitDataTable(new List<SplitItem> { country, year }, new List<SplitItem> { company }, input);
+            // Row cells: 1 2 | 3 4 | 5 6 | 7 8.
+            var output = split.CreateOutputFor(measure);
+            for (int y = 0; y < 4; y++)
+            {
+                output[0, y] = 2 * y + 1;
+                output[1, y] = 2 * y + 2;
+            }
+
+            split.UpdateSortValuesOnRow();
+
+            Assert.AreEqual(2f, split.RowDim[0, 0].Item.SortPercentile);
+            Assert.AreEqual(6f, split.RowDim[0, 2].Item.SortPercentile);
+            CollectionAssert.AreEqual(new[] { 1f, 3f, 5f, 7f }, Enumerable.Range(0, 4).Select(z => split.RowDim[1, z].Item.SortPercentile).ToArray());
         }
     }
 }

@@ -257,7 +257,9 @@ namespace Jallalin.ZalnoZa.Datastructure.Data
                         main[i, z].Item.SortPercentile = 1;
                     }
 
-                    Dictionary<int, List<float>> percentileLists = new Dictionary<int, List<float>>();
+                    // Keyed as object, so items match by reference: MemberItem equality compares
+                    // member ids, and the same member under other parents is another item.
+                    Dictionary<object, List<float>> percentileLists = new Dictionary<object, List<float>>();
 
                     for (int y = 0; y < second.IndexCount; y++)
                     {
@@ -285,13 +287,13 @@ namespace Jallalin.ZalnoZa.Datastructure.Data
 
                             main[i, z].Item.SortValue += v;
 
-                            if (percentileLists.ContainsKey(z))
+                            if (percentileLists.ContainsKey(main[i, z].Item))
                             {
-                                percentileLists[z].Add(v);
+                                percentileLists[main[i, z].Item].Add(v);
                             }
                             else
                             {
-                                percentileLists.Add(z, new List<float>() { v });
+                                percentileLists.Add(main[i, z].Item, new List<float>() { v });
                             }
 
                             main[i, z].Item.SortMaxValue = System.Math.Max(main[i, z].Item.SortMaxValue, v);
@@ -303,7 +305,7 @@ namespace Jallalin.ZalnoZa.Datastructure.Data
 
                     foreach (var kvp in percentileLists)
                     {
-                        int index = kvp.Key;
+                        MemberItem item = (MemberItem)kvp.Key;
                         List<float> percentileList = kvp.Value;
 
                         percentileList.Sort();
@@ -322,7 +324,7 @@ namespace Jallalin.ZalnoZa.Datastructure.Data
                             idx = 0; // Sort by min value
                         }
 
-                        main[i, index].Item.SortPercentile = percentileList[idx];
+                        item.SortPercentile = percentileList[idx];
                     }
                 }
             }
