@@ -442,11 +442,16 @@ namespace Jallalin.ZalnoZa.Datastructure
             }
         }
 
+        private readonly object calculateLock = new object();
+
         void SafeCalculateResultTable()
         {
             try
             {
-                CalculateResultTable(DataChangedType.Calculate);
+                lock (calculateLock)
+                {
+                    CalculateResultTable(DataChangedType.Calculate);
+                }
             }
             catch (Exception ex)
             {
@@ -1821,6 +1826,7 @@ namespace Jallalin.ZalnoZa.Datastructure
                 if (!Suspended)
                     RefreshData();
 
+                this.suspendFieldEvents = oldFieldEvents;
                 return;
             }
 

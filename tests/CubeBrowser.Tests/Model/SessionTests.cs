@@ -98,5 +98,32 @@ namespace CubeBrowser.Tests.Model
             Assert.AreSame(x, session.GetMeasureFieldsByCategory(MeasureFieldCategories.XAxis)[0]);
             Assert.IsTrue(session.CustomName);
         }
+
+        [TestMethod]
+        public void MovesAfterAMeasureMoveAreStillReported()
+        {
+            MeasureField oil = measure("Oil", 2), gas = measure("Gas", 3);
+            SplitItem asset = new SplitItem("Asset", 4), field = new SplitItem("Field", 5);
+            CubeStructure.LoadDummyStructure(new List<CubeField> { oil, gas, asset, field });
+            var manager = new DataManager { Suspended = true };
+            try
+            {
+                manager.AddField(FieldPosition.Datas, oil);
+                manager.AddField(FieldPosition.Datas, gas);
+                manager.AddField(FieldPosition.Rows, asset);
+                var moving = manager.AddField(FieldPosition.Rows, field);
+                var moved = new List<string>();
+                manager.FieldMoved += (source, f, from, to, index) => moved.Add(f.Name);
+
+                manager.MoveField(gas, FieldPosition.Datas, FieldPosition.Datas, 0);
+                manager.MoveField(moving, FieldPosition.Rows, FieldPosition.Rows, 0);
+
+                CollectionAssert.AreEqual(new[] { "Gas", "Field" }, moved);
+            }
+            finally
+            {
+                manager.Close();
+            }
+        }
     }
 }
