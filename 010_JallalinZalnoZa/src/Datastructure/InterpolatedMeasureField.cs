@@ -97,7 +97,7 @@ namespace Jallalin.ZalnoZa.Datastructure
 		{
 			var title = Name;
 			if (!HasUnits) return title;
-			title += Caption;
+			title = Caption;
 			title = title + " (" + UnitsName + ")";
 			return title;
 		}
