@@ -323,7 +323,7 @@ namespace Jallalin.ZalnoZa.Datastructure
 		public MeasureFieldCalculations Clone()
 		{
 			// Setting properties on the new instance fires its Change, which has no subscribers
-			// yet. LogBase is not copied and keeps 10.
+			// yet.
 			var mfc = new MeasureFieldCalculations();
 			mfc.BlankAsZero = BlankAsZero;
 			mfc.CalculationType = CalculationType;
@@ -340,6 +340,7 @@ namespace Jallalin.ZalnoZa.Datastructure
 			mfc.DisplayAsLogarithms = DisplayAsLogarithms;
 			mfc.SlidingAverageType = SlidingAverageType;
 			mfc.EdgePointsType = EdgePointsType;
+			mfc.LogBase = LogBase;
 			return mfc;
 		}
 
