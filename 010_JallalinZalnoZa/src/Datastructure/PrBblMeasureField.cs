@@ -13,6 +13,7 @@ namespace Jallalin.ZalnoZa.Datastructure
 		{
 			var me = new PrBblMeasureField(FullName, Id);
 			cloneTo(me);
+			me.Threshold = Threshold;
 			return me;
 		}
 		
