@@ -512,8 +512,8 @@ namespace Jallalin.ZalnoZa.Datastructure
                         return;
                     }
                 }
-                // Clears and adds through the list in place rather than assigning Members, so the
-                // lookup, the flag arrays and the member Index values are not rebuilt here.
+                // Clears and adds through the list in place, then reassigns Members so the
+                // lookup, the flag arrays and the member Index values are rebuilt.
                 this.Members.Clear();
                 BinaryReader memoryReader = new BinaryReader(new MemoryStream(data));
                 // Records are a UInt32 id followed by a length-prefixed BinaryReader string,
@@ -528,6 +528,7 @@ namespace Jallalin.ZalnoZa.Datastructure
                     if (member.LicenseState != FieldLicenseState.Exclude)
                         this.Members.Add(member);
                 }
+                this.Members = this.Members;
                 this.MemberLoadStatus = Jallalin.ZalnoZa.Datastructure.MemberLoadStatus.Loaded;
                 memoryReader.Close();
             }
