@@ -183,8 +183,8 @@ namespace Jallalin.ZalnoZa.Datastructure
 			int to = toIndex;
 			int span = tvmMove.SpanAlong;
 
-			// Each leaf column holds one cell per measure, so cell positions are leaf index times
-			// the number of measures.
+			// Leaf columns cycle through the measures and each holds one cell per row, so cell
+			// positions equal leaf column indexes.
 			int numMeasures = manager.Datas.Count;
 
 			ColDimension.MoveRange(tvmMove.Level, from, to, span);
@@ -194,9 +194,9 @@ namespace Jallalin.ZalnoZa.Datastructure
 			for(int n = 0; n < LeafRowMembers.Count; n++)
 				leafRowMembersMemberCells.Add(new TableViewMember(0, 0, 00, 0, (MemberItem)null));
 
-			// Walks the range backwards, e.g. from 4, span 4, two measures gives i = 3 then 2, so
+			// Walks the range backwards, e.g. from 4, span 4 gives i = 7 down to 4, so
 			// RemoveAt does not shift items still to be read.
-			for(int i = (from + span) / numMeasures - 1; i >= from / numMeasures; i--)
+			for(int i = from + span - 1; i >= from; i--)
 			{
 				// Backup & REMOVE leafMembers From Selected Column Range
 				leafColMembersToMove.Add(LeafColMembers[i]);
@@ -205,8 +205,8 @@ namespace Jallalin.ZalnoZa.Datastructure
 				// Backup & REMOVE leafMemberCells From Selected Column Range
 				for(int r = 0; r < LeafRowMembers.Count; r++)
 				{
-					leafRowMembersMemberCells[r].Cells.Add(LeafRowMembers[r].Cells[i * numMeasures]);
-					LeafRowMembers[r].Cells.RemoveAt(i * numMeasures);
+					leafRowMembersMemberCells[r].Cells.Add(LeafRowMembers[r].Cells[i]);
+					LeafRowMembers[r].Cells.RemoveAt(i);
 				}
 			}
 			// RESTORE Removed leafMembers
@@ -219,7 +219,7 @@ namespace Jallalin.ZalnoZa.Datastructure
 			{
 				// Inserting each item at the same position reverses the order, which undoes the
 				// reversed order the backwards removal produced.
-				LeafColMembers.Insert((to + offset) / numMeasures, leafColMembersToMove[i]);
+				LeafColMembers.Insert(to + offset, leafColMembersToMove[i]);
 				// RESTORE RemovedMemberCells From Selected Column Range on respective leaf rowmembers
 				for(int r = 0; r < LeafRowMembers.Count; r++)
 					LeafRowMembers[r].Cells.Insert(to + offset, leafRowMembersMemberCells[r].Cells[i]);
