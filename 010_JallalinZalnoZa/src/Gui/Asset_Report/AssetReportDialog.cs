@@ -102,7 +102,10 @@ namespace Jallalin.ZalnoZa.Gui.Asset_Report
             {
                 MethodInvoker method = checkManager;
                 BeginInvoke(method);
+                return;
             }
+
+            checkManager();
         }
 
         protected override void OnClosing(CancelEventArgs e)
@@ -162,6 +165,7 @@ namespace Jallalin.ZalnoZa.Gui.Asset_Report
                 {
                     assetType = filter;
                     package.Filters.Remove(filter);
+                    i--;
                 }
             }
             if (assetType == null)
@@ -431,10 +435,10 @@ namespace Jallalin.ZalnoZa.Gui.Asset_Report
         {
             setStatus("Downloading files");
             var files = getSelectedReports();
+            filesToDownload = files.Count;
             foreach (var file in files)
             {
                 ClientConnection.Connection.Send(new FileRequestPackage() { FileRelativePath = file});
-                filesToDownload++;
             }
             setStatus($"Downloading files ({filesDownloaded}/{filesToDownload})");
         }
