@@ -57,7 +57,7 @@ namespace Jallalin.ZalnoZa.Gui.CbScript
             else if (value is Point)
             {
                 Point point = (Point)value;
-                return point.X.ToString(CultureInfo.CurrentCulture) + sep + point.Y.ToString(CultureInfo.CurrentCulture);
+                return point.X.ToString(CultureInfo.CurrentCulture) + ", " + point.Y.ToString(CultureInfo.CurrentCulture);
             }
             else if (value is Color)
             {
@@ -73,9 +73,8 @@ namespace Jallalin.ZalnoZa.Gui.CbScript
             {
                 return ((float)value).ToString(CultureInfo.CurrentCulture);
             }
-            // A null property value throws NullReferenceException here, so the null check after
-            // this call is never reached for that case.
-            return value.ToString();
+            // A null property value yields null, which the caller reports as a script error.
+            return value == null ? null : value.ToString();
         }
 
         protected virtual string ReadValue(object readFrom, bool bypassDefault = false)
