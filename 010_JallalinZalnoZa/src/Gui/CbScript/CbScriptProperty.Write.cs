@@ -40,10 +40,9 @@ namespace Jallalin.ZalnoZa.Gui.CbScript
 
             // if not
             if (index == -1) throw new CbScriptException("Value not found");
-            // The position in Enum.GetValues is returned, not the underlying value, so this only
-            // matches when the enum values are 0, 1, 2 and so on; the boxed int is then assigned
+            // The underlying value of the matched member is returned; the boxed int is then assigned
             // to the enum property.
-            return index;
+            return Convert.ToInt32(names.GetValue(index));
         }
 
         private bool getBool(string value)
