@@ -57,12 +57,13 @@ namespace Jallalin.ZalnoZa.Gui.CbScript.PropertyTypes
                 throw new CbScriptException("Property not found");
             }
             List<int> mapLayerIds = (List<int>)pinfo.GetValue(tab.MapConfiguration.MapState, null);
+            mapLayerIds.Clear();
             var layerNameArr = value.Split('|');
             for (int i = 0; i < layerNameArr.Length; i++)
             {
                 string layerName = layerNameArr[i];
                 // Names match case-insensitively, the first matching layer wins, unknown names are
-                // skipped, and matched IDs are added to the existing list in place.
+                // skipped, and matched IDs replace the contents of the existing list in place.
                 var layer = TabPanel.MainInstance.MapView.Layers.FirstOrDefault(l => l.FullName.Equals(layerName, StringComparison.InvariantCultureIgnoreCase));
                 if (layer != null)
                 {
