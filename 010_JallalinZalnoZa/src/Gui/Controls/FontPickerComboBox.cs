@@ -38,7 +38,8 @@ namespace Jallalin.ZalnoZa.Gui.Controls
 
             // if here then not found
 
-            SelectedIndex = 0;
+            if (Items.Count > 0)
+                SelectedIndex = 0;
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)
