@@ -197,6 +197,7 @@ namespace Jallalin.ZalnoZa.Gui
 				// Lowercased so it compares against the lowercased placeholders built below.
 				string customCommand = inputExpression.Text.ToLower();
 				List<MeasureField> foundMeasureFields = new List<MeasureField>();
+				List<string> foundPlaceholders = new List<string>();
 
 				// First get the value items in the expression
 				Match match = Regex.Match(customCommand, @"((?:\{(?<value>[^\}]*)\})|.)*");
@@ -257,6 +258,7 @@ namespace Jallalin.ZalnoZa.Gui
 					}
 
 					foundMeasureFields.Add(clonedMf);
+					foundPlaceholders.Add("{" + capt.Value + "}");
 				}
 
 				// Index i must match the field's position in Measures, because values[i] is
@@ -280,6 +282,7 @@ namespace Jallalin.ZalnoZa.Gui
 						customCommand = customCommand.Replace("{" + foundMeasureFields[i].Name.ToLower() + "}", "values[" + i.ToString() + "]");
 					}
 					customCommand = customCommand.Replace(measureName, "values[" + i.ToString() + "]");
+					customCommand = customCommand.Replace(foundPlaceholders[i], "values[" + i.ToString() + "]");
 				}
 
 				object units = inputUnit.Text.ToString();

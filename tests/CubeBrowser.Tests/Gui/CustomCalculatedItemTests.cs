@@ -77,6 +77,41 @@ namespace CubeBrowser.Tests.Gui
         }
 
         /// <summary>
+        /// A value written with a unit other than its group's active one (only the name before ':'
+        /// is looked up) is put in the new item's command all the same.
+        /// </summary>
+        [TestMethod]
+        public void ValueWithAnotherUnitIsPutInTheCommand()
+        {
+            TestLogin.StartProgram();
+            var session = TabPanel.MainInstance.ActiveTab.Session;
+            var hierarchy = CubeStructure.GetCustomCalculatedItemsHierarchy();
+            // An error box would keep the test waiting; it is closed, and the item is then missing.
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.Close());
+            timer.Start();
+            try
+            {
+                using (var dialog = new CustomCalcDialog())
+                {
+                    void set(string name, string text) => ((TextBox)typeof(CustomCalcDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = text;
+                    set("inputExpression", "{Production:Mboe/y} * 2");
+                    set("inputName", "Doubled");
+                    typeof(CustomCalcDialog).GetMethod("actionCreate_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                }
+                Assert.AreEqual("values[0] * 2", ((CustomCalculatedMeasureField)hierarchy.SubFields.GetFieldByName("Doubled"))?.Command);
+            }
+            finally
+            {
+                timer.Dispose();
+                var added = (MeasureField)session.DataManager.Datas.GetFieldByName("Doubled");
+                if (added != null)
+                    session.RemoveField(added, session.GetCategoryFromMeasureField(added));
+                hierarchy.SubFields.Remove(hierarchy.SubFields.GetFieldByName("Doubled"));
+            }
+        }
+
+        /// <summary>
         /// On a chart with X and Y axes, the ribbon's new item is reported to the field lists in
         /// the category the session keeps for it (the chart draws from the session's).
         /// </summary>
