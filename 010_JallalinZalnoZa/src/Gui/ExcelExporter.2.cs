@@ -88,7 +88,7 @@ namespace Jallalin.ZalnoZa.Gui
                             // already exclusive here; e.g. 3 rows from 1 before endY keeps 1.
                             if (mergeToY + startY > endY)
                                 mergeToX -= mergeToY + startY - endY;
-                            sheet.Range[sheet.Cells[offsetY + rowOffset + x + 1, offsetX + level], sheet.Cells[offsetY + rowOffset + x + 1 + mergeToX - 1, offsetX + level + zeroToThis]].Merge(Type.Missing);
+                            sheet.Range[sheet.Cells[offsetY + rowOffset + currY, offsetX + level], sheet.Cells[offsetY + rowOffset + currY + mergeToX - 1, offsetX + level + zeroToThis]].Merge(Type.Missing);
                         }
                     }
                 }

@@ -6,6 +6,7 @@ using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui;
 using Jallalin.ZalnoZa.Gui.TabElements;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace CubeBrowser.Tests.Jobs
 {
@@ -38,6 +39,9 @@ namespace CubeBrowser.Tests.Jobs
                 Assert.AreEqual("Country,Year,[Data Values],Value", pivotable[0]);
                 Assert.AreEqual("United Kingdom,2023,Production (kboe/d),130", pivotable.Last());
                 Assert.AreEqual(13, pivotable.Length, "a line a country and year, without the sum");
+
+                // The CubeBrowser format merges each country's labels on the rows they stand on.
+                CollectionAssert.AreEqual(new[] { "A2:A5", "A6:A9", "A10:A13", "A14:B14" }, MergedBlocks());
             }
             finally
             {
@@ -62,6 +66,23 @@ namespace CubeBrowser.Tests.Jobs
                 typeof(ExcelExporter).GetMethod("HandleExport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(exporter, new object[] { null });
             }
             return File.ReadAllLines(path);
+        }
+
+        /// <summary>The merged blocks of the sheet the CSV export writes in the CubeBrowser format, from the stand-in's listing.</summary>
+        private static string[] MergedBlocks()
+        {
+            string path = Path.Combine(SmallParts.TestUserData.Folder, "Merged.xlsx");
+            using (var exporter = new ExcelExporter())
+            {
+                exporter.SelectedExportMethod = ExcelExporter.ExportMethod.CubeBrowserFormat;
+                TableContent table = TabPanel.MainInstance.ActiveTab.Manager.TableContent;
+                Excel.Workbook workbook = new Excel.Application().Workbooks.Add();
+                exporter.WriteTable(table, (Excel.Worksheet)workbook.Sheets[1], 1, 1, out int width, out int height, false, false, false, null, null,
+                                    0, 0, table.LeafColMembers.Count - 1, table.LeafRowMembers.Count - 1, true, true, false);
+                workbook.SaveAs(path);
+                workbook.Close(false);
+            }
+            return File.ReadAllLines(path).Where(l => l.StartsWith("Merged\t")).Select(l => l.Split('\t')[2]).ToArray();
         }
     }
 }
