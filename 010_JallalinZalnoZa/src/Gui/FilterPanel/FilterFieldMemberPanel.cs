@@ -1357,7 +1357,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 					{
 						if (i != dragMemberStartIndex)
 						{
-							if (selectedMembersBeforeDrag[i])
+							if (selectedMembersBeforeDrag[visibleMembers[i].Index])
 							{
 								field.IncludeMember(visibleMembers[i].Index);
 							}
@@ -1374,7 +1374,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 					{
 						if (i != dragMemberStartIndex)
 						{
-							if (selectedMembersBeforeDrag[i])
+							if (selectedMembersBeforeDrag[visibleMembers[i].Index])
 							{
 								field.IncludeMember(visibleMembers[i].Index);
 							}
@@ -1393,7 +1393,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				{
 					for (int i = dragMemberStartIndex + 1; i <= dragMemberBoundryIndex; i++)
 					{
-						if (selectedMembersBeforeDrag[i])
+						if (selectedMembersBeforeDrag[visibleMembers[i].Index])
 						{
 							field.IncludeMember(visibleMembers[i].Index);
 						}
@@ -1412,7 +1412,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				{
 					for (int i = dragMemberBoundryIndex; i < dragMemberStartIndex; i++)
 					{
-						if (selectedMembersBeforeDrag[i])
+						if (selectedMembersBeforeDrag[visibleMembers[i].Index])
 						{
 							field.IncludeMember(visibleMembers[i].Index);
 						}
@@ -1444,7 +1444,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				mouseDragMember = true;
 				// A snapshot of the inclusion flags is taken before anything changes, so rows can
 				// be restored when the drag shrinks back. selectedMembers is indexed by member
-				// Index, whereas the snapshot is read here by visible position.
+				// Index, and the snapshot is read the same way.
 				selectedMembersBeforeDrag = (bool[])selectedMembers.Clone();
 
 				// The pressed row takes the drag state at once. A plain click never gets this far
@@ -1592,9 +1592,9 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 			this.Focus();// Guard against that the focus has been lost outside the parent control
 			if ((e.Button & MouseButtons.Left) == MouseButtons.Left)
 			{
-				if (useRange)
+				if (useRange && rangeVisible)
 				{
-					if (rangeHandleTop.Contains(e.Location))
+					if (drawRangeHandleTop && rangeHandleTop.Contains(e.Location))
 					{
 						dragRangeHandleTop = true;
 						rangeFilledOnDrag = false;
@@ -1604,7 +1604,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 						mouseCoordBeforeDrag = e.Location;
 						return;
 					}
-					if (rangeHandleBottom.Contains(e.Location))
+					if (drawRangeHandleBottom && rangeHandleBottom.Contains(e.Location))
 					{
 						dragRangeHandleBottom = true;
 						rangeFilledOnDrag = false;
