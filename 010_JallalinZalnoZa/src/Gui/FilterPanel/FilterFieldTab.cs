@@ -73,8 +73,8 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 					if (TabState != EnumImage.Standard)
 					{
 						TabState = EnumImage.Standard;
-						Invalidate();
 					}
+					Invalidate();
 				}
 			}
 		}
@@ -84,7 +84,17 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 			get { return field; }
 			set
 			{
+				if (field != null)
+				{
+					field.FilterStatusChange -= field_FilterStatusChange;
+					field.SplitFieldChanged -= field_SplitFieldChanged;
+				}
 				field = value;
+				if (field != null)
+				{
+					field.FilterStatusChange += field_FilterStatusChange;
+					field.SplitFieldChanged += field_SplitFieldChanged;
+				}
 				updateText();
 			}
 		}
