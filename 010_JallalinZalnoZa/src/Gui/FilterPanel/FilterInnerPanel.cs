@@ -117,6 +117,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
                 {
                     sortPanel.Expanded = sortWasVisible;
                 }
+                isNavigatingMenu = false;
                 quickFind.FilterFocus();
             }
         }
@@ -138,6 +139,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
                 {
                     valueFilterPanel.Expanded = valueFilterWasVisible;
                 }
+                isNavigatingMenu = false;
                 quickFind.FilterFocus();
             }
         }
