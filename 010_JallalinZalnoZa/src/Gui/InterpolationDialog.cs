@@ -73,6 +73,16 @@ namespace Jallalin.ZalnoZa.Gui
             this.Close();
         }
 
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            // Any way of closing other than Ok puts back the factor captured on open.
+            if (!e.Cancel && this.initialized && this.DialogResult != DialogResult.OK)
+            {
+                this.imf.InterpolationFactor = this.oldValue;
+            }
+        }
+
         private void infoValue_KeyDown(object sender, KeyEventArgs e)
         {
             // Return confirms like Ok. Handled keeps the key from further default handling.
