@@ -217,7 +217,7 @@ namespace Jallalin.ZalnoZa.DataView
             base.OnMouseDoubleClick(e);
             ChartEntity entity = EntityAt(e.Location);
             if (entity != null && entity.Series != null && entity.SplitFieldSeries != null && entity.Series.SeriesSettings != null
-                && entity.Series.SeriesSettings.SeriesBrushType == SeriesBrushType.Line)
+                && entity.Series.SeriesSettings.SeriesBrushType == SeriesBrushType.Line && entity.Series.SeriesSettings.SeriesBrushLine != null)
             {
                 new LineSettingsForm(entity.Series, entity.SplitFieldSeries.AllSeries).ShowDialog(this);
             }

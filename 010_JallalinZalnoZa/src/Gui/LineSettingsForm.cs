@@ -50,6 +50,7 @@ namespace Jallalin.ZalnoZa.Gui
             if (this.sbl == null)
             {
                 this.Close();
+                return;
             }
 
             // Marker tiles are 24px squares, 30px apart, starting at (19,29). A row wraps when the
