@@ -80,29 +80,34 @@ namespace Jallalin.ZalnoZa.Gui.Options
             preferencePanel.AutoScroll = true;
             preferencePanel.BorderStyle = BorderStyle.FixedSingle;
             preferencePanel.BackColor = Color.White;
-            // Subscribed after the initial size is set, so only later size changes refit the form
-            // and the close button.
+            // Subscribed after the initial size is set; the initial size is applied to the form
+            // and the close button once the button exists.
             preferencePanel.SizeChanged += preferencePanel_SizeChanged;
             this.Controls.Add(preferencePanel);
 
             TabPanel.MainInstance.ActiveTabChanged += MainInstance_ActiveTabChanged;
             // Follows the active tab's options; MainInstance_ActiveTabChanged moves this
             // subscription when the tab changes.
-            TabPanel.MainInstance.ActiveTab.GeneralOptions.OptionsChanged += GeneralOptions_OptionsChanged;
+            this.tab = TabPanel.MainInstance.ActiveTab;
+            this.tab.GeneralOptions.OptionsChanged += GeneralOptions_OptionsChanged;
 
             btnClose = new Button();
             btnClose.Text = "Close";
             btnClose.Location = new Point(343, 465);
             btnClose.Click += btnClose_Click;
             this.Controls.Add(btnClose);
+            preferencePanel_SizeChanged(preferencePanel, EventArgs.Empty);
         }
 
         protected override void OnKeyUp(KeyEventArgs e)
         {
             base.OnKeyUp(e);
 
-            // KeyPreview is on, so releasing any key while the form has focus closes it.
-            this.Close();
+            // KeyPreview is on, so releasing Escape while the form has focus closes it.
+            if(e.KeyCode == Keys.Escape)
+            {
+                this.Close();
+            }
         }
 
         private void GeneralOptions_OptionsChanged(OptionsChangedType change)
@@ -211,6 +216,11 @@ namespace Jallalin.ZalnoZa.Gui.Options
         {
             // With the instance cleared, the next ShowDialog builds a fresh form.
             GeneralOptionsForm.instance = null;
+            TabPanel.MainInstance.ActiveTabChanged -= MainInstance_ActiveTabChanged;
+            if(this.tab != null)
+            {
+                this.tab.GeneralOptions.OptionsChanged -= GeneralOptions_OptionsChanged;
+            }
         }
 
         private void changePanel(UserControl newPanel)
