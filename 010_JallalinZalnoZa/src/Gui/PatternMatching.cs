@@ -124,7 +124,7 @@ namespace Jallalin.ZalnoZa.Gui
                 }
                 else return false;
             }
-            int temp = 0;
+            int temp = filters[0].Length;
             bool started = false;
             bool ended = false;
             // A non-empty first piece anchors the match to the start of the value.
@@ -152,8 +152,8 @@ namespace Jallalin.ZalnoZa.Gui
                 }
             }
 
-            // Middle pieces must occur in order, each searched from the end of the previous one;
-            // -1 fails the ind >= temp test.
+            // Middle pieces must occur in order after the prefix and before a suffix, each searched
+            // from the end of the previous one; -1 fails the ind >= temp test.
             for (int i = 1; i < filters.Length - 1; i++)
             {
                 if (filters[i] == "") continue;
@@ -162,7 +162,7 @@ namespace Jallalin.ZalnoZa.Gui
                 {
                     from = ind;started = true;
                 }
-                if (ind >= temp)
+                if (ind >= temp && (!ended || ind + filters[i].Length <= sVal.Length - filters[filters.Length - 1].Length))
                 {
                     temp = ind + filters[i].Length;
                     // A matched suffix already fixed to at the last character.
