@@ -319,10 +319,13 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             for (int y = 0; y < tableContent.ColDimension.GetLevelCount(); y++)
             {
                 // Column dimension labels go in the last row-level column, and row labels go in
-                // the last column-level row. If either level count is 0, the index is -1 and the
-                // array access throws.
-                setCell(cells[y, tableContent.RowDimension.GetLevelCount() - 1],
-                    tableContent.ColDimension.Labels[y]);
+                // the last column-level row. If either level count is 0, there is no such cell and
+                // those labels are not shown.
+                if (rowLevelCount > 0)
+                {
+                    setCell(cells[y, tableContent.RowDimension.GetLevelCount() - 1],
+                        tableContent.ColDimension.Labels[y]);
+                }
                 // set column headers
                 for (int x = 0; x < tableContent.ColDimension.GetIndexCount(); x++)
                 {
@@ -333,8 +336,11 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             // set the row headers
             for (int x = 0; x < tableContent.RowDimension.GetLevelCount(); x++)
             {
-                setCell(cells[tableContent.ColDimension.GetLevelCount() - 1, x],
-                    tableContent.RowDimension.Labels[x]);
+                if (colsLevelCount > 0)
+                {
+                    setCell(cells[tableContent.ColDimension.GetLevelCount() - 1, x],
+                        tableContent.RowDimension.Labels[x]);
+                }
                 for (int y = 0; y < tableContent.RowDimension.GetIndexCount(); y++)
                 {
                     setCell(cells[colsLevelCount + y, x],
