@@ -87,6 +87,15 @@ namespace CubeBrowser.Tests.Jobs
         }
 
         [TestMethod]
+        public void CubeScriptTypedOnASlideReadsWithSpacesAndTypographicQuotes()
+        {
+            // As typed in a PowerPoint text box: spaces after ';' and ']', and quotes PowerPoint made typographic.
+            var tab = CubeBrowserScript.TabFromString("CUBEAUTO(Sample Cube) Table\nF(Year; !Company:“Beta Oil”)\nR(Country[Sorting:AlphaD] )\nV(Production)", false, false).Tab;
+
+            Assert.AreEqual("Year[2020 2021 2022 2023],Company[Alpha Energy] | [Data Values][Production] | Country[Denmark Norway United Kingdom] | Production", Fields(tab.Manager));
+        }
+
+        [TestMethod]
         public void SentTabIsAttachedToTheMailAsItsFile()
         {
             string outbox = Path.Combine(folder, "outbox");

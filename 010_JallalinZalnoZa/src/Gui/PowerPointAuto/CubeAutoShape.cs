@@ -41,7 +41,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
         private void extractSettings(string codeBlock)
         {
             int startIndex = codeBlock.IndexOf("S(");
-            if (startIndex <= 0)
+            if (startIndex < 0)
             {
                 return;
             }
@@ -168,7 +168,11 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             bool unApplicable = false;
 
             int i = 0;
-            if (codeBlock.Length > 0 && codeBlock[0] == '!')
+            while (i < codeBlock.Length && char.IsWhiteSpace(codeBlock[i]))
+            {
+                i++;
+            }
+            if (i < codeBlock.Length && codeBlock[i] == '!')
             {
                 unApplicable = true;
                 i++;
@@ -221,7 +225,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
                         readParameters = false;
                     }
                 }
-                else if (codeBlock[i] == '\"' || codeBlock[i] == '”')
+                else if (codeBlock[i] == '\"' || codeBlock[i] == '“' || codeBlock[i] == '”')
                 {
                     inString = !inString;
                 }
@@ -261,7 +265,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             }
             
             // Leftover text becomes the name if no '[' or ':' came first, otherwise the last
-            // filter value. Text after ']' with no following ':' throws.
+            // filter value. Text after ']' with no following ':' throws unless it is white space.
             if (reading != "")
             {
                 if (readName)
@@ -273,7 +277,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
                 {
                     fieldFilters.Add(reading.Trim());
                 }
-                else
+                else if (reading.Trim() != "")
                 {
                     throw new Exception("Unexpected end");
                 }
