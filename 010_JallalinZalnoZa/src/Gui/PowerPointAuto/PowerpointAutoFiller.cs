@@ -247,6 +247,11 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && thread != null && thread.IsAlive)
+            {
+                thread.Abort();
+                thread = null;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
