@@ -504,12 +504,18 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointEmbeddedMap
             // Choosing a presentation targets a new slide. Choosing a box targets that box's slide
             // and uses its bounds for the map area.
             if (this.pptPresentationsListBox.SelectedIndex == 0)
+            {
                 this.pptPresentation = null;
+                this.pptSlide = null;
+                this.pptShape = null;
+                this.pptShapeRectangle = null;
+            }
             else if (this.pptPresentationsListBox.SelectedItem is PresentationHolder)
             {
                 this.pptPresentation = ((PresentationHolder)this.pptPresentationsListBox.SelectedItem).PPPres;
                 this.pptSlide = null;
                 this.pptShape = null;
+                this.pptShapeRectangle = null;
             }
             else if (this.pptPresentationsListBox.SelectedItem is ShapeHolder)
             {
