@@ -190,6 +190,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
                 chkRawLogValues.Enabled = false;
                 chkRawLogValues.Checked = false;
                 txtLogBase.Enabled = false;
+                chkBlankAsZero.Enabled = true;
                 mfc.DisplayAsLogarithms = false;
             }
 
