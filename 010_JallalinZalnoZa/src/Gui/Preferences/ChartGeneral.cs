@@ -178,6 +178,17 @@ namespace Jallalin.ZalnoZa.Gui.Preferences
         }
 
         /// <summary>
+        /// Commits changes that arrive without a mouse press, such as the mouse wheel.
+        /// </summary>
+        private void trackBar1_ValueChanged(object sender, EventArgs e)
+        {
+            if (active && !tsMouseDown) {
+                TabPanel.MainInstance.ActiveTab.ChartConfiguration.FontSize = trackBar1.Value / 10f;
+                infoFontSize.Text = (trackBar1.Value * 10).ToString() + "%";
+            }
+        }
+
+        /// <summary>
         /// Arrow and page keys move the track bar without mouse events, so their size change is
         /// committed here.
         /// </summary>
@@ -407,6 +418,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences
             this.trackBar1.TabIndex = 36;
             this.trackBar1.Value = 10;
             this.trackBar1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.trackBar1_KeyUp);
+            this.trackBar1.ValueChanged += new System.EventHandler(this.trackBar1_ValueChanged);
             this.trackBar1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.trackBar1_MouseDown);
             this.trackBar1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.trackBar1_MouseUp);
             // 
