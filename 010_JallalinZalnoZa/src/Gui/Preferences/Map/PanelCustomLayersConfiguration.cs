@@ -145,8 +145,8 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Map
             {
                 _customLayersConfiguration.Add(_currentLayer);
             }
-            // Assumes the layer sits in the last row.
-            SelectRow(_customLayersConfiguration.CustomLayers.Count-1);
+            // Selects the row that holds the loaded layer.
+            SelectRow(_customLayersConfiguration.CustomLayers.IndexOf(_currentLayer));
 
             SetImportControls();
         }
@@ -199,6 +199,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Map
                 return;
             }
 
+            var previousLayer = _currentLayer;
             _currentLayer = new CustomLayerConfiguration(0) { Name = NEW_LAYER };
 
             _currentLayer.LayerUrl = dialog.FileName;
@@ -207,6 +208,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Map
             if (!_featureLayerProvider.TryLoadFeatureTable(_currentLayer?.LayerUrl, out shapefiletable))
             {
                 MessageBox.Show(@"Cannot load custom shape from location " + _currentLayer?.LayerUrl);
+                _currentLayer = previousLayer;
                 return;
             }
 
@@ -214,6 +216,7 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Map
             if (shapefiletable.SpatialReference == null)
             {
                 MessageBox.Show(@"Cannot load custom shape. Projection definition file is missing");
+                _currentLayer = previousLayer;
                 return;
             }
 
