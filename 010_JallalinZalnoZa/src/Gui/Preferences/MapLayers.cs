@@ -288,8 +288,9 @@ namespace Jallalin.ZalnoZa.Gui.Preferences
                     GUIDsToUpdate.Add(mla.Guid);
                 }
 
-                // The legend column also reaches this branch, so clearing a legend box unloads
-                // those layers too.
+                // The legend column also reaches this branch, but only clearing a visibility box
+                // unloads layers.
+                if (layers == Jallalin.ZalnoZa.Controls.TabElements.TabPanel.MainInstance.ActiveTab.MapConfiguration.MapDisplay.VisibleLayersGuid)
                 foreach (Jallalin.ZalnoZa.DataView.MapEssentials.MapLayer ml in Jallalin.ZalnoZa.Controls.TabElements.TabPanel.MainInstance.MapView.GetMapLayersWithGuids(GUIDsToUpdate, Jallalin.ZalnoZa.Controls.TabElements.TabPanel.MainInstance.MapView.MapLayers))
                 {
                     ml.UnloadLayer();
