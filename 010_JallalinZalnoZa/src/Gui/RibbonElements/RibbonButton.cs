@@ -339,9 +339,9 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
             // The text width is only estimated as characters times point size. For example, "12"
             // in 9 pt gives 18 px, used to centre the text.
             int textWidth = badgeText.Length * (int)Math.Ceiling(textFont.SizeInPoints);
-            // The position uses the button's width but not its Left, and it uses Top; the badge is
+            // The position uses the button's Left, width and Top; the badge is
             // laid out relative to those values.
-            var pointOnButton = new { x = Width - badgeWidth - 4, y = Top + 8 };
+            var pointOnButton = new { x = Left + Width - badgeWidth - 4, y = Top + 8 };
 
             int textLocationX = pointOnButton.x + (badgeWidth - textWidth) / 2;
             int textLocationY = pointOnButton.y + (badgeHeight - textFont.Height) / 2;
