@@ -79,5 +79,24 @@ namespace CubeBrowser.Tests.Gui
                 tab.TableViewConfiguration.Freezed = freezed;
             }
         }
+
+        [TestMethod]
+        public void AClickOnAChartTypeButtonWhoseDropDownIsOpenAddsNothingToIt()
+        {
+            TestLogin.StartProgram();
+            var chart = TabPanel.MainInstance.Controls.OfType<RibbonChart>().Single();
+            click(chart, "XY Chart");
+            var form = Application.OpenForms.OfType<DropDownForm>().Single(f => f.Visible);
+            try
+            {
+                int count = form.Elements.Count;
+                click(chart, "XY Chart");
+                Assert.AreEqual(count, form.Elements.Count);
+            }
+            finally
+            {
+                form.CloseDropDown();
+            }
+        }
     }
 }

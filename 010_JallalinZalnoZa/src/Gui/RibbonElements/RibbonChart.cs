@@ -538,6 +538,9 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements {
         /// added only for internal licences.
         /// </summary>
         private void xyChart_RibbonButtonClicked(RibbonButton source) {
+            if (!source.AllowDropDownOpen()) {
+                return;
+            }
             DropDownGroup g1 = new DropDownGroup(true);
 
 
