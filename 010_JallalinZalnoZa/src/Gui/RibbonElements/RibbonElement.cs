@@ -30,9 +30,9 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
             get { return left; }
             set
             {
-                // The guard tests the stored value, not the new one, so once left is negative no
-                // later assignment changes it.
-                if (left < 0)
+                // The guard tests the new value, so a negative assignment is ignored and the
+                // stored left is kept.
+                if (value < 0)
                     return;
 
                 left = value;
@@ -50,8 +50,8 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
             get { return top; }
             set
             {
-                // Same as Left: the check is on the current top, not on the incoming value.
-                if (top < 0)
+                // Same as Left: the check is on the incoming value, not on the current top.
+                if (value < 0)
                     return;
                 top = value;
             }
