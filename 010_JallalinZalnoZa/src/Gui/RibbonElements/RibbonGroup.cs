@@ -39,9 +39,12 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
             // Without trackFocus the old button keeps its focus look when another is focused.
             if ((focusedButton != null) && trackFocus)
                 focusedButton.RemoveFocus();
-            // A null source only clears focus; focusedButton keeps its old value.
+            // A null source only clears focus and forgets the focused button.
             if (source == null)
+            {
+                focusedButton = null;
                 return;
+            }
 
             source.SetFocus();
             focusedButton = source;
