@@ -350,7 +350,7 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
         {
             // A one-pixel bitmap gives a Graphics for measuring text without painting.
             var g = Graphics.FromImage(new Bitmap(1, 1));
-            var measuredRectangle = g.MeasureString(informationText, GeneralDesign.Instance.DefaultText.Font, new SizeF(stringRectangle.Width, stringRectangle.Height), sf);
+            var measuredRectangle = g.MeasureString(informationText, GeneralDesign.Instance.DefaultText.Font, new SizeF(stringRectangle.Width, float.MaxValue), sf);
 
             // One line of text fits the short 25 pixel height; anything taller uses 35.
             if (measuredRectangle.Height < 20)
