@@ -220,11 +220,18 @@ namespace Jallalin.ZalnoZa.Gui.ScrollBar
                     maximum = value;
                     // The bar is disabled when one page is larger than maximum.
                     Enabled = (largeChange <= maximum) ? true : false;
-                    if (this.value > maximum)
+                    if (this.value > Math.Max(minimum, maximum - largeChange))
                     {
                         // The setter clamps this to maximum - largeChange, not to maximum. Because
                         // that is a change, it also recalculates, redraws and raises the event.
-                        Value = maximum;
+                        if (InvokeRequired)
+                        {
+                            this.Invoke((MethodInvoker) delegate{ Value = maximum; });
+                        }
+                        else
+                        {
+                            Value = maximum;
+                        }
                     }
                     else
                     {
@@ -864,7 +871,7 @@ namespace Jallalin.ZalnoZa.Gui.ScrollBar
             // The thumb offset is value's share of the scrollable range times the free track left
             // beside the thumb. Example: track 166, thumb 32, range 0..80, value 40 gives 0.5 *
             // 134 = 67 px below the negative arrow.
-            return (int)Math.Floor(Math.Min(Math.Max((double)value / (maximum - largeChange - minimum), 0.0), 1.0) * (LengthOfThumbArea() - ThumbLength()));
+            return (int)Math.Floor(Math.Min(Math.Max((double)(value - minimum) / (maximum - largeChange - minimum), 0.0), 1.0) * (LengthOfThumbArea() - ThumbLength()));
         }
 
         private int ThumbLength()
