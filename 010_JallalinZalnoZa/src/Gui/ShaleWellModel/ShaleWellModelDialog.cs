@@ -46,6 +46,7 @@ namespace Jallalin.ZalnoZa.Gui.ShaleWellModel
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
+            _cancelationTokenSource.Cancel();
             Close();
         }
 
@@ -116,7 +117,8 @@ namespace Jallalin.ZalnoZa.Gui.ShaleWellModel
             }
             catch (Exception exception)
             {
-                MessageBox.Show(@"error: " + exception.Message);
+                if (!_cancelationTokenSource.IsCancellationRequested)
+                    MessageBox.Show(@"error: " + exception.Message);
             }
         }
 
