@@ -13,6 +13,16 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
   /// </summary>
   internal class ActiveMeasureFieldButton:ActiveFieldButton {
     int defaultConversionButtonWidth=85;
+    private static readonly Pen lightLinePen=new Pen(Color.FromArgb(255,255,255));
+    private static readonly Pen darkLinePen=new Pen(Color.FromArgb(211,218,227));
+    private static readonly SolidBrush activeBackBrush=new SolidBrush(Color.FromArgb(240,240,240));
+    private static readonly SolidBrush unitTextBrush=new SolidBrush(Color.FromArgb(90,90,90));
+    private static readonly SolidBrush calcFillBrush=new SolidBrush(Color.FromArgb(216,225,240));
+    private static readonly SolidBrush noYearBrush=new SolidBrush(Color.FromArgb(230,80,50));
+    private static readonly Font smallFont=new Font("Arial",8f);
+    private static readonly StringFormat unitTextFormat=new StringFormat();
+    private static readonly StringFormat calcTextFormat=new StringFormat();
+    private static readonly StringFormat nameTextFormat=new StringFormat();
     MeasureFieldCategory category;
 
     internal MeasureFieldCategory Category {
@@ -69,22 +79,22 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
         otherRectangle=new Rectangle();
         calculationsRectangle=new Rectangle();
         if(active) {
-          g.FillRectangle(new SolidBrush(Color.FromArgb(240,240,240)),X,Y,width,height);
+          g.FillRectangle(activeBackBrush,X,Y,width,height);
         }
         //Draw units information
         int rightEdgeSize=0;
         int middleSize=0;
         MeasureField mf=(MeasureField)field;
 
-        StringFormat centerTextFormat=new StringFormat();
+        StringFormat centerTextFormat=unitTextFormat;
         centerTextFormat.Alignment=StringAlignment.Center;
-        Font unitFont=new Font("Arial",8f);
+        Font unitFont=smallFont;
         if(mf.HasUnits) {
           rightEdgeSize=defaultConversionButtonWidth;
           // The units box is anchored to the button width, not X, so it assumes rows start near
           // the left of the control.
           conversionRectangle=new Rectangle(width-rightEdgeSize,Y,rightEdgeSize,height);
-          g.DrawLine(new Pen(Color.FromArgb(255,255,255)),new Point(width-rightEdgeSize,Y+1),new Point(width-rightEdgeSize,Y+16));
+          g.DrawLine(lightLinePen,new Point(width-rightEdgeSize,Y+1),new Point(width-rightEdgeSize,Y+16));
           PointF[] p3=new PointF[3];
           p3[0]=new PointF(width-15.5f,Y+8);
           p3[1]=new PointF(width-10.5f,Y+8);
@@ -102,16 +112,16 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
             unitText=unitText.Substring(0,unitText.Length-4)+"...";
             textWidth=g.MeasureString(unitText,unitFont).Width;
           }
-          g.DrawString(unitText,unitFont,new SolidBrush(Color.FromArgb(90,90,90)),width-5-rightEdgeSize/2,Y+2,centerTextFormat);
+          g.DrawString(unitText,unitFont,unitTextBrush,width-5-rightEdgeSize/2,Y+2,centerTextFormat);
         }
 
         // Interpolated and discount-rate fields both claim the same 30 pixel slot just left of the
         // units box and both add 31 to middleSize; a field matching both branches would be counted
         // twice.
         if(field is InterpolatedMeasureField) {
-          g.DrawLine(new Pen(Color.FromArgb(255,255,255)),new Point(width-rightEdgeSize-1-30,Y+1),new Point(width-rightEdgeSize-1-30,Y+16));
-          g.DrawLine(new Pen(Color.FromArgb(211,218,227)),new Point(width-rightEdgeSize-1,Y+1),new Point(width-rightEdgeSize-1,Y+16));
-          g.DrawString((((InterpolatedMeasureField)field).InterpolationFactor).ToString("0"),unitFont,new SolidBrush(Color.FromArgb(90,90,90)),width-rightEdgeSize-1-15,Y+2,centerTextFormat);
+          g.DrawLine(lightLinePen,new Point(width-rightEdgeSize-1-30,Y+1),new Point(width-rightEdgeSize-1-30,Y+16));
+          g.DrawLine(darkLinePen,new Point(width-rightEdgeSize-1,Y+1),new Point(width-rightEdgeSize-1,Y+16));
+          g.DrawString((((InterpolatedMeasureField)field).InterpolationFactor).ToString("0"),unitFont,unitTextBrush,width-rightEdgeSize-1-15,Y+2,centerTextFormat);
           middleSize+=31;
           otherRectangle=new Rectangle(width-rightEdgeSize-1-30,Y,30,height);
         }
@@ -124,9 +134,9 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
           } else {
             epv=(EpvMeasureField)((PrBblMeasureField)field).Measures[0];
           }
-          g.DrawLine(new Pen(Color.FromArgb(255,255,255)),new Point(width-rightEdgeSize-1-30,Y+1),new Point(width-rightEdgeSize-1-30,Y+16));
-          g.DrawLine(new Pen(Color.FromArgb(211,218,227)),new Point(width-rightEdgeSize-1,Y+1),new Point(width-rightEdgeSize-1,Y+16));
-          g.DrawString(epv.DiscountRate.ToString("0%"),unitFont,new SolidBrush(Color.FromArgb(90,90,90)),width-rightEdgeSize-1-15,Y+2,centerTextFormat);
+          g.DrawLine(lightLinePen,new Point(width-rightEdgeSize-1-30,Y+1),new Point(width-rightEdgeSize-1-30,Y+16));
+          g.DrawLine(darkLinePen,new Point(width-rightEdgeSize-1,Y+1),new Point(width-rightEdgeSize-1,Y+16));
+          g.DrawString(epv.DiscountRate.ToString("0%"),unitFont,unitTextBrush,width-rightEdgeSize-1-15,Y+2,centerTextFormat);
           middleSize+=31;
           otherRectangle=new Rectangle(width-rightEdgeSize-1-30,Y,30,height);
         }
@@ -150,11 +160,11 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
           calcIcons.Add("A");
         }
         if(calcIcons.Count>0) {
-          Font drawFont=new Font("Arial",8f);
-          StringFormat centerFormat=new StringFormat();
+          Font drawFont=smallFont;
+          StringFormat centerFormat=calcTextFormat;
           centerFormat.Alignment=StringAlignment.Center;
           centerFormat.LineAlignment=StringAlignment.Center;
-          SolidBrush fillBrush=new SolidBrush(Color.FromArgb(216,225,240));
+          SolidBrush fillBrush=calcFillBrush;
           int widthAdjustmentRunningValue=0;
           foreach(string s in calcIcons) {
             // Each marker is at least 18 pixels wide, otherwise its text width plus 3. For
@@ -164,9 +174,9 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
             // border.
             Rectangle calcIconRect=new Rectangle(width-rightEdgeSize-middleSize-widthAdjustment-widthAdjustmentRunningValue,Y+1,widthAdjustment-1,height-2);
             g.FillRectangle(fillBrush,calcIconRect);
-            g.DrawLine(new Pen(Color.FromArgb(255,255,255)),calcIconRect.Left,calcIconRect.Top,calcIconRect.Left,calcIconRect.Bottom);
-            g.DrawLine(new Pen(Color.FromArgb(211,218,227)),calcIconRect.Right,calcIconRect.Top,calcIconRect.Right,calcIconRect.Bottom);
-            g.DrawString(s,drawFont,new SolidBrush(Color.Blue),calcIconRect,centerFormat);
+            g.DrawLine(lightLinePen,calcIconRect.Left,calcIconRect.Top,calcIconRect.Left,calcIconRect.Bottom);
+            g.DrawLine(darkLinePen,calcIconRect.Right,calcIconRect.Top,calcIconRect.Right,calcIconRect.Bottom);
+            g.DrawString(s,drawFont,Brushes.Blue,calcIconRect,centerFormat);
             widthAdjustmentRunningValue+=widthAdjustment;
           }
           middleSize+=widthAdjustmentRunningValue;
@@ -177,13 +187,13 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
         // Blue for calculated fields is applied after red for EPV fields without a year, so blue
         // wins when both hold.
         if(field is EpvMeasureField&&!((EpvMeasureField)field).YearPresent) {
-          textBrush=new SolidBrush(Color.FromArgb(230,80,50));
+          textBrush=noYearBrush;
         }
         if(mf.Calculations.UseSlidingAverage || mf.Calculations.NormalChartType!=MeasureFieldNormalizeType.Off || mf.Calculations.CalculationType != MeasureFieldCalculationType.Default) {
-          textBrush=new SolidBrush(Color.Blue);
+          textBrush=Brushes.Blue;
         }
         Rectangle namerectangle=new Rectangle(X,Y,width,height-1);
-        StringFormat format=new StringFormat();
+        StringFormat format=nameTextFormat;
         format.Alignment=StringAlignment.Near;
         format.LineAlignment=StringAlignment.Center;
         // The name area starts 7 pixels in and stops 9 pixels short of the boxes on the right;
@@ -209,10 +219,10 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
             }
           }
         }
-        g.DrawLine(new Pen(Color.FromArgb(211,218,227)),textRectangle.Right,textRectangle.Top,textRectangle.Right,textRectangle.Bottom);
-        g.DrawLine(new Pen(Color.FromArgb(255,255,255)),namerectangle.Left,namerectangle.Top,namerectangle.Right-1,namerectangle.Top);
-        g.DrawLine(new Pen(Color.FromArgb(255,255,255)),namerectangle.Left,namerectangle.Top,namerectangle.Left,namerectangle.Bottom);
-        g.DrawLine(new Pen(Color.FromArgb(211,218,227)),namerectangle.Left,namerectangle.Bottom,namerectangle.Right-1,namerectangle.Bottom);
+        g.DrawLine(darkLinePen,textRectangle.Right,textRectangle.Top,textRectangle.Right,textRectangle.Bottom);
+        g.DrawLine(lightLinePen,namerectangle.Left,namerectangle.Top,namerectangle.Right-1,namerectangle.Top);
+        g.DrawLine(lightLinePen,namerectangle.Left,namerectangle.Top,namerectangle.Left,namerectangle.Bottom);
+        g.DrawLine(darkLinePen,namerectangle.Left,namerectangle.Bottom,namerectangle.Right-1,namerectangle.Bottom);
         g.DrawString(text,GeneralDesign.Instance.DefaultText.Font,textBrush,textRectangle,format);
       } catch(Exception err) {
         Feedback.ErrorCatcher.FeedBackException(err);
