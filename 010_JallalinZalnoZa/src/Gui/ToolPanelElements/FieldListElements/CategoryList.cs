@@ -353,8 +353,8 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
                 e.Graphics.DrawImageUnscaled(buffer, 0, 0);
                 MeasureScrollBar();
                 // After each paint the control is resized to its content height, capped at
-                // MaxHeigth. A cap of -1 makes this fall below any positive content height.
-                Size = (TotalCategoriesHeight > MaxHeigth) ? new Size(this.Width, MaxHeigth) : new Size(this.Width, TotalCategoriesHeight);
+                // MaxHeigth. A cap of -1 means the height is not capped.
+                Size = (MaxHeigth != -1 && TotalCategoriesHeight > MaxHeigth) ? new Size(this.Width, MaxHeigth) : new Size(this.Width, TotalCategoriesHeight);
             }
             catch (Exception error)
             {
