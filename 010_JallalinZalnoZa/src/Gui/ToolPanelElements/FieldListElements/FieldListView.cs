@@ -91,6 +91,10 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
                         this.Invalidate(activeNew.Rectangle);
                         activeItem = activeNew;
                     }
+                    else
+                    {
+                        activeItem = null;
+                    }
 
                     if (Properties.General.Default.ShowTooltip) 
                     {
@@ -147,14 +151,11 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
                 else if (quickFind.Match(recItems[fieldIndex].Field.Name))
                 {
                     filteredList.Add(recItems[fieldIndex]);
-                    // A name match without member search drops any earlier member matches.
+                    // A name match drops any earlier member matches.
                     // Otherwise addSplitFieldToActive would still restrict the added field to
                     // stale members.
-                    if (!(quickFind.SearchMembers)) //we now know this is not a structure hierarchy
-                    {
-                        recItems[fieldIndex].MatchingMembers.Clear();
-                        recItems[fieldIndex].FilteredOnMembers = false;
-                    }
+                    recItems[fieldIndex].MatchingMembers.Clear(); //we now know this is not a structure hierarchy
+                    recItems[fieldIndex].FilteredOnMembers = false;
                 }
                 else if (quickFind.SearchMembers && recItems[fieldIndex].Field is SplitItem)
                 {
@@ -351,6 +352,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
                         collapseItemHierarchy((ItemHierarchy)selectedItem, items.IndexOf(selectedItem));
                     else
                         expandItemHierarchy((ItemHierarchy)selectedItem, items.IndexOf(selectedItem));
+                    UpdatePanel();
                 }
             }
 
@@ -636,7 +638,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
                     {
                         var which = (int)((MenuItem)sender).Tag;
                         Collection<SplitFieldCategories> activeCategory = Session.GetSelectedEnumValues<SplitFieldCategories>(TabPanel.MainInstance.ActiveTab.Session.ActiveSplitFieldCategories);
-                        addSplitFieldToActive((SplitItem)contextItem.Field, contextItem, activeCategory[which]);
+                        addSplitFieldToActive((SplitItem)toolPanelItem.Field, toolPanelItem, activeCategory[which]);
                     }
                 }
             }
@@ -649,7 +651,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
                     {
                         var which = (int)((MenuItem)sender).Tag;
                         Collection<SplitFieldCategories> activeCategory = Session.GetSelectedEnumValues<SplitFieldCategories>(TabPanel.MainInstance.ActiveTab.Session.ActiveSplitFieldCategories);
-                        addSplitFieldToActive((SplitItem)contextItem.Field, contextItem, activeCategory[which]);
+                        addSplitFieldToActive((SplitItem)toolPanelItem.Field, toolPanelItem, activeCategory[which]);
                     }
                 }
             }
@@ -874,7 +876,8 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
                         break;
                     }
                 }
-                clearActive(item, FieldPosition.Filters);
+                if (item != null)
+                    clearActive(item, FieldPosition.Filters);
                 addToActive(item);
                 
             }
