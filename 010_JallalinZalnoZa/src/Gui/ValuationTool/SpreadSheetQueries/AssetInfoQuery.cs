@@ -124,11 +124,11 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
                     assetInfo.StartUpYear = startUpYear;
                     assetInfo.LifeCycleCategory = extractInfoSegment(dataTable, 8, i);
                     assetInfo.GasMarket = gasPrices.GetType(extractCubeField(dataTable, 9, i));
-                    assetInfo.WaterDepth = dataTable[1, i];
+                    assetInfo.WaterDepth = dataTable[0, i];
                     assetInfo.TaxModelID = extractInfoSegment(dataTable, 10, i);
                     assetInfo.FieldType = extractInfoSegment(dataTable, 11, i);
-                    assetInfo.API = dataTable[2, i];
-                    assetInfo.NOCShare = dataTable[0, i];
+                    assetInfo.API = dataTable[1, i];
+                    assetInfo.NOCShare = dataTable[2, i];
                     assetInfo.OilPriceReference = oilPrices.GetType(extractCubeField(dataTable, 12, i));
                     assetInfo.Continent = extractInfoSegment(dataTable, 13, i);
                     assetInfo.HostAssetReID = extractInfoSegment(dataTable, 15, i);
