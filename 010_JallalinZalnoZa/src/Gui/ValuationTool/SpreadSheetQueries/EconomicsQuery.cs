@@ -174,10 +174,14 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
                         {
                             nomRealValues[key][11] = dataTable[w, h];
                         }
+                        else if (dataTable.ColDim[1, w].Item == _uvtIDs.EconomicsReal)
+                        {
+                            nomRealValues[key][6] = w;
+                        }
                         else
                         {
-                            // Any unmatched column, including the plain nominal and real value
-                            // columns, overwrites the nominal target index. So for a key, the last
+                            // Any other unmatched column, including the plain nominal value
+                            // column, overwrites the nominal target index. So for a key, the last
                             // such column wins and becomes the write target.
                             nomRealValues[key][0] = w;
                         }
