@@ -118,7 +118,8 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
                         {
                             screenList[assetTypeCombi][5] = dataTable[j, i];
                         }
-                        else if (dataTable.ColDim[1, j].Item == _uvtIDs.EconomicsRealBaseCase)
+                        else if (dataTable.ColDim[1, j].Item == _uvtIDs.EconomicsRealBaseCase ||
+                                 dataTable.ColDim[1, j].Item == _uvtIDs.EconomicsReal)
                         {
                             screenList[assetTypeCombi][6] = j;
                         }
