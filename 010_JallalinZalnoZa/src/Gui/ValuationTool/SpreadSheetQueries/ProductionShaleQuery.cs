@@ -24,9 +24,9 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
             _assetInfos = assetInfos;
             _uvtIDs = uvtIDs;
             _commercialitySplitField = commercialitySplitField;
-            // Casting through object throws for a MeasureField that is not an
-            // InterpolatedMeasureField; null skips blending.
-            _factor = (InterpolatedMeasureField)(factor as object);
+            // A MeasureField that is not an InterpolatedMeasureField yields null,
+            // and null skips blending.
+            _factor = factor as InterpolatedMeasureField;
         }
 
         protected override TableRequestPackage createPackage()
