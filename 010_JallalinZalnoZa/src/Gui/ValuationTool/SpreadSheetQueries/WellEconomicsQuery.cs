@@ -152,9 +152,13 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
                         {
                             keyValuePairs[key][11] = dataTable[colIndex, rowIndex];
                         }
+                        else if (dataTable.ColDim[1, colIndex].Item == _uvtIDs.EconomicsPrBblReal)
+                        {
+                            keyValuePairs[key][6] = colIndex;
+                        }
                         else
                         {
-                            // Any axis 1 item not listed above, such as the plain nominal or real
+                            // Any axis 1 item not listed above, such as the plain nominal
                             // measure, is taken as the column to overwrite for slot 0.
                             keyValuePairs[key][0] = colIndex;
                         }
