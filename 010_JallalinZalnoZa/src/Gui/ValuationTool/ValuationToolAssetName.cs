@@ -50,9 +50,10 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
             // The length test uses the raw name, before invalid characters are removed.
             if (shortName.Length > 31)
             {
-                // Keeps 27 cleaned characters, then ", " and the last two characters of the
+                // Keeps up to 27 cleaned characters, then ", " and the last two characters of the
                 // original: 27 + 2 + 2 = 31 at most, the same cap cleanName applies.
-                string substrName = cleanName(shortName, false).Substring(0, 27).TrimEnd(new char[] { ',' });
+                string cleanedShort = cleanName(shortName, false);
+                string substrName = cleanedShort.Substring(0, Math.Min(27, cleanedShort.Length)).TrimEnd(new char[] { ',' });
                 inputName.Text = string.Format("{0}, {1}", substrName, shortName.Substring(shortName.Length - 2));
             }
             else
