@@ -950,8 +950,8 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
             int offset = 0;
             string model = "";
             int blankCounter = 0;
-            // blankCounter moves forward for every country, including those skipped, so a
-            // country's row is countryOffset plus its position in the full sorted list. offset
+            // blankCounter moves forward for every country, including those skipped, but a
+            // country's row is countryOffset plus its position among countries with assets. offset
             // counts only countries with assets, and it sets how many rows get formulas and
             // formatting.
             foreach (ValuationToolCountry country in from ValuationToolCountry x in Countries orderby x.GrossResources descending select x)
@@ -963,9 +963,9 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
                 }
                 offset++;
                 model += string.Format("'{0}'![cr]+", country.Name.Replace("'", "''"));
-                sheet.SetValue(countryOffset + blankCounter, 2, country.Name);
-                string series = string.Format("'Global portfolio'!$AQ${0}:$BL${0}", countryOffset + blankCounter);
-                string header = string.Format("'Global portfolio'!$B${0}", countryOffset + blankCounter);
+                sheet.SetValue(countryOffset + offset - 1, 2, country.Name);
+                string series = string.Format("'Global portfolio'!$AQ${0}:$BL${0}", countryOffset + offset - 1);
+                string header = string.Format("'Global portfolio'!$B${0}", countryOffset + offset - 1);
                 if (chart != null)
                 {
                     chart.Series.Add(series, seriesHead);
@@ -1250,7 +1250,7 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
                         }
                         else
                         {
-                            sheet.Cells[5 + offset, x].Formula = sheet.Cells[5, x].Formula;
+                            sheet.Cells[5 + offset, x].FormulaR1C1 = sheet.Cells[5, x].FormulaR1C1;
                         }
                     }
                 }
@@ -1305,7 +1305,7 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
             sheet.Cells[1, 8].Formula = tmpFormula;
             // With a single country there is no Global portfolio sheet, so chart references are
             // pointed at that country's sheet.
-            if (Countries.Count == 1)
+            if (Countries.Count(c => c.HasAssets) == 1)
             {
                 foreach (ExcelDrawing drawing in sheet.Drawings)
                 {
@@ -1319,7 +1319,7 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
                                 string lbl = chart2.ChartXml.DocumentElement["c:chart"]["c:plotArea"]["c:valAx"]["c:title"]["c:tx"]["c:strRef"]["c:f"].InnerXml;
                                 foreach (ValuationToolCountry country in Countries)
                                 {
-                                    lbl = lbl.Replace("'Global portfolio'", String.Format("'{0}'", Countries.First().Name.Replace("'", "''")));
+                                    lbl = lbl.Replace("'Global portfolio'", String.Format("'{0}'", Countries.First(c => c.HasAssets).Name.Replace("'", "''")));
                                 }
                                 chart2.ChartXml.DocumentElement["c:chart"]["c:plotArea"]["c:valAx"]["c:title"]["c:tx"]["c:strRef"]["c:f"].InnerXml = lbl;
                             }
@@ -1327,9 +1327,9 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
                         catch { }
                         foreach (ExcelChartSerie serie in chart2.Series)
                         {
-                            serie.HeaderAddress = new ExcelAddressBase(serie.HeaderAddress.Address.Replace("'Global portfolio'", String.Format("'{0}'", Countries.First().Name.Replace("'", "''"))));
-                            serie.Series = serie.Series.Replace("'Global portfolio'", String.Format("'{0}'", Countries.First().Name.Replace("'", "''")));
-                            serie.XSeries = serie.XSeries.Replace("'Global portfolio'", String.Format("'{0}'", Countries.First().Name.Replace("'", "''")));
+                            serie.HeaderAddress = new ExcelAddressBase(serie.HeaderAddress.Address.Replace("'Global portfolio'", String.Format("'{0}'", Countries.First(c => c.HasAssets).Name.Replace("'", "''"))));
+                            serie.Series = serie.Series.Replace("'Global portfolio'", String.Format("'{0}'", Countries.First(c => c.HasAssets).Name.Replace("'", "''")));
+                            serie.XSeries = serie.XSeries.Replace("'Global portfolio'", String.Format("'{0}'", Countries.First(c => c.HasAssets).Name.Replace("'", "''")));
                         }
                     }
                 }
@@ -1453,11 +1453,11 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
             sheet.Cells[offset3, 10].Style.Numberformat.Format = "# ##0;-# ##0;-";
             sheet.Cells[offset3, 13].Formula = total.Replace("[c]", GetExcelColumnName(13));
             sheet.Cells[offset3, 13].Style.Numberformat.Format = "# ##0;-# ##0;-";
-            if (Countries.Count == 1)
+            if (Countries.Count(c => c.HasAssets) == 1)
             {
                 // Column N of the company total uses cell B141 of the top-level sheet: the single
                 // country's sheet, or Global portfolio.
-                sheet.Cells[offset3, 14].Formula = String.Format("'{0}'!B141", Countries.First().Name.Replace("'", "''"));
+                sheet.Cells[offset3, 14].Formula = String.Format("'{0}'!B141", Countries.First(c => c.HasAssets).Name.Replace("'", "''"));
             }
             else
             {
@@ -1913,7 +1913,7 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
 
                 // With one country, that country's sheet plays the role of the portfolio, so the
                 // Global portfolio template is removed. The Summary and Content sheets check the
-                // same condition (Countries.Count) to decide where their links point.
+                // same condition (countries with assets) to decide where their links point.
                 if (countryCount > 1)
                 {
                     this.writeGlobalPortfolioSheet(package.Workbook.Worksheets["Global portfolio"]);
@@ -2215,9 +2215,9 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
             sheet.Cells[6, 2].Hyperlink = new ExcelHyperLink("'Global parameters'!A1", "Global parameters");
             sheet.Cells[8, 2].Hyperlink = new ExcelHyperLink("'Asset parameters'!A1", "Asset parameters");
             sheet.Cells[10, 2].Hyperlink = new ExcelHyperLink("'TaxModels'!A1", "TaxModels");
-            if (Countries.Count == 1)
+            if (Countries.Count(c => c.HasAssets) == 1)
             {
-                sheet.Cells[16, 2].Hyperlink = new ExcelHyperLink("'" + Countries.First().Name.Replace("'", "''") + "'!A1", "Global portfolio/Country");
+                sheet.Cells[16, 2].Hyperlink = new ExcelHyperLink("'" + Countries.First(c => c.HasAssets).Name.Replace("'", "''") + "'!A1", "Global portfolio/Country");
             }
             else
             {
