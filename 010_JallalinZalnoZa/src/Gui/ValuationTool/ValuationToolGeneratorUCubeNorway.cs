@@ -278,12 +278,12 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
                     // cell across the country sheets.
                     header_formula += string.Format("{0}![cr]+", Countries[i].Name);
 
-                    // Each country row is placed at first_asset_row plus the country's index in
-                    // Countries, not at a count of the countries added.
-                    sheet.SetValue(first_asset_row + i, 2, Countries[i].Name);
+                    // Each country row is placed at first_asset_row plus the count of countries
+                    // added before it, so the rows stay contiguous.
+                    sheet.SetValue(first_asset_row + added - 1, 2, Countries[i].Name);
 
-                    string series = string.Format("Total!$AQ${0}:$BF${0}", first_asset_row + i);
-                    string series_header = string.Format("Total!$B${0}", first_asset_row + i);
+                    string series = string.Format("Total!$AQ${0}:$BF${0}", first_asset_row + added - 1);
+                    string series_header = string.Format("Total!$B${0}", first_asset_row + added - 1);
 
                     chart.Series.Add(series, global_y_address);
                     chart.Series[chart.Series.Count - 1].HeaderAddress = new ExcelAddressBase(series_header);
