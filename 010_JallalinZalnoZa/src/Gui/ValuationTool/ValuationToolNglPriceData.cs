@@ -34,7 +34,7 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool
                 return ValuationToolScenarioType.Low;
             else if (cf.Id == _uvtIDs.EconomicsPrBblMidCase || cf.Id == _uvtIDs.EconomicsPrBblMidCaseReal)
                 return ValuationToolScenarioType.Mid;
-            else if (cf.Id == _uvtIDs.EconomicsPrBblForwardCase || cf.Id == _uvtIDs.EconomicsPrBblForwardCase)
+            else if (cf.Id == _uvtIDs.EconomicsPrBblForwardCase || cf.Id == _uvtIDs.EconomicsPrBblForwardCaseReal)
                 return ValuationToolScenarioType.Forward;
 
             return ValuationToolScenarioType.Base;
