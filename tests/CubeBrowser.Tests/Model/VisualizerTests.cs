@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Text;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Gui.VisualDataManager;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -36,6 +38,18 @@ namespace CubeBrowser.Tests.Model
             Assert.AreEqual(1, rows.Count);
             CollectionAssert.AreEqual(new[] { "A" }, rows[0].Included);
             CollectionAssert.AreEqual(new[] { "B" }, rows[0].Excluded);
+        }
+
+        [TestMethod]
+        public void CopyListsEveryValueOfALongList()
+        {
+            var visualizer = new Visualizer(true);
+            var values = (List<string>)typeof(Visualizer).GetField("values", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(visualizer);
+            for (int i = 1; i <= 30; i++)
+                values.Add("Measure " + i);
+
+            var html = (MemoryStream)typeof(Visualizer).GetMethod("getHtmlRepresentation", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(visualizer, null);
+            StringAssert.Contains(Encoding.UTF8.GetString(html.ToArray()), ">Measure 30<");
         }
     }
 }

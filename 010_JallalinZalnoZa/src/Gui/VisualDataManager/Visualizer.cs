@@ -68,6 +68,8 @@ namespace Jallalin.ZalnoZa.Gui.VisualDataManager
 		void MainInstance_ActiveTabChanged(TabBase tab)
 		{
 			changeDataManager(tab.Manager);
+			makeDataMap();
+			Invalidate();
 		}
 
 		void dataManager_StatusChanged(object source, DataManagerStatus status)
@@ -378,8 +380,10 @@ namespace Jallalin.ZalnoZa.Gui.VisualDataManager
 
 
             // One field needs at most 2 header rows + 1 count + 20 members + 1 "more" line + 1
-            // trailing count = 25 rows. This is why member lists are capped at 20.
-            int ROWS_COUNT = 25;
+            // trailing count = 25 rows. This is why member lists are capped at 20. Column 0 takes
+            // more rows when it lists more values and inactive filters, with their 3 header and
+            // blank rows.
+            int ROWS_COUNT = Math.Max(25, values.Count + inactiveFilters.Count + 3);
             string[,] cells = new string[COLUMN_COUNT, ROWS_COUNT];
             int[,] colspan = new int[COLUMN_COUNT, ROWS_COUNT];
 
