@@ -399,6 +399,7 @@ namespace Jallalin.ZalnoZa.IO
             bool useLicense = UserLicense.Instance.ActiveCube.LicenseEnabled;
             Dictionary<SplitItem, int> valueSortMeasures = new Dictionary<SplitItem, int>();
             Dictionary<SplitItem, int> valueFilterMeasures = new Dictionary<SplitItem, int>();
+            List<MeasureField> savedDatas = new List<MeasureField>();
 
             bool refresh = manager.Suspended;
             manager.Suspended = true;
@@ -463,12 +464,14 @@ namespace Jallalin.ZalnoZa.IO
                             if (st == SortingType.AscendingValue || st == SortingType.DescendingValue)
                             {
                                 int measureIndex = br.ReadInt();
-                                if (fileVersion > 113 && s != null)
+                                if (fileVersion > 113)
                                 {
-                                    s.Sorting.ValueType = (SortingValueType)br.ReadInt();
+                                    var valueType = (SortingValueType)br.ReadInt();
+                                    if (s != null) s.Sorting.ValueType = valueType;
                                     if (fileVersion > 115)
                                     {
-                                        s.Sorting.PercentileFactor = br.ReadFloat();
+                                        float percentileFactor = br.ReadFloat();
+                                        if (s != null) s.Sorting.PercentileFactor = percentileFactor;
                                     }
                                 }
                                 if (s != null) valueSortMeasures.Add(s, measureIndex);
@@ -614,11 +617,12 @@ namespace Jallalin.ZalnoZa.IO
                             if (s != null)
                             {
                                 s.CollapseMode = collapseMode;
+                            }
 
-                                if (fileVersion >= 115)
-                                {
-                                    s.CollapseModePercentileFactor = br.ReadFloat();
-                                }
+                            if (fileVersion >= 115)
+                            {
+                                float collapseModePercentileFactor = br.ReadFloat();
+                                if (s != null) s.CollapseModePercentileFactor = collapseModePercentileFactor;
                             }
                         }
                     }
@@ -627,7 +631,7 @@ namespace Jallalin.ZalnoZa.IO
                     while (br.PeekByte() == 150 || br.PeekByte() == 160)
                     {
                         byte type = br.ReadByte(); //150 (Data item marker)
-                        if (type == 150) ReadMeasureField(br, manager, fileVersion, true, tabErrorWrapper);
+                        if (type == 150) savedDatas.Add(ReadMeasureField(br, manager, fileVersion, true, tabErrorWrapper));
                         else if (type == 160)
                         {
                             byte type2 = br.ReadByte();
@@ -637,6 +641,7 @@ namespace Jallalin.ZalnoZa.IO
                             {
                                 cbr.ReadByte();
                                 InterpolatedMeasureField mf = (InterpolatedMeasureField)ReadMeasureField(cbr, manager, fileVersion, true, tabErrorWrapper);
+                                savedDatas.Add(mf);
                                 float factor = cbr.ReadFloat();
                                 if (mf != null) mf.InterpolationFactor = factor;
                             }
@@ -644,6 +649,7 @@ namespace Jallalin.ZalnoZa.IO
                             {
                                 cbr.ReadByte();
                                 EpvMeasureField mf = (EpvMeasureField)ReadMeasureField(cbr, manager, fileVersion, true, tabErrorWrapper);
+                                savedDatas.Add(mf);
                                 decimal discount = (decimal)cbr.ReadFloat();
                                 if (mf != null) mf.DiscountRate = discount;
 
@@ -660,6 +666,7 @@ namespace Jallalin.ZalnoZa.IO
                             {
                                 cbr.ReadByte();
                                 PrBblMeasureField mf = (PrBblMeasureField)ReadMeasureField(cbr, manager, fileVersion, true, tabErrorWrapper);
+                                savedDatas.Add(mf);
                                 float threshold = cbr.ReadFloat();
                                 if (mf != null) mf.Threshold = threshold;
                             }
@@ -676,11 +683,11 @@ namespace Jallalin.ZalnoZa.IO
                                 if (ccmf2 == null)
                                 {
                                     ccmf.LicenseState = FieldLicenseState.Show;
-                                    manager.AddField(FieldPosition.Datas, ccmf);
+                                    savedDatas.Add((MeasureField)manager.AddField(FieldPosition.Datas, ccmf));
                                 }
                                 else
                                 {
-                                    manager.AddField(FieldPosition.Datas, ccmf2);
+                                    savedDatas.Add((MeasureField)manager.AddField(FieldPosition.Datas, ccmf2));
                                 }
                             }
                         }
@@ -688,9 +695,10 @@ namespace Jallalin.ZalnoZa.IO
             }
 
             foreach (KeyValuePair<SplitItem, int> kp in valueSortMeasures)
-                kp.Key.Sorting.ValueSortData = manager.Datas[kp.Value];
+                if (savedDatas[kp.Value] != null) kp.Key.Sorting.ValueSortData = savedDatas[kp.Value];
             foreach (KeyValuePair<SplitItem, int> kp in valueFilterMeasures)
-                kp.Key.Sorting.ValueFilterData = manager.Datas[kp.Value];
+                if (savedDatas[kp.Value] != null) kp.Key.Sorting.ValueFilterData = savedDatas[kp.Value];
+                else kp.Key.Sorting.ValueFilterType = ValueFilterType.None;
 
             manager.Suspended = refresh;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -69,6 +70,47 @@ namespace CubeBrowser.Tests.Jobs
             Assert.AreEqual(Fields(tab.Manager), Fields(opened.Manager));
             Assert.AreEqual("Saved chart", opened.ChartConfiguration.Title);
             Assert.AreEqual(ViewType.Chart, opened.ActiveView);
+        }
+
+        /// <summary>
+        /// A saved tab whose value-sorted first row field and a measure are gone from the cube
+        /// opens with the other fields, and the next row keeps its sort on the measure after the
+        /// gone one.
+        /// </summary>
+        [TestMethod]
+        public void SavedTabOpensWithoutFieldsGoneFromTheCube()
+        {
+            var tab = NewChartTab("Fields gone");
+            DataManager manager = tab.Manager;
+            var revenue = manager.AddField(FieldPosition.Datas, CubeStructure.Structure.Measures.GetFieldByName("Revenue"));
+            var latitude = manager.AddField(FieldPosition.Datas, CubeStructure.Structure.Measures.GetFieldByName("Latitude"));
+            var country = manager.InsertField(FieldPosition.Rows, 0, CubeStructure.Structure.Fields.GetFieldByName("Country"));
+            foreach (var field in new[] { country, manager.AddField(FieldPosition.Rows, CubeStructure.Structure.Fields.GetFieldByName("Year")) })
+            {
+                field.Sorting.ValueSortData = latitude;
+                field.Sorting.Type = SortingType.DescendingValue;
+                field.Sorting.ValueType = SortingValueType.Count;
+            }
+            string path = Path.Combine(folder, "gone.ret");
+            FileHandler.SaveTab(File.Open(path, FileMode.Create), tab);
+            var fields = (Dictionary<uint, CubeField>)typeof(CubeStructure).GetField("allFields", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CubeStructure.Structure);
+            var gone = new[] { fields[country.Id], fields[revenue.Id] };
+            foreach (var field in gone)
+                fields.Remove(field.Id);
+            try
+            {
+                CollectionAssert.AreEquivalent(new[] { country.Id, revenue.Id }, FileHandler.OpenFile(path, false).Select(e => e.ItemId).Distinct().ToArray());
+            }
+            finally
+            {
+                foreach (var field in gone)
+                    fields[field.Id] = field;
+            }
+            manager.RemoveField(FieldPosition.Rows, country);
+            manager.RemoveField(FieldPosition.Datas, revenue);
+            DataManager opened = ((Tab)TabPanel.MainInstance.ActiveTab).Manager;
+            Assert.AreEqual(Fields(manager), Fields(opened));
+            Assert.AreSame(opened.Datas.Single(f => f.Name == "Latitude"), opened.Rows.Single(f => f.Name == "Year").Sorting.ValueSortData);
         }
 
         [TestMethod]
