@@ -121,6 +121,18 @@ namespace CubeBrowser.Tests.Part008
             Assert.IsNull(shortPackage.LicenseAgreement);
             Assert.AreEqual(0, shortPackage.SystemMessages.Count);
         }
+
+        [TestMethod]
+        public void StringWithTheEndByteInsideACharacterIsReadWhole()
+        {
+            // Each Greek letter is sent with 0x03 as its second byte.
+            var w = new Writer();
+            w.Text("Αθήνα");
+            w.Write(7);
+            var reader = new Jallalin.MeldeRo.Package.ByteReader(w.GetBytes());
+            Assert.AreEqual("Αθήνα", reader.ReadString());
+            Assert.AreEqual(7, reader.ReadInt());
+        }
     
         // The server's wire format: little-endian numbers, strings as UTF-16 ended by 0x03.
         private sealed class Writer : BinaryWriter

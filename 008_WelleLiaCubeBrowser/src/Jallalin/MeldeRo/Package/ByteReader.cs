@@ -98,12 +98,17 @@ namespace Jallalin.MeldeRo.Package
         public string ReadString()
         {
             List<byte> workByteList = new List<byte>();
-            while (byteList[index] != 0x3) //The EOF byte that splits the different strings. 0x3 = 3
+            while (index < byteList.Length && byteList[index] != 0x3) //The EOF byte that splits the different strings. 0x3 = 3
             {
                 workByteList.Add(byteList[index]);
                 index++;
+                if (index < byteList.Length)
+                {
+                    workByteList.Add(byteList[index]);
+                    index++;
+                }
             }
-            index += 1;
+            index = Math.Min(index + 1, byteList.Length);
             return Encoding.Unicode.GetString(workByteList.ToArray());
 
         }
