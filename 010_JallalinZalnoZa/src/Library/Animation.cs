@@ -53,12 +53,13 @@ namespace Jallalin.ZalnoZa.Library
 		
 		protected virtual void nextFrame()
 		{
-			currentFrame ++;
+			int next = currentFrame + 1;
 
-			if(currentFrame >= frames.Count)
+			if(next >= frames.Count)
 			{
-				currentFrame = 0;
+				next = 0;
 			}
+			currentFrame = next;
 		}
 		
 		void timer_Elapsed(object sender, ElapsedEventArgs e)
