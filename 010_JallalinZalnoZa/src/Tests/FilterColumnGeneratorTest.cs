@@ -136,6 +136,9 @@ namespace Jallalin.ZalnoZa.Tests
         {
             // The loop runs over the generator's count and indexes the expected list with the same
             // index.
+            if (cells.Count != mockCells.Count)
+                return false;
+
             for (int i = 0; i < cells.Count; i++)
             {
                 if (!cells[i].Equals(mockCells[i]))
