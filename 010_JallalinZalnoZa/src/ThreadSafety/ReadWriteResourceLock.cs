@@ -52,9 +52,12 @@ namespace Jallalin.ZalnoZa.ThreadSafety
             for (int i = 0; i < 10; i++)
             {
                 Thread.Sleep(1000);
-                if (!lastThread.IsAlive)
+                lock (innerLocker)
                 {
-                    Done();
+                    if (!CurrentlyFree() && !lastThread.IsAlive)
+                    {
+                        Done();
+                    }
                 }
             }
             if (ms.Waiting)
@@ -109,6 +112,7 @@ namespace Jallalin.ZalnoZa.ThreadSafety
                     {
                         write = true;
                         read = true;
+                        lastThread = Thread.CurrentThread;
                         break;
                     }
                     // A stopped or aborted owner never calls Done, so its lock is taken over
@@ -117,6 +121,7 @@ namespace Jallalin.ZalnoZa.ThreadSafety
                     {
                         write = true;
                         read = true;
+                        lastThread = Thread.CurrentThread;
                         break;
                     }
                 }
@@ -124,9 +129,8 @@ namespace Jallalin.ZalnoZa.ThreadSafety
                 if (timeToWait < 1000)
                     timeToWait *= 2;
             }
-            // The owner fields are written outside innerLocker, after the flags have already been
-            // set.
-            lastThread = Thread.CurrentThread;
+            // The name and stack fields are written outside innerLocker, after the owner has
+            // already been set.
             lastLockerThreadName = Thread.CurrentThread.Name;
             lastLockerThreadStack = Environment.StackTrace;
 
@@ -161,12 +165,14 @@ namespace Jallalin.ZalnoZa.ThreadSafety
                     {
                         write = true;
                         read = true;
+                        lastThread = Thread.CurrentThread;
                         break;
                     }
                     if (lastThread.ThreadState == System.Threading.ThreadState.Stopped || lastThread.ThreadState == System.Threading.ThreadState.Aborted)
                     {
                         write = true;
                         read = true;
+                        lastThread = Thread.CurrentThread;
                         break;
                     }
                 }
@@ -174,7 +180,6 @@ namespace Jallalin.ZalnoZa.ThreadSafety
                 if (timeToWait < 1000)
                     timeToWait *= 2;
             }
-            lastThread = Thread.CurrentThread;
             lastLockerThreadName = Thread.CurrentThread.Name;
             lastLockerThreadStack = Environment.StackTrace;
 
@@ -183,11 +188,15 @@ namespace Jallalin.ZalnoZa.ThreadSafety
 
         public Boolean TryWaitToRead()
         {
-            // The owner check here is made before taking innerLocker, unlike in the waiting
-            // versions.
-            if (lastThread == Thread.CurrentThread) return true;
+            // The owner check here is made inside innerLocker, as in the waiting versions.
             lock (innerLocker)
             {
+                if (lastThread == Thread.CurrentThread)
+                {
+                    write = true;
+                    read = true;
+                    return true;
+                }
                 if (!write && !read)
                 {
                     write = true;
@@ -204,9 +213,14 @@ namespace Jallalin.ZalnoZa.ThreadSafety
 
         public Boolean TryWaitToWrite()
         {
-            if (lastThread == Thread.CurrentThread) return true;
             lock (innerLocker)
             {
+                if (lastThread == Thread.CurrentThread)
+                {
+                    write = true;
+                    read = true;
+                    return true;
+                }
                 if (!write && !read)
                 {
                     write = true;
