@@ -211,12 +211,12 @@ namespace WelleLia.ArcGISMap.Controllers
 
 			var visibleGraphics = new List<Graphic>();
 			// An empty name list means no name filter, so every graphic stays a candidate. Names
-			// are compared to the "Name" attribute as objects, so only exact matches count.
+			// are compared to the "Name" attribute, either exactly or as the name before a total.
 			if (filteredNames.Any())
 			{
 				// When totals are shown next to names, the "Name" attribute holds the name plus a
-				// total line. Plain names then never match.
-				visibleGraphics.AddRange(displayLayer.Graphics.Where(x => filteredNames.Cast<object>().Contains(x.Attributes["Name"])));
+				// total line, so the name part before the total is matched as well.
+				visibleGraphics.AddRange(displayLayer.Graphics.Where(x => filteredNames.Any(n => Equals(x.Attributes["Name"], n) || (x.Attributes["Name"] as string)?.StartsWith(n + " \n(") == true)));
 			}
 			else
 			{
@@ -282,8 +282,8 @@ namespace WelleLia.ArcGISMap.Controllers
 			if (mapConfig.MapChartConfig.ScaleCommonSelected)
 			{
 				// With a common scale, every symbol is sized against the single largest series
-				// value across all points. Max throws on an empty point list.
-				max = dataPoints.Max(x => x.DataSeries.Max(xx => xx.Value));
+				// value across all points. With no series values at all, the scale stays 0.
+				max = dataPoints.SelectMany(x => x.DataSeries).Select(xx => xx.Value).DefaultIfEmpty().Max();
 			}
 
 			foreach (var dataPoint in dataPoints)
