@@ -20,7 +20,7 @@ namespace WelleLia.ArcGISMap.Controllers
 
             // The largest circle's area scales with niceMaxTotal / maxTotal; for example a max of
             // 1234 gives a nice max of 1300 and an area of 1300 * 7850 / 1234, about 8270.
-            var largestArea = niceMaxTotal * 7850 / maxTotal;
+            var largestArea = Math.Abs(minTotal - maxTotal) < 0.0001f ? 7850 : niceMaxTotal * 7850 / maxTotal;
 
             // AreaScaleFactor is a percentage; a null factor leaves the area unscaled.
             var scaleFactor = MapChartConfiguration.AreaScaleFactor / 100 ?? 1;
