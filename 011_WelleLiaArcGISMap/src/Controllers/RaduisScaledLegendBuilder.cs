@@ -30,7 +30,7 @@ namespace WelleLia.ArcGISMap.Controllers
             var adjustedQuarter = adjustedMax * 25 / 100;
 
             // Scaled down '7850' circle into legend for max adjusted val
-            var size7850Circle = 7850 * adjustedMax / max;
+            var size7850Circle = Math.Abs(min - max) < 0.0001f ? 7850 : 7850 * adjustedMax / max;
 
             // With no configured scale factor, the diameter is left unscaled. A factor of 150
             // gives 1.5.
