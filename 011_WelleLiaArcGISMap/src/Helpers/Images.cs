@@ -36,10 +36,10 @@ namespace WelleLia.ArcGISMap.Helpers
 		/// </summary>   
 		public static Image ToImage(this Byte[] byteArrayIn)
 		{
-			// GDI+ requires the stream to stay open for the Image's lifetime, so the image
-			// returned after disposal can fail on later use.
-			using (var ms = new MemoryStream(byteArrayIn))
-				return Image.FromStream(ms);
+			// GDI+ requires the stream to stay open for the Image's lifetime, so the stream
+			// is not disposed here.
+			var ms = new MemoryStream(byteArrayIn);
+			return Image.FromStream(ms);
 		}
 
 		/// <summary>   
@@ -102,17 +102,17 @@ namespace WelleLia.ArcGISMap.Helpers
 			}
 			else
 			{
-				// Fill mode takes the larger scale and centres the overflow with a negative
-				// offset; e.g. 200x100 into 50x50 gives scale 0.5 and x offset -25.
+				// Fill mode takes the larger scale, at most 1, and centres any overflow with a
+				// negative offset; e.g. 200x100 into 50x50 gives scale 0.5 and x offset -25.
 				if (nPercentH > nPercentW)
 				{
-					nPercent = nPercentH;
-					xPosition = (int)Math.Round((width - imgWidth * nPercent) / 2);
+					nPercent = Math.Min(nPercentH, 1f);
+					xPosition = (int)Math.Round(Math.Min(0f, width - imgWidth * nPercent) / 2);
 				}
 				else
 				{
-					nPercent = nPercentW;
-					yPosition = (int)Math.Round((height - imgHeight * nPercent) / 2);
+					nPercent = Math.Min(nPercentW, 1f);
+					yPosition = (int)Math.Round(Math.Min(0f, height - imgHeight * nPercent) / 2);
 				}
 			}
 

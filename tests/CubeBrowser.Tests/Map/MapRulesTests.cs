@@ -127,6 +127,24 @@ namespace CubeBrowser.Tests.ArcGisMap
         }
 
         [TestMethod]
+        public void SymbolPicture_SmallerThanTheBoxToFill_IsKeptWhole()
+        {
+            using (var picture = new Bitmap(10, 20))
+            {
+                using (var graphics = Graphics.FromImage(picture))
+                {
+                    graphics.Clear(Color.White);
+                    graphics.FillRectangle(Brushes.Red, 2, 2, 6, 16);
+                }
+                using (var symbol = picture.ResizeWithAspectRatio(50, 50, true))
+                {
+                    Assert.AreEqual(new Size(10, 20), symbol.Size);
+                    Assert.AreEqual(Color.Red.ToArgb(), symbol.GetPixel(5, 10).ToArgb());
+                }
+            }
+        }
+
+        [TestMethod]
         public void ChartLabels_StaticTopLabelsOnlyTheLargestTotals_NoneLabelsNothing()
         {
             var points = new List<MapDataPoint> { Point("A", 5), Point("B", 20), Point("C", 12) };
