@@ -116,12 +116,11 @@ namespace WelleLia.ArcGISMap.Helpers
 			// Names must be dot-separated integers such as "2.10", otherwise int.Parse throws; the
 			// comparison is by number, so 2.10 sorts after 2.9.
 			var toggledLayerSortOrder = (layerSortOrder ?? layer.Name).Split('.').Select(int.Parse).ToArray();
-			var addedDueToLayerBeingAlreadyInList = false;
+			var addedDueToLayerBeingAlreadyInList = operationalLayers.Any(l => l.Id.Equals(layer.Id, StringComparison.InvariantCultureIgnoreCase));
 
-			for (var i = 0; i < operationalLayers.Count; i++)
+			for (var i = 0; !addedDueToLayerBeingAlreadyInList && i < operationalLayers.Count; i++)
 			{
-				// Only the result for the last layer checked reaches the final Add, so a duplicate
-				// found earlier in the list can still be appended.
+				// A layer already in the list is neither inserted nor added again.
 				addedDueToLayerBeingAlreadyInList = operationalLayers[i].Id.Equals(layer.Id, StringComparison.InvariantCultureIgnoreCase);
 				if (!addedDueToLayerBeingAlreadyInList)
 				{
