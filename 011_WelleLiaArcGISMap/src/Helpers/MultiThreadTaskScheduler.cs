@@ -49,15 +49,11 @@ namespace WelleLia.ArcGISMap.Helpers
 
 		private void ThreadMethod()
 		{
-			try
-			{
-				var cancellationToken = _cancellationToken.Token;
-				// Ends once CompleteAdding has been called and the queue is drained, or throws
-				// when the token is cancelled.
-				foreach (var task in _tasks.GetConsumingEnumerable(cancellationToken))
-					TryExecuteTask(task);
-			}
-			finally { _tasks.Dispose(); }
+			var cancellationToken = _cancellationToken.Token;
+			// Ends once CompleteAdding has been called and the queue is drained, or throws
+			// when the token is cancelled.
+			foreach (var task in _tasks.GetConsumingEnumerable(cancellationToken))
+				TryExecuteTask(task);
 		}
 
 		/// <summary>
@@ -113,6 +109,7 @@ namespace WelleLia.ArcGISMap.Helpers
 			// would wait on itself.
 			foreach (var thread in _threads) thread.Join();
 			_cancellationToken.Cancel();
+			_tasks.Dispose();
 		}
 	}
 }
