@@ -132,15 +132,14 @@ namespace WelleLia.ArcGISMap.Models
 
         /// <summary>
         /// Radius of a circle with the measured area, r = sqrt(A / π), in the linear unit matching
-        /// areaUnit. The area is rounded to whole units first: 78.5 km² becomes 79 km², giving
-        /// about 5.01 km, and any area below 0.5 gives a radius of 0.
+        /// areaUnit. The area is used unrounded, so small or fractional areas keep their radius.
         /// </summary>
         private SelectionToolResultItem CreateRadiusItem(string caption, AreaUnit areaUnit, string unit)
         {
             // Despite its name, this holds the area in whatever areaUnit was passed.
             var areaInSquareKilometers =
-                Math.Round(GeometryEngine.AreaGeodetic(GeometryEngine.Simplify(SelectedGeometry), areaUnit,
-                    GeodeticCurveType.Geodesic), 0);
+                GeometryEngine.AreaGeodetic(GeometryEngine.Simplify(SelectedGeometry), areaUnit,
+                    GeodeticCurveType.Geodesic);
 
             return new SelectionToolResultItem(_configuration)
                 { Caption = caption, Value = Math.Sqrt(areaInSquareKilometers / Math.PI), Unit = unit};
