@@ -70,6 +70,7 @@ namespace WelleLia.ArcGISMap.UI.Chart
             using (var stream = new MemoryStream())
             {
                 chartElement.ExportToImage(stream, new PngBitmapEncoder());
+                stream.Position = 0;
                 // Blocks on the async factory; the stream must stay open until the symbol is
                 // created.
                 return PictureMarkerSymbol.CreateAsync(stream).Result;
