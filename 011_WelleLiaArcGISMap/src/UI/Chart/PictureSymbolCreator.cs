@@ -103,6 +103,7 @@ namespace WelleLia.ArcGISMap.UI.Chart
                     using (var stream = new MemoryStream())
                     {
                         bitmapEncoder.Save(stream);
+                        stream.Position = 0;
 
                         // Blocks on the async factory so the call stays synchronous for the
                         // caller.
