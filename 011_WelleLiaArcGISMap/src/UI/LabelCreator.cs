@@ -50,7 +50,7 @@ public class LabelCreator
             // The smallest total among the top N becomes the threshold. Tied totals at that value
             // also pass the filter, so more than N labels may show.
             var labelPoint = mapPoints.OrderByDescending(p => p.Total).Take(top).Last();
-            expressionInfo.AppendLine($"\"where\": \"[Total] >= '{labelPoint.Total}'\",");
+            expressionInfo.AppendLine(System.FormattableString.Invariant($"\"where\": \"[Total] >= {labelPoint.Total}\","));
         }
         expressionInfo.AppendLine("\"symbol\": {");
         expressionInfo.AppendLine("\"color\": [0,0,0,255],");

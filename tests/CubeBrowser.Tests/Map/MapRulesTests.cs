@@ -151,7 +151,7 @@ namespace CubeBrowser.Tests.ArcGisMap
             var creator = new LabelCreator();
 
             var definition = creator.GetChartLabelDefinition(new LabelConfiguration(EMapLabelDisplayType.StaticTop) { DisplayTop = 2 }, points);
-            StringAssert.Contains(definition.ToJson(), "\"where\": \"[Total] >= '12'\"");
+            StringAssert.Contains(definition.ToJson(), "\"where\": \"[Total] >= 12\"");
 
             Assert.IsNull(creator.GetChartLabelDefinition(new LabelConfiguration(EMapLabelDisplayType.None), points));
         }
