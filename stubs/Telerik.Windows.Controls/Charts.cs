@@ -14,6 +14,12 @@ using Telerik.Windows.Controls.ChartView;
 namespace Telerik.Charting
 {
     public enum AxisLabelFitMode { None, MultiLine, Rotate }
+
+    /// <summary>A series' point, as a style selector gets it; DataItem is its ItemsSource item.</summary>
+    public abstract class DataPoint
+    {
+        public object DataItem { get; internal set; }
+    }
 }
 
 namespace Telerik.Windows.Controls.ChartView

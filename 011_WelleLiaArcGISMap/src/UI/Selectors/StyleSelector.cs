@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using Telerik.Charting;
 using WelleLia.ArcGISMap.Models;
 using WelleLia.ArcGISMap.UI.Selectors.Interfaces;
 using WelleLia.CubeBrowser.Data.Configuration.Map;
@@ -51,6 +52,12 @@ public class StyleSelector : System.Windows.Controls.StyleSelector, IStyleSelect
                 ClearStyleCache();
             }
         }
+    }
+
+    /// <summary>The chart passes each point; a point bound to a MapDataSeries gets that series' style.</summary>
+    public override Style SelectStyle(object item, DependencyObject container)
+    {
+        return (item as DataPoint)?.DataItem is MapDataSeries mapDataSeries ? SelectStyle(mapDataSeries) : base.SelectStyle(item, container);
     }
 
     /// <summary>
