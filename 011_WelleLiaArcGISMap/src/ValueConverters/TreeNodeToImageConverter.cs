@@ -37,14 +37,14 @@ namespace WelleLia.ArcGISMap.ValueConverters
                 return Binding.DoNothing;
             }
 
-            if (!node.IsLeaf)
+            if (node.IsLeaf)
             {
-                return FolderSource;
+                return ImageMap[LEAF];
             }
 
             // The dictionary indexer throws for any key other than the two filled in the static
             // constructor.
-            return node.IsExpanded ? ImageMap[FOLDER_OPEN] : ImageMap[LEAF];
+            return node.IsExpanded ? ImageMap[FOLDER_OPEN] : FolderSource;
         }
 
         /// <summary>
