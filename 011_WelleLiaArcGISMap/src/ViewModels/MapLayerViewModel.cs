@@ -320,25 +320,34 @@ namespace WelleLia.ArcGISMap.ViewModels
 
             if (command.Scale == 1d)
             {
-                // Scale 1 restores the copy saved by the last non-1 scale, so sizes never drift
-                // from repeated rescaling; if no non-1 scale has been applied yet, that saved copy
-                // is still null.
-                SelectedDataSizeLegendInfos = new ObservableCollection<DataSizeLegendInfo>(_preScaleDataSizeLegendInfos);
+                // Scale 1 restores the copy saved before the first non-1 scale, so sizes never drift
+                // from repeated rescaling; if no non-1 scale has been applied yet, there is
+                // nothing to restore.
+                if (_preScaleDataSizeLegendInfos != null)
+                    SelectedDataSizeLegendInfos = new ObservableCollection<DataSizeLegendInfo>(_preScaleDataSizeLegendInfos);
+                _preScaleDataSizeLegendInfos = null;
                 return;
             }
 
-            // Snapshot the current values before scaling so a later scale of 1 can return to them;
-            // the copies are new objects because the loop below mutates the existing ones in
-            // place.
-            _preScaleDataSizeLegendInfos = SelectedDataSizeLegendInfos.Select(x => new DataSizeLegendInfo()
+            // Snapshot the unscaled values once so every scale starts from them and a later scale
+            // of 1 can return to them; the copies are new objects because the loop below mutates
+            // the items it scales in place.
+            if (_preScaleDataSizeLegendInfos == null)
+                _preScaleDataSizeLegendInfos = SelectedDataSizeLegendInfos.Select(x => new DataSizeLegendInfo()
+                {
+                    CircleDiameter = x.CircleDiameter,
+                    MaxDiameter = x.MaxDiameter,
+                    ComparisonOperator = x.ComparisonOperator,
+                    TotalValue = x.TotalValue
+                }).ToList();
+
+            var selectedDataSizeLegendInfos = _preScaleDataSizeLegendInfos.Select(x => new DataSizeLegendInfo()
             {
                 CircleDiameter = x.CircleDiameter,
                 MaxDiameter = x.MaxDiameter,
                 ComparisonOperator = x.ComparisonOperator,
                 TotalValue = x.TotalValue
             }).ToList();
-
-            var selectedDataSizeLegendInfos = SelectedDataSizeLegendInfos.ToList();
             // The scale is rounded to a whole percentage first, e.g. 0.456 becomes 46, so
             // diameters are multiplied by 0.46.
             var scalePercentage = Math.Round(command.Scale * 100);
@@ -438,7 +447,7 @@ namespace WelleLia.ArcGISMap.ViewModels
             {
                 // A missing ParentId is looked up as 0; a layer whose parent is not in the set
                 // becomes a root.
-                if (nodes.TryGetValue(node.Layer.ParentId.GetValueOrDefault(), out var parent))
+                if (nodes.TryGetValue(node.Layer.ParentId.GetValueOrDefault(), out var parent) && parent != node)
                 {
                     node.Parent = parent;
                     parent.Children.Add(node);
@@ -553,12 +562,12 @@ namespace WelleLia.ArcGISMap.ViewModels
 
         private void BuildDataSizeLegend(IList<MapDataPoint> mapDataPoints, CancellationToken cancellationToken)
         {
-            // First() throws when there are no data points, unlike the split legend above, which
-            // checks for that.
-            ValueItem = mapDataPoints.First().DataValueType;
+            // With no data points the value name and the size legend are empty, as for the split
+            // legend above.
+            ValueItem = mapDataPoints.Any() ? mapDataPoints.First().DataValueType : string.Empty;
 
             // A null builder or null result leaves the previous size legend in place.
-            List<DataSizeLegendInfo> dataSizeLegendInfos = LegendBuildersFactory.GetLegendBuilder(Configuration.MapChartConfig)?.BuildDataSizeLegend(mapDataPoints);
+            List<DataSizeLegendInfo> dataSizeLegendInfos = !mapDataPoints.Any() ? new List<DataSizeLegendInfo>() : LegendBuildersFactory.GetLegendBuilder(Configuration.MapChartConfig)?.BuildDataSizeLegend(mapDataPoints);
 
             cancellationToken.ThrowIfCancellationRequested();
 
@@ -570,9 +579,9 @@ namespace WelleLia.ArcGISMap.ViewModels
         {
             // Both flags are recomputed from configuration every time, so a settings change alone
             // can show or hide the legends.
-            ShowSplitLegend = Configuration.MapChartConfig.DataSplitLegend.ShowLegend && AllDataSplitLegendInfos.Count > 0;
+            ShowSplitLegend = Configuration.MapChartConfig.DataSplitLegend.ShowLegend && AllDataSplitLegendInfos?.Count > 0;
             ShowSizeLegend = Configuration.MapChartConfig.DataSizeLegend.ShowLegend && Configuration.MapChartConfig.PieChartSelected
-                             && !Configuration.MapChartConfig.FixedSizeSelected;
+                             && !Configuration.MapChartConfig.FixedSizeSelected && AllDataSizeLegendInfos?.Count > 0;
             // Split list values
             if (ShowSplitLegend)
             {
@@ -591,6 +600,7 @@ namespace WelleLia.ArcGISMap.ViewModels
                 IEnumerable<DataSizeLegendInfo> selectedSizeLegendInfo =
                     Configuration.MapChartConfig.DataSizeLegend.InvertOrder ? AllDataSizeLegendInfos.Reverse() : AllDataSizeLegendInfos;
                 SelectedDataSizeLegendInfos = new ObservableCollection<DataSizeLegendInfo>(selectedSizeLegendInfo);
+                _preScaleDataSizeLegendInfos = null;
             }
         }
 
