@@ -39,7 +39,8 @@ namespace WelleLia.ArcGISMap.ViewModels
         }
         
         /// <summary>
-        /// Each command or zoom message moves the zoom by one whole step.
+        /// Each command or zoom message moves the zoom by one whole step, or less where the range
+        /// 0 to ZoomCalculator.Steps ends.
         /// </summary>
         private static double LargeChange => 1;
 
@@ -71,20 +72,20 @@ namespace WelleLia.ArcGISMap.ViewModels
         /// </summary>
         public ICommand ZoomInCommand => _zoomInCommand ?? (_zoomInCommand = new DelegateCommand(() => ZoomIn(LargeChange),
                                                   () => View.MapView != null && View.MapView.IsEnabled
-                                                                             && ZoomValue <= ZoomCalculator.Steps));
+                                                                             && ZoomValue < ZoomCalculator.Steps));
         public ICommand ZoomOutCommand => _zoomOutCommand ?? (_zoomOutCommand = new DelegateCommand(() => ZoomOut(LargeChange),
                                                    () => View.MapView != null && View.MapView.IsEnabled
-                                                                              && ZoomValue >= 0));
+                                                                              && ZoomValue > 0));
         
         private void ZoomIn(double? zoom)
         {
-            ZoomValue += zoom.GetValueOrDefault();
+            ZoomValue = Math.Min(ZoomValue + zoom.GetValueOrDefault(), ZoomCalculator.Steps);
             RecalculateMapScaleAndSetViewpoint();
         }
 
         private void ZoomOut(double? zoom)
         {
-            ZoomValue -= zoom.GetValueOrDefault();
+            ZoomValue = Math.Max(ZoomValue - zoom.GetValueOrDefault(), 0);
             RecalculateMapScaleAndSetViewpoint();
         }
         
