@@ -609,9 +609,9 @@ namespace WelleLia.CubeBrowser.Data
             // When add is true, one total line is made for each distinct item at breakLevel;
             // otherwise there is a single total line.
             bool add = breakLevel < length.LevelCount && breakLevel > level;
-            // A breakLevel at or above level counts as the full depth, and this sets the
-            // SpanAcross of the total header.
-            if (breakLevel <= level)
+            // Without a break, breakLevel counts as the full depth, and this sets the SpanAcross
+            // of the total header.
+            if (!add)
                 breakLevel = length.LevelCount;
 
             if (!add)
