@@ -95,8 +95,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                     minDotSize = Math.Min(minDotSize, sizeSum);
                 }
 
-                max = max * 1.05f;
-                min = min * 0.95f;
+                max = max + Math.Abs(max) * 0.05f;
+                min = min - Math.Abs(min) * 0.05f;
 
 
                 for (int i = 0; i < valueCount; i++)
