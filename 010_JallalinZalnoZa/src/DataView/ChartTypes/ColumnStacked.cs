@@ -66,7 +66,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes {
                 seriesList = ch.SplitFieldSeries.AllSeries;
             }
            
-            if (seriesList != null)
+            if (seriesList != null && seriesList.Count > 0)
             {
                 // The base processing runs first so that the stacked values assigned below replace
                 // whatever it stored.
