@@ -59,7 +59,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             {
                 seriesList = ch.SplitFieldSeries.AllSeries;
             }
-            if (seriesList != null)
+            if (seriesList != null && seriesList.Count > 0)
             {
                 ChartConfiguration config = ch.ChartConfiguration;
 
@@ -67,7 +67,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 foreach (Series cs in seriesList)
                     makeValues.Add(cs.Values.GetClonedList(MeasureFieldCategories.Values));
 
-                // Assumes at least one series; an empty list would throw here when offset is null.
+                // A zero offset per category, sized from the first series, when none came in.
                 if (offset == null)
                     offset = new float[makeValues[0].Count];
 
