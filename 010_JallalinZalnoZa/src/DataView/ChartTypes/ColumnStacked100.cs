@@ -60,7 +60,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 ss = ch.SplitFieldSeries.AllSeries;
             }
 
-            if (ss != null)
+            if (ss != null && ss.Count > 0)
             {
                 // The base class runs first, then ch.Values is replaced with the normalised copies
                 // below.
