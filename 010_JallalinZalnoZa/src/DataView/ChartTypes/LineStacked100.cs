@@ -50,7 +50,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
         {
             var allSeries = ch.SplitFieldSeries?.AllSeries;
 
-            if (allSeries != null)
+            if (allSeries != null && allSeries.Count > 0)
             {
                 var cc = ch.ChartConfiguration;
 
