@@ -45,13 +45,13 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
         /// <summary>
         /// Copies every series so that later stacking or normalising never writes back into the
-        /// field series. An empty series list would fail at clonedValues[0].
+        /// field series. An empty series list is left alone.
         /// </summary>
         public override void ProcessSeries(ChartEssentials.ChartHolder ch, ref float[] offset)
         {
             var allSeries = ch.SplitFieldSeries?.AllSeries;
 
-            if (allSeries != null)
+            if (allSeries != null && allSeries.Count > 0)
             {
                 base.ProcessSeries(ch, ref offset);
                 var cc = ch.ChartConfiguration;
