@@ -48,7 +48,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             if (ch.SplitFieldSeries != null)
                 allSeries = ch.SplitFieldSeries.AllSeries;
 
-            if (allSeries != null)
+            if (allSeries != null && allSeries.Count > 0)
             {
                 // With a single category there is no neighbour to draw a line to, so the tickers
                 // move in between categories and the point is drawn as a bar instead.
