@@ -44,7 +44,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             if (ch.SplitFieldSeries != null)
                 allSeries = ch.SplitFieldSeries.AllSeries;
 
-            if (allSeries != null)
+            if (allSeries != null && allSeries.Count > 0)
             {
                 base.ProcessSeries(ch, ref offset);
                 ChartConfiguration chartConfiguration = ch.ChartConfiguration;
