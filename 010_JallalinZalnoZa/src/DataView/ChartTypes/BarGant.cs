@@ -77,7 +77,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 ss = ch.SplitFieldSeries.AllSeries;
             }
 
-            if (ss != null)
+            if (ss != null && ss.Count > 0)
             {
                 // max starts at 0, so the value axis always reaches 0 even when every bar is
                 // negative.
