@@ -79,7 +79,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 ss = ch.SplitFieldSeries.AllSeries;
             }
 
-            if (ss != null)
+            if (ss != null && ss.Count > 0)
             {
                 // The column count comes from the first series' base list, and every series' base
                 // and size lists must hold at least that many values.
