@@ -60,7 +60,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                     break;
             }
 
-            if (allSeries != null)
+            if (allSeries != null && allSeries.Count > 0)
             {
                 // One entity per member field id gathers that series' slices across every ring, so
                 // each series stays a single clickable, colourable shape.
