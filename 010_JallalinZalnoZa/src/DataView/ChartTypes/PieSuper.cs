@@ -44,7 +44,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
 
             float pieChartGapSize = ch.ChartConfiguration.PieChartGapSize;
-            if (series != null)
+            if (series != null && series.Count > 0)
             {
 
 
