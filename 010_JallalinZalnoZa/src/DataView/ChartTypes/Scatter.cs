@@ -76,7 +76,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 ss = ch.SplitFieldSeries.AllSeries;
             }
 
-            if (ss != null)
+            if (ss != null && ss.Count > 0)
             {
                 float maxX = float.MinValue;
                 float maxY = float.MinValue;
@@ -165,7 +165,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 ss = ch.SplitFieldSeries.AllSeries;
             }
 
-            if (ss != null)
+            if (ss != null && ss.Count > 0)
             {
                 int valueCount = ss[0].Values.Count;
 
