@@ -71,7 +71,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
     public override float[] VisualizeSeries(ChartHolder ch, float[] offset) {
       base.VisualizeSeries(ch, offset);
 
-      if (ch.Values == null)
+      if (ch.Values == null || ch.Values.Count == 0)
         return offset;
 
       var values = ch.Values;
