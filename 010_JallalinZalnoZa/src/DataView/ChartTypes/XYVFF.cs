@@ -53,7 +53,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             base.VisualizeSeries(ch, offset);
             List<Series> series = null;
             if (ch.SplitFieldSeries != null) series = ch.SplitFieldSeries.AllSeries;
-            if (series != null)
+            if (series != null && series.Count > 0)
             {
 
                 float max = float.MinValue;
@@ -146,7 +146,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 			if (ch.SplitFieldSeries != null)
 				series = ch.SplitFieldSeries.AllSeries;
 
-			if (series != null)
+			if (series != null && series.Count > 0)
 			{
 
 				
