@@ -176,6 +176,10 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
 
         private void basemapSelection_RibbonButtonClicked(RibbonButton source)
         {
+            if (!source.AllowDropDownOpen())
+            {
+                return;
+            }
             // With no basemap list yet, the click does nothing and no dropdown opens.
             if (TabPanel.MainInstance.MapView.Basemaps == null)
             {
@@ -220,6 +224,10 @@ namespace Jallalin.ZalnoZa.Gui.RibbonElements
 
         private void mapToolsSelection_RibbonButtonClicked(RibbonButton source)
         {
+            if (!source.AllowDropDownOpen())
+            {
+                return;
+            }
             source.Enabled = false;
             dropDownForm.AddElement(new DropDownHeader(source.Text));
 
