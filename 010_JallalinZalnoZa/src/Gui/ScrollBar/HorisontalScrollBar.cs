@@ -143,7 +143,7 @@ namespace Jallalin.ZalnoZa.Gui.ScrollBar
 			// The ratio is clamped to 0..1 so the thumb never leaves the track.
 			return (int)Math.Floor(
 				Math.Min(Math.Max(
-				  ((double)(value) / (double)(maximum - largeChange - minimum)),0),1)
+				  ((double)(value - minimum) / (double)(maximum - largeChange - minimum)),0),1)
 				* (LengthOfThumbArea() - ThumbLength()));
 		}
 
