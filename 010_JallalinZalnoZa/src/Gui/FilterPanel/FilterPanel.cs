@@ -759,6 +759,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 		private void mainWindowTabPanel_ActiveTabChanged(TabBase tab)
 		{
 			collapsePanel();
+			lastSelectedTab = null;
 			dataManager.FieldInserted -= dataManager_FieldInserted;
 			dataManager.FieldMoved -= dataManager_FieldMoved;
 			dataManager.FieldRemoved -= dataManager_FieldRemoved;
