@@ -58,10 +58,11 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
             // *** Events
             this.FormClosed += ChartPreferencesForm_FormClosed;
             TabPanel.MainInstance.ActiveTabChanged += MainInstance_ActiveTabChanged;
-            // These subscriptions go to the tab active at construction. The tab field is not set
-            // here, so the first tab switch has no previous tab to unsubscribe from.
-            TabPanel.MainInstance.ActiveTab.ChartConfiguration.ChartConfigurationChanged += ChartConfiguration_ChartConfigurationChanged;
-            TabPanel.MainInstance.ActiveTab.Manager.Datas.OnFieldListChanged += Datas_OnFieldListChanged;
+            // These subscriptions go to the tab active at construction, kept in tab so that a tab
+            // switch or closing the form can take them off again.
+            tab = TabPanel.MainInstance.ActiveTab;
+            tab.ChartConfiguration.ChartConfigurationChanged += ChartConfiguration_ChartConfigurationChanged;
+            tab.Manager.Datas.OnFieldListChanged += Datas_OnFieldListChanged;
             xaxisButton.PreferencesButtonClick += xaxesButton_PreferencesButtonClick;
             yaxisButton.PreferencesButtonClick += yaxesButton_PreferencesButtonClick;
             axesTitleButton.PreferencesButtonClick += axesTitleButton_PreferencesButtonClick;
@@ -181,9 +182,9 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
         }
 
        /// <summary>
-       /// Moves the configuration subscription from the previous tab to the new one. It then
-       /// rebuilds the page, because the pages read the active tab's configuration when they are
-       /// built.
+       /// Moves the configuration and field list subscriptions from the previous tab to the new
+       /// one. It then rebuilds the page, because the pages read the active tab's configuration
+       /// when they are built.
        /// </summary>
        private void MainInstance_ActiveTabChanged(TabBase tab) {
             if (InvokeRequired) {
@@ -193,10 +194,12 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
             //unregister the event from the last tab
             if (this.tab != null) {
                 this.tab.ChartConfiguration.ChartConfigurationChanged -= ChartConfiguration_ChartConfigurationChanged;
+                this.tab.Manager.Datas.OnFieldListChanged -= Datas_OnFieldListChanged;
             }
             //register event to the new tab
             this.tab = tab;
             tab.ChartConfiguration.ChartConfigurationChanged += ChartConfiguration_ChartConfigurationChanged;
+            tab.Manager.Datas.OnFieldListChanged += Datas_OnFieldListChanged;
             SetPanel(lastPanel);
        }
 
@@ -220,7 +223,11 @@ namespace Jallalin.ZalnoZa.Gui.Preferences {
         }
 
         private void ChartPreferencesForm_FormClosed(object sender, FormClosedEventArgs e) {
-            // Clears the single-instance slot so the next ShowD builds a new form.
+            // Lets go of the main window and the tab, and clears the single-instance slot so the
+            // next ShowD builds a new form.
+            TabPanel.MainInstance.ActiveTabChanged -= MainInstance_ActiveTabChanged;
+            tab.ChartConfiguration.ChartConfigurationChanged -= ChartConfiguration_ChartConfigurationChanged;
+            tab.Manager.Datas.OnFieldListChanged -= Datas_OnFieldListChanged;
             instance = null;
         }
 
