@@ -376,6 +376,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 			session.MeasureFieldInserted -= session_MeasureFieldInserted;
 			session.MeasureFieldMoved -= session_MeasureFieldMoved;
 			session.SessionCategories -= session_SessionCategories;
+			session.DataManager.FieldInserted -= new Datastructure.FieldInsertedHandler(DataManager_FieldInserted);
 		}
 
 		/// <summary>
