@@ -141,7 +141,8 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
                         {
                             data[key][5] = dataTable[x, y];
                         }
-                        else if (dataTable.ColDim[1, x].Item == _uvtIDs.EconomicsRealBaseCase)
+                        else if (dataTable.ColDim[1, x].Item == _uvtIDs.EconomicsRealBaseCase ||
+                                 dataTable.ColDim[1, x].Item == _uvtIDs.EconomicsReal)
                         {
                             data[key][6] = x;
                         }
