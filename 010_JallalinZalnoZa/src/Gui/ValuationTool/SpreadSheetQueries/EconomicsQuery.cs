@@ -26,9 +26,9 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
             _assetInfos = assetInfos;
             _commercialitySplitField = commercialitySplitField;
             _uvtIDs = uvtIDs;
-            // The cast requires the factor to be null or an InterpolatedMeasureField; any other
-            // MeasureField subtype throws InvalidCastException here.
-            _factor = (InterpolatedMeasureField)factor;
+            // A MeasureField that is not an InterpolatedMeasureField yields null, and null skips
+            // blending.
+            _factor = factor as InterpolatedMeasureField;
         }
 
 
