@@ -20,10 +20,9 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
             _assetInfos = assetInfos;
             _commercialitySplitField = commercialitySplitField;
             _uvtIDs = uvtIDs;
-            // A non-null factor that is not an InterpolatedMeasureField throws
-            // InvalidCastException here. A null factor stays null and turns off the case requests
-            // and the interpolation.
-            _factor = (InterpolatedMeasureField)factor;
+            // A factor that is not an InterpolatedMeasureField yields null. A null factor turns off
+            // the case requests and the interpolation.
+            _factor = factor as InterpolatedMeasureField;
         }
 
         protected override TableRequestPackage createPackage()
