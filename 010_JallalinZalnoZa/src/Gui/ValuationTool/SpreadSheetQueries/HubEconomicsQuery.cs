@@ -24,8 +24,8 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
             _assetInfos = assetInfos;
             _commercialitySplitField = commercialitySplitField;
             _uvtIDs = uvtIDs;
-            // The cast throws if a non-null factor is not an InterpolatedMeasureField.
-            _factor = (InterpolatedMeasureField)factor;
+            // A factor that is not an InterpolatedMeasureField yields null, and null skips blending.
+            _factor = factor as InterpolatedMeasureField;
         }
 
         protected override TableRequestPackage createPackage()
