@@ -29,9 +29,8 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
             _assetInfos = assetInfos;
             _commercialitySplitField = commercialitySplitField;
             _uvtIDs = uvtIDs;
-            // A factor of null passes the cast. Any other type that is not an
-            // InterpolatedMeasureField throws InvalidCastException here.
-            _factor = (InterpolatedMeasureField) factor;
+            // A factor that is not an InterpolatedMeasureField yields null, and null skips blending.
+            _factor = factor as InterpolatedMeasureField;
         }
 
         /// <summary>
