@@ -25,10 +25,9 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
             _commercialitySplitField = commercialitySplitField;
             _uvtIDs = uvtIDs;
 
-            // Casting through object lets any MeasureField in, but a value that is not an
-            // InterpolatedMeasureField throws here; null stays null and turns off scenario
-            // blending.
-            _factor = (InterpolatedMeasureField)(factor as object);
+            // A MeasureField that is not an InterpolatedMeasureField yields null, and null turns
+            // off scenario blending.
+            _factor = factor as InterpolatedMeasureField;
         }
 
         protected override TableRequestPackage createPackage()
