@@ -20,15 +20,14 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
         private readonly PackedSplitField _commercialitySplitField;
 
         /// <summary>
-        /// The factor is cast to InterpolatedMeasureField here, so passing any other MeasureField
-        /// subtype throws InvalidCastException at construction. A null factor stays null and turns
-        /// off the scenario-case values.
+        /// A factor that is not an InterpolatedMeasureField yields null. A null factor turns off
+        /// the scenario-case values.
         /// </summary>
         public WellCountQuery(Dictionary<int, ValuationToolAssetInfo> assetInfos, PackedSplitField commercialitySplitField, ValuationToolItemIDs uvtIDs, MeasureField factor, int wellCountType) : base("Well Count package")
         {
             _assetInfos = assetInfos;
             _uvtIDs = uvtIDs;
-            _factor = (InterpolatedMeasureField) factor;
+            _factor = factor as InterpolatedMeasureField;
             _wellCountType = wellCountType;
             _commercialitySplitField = commercialitySplitField;
         }
