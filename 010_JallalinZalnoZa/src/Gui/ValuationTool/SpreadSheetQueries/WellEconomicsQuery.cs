@@ -19,9 +19,9 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
         {
             _assetInfos = assetInfos;
             _uvtIDs = uvtIDs;
-            // A non-null factor must be an InterpolatedMeasureField, otherwise this cast throws. A
-            // null factor stays null and turns off the scenario recalculation.
-            _factor = (InterpolatedMeasureField)factor;
+            // A factor that is not an InterpolatedMeasureField yields null, and null turns off the
+            // scenario recalculation.
+            _factor = factor as InterpolatedMeasureField;
             _commercialitySplitField = commercialitySplitField;
         }
 
