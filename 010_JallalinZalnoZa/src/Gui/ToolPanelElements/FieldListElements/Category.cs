@@ -19,6 +19,14 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
     int width;
     int height;
     List<ActiveFieldButton> items=new List<ActiveFieldButton>();
+    private static readonly SolidBrush headerBrush=new SolidBrush(Color.FromArgb(216,216,216));
+    private static readonly SolidBrush textBrush=new SolidBrush(Color.FromArgb(90,90,90));
+    private static readonly SolidBrush dropBrush=new SolidBrush(Color.FromArgb(242,200,111));
+    private static readonly Pen headerLinePen=new Pen(Color.FromArgb(190,190,190));
+    private static readonly Pen whitePen=new Pen(Color.FromArgb(255,255,255));
+    private static readonly Pen dropLinePen=new Pen(Color.FromArgb(240,144,59),1f);
+    private static readonly Pen dropShadePen=new Pen(Color.FromArgb(242,200,111),1f);
+    private static readonly Font textFont=new Font("Arial",8);
     /// <summary>
     /// Name of the category
     /// </summary>
@@ -231,12 +239,12 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
     internal void Paint(Graphics g,int dragIndex) {
       // The header band is drawn relative to the category's own x and y, while the rows paint at
       // their own stored positions.
-      g.FillRectangle(new SolidBrush(Color.FromArgb(216,216,216)),x+1,y+1,width-2,16);
-      g.DrawLine(new Pen(Color.FromArgb(190,190,190)),x+1,y+15+1,x+width-2,y+15+1);
-      g.DrawLine(new Pen(Color.FromArgb(255,255,255)),x+1,y+16+1,x+width-2,y+16+1);
-      g.DrawLine(new Pen(Color.FromArgb(255,255,255)),x+1,y+1,x+width-2,y+1);
+      g.FillRectangle(headerBrush,x+1,y+1,width-2,16);
+      g.DrawLine(headerLinePen,x+1,y+15+1,x+width-2,y+15+1);
+      g.DrawLine(whitePen,x+1,y+16+1,x+width-2,y+16+1);
+      g.DrawLine(whitePen,x+1,y+1,x+width-2,y+1);
 
-      g.DrawString(Name,new Font("Arial",8),new SolidBrush(Color.FromArgb(90,90,90)),new Point(x+2,y+2));
+      g.DrawString(Name,textFont,textBrush,new Point(x+2,y+2));
       paintItems(g,dragIndex);
     }
 
@@ -248,9 +256,9 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
     protected virtual void paintItems(Graphics g,int dragIndex) {
       if(items==null || items.Count==0) {
         if(dragIndex==0) {
-          g.FillRectangle(new SolidBrush(Color.FromArgb(242,200,111)),x,y+18,width,height-18);
+          g.FillRectangle(dropBrush,x,y+18,width,height-18);
         }
-        g.DrawString(emptyText,new Font("Arial",8),new SolidBrush(Color.FromArgb(90,90,90)),new Point(x+6,y+2+17));
+        g.DrawString(emptyText,textFont,textBrush,new Point(x+6,y+2+17));
         return;
       }
       for(int i=0;i<items.Count;i++) {
@@ -259,8 +267,8 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements {
       // dragIndex marks the drop line under row dragIndex, using a fixed 18 pixel row pitch; for
       // example, index 0 places it at y+18. -1 draws no marker.
       if(dragIndex>-1) {
-        g.DrawLine(new Pen(Color.FromArgb(240,144,59),1f),x,y+(dragIndex+1)*18,width,y+(dragIndex+1)*18);
-        g.DrawLine(new Pen(Color.FromArgb(242,200,111),1f),x,y+(dragIndex+1)*18-1,width,y+(dragIndex+1)*18-1);
+        g.DrawLine(dropLinePen,x,y+(dragIndex+1)*18,width,y+(dragIndex+1)*18);
+        g.DrawLine(dropShadePen,x,y+(dragIndex+1)*18-1,width,y+(dragIndex+1)*18-1);
       }
     }
 
