@@ -29,7 +29,7 @@ namespace WelleLia.ArcGISMap.Controllers
             var area1KG = 7850;
             // For example, a max of 1234 gives a nice max of 1300 and a largest area of 1300 *
             // 7850 / 1234, about 8270, for a radius of about 51.3.
-            var largestArea = niceMaxTotal * area1KG / maxTotal;
+            var largestArea = Math.Abs(minTotal - maxTotal) < 0.0001f ? area1KG : niceMaxTotal * area1KG / maxTotal;
 
             var radius = Math.Sqrt(largestArea / Math.PI);
             var radius75 = Math.Sqrt(niceHalfMaxTotal * area1KG / maxTotal / Math.PI);
