@@ -136,6 +136,20 @@ namespace Jallalin.ZalnoZa.Gui
 			this.Close();
 		}
 
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			base.OnFormClosing(e);
+			// Any way of closing other than Ok puts back the values captured on open.
+			if (!e.Cancel && this.initialized && this.DialogResult != DialogResult.OK)
+			{
+				emf.DiscountRate = oldValue;
+				if (imf != null)
+				{
+					imf.InterpolationFactor = (float) oldValue2;
+				}
+			}
+		}
+
 		/// <summary>
 		/// Both inputs share this handler, so Enter in either one acts as Ok.
 		/// </summary>
