@@ -72,7 +72,8 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Table
             this.Controls.Add(preferencePanel);
 
             TabPanel.MainInstance.ActiveTabChanged += new ActiveTabChangedHandler(MainInstance_ActiveTabChanged);
-            TabPanel.MainInstance.ActiveTab.GeneralOptions.OptionsChanged += new OptionsChangedHandler(GeneralOptions_OptionsChanged);
+            this.tab = TabPanel.MainInstance.ActiveTab;
+            this.tab.GeneralOptions.OptionsChanged += new OptionsChangedHandler(GeneralOptions_OptionsChanged);
 
             btnClose = new Button();
             btnClose.Text = "Close";
@@ -196,6 +197,9 @@ namespace Jallalin.ZalnoZa.Gui.Preferences.Table
         {
             // The next ShowDialog then builds a new form instead of reusing this closed one.
             instance = null;
+            TabPanel.MainInstance.ActiveTabChanged -= MainInstance_ActiveTabChanged;
+            if (this.tab != null)
+                this.tab.GeneralOptions.OptionsChanged -= GeneralOptions_OptionsChanged;
         }
 
         private void changePanel(UserControl newPanel)
