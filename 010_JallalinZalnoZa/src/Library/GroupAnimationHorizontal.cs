@@ -57,12 +57,13 @@ namespace Jallalin.ZalnoZa.Library
 
 		protected override void nextFrame()
 		{
-			currentFrame ++;
+			int next = currentFrame + 1;
 
-			if(currentFrame >= maxFrames)
+			if(next >= maxFrames)
 			{
-				currentFrame = 0;
+				next = 0;
 			}
+			currentFrame = next;
 		}
 
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
