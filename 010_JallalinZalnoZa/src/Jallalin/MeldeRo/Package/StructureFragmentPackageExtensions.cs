@@ -35,6 +35,7 @@ namespace Jallalin.MeldeRo.Package
                 if (member.LicenseState != FieldLicenseState.Exclude)
                     split.Members.Add(member);
             }
+            split.Members = split.Members;
             split.MemberLoadStatus = MemberLoadStatus.Loaded;
         }
     }
