@@ -318,7 +318,7 @@ namespace WelleLia.ArcGISMap.Controllers
 				// A cancelled token skips only the current point. The caller's loop still visits
 				// the rest.
 				if (cancellationToken.IsCancellationRequested) return;
-				var symbol = strategy.GenerateSymbolAsync(dataPoint, max);
+				var symbol = strategy.GenerateSymbol(dataPoint, max);
 				var graphic = new Graphic(projectedMapPoint, attributes, symbol);
 				graphicDataPoints.TryAdd(graphic, dataPoint);
 			}

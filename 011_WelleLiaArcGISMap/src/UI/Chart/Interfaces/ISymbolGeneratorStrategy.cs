@@ -8,9 +8,6 @@ namespace WelleLia.ArcGISMap.UI.Chart.Interfaces
     /// </summary>
     public interface ISymbolGeneratorStrategy
     {
-        /// <summary>
-        /// Runs synchronously despite its name.
-        /// </summary>
-        PictureMarkerSymbol GenerateSymbolAsync(MapDataPoint dataPoint, double max);
+        PictureMarkerSymbol GenerateSymbol(MapDataPoint dataPoint, double max);
     }
 }

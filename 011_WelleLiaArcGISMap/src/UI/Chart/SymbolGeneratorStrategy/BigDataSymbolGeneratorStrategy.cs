@@ -43,7 +43,7 @@ namespace WelleLia.ArcGISMap.UI.Chart.SymbolGeneratorStrategy
             });
         }
 
-        public override PictureMarkerSymbol GenerateSymbolAsync(MapDataPoint dataPoint, double max = 0)
+        public override PictureMarkerSymbol GenerateSymbol(MapDataPoint dataPoint, double max = 0)
         {
             // Points matching no band share a key with a null range.
             var matchingRange = _ranges.FirstOrDefault(range => range.Contains((float)Math.Sqrt(dataPoint.Total)));
@@ -54,7 +54,7 @@ namespace WelleLia.ArcGISMap.UI.Chart.SymbolGeneratorStrategy
             if (_symbolsCache.TryGetValue(key, out var symbol))
                 return symbol;
 
-            symbol = base.GenerateSymbolAsync(dataPoint, max);
+            symbol = base.GenerateSymbol(dataPoint, max);
             _symbolsCache.Add(key, symbol);
 
             return symbol;

@@ -59,7 +59,7 @@ namespace WelleLia.ArcGISMap.UI.Chart.SymbolGeneratorStrategy
             }
         }
 
-        public virtual Esri.ArcGISRuntime.Symbology.PictureMarkerSymbol GenerateSymbolAsync(MapDataPoint dataPoint, double max = 0)
+        public virtual Esri.ArcGISRuntime.Symbology.PictureMarkerSymbol GenerateSymbol(MapDataPoint dataPoint, double max = 0)
         {
             // Build, lay out, then export: the export depends on the layout done in the middle
             // step.
