@@ -14,9 +14,9 @@ namespace WelleLia.ArcGISMap.Controllers
             // Max throws on an empty list, so callers must pass at least one data point.
             float maxTotal = mapDataPoints.Max(x => x.Total);
             var niceMaxTotal = GetNiceMaxTotal(maxTotal);
-            var niceHalfMaxTotal = niceMaxTotal * 75 / 100;
-            var niceThirdMaxTotal = niceMaxTotal * 50 / 100;
-            var niceForthMaxTotal = niceMaxTotal * 25 / 100;
+            var niceThreeQuartersMaxTotal = niceMaxTotal * 75 / 100;
+            var niceHalfMaxTotal = niceMaxTotal * 50 / 100;
+            var niceQuarterMaxTotal = niceMaxTotal * 25 / 100;
 
             // The largest circle's area scales with niceMaxTotal / maxTotal; for example a max of
             // 1234 gives a nice max of 1300 and an area of 1300 * 7850 / 1234, about 8270.
@@ -28,14 +28,14 @@ namespace WelleLia.ArcGISMap.Controllers
 
             // The steps scale area, not radius, so the 75/50/25 circles have radii of about 0.87,
             // 0.71 and 0.5 of the largest.
-            var scaledHalfMaxSize = scaledLargestArea * 75 / 100;
-            var scaledThirdMaxSize = scaledLargestArea * 50 / 100;
-            var scaledForthMaxSize = scaledLargestArea * 25 / 100;
+            var scaledThreeQuartersMaxSize = scaledLargestArea * 75 / 100;
+            var scaledHalfMaxSize = scaledLargestArea * 50 / 100;
+            var scaledQuarterMaxSize = scaledLargestArea * 25 / 100;
 
             var radius = Math.Sqrt(scaledLargestArea / Math.PI);
-            var radius75 = Math.Sqrt(scaledHalfMaxSize / Math.PI);
-            var radius50 = Math.Sqrt(scaledThirdMaxSize / Math.PI);
-            var radius25 = Math.Sqrt(scaledForthMaxSize / Math.PI);
+            var radius75 = Math.Sqrt(scaledThreeQuartersMaxSize / Math.PI);
+            var radius50 = Math.Sqrt(scaledHalfMaxSize / Math.PI);
+            var radius25 = Math.Sqrt(scaledQuarterMaxSize / Math.PI);
 
             var defaultLegend = new List<DataSizeLegendInfo>();
 
@@ -49,10 +49,10 @@ namespace WelleLia.ArcGISMap.Controllers
             {
                 DataSizeLegendInfo max = CreateDataSizeLegendInfo(radius * 2, niceMaxTotal, niceMaxTotal, radius * 2);
                 DataSizeLegendInfo zero = CreateDataSizeLegendInfo(4.5, minTotal, maxDiameter: radius * 2);
-                DataSizeLegendInfo forth = CreateDataSizeLegendInfo(radius25 * 2, niceForthMaxTotal, niceForthMaxTotal, radius * 2);
-                DataSizeLegendInfo third = CreateDataSizeLegendInfo(radius50 * 2, niceThirdMaxTotal, niceThirdMaxTotal, radius * 2);
-                DataSizeLegendInfo half = CreateDataSizeLegendInfo(radius75 * 2, niceHalfMaxTotal, niceHalfMaxTotal, radius * 2);
-                defaultLegend.AddRange(new[] { max, half, third, forth, zero });
+                DataSizeLegendInfo quarter = CreateDataSizeLegendInfo(radius25 * 2, niceQuarterMaxTotal, niceQuarterMaxTotal, radius * 2);
+                DataSizeLegendInfo half = CreateDataSizeLegendInfo(radius50 * 2, niceHalfMaxTotal, niceHalfMaxTotal, radius * 2);
+                DataSizeLegendInfo threeQuarters = CreateDataSizeLegendInfo(radius75 * 2, niceThreeQuartersMaxTotal, niceThreeQuartersMaxTotal, radius * 2);
+                defaultLegend.AddRange(new[] { max, threeQuarters, half, quarter, zero });
             }
 
             return defaultLegend;

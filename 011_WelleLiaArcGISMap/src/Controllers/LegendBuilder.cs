@@ -23,18 +23,18 @@ namespace WelleLia.ArcGISMap.Controllers
             float maxTotal = mapDataPoints.Max(x => x.Total);
 
             var niceMaxTotal = GetNiceMaxTotal(maxTotal);
-            var niceHalfMaxTotal = niceMaxTotal * 75 / 100;
-            var niceThirdMaxTotal = niceMaxTotal * 50 / 100;
-            var niceForthMaxTotal = niceMaxTotal * 25 / 100;
+            var niceThreeQuartersMaxTotal = niceMaxTotal * 75 / 100;
+            var niceHalfMaxTotal = niceMaxTotal * 50 / 100;
+            var niceQuarterMaxTotal = niceMaxTotal * 25 / 100;
             var area1KG = 7850;
             // For example, a max of 1234 gives a nice max of 1300 and a largest area of 1300 *
             // 7850 / 1234, about 8270, for a radius of about 51.3.
             var largestArea = Math.Abs(minTotal - maxTotal) < 0.0001f ? area1KG : niceMaxTotal * area1KG / maxTotal;
 
             var radius = Math.Sqrt(largestArea / Math.PI);
-            var radius75 = Math.Sqrt(niceHalfMaxTotal * area1KG / maxTotal / Math.PI);
-            var radius50 = Math.Sqrt(niceThirdMaxTotal * area1KG / maxTotal / Math.PI);
-            var radius25 = Math.Sqrt(niceForthMaxTotal * area1KG / maxTotal / Math.PI);
+            var radius75 = Math.Sqrt(niceThreeQuartersMaxTotal * area1KG / maxTotal / Math.PI);
+            var radius50 = Math.Sqrt(niceHalfMaxTotal * area1KG / maxTotal / Math.PI);
+            var radius25 = Math.Sqrt(niceQuarterMaxTotal * area1KG / maxTotal / Math.PI);
 
             var defaultLegend = new List<DataSizeLegendInfo>();
 
@@ -48,10 +48,10 @@ namespace WelleLia.ArcGISMap.Controllers
             {
                 DataSizeLegendInfo max = CreateDataSizeLegendInfo(radius * 2, niceMaxTotal, niceMaxTotal, radius * 2);
                 DataSizeLegendInfo zero = CreateDataSizeLegendInfo(4.5, minTotal, maxDiameter: radius * 2);
-                DataSizeLegendInfo forth = CreateDataSizeLegendInfo(radius25 * 2, niceForthMaxTotal, niceForthMaxTotal, radius * 2);
-                DataSizeLegendInfo third = CreateDataSizeLegendInfo(radius50 * 2, niceThirdMaxTotal, niceThirdMaxTotal, radius * 2);
-                DataSizeLegendInfo half = CreateDataSizeLegendInfo(radius75 * 2, niceHalfMaxTotal, niceHalfMaxTotal, radius * 2);
-                defaultLegend.AddRange(new[] { max, half, third, forth, zero });
+                DataSizeLegendInfo quarter = CreateDataSizeLegendInfo(radius25 * 2, niceQuarterMaxTotal, niceQuarterMaxTotal, radius * 2);
+                DataSizeLegendInfo half = CreateDataSizeLegendInfo(radius50 * 2, niceHalfMaxTotal, niceHalfMaxTotal, radius * 2);
+                DataSizeLegendInfo threeQuarters = CreateDataSizeLegendInfo(radius75 * 2, niceThreeQuartersMaxTotal, niceThreeQuartersMaxTotal, radius * 2);
+                defaultLegend.AddRange(new[] { max, threeQuarters, half, quarter, zero });
             }
 
             return defaultLegend;
