@@ -38,12 +38,12 @@ namespace WelleLia.ArcGISMap.Controllers
 
             // Turns the area back into a length with sqrt(area / pi). An area of 7850 gives about
             // 50.
-            var diameter7850 = Math.Sqrt(size7850Circle / Math.PI) * desiredDiameterScale;
+            var radius7850 = Math.Sqrt(size7850Circle / Math.PI) * desiredDiameterScale;
 
             // Steps shrink the length linearly from the largest circle, not by area.
-            var diameter3Quarters = diameter7850 * 75 / 100;
-            var diameterHalf = diameter7850 * 50 / 100;
-            var diameterQuarter = diameter7850 * 25 / 100;
+            var radius3Quarters = radius7850 * 75 / 100;
+            var radiusHalf = radius7850 * 50 / 100;
+            var radiusQuarter = radius7850 * 25 / 100;
 
             //Single value - diameter is doubled so that the circle can be placed at the middle
             var dataSizeInfos = new List<DataSizeLegendInfo>();
@@ -55,32 +55,32 @@ namespace WelleLia.ArcGISMap.Controllers
                 (
                     CreateDataSizeLegendInfo
                     (
-                        diameter7850 * 2, max,
+                        radius7850 * 2, max,
                         max,
-                        diameter7850 * 2
+                        radius7850 * 2
                     )
                 );
                 return dataSizeInfos;
             }
 
             //Min value
-            var minDataSizeInfo = CreateDataSizeLegendInfo(4.5, min, null, diameter7850 * 2);
+            var minDataSizeInfo = CreateDataSizeLegendInfo(4.5, min, null, radius7850 * 2);
 
             //Max value
-            var maxDataSizeInfo = CreateDataSizeLegendInfo(diameter7850 * 2, adjustedMax, adjustedMax,
-                diameter7850 * 2);
+            var maxDataSizeInfo = CreateDataSizeLegendInfo(radius7850 * 2, adjustedMax, adjustedMax,
+                radius7850 * 2);
 
             //Quarter
             var quarterDataSizeInfo =
-                CreateDataSizeLegendInfo(diameterQuarter * 2, adjustedQuarter, adjustedQuarter, diameter7850 * 2);
+                CreateDataSizeLegendInfo(radiusQuarter * 2, adjustedQuarter, adjustedQuarter, radius7850 * 2);
 
             //Half
-            var halfDataSizeInfo = CreateDataSizeLegendInfo(diameterHalf * 2, adjustedHalf, adjustedHalf,
-                diameter7850 * 2);
+            var halfDataSizeInfo = CreateDataSizeLegendInfo(radiusHalf * 2, adjustedHalf, adjustedHalf,
+                radius7850 * 2);
 
             //3Quearter
             var quarter3DataSizeInfo =
-                CreateDataSizeLegendInfo(diameter3Quarters * 2, adjusted3Quarters, adjusted3Quarters, diameter7850 * 2);
+                CreateDataSizeLegendInfo(radius3Quarters * 2, adjusted3Quarters, adjusted3Quarters, radius7850 * 2);
 
             // Entries are added largest first, and the minimum comes last.
             dataSizeInfos.AddRange(new[]
