@@ -183,7 +183,7 @@ namespace WelleLia.ArcGISMap.Controllers
             {
                 var simpleRenderer = renderer as SimpleRenderer;
                 string jsonText = simpleRenderer.Symbol.ToJson();
-                GodObject obj = JsonConvert.DeserializeObject<GodObject>(jsonText);
+                SymbolReference obj = JsonConvert.DeserializeObject<SymbolReference>(jsonText);
 
                 if (obj.symbol != null)
                 {
@@ -196,13 +196,13 @@ namespace WelleLia.ArcGISMap.Controllers
 
                     // A nearly transparent white fill is added to the symbol layers; the symbol's
                     // look barely changes.
-                    var randomLayer = new Layers
+                    var fillLayer = new SymbolLayer
                     {
                         color = new float[] { 255, 255, 255, (float)0.01 },
                         type = ARCGIS_FILL_TYPE_NAME,
                         enable = true
                     };
-                    obj.symbol.symbolLayers.Add(randomLayer);
+                    obj.symbol.symbolLayers.Add(fillLayer);
 
                     jsonText = JsonConvert.SerializeObject(obj, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                     // Any failure in this round trip, including a renderer that is not a
@@ -215,7 +215,7 @@ namespace WelleLia.ArcGISMap.Controllers
             }
         }
 
-        private class GodObject
+        private class SymbolReference
         {
             public Symbol symbol { get; set; }
 
@@ -224,7 +224,7 @@ namespace WelleLia.ArcGISMap.Controllers
             public string type { get; set; }
         }
 
-        private class Layers
+        private class SymbolLayer
         {
             public string capStyle { get; set; }
 
@@ -245,7 +245,7 @@ namespace WelleLia.ArcGISMap.Controllers
 
         private class Symbol
         {
-            public List<Layers> symbolLayers { get; set; }
+            public List<SymbolLayer> symbolLayers { get; set; }
 
             public string type { get; set; }
         }
