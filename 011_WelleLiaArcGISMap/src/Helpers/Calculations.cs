@@ -12,7 +12,7 @@ namespace WelleLia.ArcGISMap.Helpers
         /// <summary>
         /// Acts as a lower bound, with null counted as 0: 3 with 5 gives 5, and 7 with 5 gives 7.
         /// </summary>
-        public static double GetValueOrMinDefault(this double? param, double zeroSubstitute) =>
-            param.GetValueOrDefault() > zeroSubstitute ? param.GetValueOrDefault() : zeroSubstitute;
+        public static double GetValueOrMinDefault(this double? param, double minimum) =>
+            param.GetValueOrDefault() > minimum ? param.GetValueOrDefault() : minimum;
     }
 }

@@ -136,13 +136,12 @@ namespace WelleLia.ArcGISMap.Models
         /// </summary>
         private SelectionToolResultItem CreateRadiusItem(string caption, AreaUnit areaUnit, string unit)
         {
-            // Despite its name, this holds the area in whatever areaUnit was passed.
-            var areaInSquareKilometers =
+            var area =
                 GeometryEngine.AreaGeodetic(GeometryEngine.Simplify(SelectedGeometry), areaUnit,
                     GeodeticCurveType.Geodesic);
 
             return new SelectionToolResultItem(_configuration)
-                { Caption = caption, Value = Math.Sqrt(areaInSquareKilometers / Math.PI), Unit = unit};
+                { Caption = caption, Value = Math.Sqrt(area / Math.PI), Unit = unit};
         }
 
         /// <summary>

@@ -221,9 +221,9 @@ namespace WelleLia.ArcGISMap.ViewModels
             // keeps whatever it held before.
             if (messagePopupContentItems.Count > 0)
             {
-                foreach (var c in messagePopupContentItems)
+                foreach (var item in messagePopupContentItems)
                 {
-                    PopUpContentItems.Add(new PopUpContentItemViewModel(c));
+                    PopUpContentItems.Add(new PopUpContentItemViewModel(item));
                 }
 
                 SelectedIndex = 0;

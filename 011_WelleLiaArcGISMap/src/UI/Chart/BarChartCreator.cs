@@ -32,14 +32,14 @@ namespace WelleLia.ArcGISMap.UI.Chart
             try
             {
                 // The point width sets the chart's side in pixels; a missing width gives zero.
-                double numberOfDimensions = dataPoint.PointWidth ?? 0;
+                double size = dataPoint.PointWidth ?? 0;
                 var barChart  = new RadCartesianChart {
                     HorizontalAxis = new CategoricalAxis { LabelFitMode = AxisLabelFitMode.Rotate, LabelRotationAngle = 90 },
                     VerticalAxis = new LinearAxis(),
-                    Width = numberOfDimensions,
-                    Height = numberOfDimensions,
-                    MinWidth = numberOfDimensions,
-                    MinHeight = numberOfDimensions,
+                    Width = size,
+                    Height = size,
+                    MinWidth = size,
+                    MinHeight = size,
                 };
 
                 barChart.Series.Add (

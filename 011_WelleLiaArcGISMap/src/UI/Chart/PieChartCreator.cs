@@ -34,15 +34,15 @@ namespace WelleLia.ArcGISMap.UI.Chart
             {
                 // Widths below 4.5 are raised to 4.5 so tiny points still show; for example 2
                 // becomes 4.5, while 10 stays 10.
-                double numberOfDimensions = dataPoint.PointWidth < 4.5 ? 4.5 : dataPoint.PointWidth ?? 0;
+                double size = dataPoint.PointWidth < 4.5 ? 4.5 : dataPoint.PointWidth ?? 0;
 
                 var pieChart = new RadPieChart
                 {
-                    Width = numberOfDimensions,
-                    Height = numberOfDimensions,
-                    MinWidth = numberOfDimensions,
-                    MinHeight = numberOfDimensions,
-                    RenderSize = new System.Windows.Size(numberOfDimensions, numberOfDimensions)
+                    Width = size,
+                    Height = size,
+                    MinWidth = size,
+                    MinHeight = size,
+                    RenderSize = new System.Windows.Size(size, size)
                 };
 
                 pieChart.Series.Add(new PieSeries

@@ -368,12 +368,12 @@ namespace WelleLia.ArcGISMap.UI.Dialogs.FilterByAttribute
         {
             // SelectedValue is the field name, not the alias, because ValueMember is "Value".
             // Double-clicking appends for example "STATUS = ".
-            if (!(layerAttributeListbox.SelectedValue is string fieldAlias) || string.IsNullOrEmpty(fieldAlias))
+            if (!(layerAttributeListbox.SelectedValue is string fieldName) || string.IsNullOrEmpty(fieldName))
             {
                 return;
             }
 
-            queryTextbox.Text += fieldAlias + " = ";
+            queryTextbox.Text += fieldName + " = ";
         }
 
         private void ApplyUniqueValue_DblClick(object sender, EventArgs e)
