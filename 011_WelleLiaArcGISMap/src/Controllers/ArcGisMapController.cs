@@ -293,8 +293,7 @@ namespace WelleLia.ArcGISMap.Controllers
 
 			// Graphics are returned largest total first. For example, totals 5, 20 and 12 come
 			// back as 20, 12, 5.
-			var orderedDataPoints = graphicDataPoints.OrderByDescending(c => c.Value.Total).ToDictionary(p => p.Key, p => p.Value);
-			return orderedDataPoints;
+			return graphicDataPoints.OrderByDescending(c => c.Value.Total).ToDictionary(p => p.Key, p => p.Value);
 		}
 
 		private void CreateGraphic(MapDataPoint dataPoint, ConcurrentDictionary<Graphic, MapDataPoint> graphicDataPoints, ISymbolGeneratorStrategy strategy, CancellationToken cancellationToken, MapChartConfiguration mapConfig, double max = 0)
@@ -362,8 +361,7 @@ namespace WelleLia.ArcGISMap.Controllers
 			// the layer is configured.
 			await Maps.TryLoadAsync(arcVectorTilesFeatureLayer, 3, 1);
 
-			var arcFeatureLayer = await layerConfigurator.ConfigureFeatureLayer(arcVectorTilesFeatureLayer, message, token);
-			return arcFeatureLayer;
+			return await layerConfigurator.ConfigureFeatureLayer(arcVectorTilesFeatureLayer, message, token);
 		}
 	}
 }

@@ -75,8 +75,7 @@ namespace WelleLia.ArcGISMap.Controllers
             SymbologyConfiguration configuration = new SymbologyConfiguration();
             if (!string.IsNullOrEmpty(message.Layer.SymbolsDeclaration))
             {
-                SymbolDeclarationModel config = new SymbolDeclarationModel();
-                config = JsonConvert.DeserializeObject<SymbolDeclarationModel>(message.Layer.SymbolsDeclaration);
+                SymbolDeclarationModel config = JsonConvert.DeserializeObject<SymbolDeclarationModel>(message.Layer.SymbolsDeclaration);
 
                 // Color arrays must hold four entries in A, R, G, B order for Color.FromArgb.
                 if (config.Type.Equals(Esri.ArcGISRuntime.Geometry.GeometryType.Polygon.GetEnumDescription()))
@@ -121,8 +120,7 @@ namespace WelleLia.ArcGISMap.Controllers
                            config.Color[2],
                            config.Color[3]);
                 var symbolProvider = IocContainer.Resolve<ISymbolProvider>();
-                var renderer = new SimpleRenderer(symbolProvider.GetSymbol(configuration));
-                layer.Renderer = renderer;
+                layer.Renderer = new SimpleRenderer(symbolProvider.GetSymbol(configuration));
                 // Transparency is a percentage: 30 gives an opacity of 0.7.
                 layer.Opacity = (100 - configuration.Transparency) / 100;
 
@@ -134,8 +132,7 @@ namespace WelleLia.ArcGISMap.Controllers
             if (customLayer?.SymbologyConfiguration != null)
             {
                 var symbolProvider = IocContainer.Resolve<ISymbolProvider>();
-                var renderer = new SimpleRenderer(symbolProvider.GetSymbol(customLayer.SymbologyConfiguration));
-                layer.Renderer = renderer;
+                layer.Renderer = new SimpleRenderer(symbolProvider.GetSymbol(customLayer.SymbologyConfiguration));
                 layer.Opacity = (100 - customLayer.SymbologyConfiguration.Transparency) / 100;
             }
 

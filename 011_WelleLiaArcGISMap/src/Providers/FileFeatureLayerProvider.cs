@@ -46,8 +46,7 @@ namespace WelleLia.ArcGISMap.Providers
                 new SimpleRenderer(symbolProvider.GetSymbol(customLayer?.SymbologyConfiguration));
 
             // The layer id matches the configuration id, which lets the remover find it again.
-            var fl = new FeatureLayer(shapefileFeatureTable) { Id = message.Layer.Id.ToString(), Renderer = renderer };
-            return fl;
+            return new FeatureLayer(shapefileFeatureTable) { Id = message.Layer.Id.ToString(), Renderer = renderer };
         }
 
         public bool TryLoadFeatureTable(string layerUrl, out ShapefileFeatureTable featureTable)

@@ -50,18 +50,16 @@ namespace WelleLia.ArcGISMap.UI.Chart
                             DefaultVisualStyleSelector = StyleSelector
                         }
                 );
-             
-                var chartToBeRendered = barChart;
 
                 // A nonzero max gives every chart the same 0 to max scale so bars compare across
                 // points; zero leaves the axis to scale itself.
                 if (max != 0)
                 {   
-                    ((LinearAxis)chartToBeRendered.VerticalAxis).Maximum = max;
-                    ((LinearAxis)chartToBeRendered.VerticalAxis).Minimum = 0;
+                    ((LinearAxis)barChart.VerticalAxis).Maximum = max;
+                    ((LinearAxis)barChart.VerticalAxis).Minimum = 0;
                 }
 
-                return chartToBeRendered;
+                return barChart;
             }
             catch(System.Exception )
             {
