@@ -577,7 +577,7 @@ namespace WelleLia.ArcGISMap.UI.Dialogs.FilterByAttribute
             // and empty values are left out.
             var items = (await _featureLayer.FeatureTable.QueryFeaturesAsync(queryParameters))
                .ToList()
-               .Select(feature => (IDictionary<string, object>)feature.Attributes)
+               .Select(feature => feature.Attributes)
                .Where(attr => attr.ContainsKey(field) && attr[field] != null)
                .Select(attr => attr[field]?.ToString())
                .Where(val => !string.IsNullOrEmpty(val))
