@@ -23,7 +23,7 @@ namespace WelleLia.ArcGISMap.Helpers
 		/// </summary>
 		private readonly BlockingCollection<Task> _tasks = new BlockingCollection<Task>();
 		private readonly Thread[] _threads;
-		private readonly CancellationTokenSource _cancellationToken = new CancellationTokenSource();
+		private readonly CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
 
 		/// <summary>
 		/// instantiate MultiThreadTaskScheduler class with one dedicated STA thread per processor
@@ -49,7 +49,7 @@ namespace WelleLia.ArcGISMap.Helpers
 
 		private void ThreadMethod()
 		{
-			var cancellationToken = _cancellationToken.Token;
+			var cancellationToken = _cancellationTokenSource.Token;
 			// Ends once CompleteAdding has been called and the queue is drained, or throws
 			// when the token is cancelled.
 			foreach (var task in _tasks.GetConsumingEnumerable(cancellationToken))
@@ -61,7 +61,7 @@ namespace WelleLia.ArcGISMap.Helpers
 		/// </summary>
 		protected override IEnumerable<Task> GetScheduledTasks() => _tasks.ToArray();
 
-		protected override void QueueTask(Task task) => _tasks.Add(task, _cancellationToken.Token);
+		protected override void QueueTask(Task task) => _tasks.Add(task, _cancellationTokenSource.Token);
 
 		protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued)
 		{
@@ -70,7 +70,7 @@ namespace WelleLia.ArcGISMap.Helpers
 			if (!_threads.Contains(Thread.CurrentThread))
 				return false;
 
-			if (_cancellationToken.Token.IsCancellationRequested)
+			if (_cancellationTokenSource.Token.IsCancellationRequested)
 				return false;
 
 			TryExecuteTask(task);
@@ -79,18 +79,18 @@ namespace WelleLia.ArcGISMap.Helpers
 
 		public void Wait()
 		{
-			if (_cancellationToken.IsCancellationRequested)
+			if (_cancellationTokenSource.IsCancellationRequested)
 				throw new TaskSchedulerException("Cannot wait after disposal.");
 
 			// Dispose drains the queue and joins every thread before the token is cancelled, so
 			// queued tasks finish first.
 			Dispose();
-			_cancellationToken.Cancel();
+			_cancellationTokenSource.Cancel();
 		}
 
 		private void VerifyNotDisposed()
 		{
-			if (_cancellationToken.IsCancellationRequested)
+			if (_cancellationTokenSource.IsCancellationRequested)
 				throw new ObjectDisposedException(typeof(MultiThreadTaskScheduler).Name);
 		}
 
@@ -101,14 +101,14 @@ namespace WelleLia.ArcGISMap.Helpers
 		{
 			// The cancelled token serves as the disposed flag, which makes a second Dispose a
 			// no-op.
-			if (_cancellationToken.IsCancellationRequested)
+			if (_cancellationTokenSource.IsCancellationRequested)
 				return;
 
 			_tasks.CompleteAdding();
 			// Join blocks until every queued task has run; calling this from a scheduler thread
 			// would wait on itself.
 			foreach (var thread in _threads) thread.Join();
-			_cancellationToken.Cancel();
+			_cancellationTokenSource.Cancel();
 			_tasks.Dispose();
 		}
 	}
