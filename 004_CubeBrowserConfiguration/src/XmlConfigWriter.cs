@@ -6,7 +6,7 @@ namespace CubeBrowserConfiguration
 {
 	internal class XmlConfigWriter : XmlTextWriter
 	{
-		private int countMan;
+		private int openEmptyValueCount;
 
 		public XmlConfigWriter(TextWriter w)
 			: base(w)
@@ -25,7 +25,7 @@ namespace CubeBrowserConfiguration
 
 		public override void WriteEndElement()
 		{
-			countMan = 0;
+			openEmptyValueCount = 0;
 			base.WriteEndElement();
 		}
 
@@ -33,10 +33,10 @@ namespace CubeBrowserConfiguration
 		{
 			// With one value element open and no text, empty raw text is written before the
 			// full end tag.
-			if (countMan == 1)
+			if (openEmptyValueCount == 1)
 			{
 				WriteRaw("");
-				countMan = 0;
+				openEmptyValueCount = 0;
 				base.WriteFullEndElement();
 				return;
 			}
@@ -47,7 +47,7 @@ namespace CubeBrowserConfiguration
 		{
 			if (localName == "value")
 			{
-				countMan++;
+				openEmptyValueCount++;
 			}
 			base.WriteStartElement(prefix, localName, ns);
 		}
@@ -62,7 +62,7 @@ namespace CubeBrowserConfiguration
 			// Empty text keeps the count, so an empty value still takes the raw-text path.
 			if (text != "")
 			{
-				countMan = 0;
+				openEmptyValueCount = 0;
 			}
 			base.WriteString(text);
 		}
