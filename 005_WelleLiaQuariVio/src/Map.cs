@@ -41,10 +41,10 @@ namespace WelleLia.QuariVio
                 var info = "";
                 if (nameColumn.ColumnSplit != null)
                 {
-                    List<string> tmpName = new List<string>(name.Split(new string[] {nameColumn.ColumnSplit}, StringSplitOptions.None));
-                    name = tmpName[0];
-                    tmpName.RemoveAt(0);
-                    foreach (var s in tmpName)
+                    List<string> nameParts = new List<string>(name.Split(new string[] {nameColumn.ColumnSplit}, StringSplitOptions.None));
+                    name = nameParts[0];
+                    nameParts.RemoveAt(0);
+                    foreach (var s in nameParts)
                     {
                         info += "\n" + s.Trim();
                     }
