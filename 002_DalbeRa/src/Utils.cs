@@ -502,8 +502,8 @@ namespace DalbeRa
 
         public static Dictionary<short, float> sumDictionary(Dictionary<short, float> d1, Dictionary<short, float> d2)
         {
-            var dTemp = new Dictionary<short, float>();
-            float temp = 0;
+            var result = new Dictionary<short, float>();
+            float yearValue = 0;
             bool inDic = false;
 
             // A side that is null or empty adds 2200 to the minimum and 0 to the maximum, so it
@@ -511,37 +511,37 @@ namespace DalbeRa
             short year = (short)Math.Min((d1 != null && d1.Count > 0 ? d1.Keys.Min() : 2200), (d2 != null && d2.Count > 0 ? d2.Keys.Min() : 2200));
             for (; year <= Math.Max((d1 != null && d1.Count > 0 ? d1.Keys.Max() : 0), (d2 != null && d2.Count > 0 ? d2.Keys.Max() : 0)); year++)
             {
-                temp = 0;
+                yearValue = 0;
                 // A year found in either input is written, and d2 alone gives its own value.
-                if (d1 != null && d1.ContainsKey(year)) { temp = d1[year]; inDic = true; }
-                if (d2 != null && d2.ContainsKey(year)) { temp += d2[year]; inDic = true; }
-                if (inDic) dTemp.Add(year, temp);
+                if (d1 != null && d1.ContainsKey(year)) { yearValue = d1[year]; inDic = true; }
+                if (d2 != null && d2.ContainsKey(year)) { yearValue += d2[year]; inDic = true; }
+                if (inDic) result.Add(year, yearValue);
             }
 
-            return dTemp;
+            return result;
         }
 
         public static Dictionary<short, float> subtractDictionary(Dictionary<short, float> d1, Dictionary<short, float> d2)
         {
-            var dTemp = new Dictionary<short, float>();
-            float temp = 0f;
+            var result = new Dictionary<short, float>();
+            float yearValue = 0f;
             bool inDic = false;
 
             short year = (short)Math.Min((d1 != null && d1.Count > 0 ? d1.Keys.Min() : 0), (d2 != null && d2.Count > 0 ? d2.Keys.Min() : 0));
             for (; year <= Math.Max((d1 != null && d1.Count > 0 ? d1.Keys.Max() : 0), (d2 != null && d2.Count > 0 ? d2.Keys.Max() : 0)); year++)
             {
-                temp = 0f;
-                if (d1 != null && d1.ContainsKey(year)) { temp = (float)d1[year]; inDic = true; }
-                if (d2 != null && d2.ContainsKey(year)) { temp -= (float)d2[year]; inDic = true; }
-                if (inDic) dTemp.Add(year, temp);
+                yearValue = 0f;
+                if (d1 != null && d1.ContainsKey(year)) { yearValue = (float)d1[year]; inDic = true; }
+                if (d2 != null && d2.ContainsKey(year)) { yearValue -= (float)d2[year]; inDic = true; }
+                if (inDic) result.Add(year, yearValue);
             }
 
-            return dTemp;
+            return result;
         }
 
         internal static Dictionary<short, float> GroupDictionary(Dictionary<object, Dictionary<short, float>> d)
         {
-            var dTemp = new Dictionary<short, float>();
+            var result = new Dictionary<short, float>();
 
             // Sums every inner series by year, walking each from its lowest to its highest key.
             // Years inside a series's range that the series lacks still get an entry, adding 0.
@@ -551,14 +551,14 @@ namespace DalbeRa
                     if ((d[key] != null) && (d[key].Count > 0))
                         for (short y = d[key].Keys.Min(); y <= d[key].Keys.Max(); y++)
                         {
-                            if (dTemp.ContainsKey(y))
-                                dTemp[y] = (dTemp.ContainsKey(y) ? dTemp[y] : 0) + (d[key].ContainsKey(y) ? d[key][y] : 0);
+                            if (result.ContainsKey(y))
+                                result[y] = (result.ContainsKey(y) ? result[y] : 0) + (d[key].ContainsKey(y) ? d[key][y] : 0);
                             else
-                                dTemp.Add(y, (dTemp.ContainsKey(y) ? dTemp[y] : 0) + (d[key].ContainsKey(y) ? d[key][y] : 0));
+                                result.Add(y, (result.ContainsKey(y) ? result[y] : 0) + (d[key].ContainsKey(y) ? d[key][y] : 0));
                         }
                 }
 
-            return dTemp;
+            return result;
         }
 
 
