@@ -29,60 +29,60 @@ namespace DalbeRa
         public static float ISNULL(float? value, float newvalue)
         {
             if (value == null) return newvalue;
-            else return (float)value.Value;
+            else return value.Value;
         }
 
         public static int ISNULL(int? value, int newvalue)
         {
             if (value == null) return newvalue;
-            else return (int)value.Value;
+            else return value.Value;
         }
 
         public static short ISNULL(short? value, short newvalue)
         {
             if (value == null) return newvalue;
-            else return (short)value.Value;
+            else return value.Value;
         }
 
         public static double ISNULL(double? value, double newvalue)
         {
             if (value == null) return newvalue;
-            else return (double)value.Value;
+            else return value.Value;
         }
 
         public static DateTime ISNULL(DateTime? value, DateTime newvalue)
         {
             if (value == null) return newvalue;
-            else return (DateTime)value.Value;
+            else return value.Value;
         }
 
         public static string ISNULL(string value, string newvalue)
         {
             if (value == null) return newvalue;
-            else return (string)value;
+            else return value;
         }
 
         public static bool ISNULL(bool? value, bool newvalue)
         {
             if (value == null) return newvalue;
-            else return (bool)value.Value;
+            else return value.Value;
         }
 
         public static PType ISNULL(PType? value, PType newvalue)
         {
             if (value == null) return newvalue;
-            else return (PType)value.Value;
+            else return value.Value;
         }
         public static HCT ISNULL(HCT? value, HCT newvalue)
         {
             if (value == null) return newvalue;
-            else return (HCT)value.Value;
+            else return value.Value;
         }
 
         public static DetailType ISNULL(DetailType? value, DetailType newvalue)
         {
             if (value == null) return newvalue;
-            else return (DetailType)value.Value;
+            else return value.Value;
         }
 
         //misc
@@ -242,8 +242,8 @@ namespace DalbeRa
         /// </summary>
         public static float yearShare(int d, bool left = true)
         {
-            if (left) return (float)((366f - d) / 365f);
-            else return (float)(d / 365f);
+            if (left) return (366f - d) / 365f;
+            else return d / 365f;
         }
 
         /// <summary>
@@ -531,8 +531,8 @@ namespace DalbeRa
             for (; year <= Math.Max((d1 != null && d1.Count > 0 ? d1.Keys.Max() : 0), (d2 != null && d2.Count > 0 ? d2.Keys.Max() : 0)); year++)
             {
                 yearValue = 0f;
-                if (d1 != null && d1.ContainsKey(year)) { yearValue = (float)d1[year]; inDic = true; }
-                if (d2 != null && d2.ContainsKey(year)) { yearValue -= (float)d2[year]; inDic = true; }
+                if (d1 != null && d1.ContainsKey(year)) { yearValue = d1[year]; inDic = true; }
+                if (d2 != null && d2.ContainsKey(year)) { yearValue -= d2[year]; inDic = true; }
                 if (inDic) result.Add(year, yearValue);
             }
 

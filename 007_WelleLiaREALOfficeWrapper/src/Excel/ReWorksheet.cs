@@ -926,7 +926,7 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
         public bool ContainPivotTable(string pivotTableName)
         {
             var worksheet = (Worksheet) Worksheet.Application.ActiveSheet;
-            var pivotTables = (PivotTables)((Worksheet)worksheet).PivotTables();
+            var pivotTables = (PivotTables)worksheet.PivotTables();
 
             try
             {
@@ -951,7 +951,7 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
         public void RefreshPivotCache(string pivotTableName)
         {
             var worksheet = (Worksheet) Worksheet.Application.ActiveSheet;
-            var pivotTables = (PivotTables) ((Worksheet) worksheet).PivotTables();
+            var pivotTables = (PivotTables) worksheet.PivotTables();
 
             // Refreshes the first pivot table on the active sheet, whatever name is passed.
             pivotTables.Item(1).PivotCache().Refresh();
@@ -964,7 +964,7 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
         public object GetPivotCacheConnection(string pivotTableName)
         {
             var worksheet = (Worksheet) Worksheet.Application.ActiveSheet;
-            var pivotTables = (PivotTables) ((Worksheet) worksheet).PivotTables();
+            var pivotTables = (PivotTables) worksheet.PivotTables();
 
             // Reads the connection of the first pivot table on the active sheet, whatever name is
             // passed.
@@ -979,7 +979,7 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
         public void SetPivotCacheConnection(string pivotTableName, object pivotChartSheetWrapper)
         {
             var worksheet = (Worksheet) Worksheet.Application.ActiveSheet;
-            var pivotTables = (PivotTables) ((Worksheet) worksheet).PivotTables();
+            var pivotTables = (PivotTables) worksheet.PivotTables();
 
             // Replaces the connection of the first pivot table on the active sheet, whatever name
             // is passed.
