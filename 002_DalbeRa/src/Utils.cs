@@ -432,8 +432,7 @@ namespace DalbeRa
 
         public static List<int> convertToList_Int(int d)
         {
-            var l = new List<int> { d };
-            return l;
+            return new List<int> { d };
         }
 
         public static List<int> convertToList_Int(int[] d)
@@ -451,8 +450,7 @@ namespace DalbeRa
 
         public static List<string> convertToList_String(string d)
         {
-            var l = new List<string> { d };
-            return l;
+            return new List<string> { d };
         }
 
         public static List<string> convertToList_String(string[] d)
@@ -470,8 +468,7 @@ namespace DalbeRa
 
         public static List<string> convertToList_String(int d)
         {
-            var l = new List<string> { d.ToString() };
-            return l;
+            return new List<string> { d.ToString() };
         }
 
         public static List<string> convertToList_String(int[] d)

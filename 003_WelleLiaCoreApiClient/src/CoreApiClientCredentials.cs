@@ -82,7 +82,7 @@ namespace WelleLia.CoreApiClient
             // A new HttpClient is created and the discovery document is fetched again on every
             // token request, blocking on the result.
             DiscoveryDocumentResponse disco = httpClient.GetDiscoveryDocumentAsync(AUTH_SERVER_ADDRESS).Result;
-            var response = httpClient.RequestPasswordTokenAsync(new PasswordTokenRequest
+            return httpClient.RequestPasswordTokenAsync(new PasswordTokenRequest
             {
                 Address = disco.TokenEndpoint,
                 ClientId = _clientId,
@@ -90,8 +90,6 @@ namespace WelleLia.CoreApiClient
                 UserName = _userName,
                 Password = _password
             }).Result;
-
-            return response;
         }
 
 
@@ -100,14 +98,12 @@ namespace WelleLia.CoreApiClient
             HttpClient httpClient = new HttpClient();
             DiscoveryDocumentResponse disco = httpClient.GetDiscoveryDocumentAsync(AUTH_SERVER_ADDRESS).Result;
 
-            var response = httpClient.RequestClientCredentialsTokenAsync(new ClientCredentialsTokenRequest
+            return httpClient.RequestClientCredentialsTokenAsync(new ClientCredentialsTokenRequest
             {
                 Address = disco.TokenEndpoint,
                 ClientId = _clientId,
                 ClientSecret = _clientSecret
              }).Result;
-
-            return response;
 
 
         }

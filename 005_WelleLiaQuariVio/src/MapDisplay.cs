@@ -74,7 +74,7 @@ namespace WelleLia.QuariVio
 
         public MapDisplay Clone()
         {
-            MapDisplay m = new MapDisplay(this.ProjectionGuid)
+            return new MapDisplay(this.ProjectionGuid)
                 {
                     scale = scale,
                     CenterPoint = this.CenterPoint,
@@ -82,7 +82,6 @@ namespace WelleLia.QuariVio
                     visibleLayersGuid = new List<Guid>(this.VisibleLayersGuid),
                     AutoZoom = this.AutoZoom
                 };
-            return m;
         }
 
         /// <summary>

@@ -140,8 +140,7 @@ namespace WelleLia.QuariVio.MapProjections
             var clippedLatitude = Math.Max(Math.Min(centerLocation.Latitude, EnvelopeMax.Latitude), EnvelopeMin.Latitude);
             var inputPoint = new GeoPoint(clippedLongitude, clippedLatitude);
             
-            var projectedPoint = ToScreen(inputPoint);
-            return projectedPoint;
+            return ToScreen(inputPoint);
         }
 
         /// <summary>

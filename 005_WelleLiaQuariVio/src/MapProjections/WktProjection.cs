@@ -36,10 +36,6 @@ GEOGCS[""ED50"",
             transformer = ctfac.CreateFromCoordinateSystems(source, target);
 
             //inverse transform
-            var ctfac2 = new CoordinateTransformationFactory();
-            var csfac2 = new CoordinateSystemFactory();
-            var source2 =  csfac.CreateFromWkt(epsg4326);
-            var target2 = csfac.CreateFromWkt(wkt);
             // A second transform object is built and inverted in place for FromScreen, so the
             // forward transformer remains usable.
             mathTransformInverted = ctfac.CreateFromCoordinateSystems(source, target).MathTransform;
