@@ -221,9 +221,9 @@ namespace DalbeRa
         {
             // This stays null when the value belongs to a handled enum type but has no branch, for
             // example a RevenueCategory not listed below. An item request can then return null.
-            List<object> list1 = (List<object>)null;
-            List<object> objectList1 = new List<object>();
-            List<object> objectList2 = new List<object>();
+            List<object> items = (List<object>)null;
+            List<object> parties = new List<object>();
+            List<object> detailTypes = new List<object>();
             // Types are matched exactly on the boxed value. An int holding the same number is not
             // a RevenueDetail, so it falls to the last branch. That branch returns the value
             // itself, with empty party and DetailType lists.
@@ -231,97 +231,97 @@ namespace DalbeRa
             {
                 if ((RevenueDetail)type == RevenueDetail.CorporateTax)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.CorportateTax
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.PetroleumTax)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.PetroleumTax
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.WindfallProfitTax)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.WindfallTax
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.WithholdingTax)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.WithholdingTax
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.ExportTax)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.ExportDuties
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.AdditionalTax)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.AdditionalTax
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.Royalty_inkind)
                 {
                     // Of the RevenueDetail cases, only this one and GovernmentProfitOil give
                     // Government as the party.
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.RoyaltyInKind
                        });
-                    objectList1.Add((object)PType.Government);
+                    parties.Add((object)PType.Government);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.Royalty)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.RoyaltyInCash
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.SignatureBonus)
                 {
                     // Unlike the tax cases, the bonus maps to the RevenueDetail member itself, not
                     // to an AccountingDetail.
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) RevenueDetail.SignatureBonus
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.ExpexCapitalized)
                 {
                     // Only this branch, the expensed branch and ExplorationCapex fill the
                     // DetailType list, always with Sales. WildcatWells is in both this list and
                     // the expensed one, so joining the two results lists it twice.
-                    list1 = new List<object>((IEnumerable<object>)new object[3]
+                    items = new List<object>((IEnumerable<object>)new object[3]
                        {
                   (object) RevenueDetail.SeismicCapex,
                    (object) RevenueDetail.OrgGGCapitalized,
                    (object) RevenueDetail.WildcatWells
                        });
-                    objectList1.Add((object)PType.Company);
-                    objectList2.Add((object)DetailType.Sales);
+                    parties.Add((object)PType.Company);
+                    detailTypes.Add((object)DetailType.Sales);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.ExpexExpensed)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[5]
+                    items = new List<object>((IEnumerable<object>)new object[5]
                        {
                   (object) RevenueDetail.LeaseholdCosts,
                    (object) RevenueDetail.WellsDry,
@@ -329,48 +329,48 @@ namespace DalbeRa
                    (object) RevenueDetail.OrgGGExpensed,
                    (object) RevenueDetail.WildcatWells
                        });
-                    objectList1.Add((object)PType.Company);
-                    objectList2.Add((object)DetailType.Sales);
+                    parties.Add((object)PType.Company);
+                    detailTypes.Add((object)DetailType.Sales);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.GovernmentProfitOil)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.GovProfitOil
                        });
-                    objectList1.Add((object)PType.Government);
+                    parties.Add((object)PType.Government);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.FreeCashFlow)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.EarningsBeforeInterest
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueDetail)type == RevenueDetail.actualDepreciationValue)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) AccountingDetail.EarningsFromDepreciation
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else
                 {
                     // Any other RevenueDetail maps to itself, with Company as the party.
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) (RevenueDetail) type
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
             }
             else if (type.GetType() == typeof(RevenueCategory))
             {
                 if ((RevenueCategory)type == RevenueCategory.FacilityCapex)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[6]
+                    items = new List<object>((IEnumerable<object>)new object[6]
                        {
                   (object) RevenueDetail.DevelopmentCapex,
                    (object) RevenueDetail.MMOCapex,
@@ -379,77 +379,77 @@ namespace DalbeRa
                    (object) RevenueDetail.FEEDCapex,
                    (object) RevenueDetail.ConceptStudiesCapex
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.WellCapex)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[2]
+                    items = new List<object>((IEnumerable<object>)new object[2]
                        {
                   (object) RevenueDetail.OtherWellCapex,
                    (object) RevenueDetail.RigWellCapex
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.ProductionOpex)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[4]
+                    items = new List<object>((IEnumerable<object>)new object[4]
                        {
                   (object) RevenueDetail.FixedOpex,
                    (object) RevenueDetail.VariableOpex,
                    (object) RevenueDetail.LeaseCost,
                    (object) RevenueDetail.PowerCost
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.AbandonmentCost)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) RevenueDetail.AbandonmentCost
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.OpexTaxes)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) RevenueDetail.TaxesOpex
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.OpexSGA)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) RevenueDetail.SGAOpex
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.OpexTransportation)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) RevenueDetail.TransportationOpex
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.IncomeTax)
                 {
                     // This is not the same list as AccountingCategory.IncomeTax. That one also
                     // holds ExportDuties and uses a different order.
-                    list1 = new List<object>((IEnumerable<object>)new object[4]
+                    items = new List<object>((IEnumerable<object>)new object[4]
                        {
                   (object) AccountingDetail.WithholdingTax,
                    (object) AccountingDetail.WindfallTax,
                    (object) AccountingDetail.CorportateTax,
                    (object) AccountingDetail.PetroleumTax
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.RoyaltyEffects)
                 {
                     // No party is added here, so rInfo 1 returns an empty list for RoyaltyEffects.
-                    list1 = new List<object>((IEnumerable<object>)new object[3]
+                    items = new List<object>((IEnumerable<object>)new object[3]
                        {
                   (object) RevenueDetail.Rent,
                    (object) AccountingDetail.RoyaltyInCash,
@@ -460,7 +460,7 @@ namespace DalbeRa
                 {
                     // Holds both the combined items (Seismics, OrgGG) and their expensed and
                     // capitalized splits.
-                    list1 = new List<object>((IEnumerable<object>)new object[11]
+                    items = new List<object>((IEnumerable<object>)new object[11]
                        {
                   (object) RevenueDetail.WildcatWells,
                    (object) RevenueDetail.AppraisalWells,
@@ -474,18 +474,18 @@ namespace DalbeRa
                    (object) RevenueDetail.OrgGGExpensed,
                    (object) RevenueDetail.OrgGGCapitalized
                        });
-                    objectList1.Add((object)PType.Company);
-                    objectList2.Add((object)DetailType.Sales);
+                    parties.Add((object)PType.Company);
+                    detailTypes.Add((object)DetailType.Sales);
                 }
                 else if ((RevenueCategory)type == RevenueCategory.FreeCashFlow)
                 {
                     // Same two items as RevenueGroup.FCF.
-                    list1 = new List<object>((IEnumerable<object>)new object[2]
+                    items = new List<object>((IEnumerable<object>)new object[2]
                        {
                   (object) RevenueDetail.FreeCashFlow,
                    (object) RevenueDetail.actualDepreciationValue
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
             }
             else if (type.GetType() == typeof(RevenueGroup))
@@ -497,41 +497,41 @@ namespace DalbeRa
                     // WellCapex and FacilityCapex items, with FEEDCapex and ConceptStudiesCapex in
                     // reverse order. Recursion always passes rInfo 0, so it returns items, and the
                     // party is added locally.
-                    list1 = enumerators.getList((object)RevenueDetail.OtherWellCapex, (short)0);
-                    list1.Add((object)RevenueDetail.RigWellCapex);
-                    list1.Add((object)RevenueDetail.DevelopmentCapex);
-                    list1.Add((object)RevenueDetail.MMOCapex);
-                    list1.Add((object)RevenueDetail.ExpansionCapex);
-                    list1.Add((object)RevenueDetail.SubseaBrownfieldCapex);
-                    list1.Add((object)RevenueDetail.ConceptStudiesCapex);
-                    list1.Add((object)RevenueDetail.FEEDCapex);
-                    objectList1.Add((object)PType.Company);
+                    items = enumerators.getList((object)RevenueDetail.OtherWellCapex, (short)0);
+                    items.Add((object)RevenueDetail.RigWellCapex);
+                    items.Add((object)RevenueDetail.DevelopmentCapex);
+                    items.Add((object)RevenueDetail.MMOCapex);
+                    items.Add((object)RevenueDetail.ExpansionCapex);
+                    items.Add((object)RevenueDetail.SubseaBrownfieldCapex);
+                    items.Add((object)RevenueDetail.ConceptStudiesCapex);
+                    items.Add((object)RevenueDetail.FEEDCapex);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueGroup)type == RevenueGroup.Opex)
                 {
                     // The four ProductionOpex items plus four more give eight.
-                    list1 = enumerators.getList((object)RevenueCategory.ProductionOpex, (short)0);
-                    list1.Add((object)RevenueDetail.AbandonmentCost);
-                    list1.Add((object)RevenueDetail.SGAOpex);
-                    list1.Add((object)RevenueDetail.TaxesOpex);
-                    list1.Add((object)RevenueDetail.TransportationOpex);
-                    objectList1.Add((object)PType.Company);
+                    items = enumerators.getList((object)RevenueCategory.ProductionOpex, (short)0);
+                    items.Add((object)RevenueDetail.AbandonmentCost);
+                    items.Add((object)RevenueDetail.SGAOpex);
+                    items.Add((object)RevenueDetail.TaxesOpex);
+                    items.Add((object)RevenueDetail.TransportationOpex);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((RevenueGroup)type == RevenueGroup.GovTake)
                 {
                     // The three royalty items and the five AccountingCategory.IncomeTax items give
                     // eight. No party is added, so rInfo 1 returns an empty list.
-                    list1 = enumerators.getList((object)RevenueCategory.RoyaltyEffects, (short)0);
-                    list1.AddRange((IEnumerable<object>)enumerators.getList((object)AccountingCategory.IncomeTax, (short)0));
+                    items = enumerators.getList((object)RevenueCategory.RoyaltyEffects, (short)0);
+                    items.AddRange((IEnumerable<object>)enumerators.getList((object)AccountingCategory.IncomeTax, (short)0));
                 }
                 else if ((RevenueGroup)type == RevenueGroup.FCF)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[2]
+                    items = new List<object>((IEnumerable<object>)new object[2]
                        {
                   (object) RevenueDetail.FreeCashFlow,
                    (object) RevenueDetail.actualDepreciationValue
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
             }
             else if (type.GetType() == typeof(AccountingDetail))
@@ -540,41 +540,41 @@ namespace DalbeRa
                 // value maps to itself.
                 if ((AccountingDetail)type == AccountingDetail.SignatureBonus)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) RevenueDetail.SignatureBonus
                        });
                 }
                 else
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) (AccountingDetail) type
                        });
                 }
                 // The party rule runs for every AccountingDetail, SignatureBonus included.
                 if ((AccountingDetail)type == AccountingDetail.RoyaltyInKind || (AccountingDetail)type == AccountingDetail.GovProfitOil)
-                    objectList1.Add((object)PType.Government);
+                    parties.Add((object)PType.Government);
                 else
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
             }
             else if (type.GetType() == typeof(AccountingCategory))
             {
                 if ((AccountingCategory)type == AccountingCategory.GrossDeductableCost)
                 {
                     // The eight Opex group items plus six accounting items give fourteen.
-                    list1 = enumerators.getList((object)RevenueGroup.Opex, (short)0);
-                    list1.Add((object)AccountingDetail.opexCF);
-                    list1.Add((object)AccountingDetail.opexUnused);
-                    list1.Add((object)AccountingDetail.Depreciation);
-                    list1.Add((object)AccountingDetail.depreciationCF);
-                    list1.Add((object)AccountingDetail.depreciationUnused);
-                    list1.Add((object)AccountingDetail.ExpensedExpex);
-                    objectList1.Add((object)PType.Company);
+                    items = enumerators.getList((object)RevenueGroup.Opex, (short)0);
+                    items.Add((object)AccountingDetail.opexCF);
+                    items.Add((object)AccountingDetail.opexUnused);
+                    items.Add((object)AccountingDetail.Depreciation);
+                    items.Add((object)AccountingDetail.depreciationCF);
+                    items.Add((object)AccountingDetail.depreciationUnused);
+                    items.Add((object)AccountingDetail.ExpensedExpex);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((AccountingCategory)type == AccountingCategory.IncomeTax)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[5]
+                    items = new List<object>((IEnumerable<object>)new object[5]
                        {
                   (object) AccountingDetail.CorportateTax,
                    (object) AccountingDetail.PetroleumTax,
@@ -582,12 +582,12 @@ namespace DalbeRa
                    (object) AccountingDetail.WithholdingTax,
                    (object) AccountingDetail.ExportDuties
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((AccountingCategory)type == AccountingCategory.Royalty)
                 {
                     // No party is added, so rInfo 1 returns an empty list.
-                    list1 = new List<object>((IEnumerable<object>)new object[2]
+                    items = new List<object>((IEnumerable<object>)new object[2]
                        {
                   (object) AccountingDetail.RoyaltyInCash,
                    (object) AccountingDetail.RoyaltyInKind
@@ -595,11 +595,11 @@ namespace DalbeRa
                 }
                 else if ((AccountingCategory)type == AccountingCategory.SignaturaBonus)
                 {
-                    list1 = new List<object>((IEnumerable<object>)new object[1]
+                    items = new List<object>((IEnumerable<object>)new object[1]
                        {
                   (object) RevenueDetail.SignatureBonus
                        });
-                    objectList1.Add((object)PType.Company);
+                    parties.Add((object)PType.Company);
                 }
             }
             else if (type.GetType() == typeof(AccountingGroup))
@@ -607,20 +607,20 @@ namespace DalbeRa
                 if ((AccountingGroup)type == AccountingGroup.Ebit)
                 {
                     // The five income tax items plus two give seven.
-                    list1 = enumerators.getList((object)AccountingCategory.IncomeTax, (short)0);
-                    list1.Add((object)RevenueDetail.FreeCashFlow);
-                    list1.Add((object)RevenueDetail.actualDepreciationValue);
-                    objectList1.Add((object)PType.Company);
+                    items = enumerators.getList((object)AccountingCategory.IncomeTax, (short)0);
+                    items.Add((object)RevenueDetail.FreeCashFlow);
+                    items.Add((object)RevenueDetail.actualDepreciationValue);
+                    parties.Add((object)PType.Company);
                 }
                 else if ((AccountingGroup)type == AccountingGroup.RoyaltyEffects)
                 {
                     // The two royalty items plus GovProfitOil give three, again with no party.
-                    list1 = enumerators.getList((object)AccountingCategory.Royalty, (short)0);
-                    list1.Add((object)AccountingDetail.GovProfitOil);
+                    items = enumerators.getList((object)AccountingCategory.Royalty, (short)0);
+                    items.Add((object)AccountingDetail.GovProfitOil);
                 }
             }
             else
-                list1 = new List<object>((IEnumerable<object>)new object[1]
+                items = new List<object>((IEnumerable<object>)new object[1]
                 {
           type
                 });
@@ -628,11 +628,11 @@ namespace DalbeRa
             switch (rInfo)
             {
                 case 1:
-                    return objectList1;
+                    return parties;
                 case 2:
-                    return objectList2;
+                    return detailTypes;
                 default:
-                    return list1;
+                    return items;
             }
         }
 
