@@ -34,23 +34,23 @@ namespace DalbeRa
             // value throws on ToString.
             if (s.ToString() == "") { return null; }
 
-            string ss = s.ToString();
+            string filterValue = s.ToString();
 
             if (s.GetType().ToString().Contains("String"))
             {
                 // Only string values are quoted, and any single quote is doubled so the literal
                 // stays closed: a'b becomes 'a''b'. Other types go into the filter as their
                 // ToString text.
-                ss = "'" + s.ToString().Replace("'", "''") + "'";
+                filterValue = "'" + s.ToString().Replace("'", "''") + "'";
             }
             if (addNULLS)
             {
                 // The filter then reads, for example, PK_Asset = 'A1' or PK_Asset is NULL, so rows
                 // with no value also match.
-                ss = ss + " or " + variable + " is NULL";
+                filterValue = filterValue + " or " + variable + " is NULL";
             }
 
-            DataRow[] rows = dt.Select(variable + " = " + ss);
+            DataRow[] rows = dt.Select(variable + " = " + filterValue);
             DataRow dr = rows.Length > 0 ? rows[0] : null;
             if (dr != null)
             {
@@ -66,17 +66,17 @@ namespace DalbeRa
             // must handle both.
             if (s.ToString() == "") { return null; }
 
-            string ss = s.ToString();
+            string filterValue = s.ToString();
 
             if (s.GetType().ToString().Contains("String"))
             {
-                ss = "'" + s.ToString().Replace("'", "''") + "'";
+                filterValue = "'" + s.ToString().Replace("'", "''") + "'";
             }
             if (addNULLS)
             {
-                ss = ss + " or " + variable + " is NULL";
+                filterValue = filterValue + " or " + variable + " is NULL";
             }
-            DataRow[] dr = dt.Select(variable + " = " + ss);
+            DataRow[] dr = dt.Select(variable + " = " + filterValue);
             if (dr != null)
             {
                 return dr;
@@ -92,7 +92,7 @@ namespace DalbeRa
             // appearance, among rows matching every otherColumn/valtoMatch pair.
             List<string> results = new List<string>();
 
-            bool s = false;
+            bool matches = false;
 
             foreach (DataRow dr in drs)
             {
@@ -100,25 +100,25 @@ namespace DalbeRa
 
                 if (otherColumn == null)
                 {
-                    s = true;
+                    matches = true;
                 }
                 else
                 {
                     // Each otherColumn must hold Int16 values, or the unboxing cast throws.
                     // valtoMatch must be at least as long as otherColumn. An empty otherColumn
-                    // array leaves s false, so nothing is added.
+                    // array leaves matches false, so nothing is added.
                     for (short j = 0; j < otherColumn.Length; j++)
                     {
-                        s = true;
+                        matches = true;
                         if ((short)dr[otherColumn[j]] != valtoMatch[j])
                         {
-                            s = false;
+                            matches = false;
                             break;
                         }
                     }
                 }
 
-                if (s && !results.Contains(dr[variable].ToString()))
+                if (matches && !results.Contains(dr[variable].ToString()))
                 {
                     results.Add(dr[variable].ToString());
                 }
@@ -132,21 +132,21 @@ namespace DalbeRa
         /// </summary>
         public static int rowCount(DataRow[] drs, string[] variable, int[] valToMatch = null)
         {
-            bool s = true;
+            bool matches = true;
             int ctr = 0;
             foreach (DataRow dr in drs)
             {
                 for (short i = 0; i < variable.Length; i++)
                 {
-                    s = true;
+                    matches = true;
                     if (valToMatch != null && valToMatch.Length > i && (short)dr[variable[i]] != valToMatch[i])
                     {
-                        s = false;
+                        matches = false;
                         break;
                     }
                 }
 
-                if (s) { ctr++; }
+                if (matches) { ctr++; }
             }
             return ctr;
         }
