@@ -1205,9 +1205,9 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
             GetRange(rangeAddress).Insert(XlInsertShiftDirection.xlShiftDown, XlInsertFormatOrigin.xlFormatFromLeftOrAbove);
         }
 
-        public void AddPicture(string imagePath, float p1, float p2, float p3, float p4)
+        public void AddPicture(string imagePath, float left, float top, float width, float height)
         {
-            this.Worksheet.Shapes.AddPicture(imagePath, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoTrue, p1, p2, p3, p4);
+            this.Worksheet.Shapes.AddPicture(imagePath, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoTrue, left, top, width, height);
         }
 
         public void ChangeShapePicture(string shapeName, string imagePath)
