@@ -173,13 +173,13 @@ namespace CubeBrowserConfig
         {
             try
             {
-                var s = new XmlWriterSettings();
-                s.Indent = true;
+                var settings = new XmlWriterSettings();
+                settings.Indent = true;
 
                 // FileMode.Create truncates an existing file, so a failure partway through leaves
                 // an incomplete file. The next Load then falls back to the legacy import.
                 var fs = new FileStream(SettingFilePath, FileMode.Create);
-                var w = XmlWriter.Create(fs, s);
+                var w = XmlWriter.Create(fs, settings);
                 try
                 {
                     w.WriteStartElement("configuration");
@@ -199,9 +199,9 @@ namespace CubeBrowserConfig
                     w.WriteElementString("AutoServer", AutoServer ? "true" : "false");
 
                     w.WriteStartElement("ServerList");
-                    foreach (string s2 in ServerList)
+                    foreach (string server in ServerList)
                     {
-                        w.WriteElementString("Server", s2);
+                        w.WriteElementString("Server", server);
                     }
                     w.WriteEndElement();
 
