@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using WelleLia.CubeBrowser.Data;
 
-namespace CubeBrowser.Tests.Part008
+namespace CubeBrowser.Tests.Table
 {
     /// <summary>
     /// The pivot engine rules 010's result tables rest on, on small tables: one value column,

@@ -7,7 +7,7 @@ using SharpCompress.Compressors.LZMA;
 using WelleLia.CubeBrowser.Package;
 using WelleLia.FileControl;
 
-namespace CubeBrowser.Tests.Part008
+namespace CubeBrowser.Tests.Connection
 {
     /// <summary>
     /// The server replies 008 reads, from bytes written here in the wire layout.

@@ -14,7 +14,7 @@ using WelleLia.ArcGISMap.ViewModels;
 using WelleLia.CubeBrowser.Data.Configuration;
 using WelleLia.CubeBrowser.Data.Configuration.CustomLayers;
 
-namespace CubeBrowser.Tests.Map010
+namespace CubeBrowser.Tests.Jobs
 {
     /// <summary>
     /// What the map is given once the program is logged in to the stand-in data server: the

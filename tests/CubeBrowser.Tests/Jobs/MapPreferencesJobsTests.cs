@@ -8,7 +8,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using WelleLia.ArcGISMap.Enums;
 using WelleLia.CubeBrowser.Data.Map;
 
-namespace CubeBrowser.Tests.Map010
+namespace CubeBrowser.Tests.Jobs
 {
     /// <summary>
     /// The map options (ribbon Map, Options) once the program is logged in to the stand-in data
