@@ -1,6 +1,6 @@
 // Stand-in for the Office core interop library (office.dll, Microsoft.Office.Core), holding only what
 // the Excel/PowerPoint stand-ins and their callers use: text, font, fill and colour formats kept in
-// memory. The interfaces come from the project's own fragments in PowerPoint.cs.
+// memory. The interfaces come from the project's own fragments in InteropFragments.cs.
 using System.Collections;
 using System.Collections.Generic;
 
