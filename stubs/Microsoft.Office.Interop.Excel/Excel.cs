@@ -279,7 +279,7 @@ namespace Microsoft.Office.Interop.Excel
         internal const int MaxColumns = 16384;
         private string name;
 
-        internal readonly Dictionary<(int Row, int Column), Dictionary<string, object>> Cells_ = new Dictionary<(int, int), Dictionary<string, object>>();
+        internal readonly Dictionary<(int Row, int Column), Dictionary<string, object>> CellProps = new Dictionary<(int, int), Dictionary<string, object>>();
         internal readonly Dictionary<int, Dictionary<string, object>> RowProps = new Dictionary<int, Dictionary<string, object>>();
         internal readonly Dictionary<int, Dictionary<string, object>> ColumnProps = new Dictionary<int, Dictionary<string, object>>();
         internal readonly List<(int R1, int C1, int R2, int C2)> Merged = new List<(int, int, int, int)>();
@@ -341,9 +341,9 @@ namespace Microsoft.Office.Interop.Excel
         {
             get
             {
-                if (Cells_.Count == 0)
+                if (CellProps.Count == 0)
                     return new Range(this, 1, 1, 1, 1);
-                return new Range(this, Cells_.Keys.Min(k => k.Row), Cells_.Keys.Min(k => k.Column), Cells_.Keys.Max(k => k.Row), Cells_.Keys.Max(k => k.Column));
+                return new Range(this, CellProps.Keys.Min(k => k.Row), CellProps.Keys.Min(k => k.Column), CellProps.Keys.Max(k => k.Row), CellProps.Keys.Max(k => k.Column));
             }
         }
 
@@ -376,8 +376,8 @@ namespace Microsoft.Office.Interop.Excel
             while (Parent.Sheets.Cast<Worksheet>().Any(s => s.Name == name + " (" + number + ")"))
                 number++;
             var copy = new Worksheet(Parent, name + " (" + number + ")") { Visible = Visible };
-            foreach (var cell in Cells_)
-                copy.Cells_[cell.Key] = new Dictionary<string, object>(cell.Value);
+            foreach (var cell in CellProps)
+                copy.CellProps[cell.Key] = new Dictionary<string, object>(cell.Value);
             foreach (var row in RowProps)
                 copy.RowProps[row.Key] = new Dictionary<string, object>(row.Value);
             foreach (var column in ColumnProps)
@@ -401,8 +401,8 @@ namespace Microsoft.Office.Interop.Excel
 
         internal Dictionary<string, object> Cell(int row, int column, bool create)
         {
-            if (!Cells_.TryGetValue((row, column), out var cell) && create)
-                Cells_[(row, column)] = cell = new Dictionary<string, object>();
+            if (!CellProps.TryGetValue((row, column), out var cell) && create)
+                CellProps[(row, column)] = cell = new Dictionary<string, object>();
             return cell;
         }
 
@@ -410,15 +410,15 @@ namespace Microsoft.Office.Interop.Excel
         internal void Remap(Func<int, int, (int, int)?> map)
         {
             var moved = new Dictionary<(int, int), Dictionary<string, object>>();
-            foreach (var cell in Cells_)
+            foreach (var cell in CellProps)
             {
                 var target = map(cell.Key.Row, cell.Key.Column);
                 if (target != null)
                     moved[target.Value] = cell.Value;
             }
-            Cells_.Clear();
+            CellProps.Clear();
             foreach (var cell in moved)
-                Cells_[cell.Key] = cell.Value;
+                CellProps[cell.Key] = cell.Value;
         }
     }
 
@@ -550,7 +550,7 @@ namespace Microsoft.Office.Interop.Excel
                 if (R1 == R2 && C1 == C2)
                     return Worksheet.Cell(R1, C1, false)?.GetValueOrDefault("Value");
                 var values = (object[,])Array.CreateInstance(typeof(object), new[] { R2 - R1 + 1, C2 - C1 + 1 }, new[] { 1, 1 });
-                foreach (var cell in Worksheet.Cells_)
+                foreach (var cell in Worksheet.CellProps)
                     if (cell.Key.Row >= R1 && cell.Key.Row <= R2 && cell.Key.Column >= C1 && cell.Key.Column <= C2)
                         values[cell.Key.Row - R1 + 1, cell.Key.Column - C1 + 1] = cell.Value.GetValueOrDefault("Value");
                 return values;
@@ -634,7 +634,7 @@ namespace Microsoft.Office.Interop.Excel
         public void Clear()
         {
             foreach (var position in Positions().ToList())
-                Worksheet.Cells_.Remove(position);
+                Worksheet.CellProps.Remove(position);
             UnMerge();
         }
 
@@ -677,7 +677,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         private IEnumerable<(int Row, int Column, string Text)> TextCells() =>
-            Worksheet.Cells_.Where(c => c.Key.Row >= R1 && c.Key.Row <= R2 && c.Key.Column >= C1 && c.Key.Column <= C2 && c.Value.ContainsKey("Value"))
+            Worksheet.CellProps.Where(c => c.Key.Row >= R1 && c.Key.Row <= R2 && c.Key.Column >= C1 && c.Key.Column <= C2 && c.Value.ContainsKey("Value"))
                 .OrderBy(c => c.Key.Row).ThenBy(c => c.Key.Column)
                 .Select(c => (c.Key.Row, c.Key.Column, Convert.ToString(c.Value["Value"], CultureInfo.CurrentCulture)));
 
@@ -688,12 +688,12 @@ namespace Microsoft.Office.Interop.Excel
             string find = (string)what, with = (string)replacement;
             foreach (var cell in TextCells().ToList())
             {
-                if (!(Worksheet.Cells_[(cell.Row, cell.Column)]["Value"] is string))
+                if (!(Worksheet.CellProps[(cell.Row, cell.Column)]["Value"] is string))
                     continue;
                 if (lookAt is XlLookAt l && l == XlLookAt.xlWhole)
                 {
                     if (string.Equals(cell.Text, find, comparison))
-                        Worksheet.Cells_[(cell.Row, cell.Column)]["Value"] = with;
+                        Worksheet.CellProps[(cell.Row, cell.Column)]["Value"] = with;
                     continue;
                 }
                 var text = new StringBuilder();
@@ -703,7 +703,7 @@ namespace Microsoft.Office.Interop.Excel
                     text.Append(cell.Text, at, found - at).Append(with);
                     at = found + find.Length;
                 }
-                Worksheet.Cells_[(cell.Row, cell.Column)]["Value"] = text.Append(cell.Text.Substring(at)).ToString();
+                Worksheet.CellProps[(cell.Row, cell.Column)]["Value"] = text.Append(cell.Text.Substring(at)).ToString();
             }
             return true;
         }
@@ -893,7 +893,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             foreach (var position in range.Positions())
                 foreach (var key in range.Worksheet.Cell(position.Row, position.Column, false)?.Keys.Where(k => k.StartsWith("Validation.")).ToList() ?? new List<string>())
-                    range.Worksheet.Cells_[position].Remove(key);
+                    range.Worksheet.CellProps[position].Remove(key);
         }
 
         public bool IgnoreBlank { get => Equals(range.Get("Validation.IgnoreBlank"), true); set => range.Set("Validation.IgnoreBlank", value); }
@@ -957,9 +957,9 @@ namespace Microsoft.Office.Interop.Excel
                 for (int j = 0; j < sorted[i].Length; j++)
                 {
                     if (sorted[i][j] == null)
-                        sheet.Cells_.Remove((first + i, range.C1 + j));
+                        sheet.CellProps.Remove((first + i, range.C1 + j));
                     else
-                        sheet.Cells_[(first + i, range.C1 + j)] = sorted[i][j];
+                        sheet.CellProps[(first + i, range.C1 + j)] = sorted[i][j];
                 }
         }
     }
@@ -1142,7 +1142,7 @@ namespace Microsoft.Office.Interop.Excel
                 string csv = CsvPath(path, sheet);
                 File.WriteAllText(csv, Csv(sheet));
                 listing.Append("Sheet\t" + sheet.Name + "\t" + Path.GetFileName(csv) + "\t" + sheet.Visible + "\n");
-                foreach (var cell in sheet.Cells_.OrderBy(c => c.Key.Row).ThenBy(c => c.Key.Column))
+                foreach (var cell in sheet.CellProps.OrderBy(c => c.Key.Row).ThenBy(c => c.Key.Column))
                     foreach (var prop in cell.Value.Where(p => p.Key != "Value").OrderBy(p => p.Key))
                         listing.Append("Format\t" + sheet.Name + "\t" + Address.ColumnLetters(cell.Key.Column) + cell.Key.Row + "\t" + prop.Key + "\t" + Text(prop.Value) + "\n");
                 foreach (var merged in sheet.Merged)
@@ -1174,7 +1174,7 @@ namespace Microsoft.Office.Interop.Excel
         public static string Csv(Worksheet sheet)
         {
             var text = new StringBuilder();
-            if (sheet.Cells_.Count == 0)
+            if (sheet.CellProps.Count == 0)
                 return "";
             var used = sheet.UsedRange;
             for (int row = 1; row <= used.R2; row++)
