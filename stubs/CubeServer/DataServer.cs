@@ -19,6 +19,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Jallalin.MeldeRo.Package;
 using Jallalin.ZalnoZa.Security;
+using WelleLia.CubeBrowser.Package;
 
 namespace CubeServer
 {
@@ -344,7 +345,7 @@ namespace CubeServer
             private byte[] VersionUpdate()
             {
                 var bw = new ByteWriter();
-                bw.WriteByte(0x5C);
+                bw.WriteByte(CubePackage.VersionUpdateTag);
                 var current = BitConverter.ToString(clientHash).Replace("-", "") == server.Setting("UpdateHash", new string('0', 64)).ToUpperInvariant();
                 bw.WriteByte(current ? 0 : byte.Parse(server.Setting("UpdateValidation", "1")));
                 bw.WriteByte(0);
