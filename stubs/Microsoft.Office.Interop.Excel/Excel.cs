@@ -200,7 +200,7 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 if (index is Array names)
-                    return new Sheets(workbook, names.Cast<object>().Select(n => (Worksheet)Find(n)).ToList());
+                    return new Sheets(workbook, names.Cast<object>().Select(n => Find(n)).ToList());
                 return Find(index);
             }
         }

@@ -79,7 +79,7 @@ namespace CubeBrowser.Tests.Table
         public void CopyMarksCellsASpanningHeaderCovers()
         {
             var table = smallTable();
-            var year = (TableViewMember)table.RowDimension.GetMember(0, 0);
+            var year = table.RowDimension.GetMember(0, 0);
             // One member spanning both rows: the second row's place is merged up into it.
             table.RowDimension.SetDimension(1, 2);
             table.RowDimension.AddMember(new TableViewMember(0, 0, 2, 1, year.Member));
@@ -97,7 +97,7 @@ namespace CubeBrowser.Tests.Table
             table.ColDimension.Labels[0].Field.Empty = true;
             object[,] data = TableView.GetCopyData(table, new Rect(table, 0, 0, 1, 1), true);
             Assert.IsNull(data[0, 0], "no column field name in the corner");
-            byte[] bytes = ((MemoryStream)TableViewHTMLClipboardRepresentation.getClipboardRepresentation(table, data)).ToArray();
+            byte[] bytes = TableViewHTMLClipboardRepresentation.getClipboardRepresentation(table, data).ToArray();
             string html = Encoding.UTF8.GetString(bytes);
             StringAssert.Contains(html, "<tr height=20 style='height:15.0pt'><td width=248 class=xl69 style='height:15.0pt' ></td>" + NL + "<td width=248 class=xl69 style='height:15.0pt' >Norway</td>");
 
