@@ -195,7 +195,7 @@ namespace WelleLia.CubeBrowser.Data.Configuration.CustomLayers
         /// here.
         /// </summary>
         [OnDeserialized()]
-        internal void OnSerializedMethod(StreamingContext context)
+        internal void OnDeserializedMethod(StreamingContext context)
         {
             this.SymbologyConfiguration.PropertyChanged += this.SymbologyConfiguration_PropertyChanged;
         }

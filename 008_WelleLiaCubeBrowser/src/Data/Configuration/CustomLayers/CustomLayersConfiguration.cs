@@ -131,7 +131,7 @@ namespace WelleLia.CubeBrowser.Data.Configuration.CustomLayers
         }
 
         [OnDeserialized]
-        internal void OnSerializedMethod(StreamingContext context)
+        internal void OnDeserializedMethod(StreamingContext context)
         {
             // BindingList does not keep its ListChanged handlers through serialization, so the
             // handler is attached again. PropertyChanged is not serialized either, so the setter's
