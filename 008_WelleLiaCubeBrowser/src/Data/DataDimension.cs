@@ -359,8 +359,8 @@ namespace WelleLia.CubeBrowser.Data
                     continue;
 
                 //Force match by move or insert
-                bool wasMatched = true;
-                // wasMatched stays true only when no later line matches. In that case the template
+                bool noLaterMatch = true;
+                // noLaterMatch stays true only when no later line matches. In that case the template
                 // line is inserted.
                 for (int j = (i + 1); j < this.IndexCount; j++)
                 {
@@ -379,12 +379,12 @@ namespace WelleLia.CubeBrowser.Data
                     if (match)
                     {
                         this.Move(j, i);
-                        wasMatched = false;
+                        noLaterMatch = false;
                         break;
                     }
                 }
 
-                if (wasMatched)
+                if (noLaterMatch)
                     this.Insert(i, items);
             }
 
