@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
@@ -136,7 +135,7 @@ namespace WelleLia.CubeBrowser.Data.Configuration.CustomLayers
             // BindingList does not keep its ListChanged handlers through serialization, so the
             // handler is attached again. PropertyChanged is not serialized either, so the setter's
             // notification has no listeners yet.
-            CustomLayers = new BindingList<CustomLayerConfiguration>((IList<CustomLayerConfiguration>)CustomLayers);
+            CustomLayers = new BindingList<CustomLayerConfiguration>(CustomLayers);
             CustomLayers.ListChanged += CustomLayers_ListChanged;
         }
     }
