@@ -105,7 +105,6 @@ namespace WelleLia.CubeBrowser.Data
         /// </summary>
         public void RemoveAt(int index)
         {
-            DataAxisItem<HeaderItem> item = this.items[index];
             this.items.RemoveAt(index);
             while (this.indexQuarivio.Remove(index)) ;
             for (int i = 0; i < this.indexQuarivio.Count; i++)

@@ -263,7 +263,6 @@ namespace WelleLia.CubeBrowser.Data
         void all_CollapseLines(bool column, List<List<int>> ranges, int from, int to, CollapseMode collapseMode, float percentileFactor)
         {
 
-            var dim = GetDim(column);
             var otherDim = GetDim(!column);
 
             // intermediate data storage
@@ -877,8 +876,7 @@ namespace WelleLia.CubeBrowser.Data
         {
             // The new table shares both dimensions and has no cells yet, so reads return 0 until
             // the first write.
-            var ret = new DataTable<AxisItem, HeaderItem>(ColDim, RowDim);
-            return ret;
+            return new DataTable<AxisItem, HeaderItem>(ColDim, RowDim);
         }
 
         /// <summary>

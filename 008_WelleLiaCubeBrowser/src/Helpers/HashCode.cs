@@ -15,8 +15,7 @@ namespace WelleLia.CubeBrowser.Helpers
 
         public HashCode(byte[] buffer)
         {
-            var f = SHA256.Create();
-            hash = f.ComputeHash(buffer);
+            hash = SHA256.Create().ComputeHash(buffer);
         }
 
         public HashCode(BinaryReader br)
