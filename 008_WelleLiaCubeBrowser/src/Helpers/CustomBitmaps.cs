@@ -26,7 +26,7 @@ namespace WelleLia.CubeBrowser.Helpers
 
                 if (File.Exists(fileName))
                 {
-                    sr = new StreamReader(FilePath.UserData + "CustomBitmaps.txt");
+                    sr = new StreamReader(fileName);
                     string line;
                     // Reading stops at the first empty line, so later lines are ignored.
                     while ((line = sr.ReadLine()) != null && !string.IsNullOrEmpty(line))
