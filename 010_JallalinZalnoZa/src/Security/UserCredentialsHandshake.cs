@@ -25,7 +25,7 @@ namespace Jallalin.ZalnoZa.Security
         public event HandshakeErrorHandler HandshakeError;
 
         private readonly Action<byte[]> send;
-        private FenvetraValretixStates state = FenvetraValretixStates.WaitToStart;
+        private HandshakeStates state = HandshakeStates.WaitToStart;
         private byte[] secret;
         private byte[] clientNonce;
         private byte[] serverNonce;
@@ -43,13 +43,13 @@ namespace Jallalin.ZalnoZa.Security
             writer.WriteByte(0x01);
             writer.WriteString(username);
             writer.WriteBytes(clientNonce);
-            state = FenvetraValretixStates.WaitForChallengeServer;
+            state = HandshakeStates.WaitForChallengeServer;
             send(writer.GetBytes());
         }
 
         public void AuthenticateAsServer()
         {
-            state = FenvetraValretixStates.WaitForUsername;
+            state = HandshakeStates.WaitForUsername;
         }
 
         public void AcceptCredentials(bool accepted, string password)
@@ -65,7 +65,7 @@ namespace Jallalin.ZalnoZa.Security
             writer.WriteByte(0x02);
             writer.WriteBytes(serverNonce);
             writer.WriteBytes(Proof("S"));
-            state = FenvetraValretixStates.WaitForChallengeClient;
+            state = HandshakeStates.WaitForChallengeClient;
             send(writer.GetBytes());
         }
 
@@ -76,13 +76,13 @@ namespace Jallalin.ZalnoZa.Security
         {
             var reader = new Jallalin.MeldeRo.Package.ByteReader(message);
             var type = reader.ReadByte();
-            if (state == FenvetraValretixStates.WaitForUsername && type == 0x01)
+            if (state == HandshakeStates.WaitForUsername && type == 0x01)
             {
                 var username = reader.ReadString();
                 clientNonce = reader.ReadBytes(16);
                 CredentialsReceived?.Invoke(username);
             }
-            else if (state == FenvetraValretixStates.WaitForChallengeServer && type == 0x02)
+            else if (state == HandshakeStates.WaitForChallengeServer && type == 0x02)
             {
                 serverNonce = reader.ReadBytes(16);
                 if (!reader.ReadBytes(32).SequenceEqual(Proof("S")))
@@ -93,28 +93,28 @@ namespace Jallalin.ZalnoZa.Security
                 var writer = new Jallalin.MeldeRo.Package.ByteWriter();
                 writer.WriteByte(0x03);
                 writer.WriteBytes(Proof("C"));
-                state = FenvetraValretixStates.WaitForServerResponse;
+                state = HandshakeStates.WaitForServerResponse;
                 send(writer.GetBytes());
             }
-            else if (state == FenvetraValretixStates.WaitForChallengeClient && type == 0x03)
+            else if (state == HandshakeStates.WaitForChallengeClient && type == 0x03)
             {
                 if (!reader.ReadBytes(32).SequenceEqual(Proof("C")))
                 {
                     Fail(true, FailedText);
                     return;
                 }
-                state = FenvetraValretixStates.Done;
+                state = HandshakeStates.Done;
                 send(new byte[] { 0x05 });
                 Authenticated?.Invoke(true, "", SessionKey());
             }
-            else if (state == FenvetraValretixStates.WaitForServerResponse && type == 0x05)
+            else if (state == HandshakeStates.WaitForServerResponse && type == 0x05)
             {
-                state = FenvetraValretixStates.Done;
+                state = HandshakeStates.Done;
                 Authenticated?.Invoke(true, "", SessionKey());
             }
-            else if (type == 0x04 && state != FenvetraValretixStates.Done)
+            else if (type == 0x04 && state != HandshakeStates.Done)
             {
-                state = FenvetraValretixStates.Done;
+                state = HandshakeStates.Done;
                 Authenticated?.Invoke(false, reader.ReadString(), null);
             }
             else
@@ -125,13 +125,13 @@ namespace Jallalin.ZalnoZa.Security
 
         public void Close()
         {
-            state = FenvetraValretixStates.Done;
+            state = HandshakeStates.Done;
             secret = null;
         }
 
         private void Fail(bool tellOtherSide, string message)
         {
-            state = FenvetraValretixStates.Done;
+            state = HandshakeStates.Done;
             if (tellOtherSide)
             {
                 var writer = new Jallalin.MeldeRo.Package.ByteWriter();

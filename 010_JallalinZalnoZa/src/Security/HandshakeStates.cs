@@ -1,6 +1,6 @@
 namespace Jallalin.ZalnoZa.Security
 {
-    internal enum FenvetraValretixStates
+    internal enum HandshakeStates
     {
         /// <summary>
         /// Done is declared second, not last, so its value is 1 and does not mark the end of the
