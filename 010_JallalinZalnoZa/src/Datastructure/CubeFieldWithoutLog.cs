@@ -269,8 +269,8 @@ namespace Jallalin.ZalnoZa.Datastructure {
         private static CubeField FindFieldInHierarchy(String name, Hierarchy hi) {
             foreach (CubeField item in hi.SubFields) {
                 if (item is Hierarchy ci) {
-                    CubeField i3 = FindFieldInHierarchy(name, ci);
-                    if (i3 != null) return i3;
+                    CubeField found = FindFieldInHierarchy(name, ci);
+                    if (found != null) return found;
                 } else {
                     if (item.Name.Trim() == name.Trim()) {
                         return item;

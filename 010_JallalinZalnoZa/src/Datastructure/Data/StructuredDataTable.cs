@@ -95,8 +95,8 @@ namespace Jallalin.ZalnoZa.Datastructure.Data
             if (si.Sorting.ValueFilterType != ValueFilterType.None && si.Sorting.ValueFilterType != ValueFilterType.SelectionTool)
             {
                 List<ValueFilterListItem> entries = new List<ValueFilterListItem>();
-                MeasureField opformw = si.Sorting.ValueFilterData as MeasureField;
-                if (opformw == null)
+                MeasureField filterMeasure = si.Sorting.ValueFilterData as MeasureField;
+                if (filterMeasure == null)
                     throw new Exception("Value sorting without ValueFilterData");
 
                 bool canFilter = false;
@@ -115,8 +115,8 @@ namespace Jallalin.ZalnoZa.Datastructure.Data
                         // the filter's measure are summed. A non-empty mfCloneID replaces that
                         // check with a single comparison against the filter's CloneID.
                         if (!(((reversed == false && ValuesOnColumns == true) || (reversed == true && ValuesOnColumns == false)) 
-                            && (mfCloneID == Guid.Empty && ((main[ValuesLevel, i].Item.MemberField as MemberMeasureFieldProxy).MeasureField.CloneID != opformw.CloneID)
-                                || (mfCloneID != Guid.Empty && mfCloneID != opformw.CloneID))))
+                            && (mfCloneID == Guid.Empty && ((main[ValuesLevel, i].Item.MemberField as MemberMeasureFieldProxy).MeasureField.CloneID != filterMeasure.CloneID)
+                                || (mfCloneID != Guid.Empty && mfCloneID != filterMeasure.CloneID))))
                         {
                             for (int j = 0; j < second.IndexCount; ++j)
                             {
@@ -124,8 +124,8 @@ namespace Jallalin.ZalnoZa.Datastructure.Data
                                 // The same measure check applies to the opposite axis when the
                                 // measure sits there.
                                 if (!(((reversed == false && ValuesOnColumns == false) || (reversed == true && ValuesOnColumns == true)) &&
-                                    (mfCloneID == Guid.Empty && ((second[ValuesLevel, j].Item.MemberField as MemberMeasureFieldProxy).MeasureField.CloneID != opformw.CloneID)
-                                     || (mfCloneID != Guid.Empty && mfCloneID != opformw.CloneID))))
+                                    (mfCloneID == Guid.Empty && ((second[ValuesLevel, j].Item.MemberField as MemberMeasureFieldProxy).MeasureField.CloneID != filterMeasure.CloneID)
+                                     || (mfCloneID != Guid.Empty && mfCloneID != filterMeasure.CloneID))))
                                 {
                                     // Set only if at least one cell matched. Otherwise no group is
                                     // removed at this level.
