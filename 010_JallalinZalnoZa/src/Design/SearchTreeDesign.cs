@@ -53,8 +53,8 @@ namespace Jallalin.ZalnoZa.Design
             this.checkBoxChecked = ImageLibrary.General.CheckBoxChecked;
             // The range images are cloned, so each tree holds its own copies rather than the
             // library's instances.
-            this.rangeStart = ImageLibrary.SearchPanel.RangeStart.Clone() as StateImages;
-            this.rangeEnd = ImageLibrary.SearchPanel.RangeEnd.Clone() as StateImages;
+            this.rangeStart = ImageLibrary.SearchPanel.RangeStart.Clone();
+            this.rangeEnd = ImageLibrary.SearchPanel.RangeEnd.Clone();
         }
 
         public static SearchTreeDesign LoadDesign()

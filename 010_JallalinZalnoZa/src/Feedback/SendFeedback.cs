@@ -24,7 +24,7 @@ namespace Jallalin.ZalnoZa.Feedback
             {
                 FeedbackPackage fp = new FeedbackPackage(FeedbackType.CellsCopiedReport,
                     feedbackPackageName, numCells.ToString(), string.Empty, string.Empty, string.Empty);
-                ClientConnection.Connection.Send((CubePackage)fp);
+                ClientConnection.Connection.Send(fp);
             }
             catch (Exception)
             {
@@ -45,7 +45,7 @@ namespace Jallalin.ZalnoZa.Feedback
                 FeedbackPackage fp = new FeedbackPackage(FeedbackType.BugReport,
                     "(" + ( isFatal ? "FATAL ": "" )+  "Exception)" +  exp.Message
                     , exp.ToString(), userDetails ?? "", "", "");
-                ClientConnection.Connection.Send((CubePackage)fp);
+                ClientConnection.Connection.Send(fp);
             }
             catch {}
         }
@@ -63,7 +63,7 @@ namespace Jallalin.ZalnoZa.Feedback
 
                 FeedbackPackage fp = new FeedbackPackage(FeedbackType.BugReport,
                     "(Hang)", senddata, "", "", "");
-                ClientConnection.Connection.Send((CubePackage)fp);
+                ClientConnection.Connection.Send(fp);
             }
             catch {}
         }
@@ -85,7 +85,7 @@ namespace Jallalin.ZalnoZa.Feedback
             else
             {
                 // Index 0 is a bug report (1), index 1 a suggestion (2).
-                ClientConnection.Connection.Send((CubePackage)new FeedbackPackage((FeedbackType)(this.feedbackTypeSelect.SelectedIndex + 1),
+                ClientConnection.Connection.Send(new FeedbackPackage((FeedbackType)(this.feedbackTypeSelect.SelectedIndex + 1),
                     this.feedbackDesc.Text, this.feedbackText.Text, string.Empty, string.Empty, string.Empty));
                 this.Close();
             }

@@ -164,7 +164,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             if (range.From > outsideRange.From && range.From > 0)
                             {
                                 chartEntity.Path.StartFigure();
-                                chartEntity.Path.AddLine(range.From, val, range.From - 1, (float)offset[range.From - 1]);
+                                chartEntity.Path.AddLine(range.From, val, range.From - 1, offset[range.From - 1]);
                                 chartEntity.Path.CloseFigure();
                             }
 
@@ -172,7 +172,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             if (range.To < outsideRange.To)
                             {
                                 chartEntity.Path.StartFigure();
-                                chartEntity.Path.AddLine(range.From, val, range.From + 1, (float)offset[range.From + 1]);
+                                chartEntity.Path.AddLine(range.From, val, range.From + 1, offset[range.From + 1]);
                                 chartEntity.Path.CloseFigure();
                             }
                         }

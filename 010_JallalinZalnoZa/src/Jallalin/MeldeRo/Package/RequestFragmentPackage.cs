@@ -13,7 +13,7 @@ namespace Jallalin.MeldeRo.Package
 		{
 			ByteWriter byteWriter = new ByteWriter();
 			byteWriter.WriteByte(0x63);
-			byteWriter.WriteUInt((uint)id);
+			byteWriter.WriteUInt(id);
 			byteWriter.WriteInt(2);
 			return byteWriter.GetBytes();
 		}
