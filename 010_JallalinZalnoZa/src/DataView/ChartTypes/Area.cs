@@ -185,12 +185,12 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
                         for (int l = startIdx; l < endIdx; l++)
                         {
-                            float num3 = values[i][l];
+                            float top = values[i][l];
 
                             // The widened points outside the range sit on the baseline and are
                             // left out of min and max.
                             if (l < range.From)
-                                num3 = offset[l];
+                                top = offset[l];
                             else
                             {
                                 min = Math.Min(min, values[i][l]);
@@ -198,24 +198,24 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             }
 
 
-                            float num4 = values[i][l + 1];
+                            float nextTop = values[i][l + 1];
 
                             if (l >= range.To)
-                                num4 = offset[l + 1];
+                                nextTop = offset[l + 1];
 
-                            chartEntity.Path.AddLine((float)l, num3, (float)(l + 1), num4);
+                            chartEntity.Path.AddLine((float)l, top, (float)(l + 1), nextTop);
                             // For 100% stacks the values are fractions of the total, so the label
                             // shows the layer's own thickness times 100 as a percent.
                             if (this is AreaStacked100)
-                                ch.ChartLabels.Add(new ChartLabel(new PointF((float)l, num3), ChartLabelOffsetType.OnTopCenter, (num3 - offset[l]) * 100, true));
+                                ch.ChartLabels.Add(new ChartLabel(new PointF((float)l, top), ChartLabelOffsetType.OnTopCenter, (top - offset[l]) * 100, true));
                             else
-                                ch.ChartLabels.Add(new ChartLabel(new PointF((float)l, num3), ChartLabelOffsetType.OnTopCenter, num3 - offset[l]));
+                                ch.ChartLabels.Add(new ChartLabel(new PointF((float)l, top), ChartLabelOffsetType.OnTopCenter, top - offset[l]));
 
                             if (stack)
                             {
                                 // When stacking, this top edge becomes the baseline for the next
                                 // series; offset is shared and changed in place.
-                                offset[l] = num3;
+                                offset[l] = top;
                             }
                         }
                         chartEntity.Path.CloseFigure();

@@ -75,18 +75,18 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             {
                 return offset;
             }
-            float num = 0f;
+            float max = 0f;
             // Minimum starts at float.MaxValue only when log zoom applies without log axes, so
             // zero is not forced into view.
-            float num2 = ch.ChartConfiguration.LogarithmicAxisZoom && (!ch.ChartConfiguration.IsLogarithmic || !ch.ChartConfiguration.LogarithmicAxises) ? float.MaxValue : 0f;
+            float min = ch.ChartConfiguration.LogarithmicAxisZoom && (!ch.ChartConfiguration.IsLogarithmic || !ch.ChartConfiguration.LogarithmicAxises) ? float.MaxValue : 0f;
             ch.ChartLabels.Clear();
             List<List<float>> values = ch.Values;
             float size = 1f - ch.ChartConfiguration.Gap;
-            float num3 = size / (float)values.Count;
-            float num4 = size;
+            float slotWidth = size / (float)values.Count;
+            float barWidth = size;
             if (!stack)
             {
-                num4 = num3 * (1f - ch.ChartConfiguration.InlineGap);
+                barWidth = slotWidth * (1f - ch.ChartConfiguration.InlineGap);
             }
 
             // when stacking series, keep track of positive and negative offsets seperatly
@@ -101,21 +101,21 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                     {
                         // Same layout as columns, turned onto the Y axis: sub-bar i is offset by i
                         // widths from the bottom of the slot.
-                        float y = (float)j - size / 2 + num3 * i + (num3 * ch.ChartConfiguration.InlineGap) / 2f;
+                        float y = (float)j - size / 2 + slotWidth * i + (slotWidth * ch.ChartConfiguration.InlineGap) / 2f;
                         if (stack)
                         {
-                            y = (float)j - num4 / 2f;
+                            y = (float)j - barWidth / 2f;
                         }
 
                         float x = values[i][j];
                         if (this is BarStacked100)
-                            ch.ChartLabels.Add(new ChartLabel(new PointF(x, y + num4 / 2), ChartLabelOffsetType.OnRight, (x - offset[j]) * 100, true));
+                            ch.ChartLabels.Add(new ChartLabel(new PointF(x, y + barWidth / 2), ChartLabelOffsetType.OnRight, (x - offset[j]) * 100, true));
                         else
-                            ch.ChartLabels.Add(new ChartLabel(new PointF(x, y + num4 / 2), ChartLabelOffsetType.OnRight, x));
+                            ch.ChartLabels.Add(new ChartLabel(new PointF(x, y + barWidth / 2), ChartLabelOffsetType.OnRight, x));
 
                         if (values[i][j] >= 0)
                         {
-                            RectangleF r = new RectangleF(offset[j], y, values[i][j] - offset[j], num4);
+                            RectangleF r = new RectangleF(offset[j], y, values[i][j] - offset[j], barWidth);
                             chartEntity.Path.AddRectangle(r);
                             if (stack)
                             {
@@ -126,7 +126,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         {
                             // A negative bar starts at its value and reaches back toward the last
                             // negative stack top.
-                            RectangleF r = new RectangleF(values[i][j], y, Math.Abs(values[i][j]) - Math.Abs(offset1[j]), num4);
+                            RectangleF r = new RectangleF(values[i][j], y, Math.Abs(values[i][j]) - Math.Abs(offset1[j]), barWidth);
                             chartEntity.Path.AddRectangle(r);
                             if (stack)
                             {
@@ -134,8 +134,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             }
                         }
 
-                        num = Math.Max(num, values[i][j]);
-                        num2 = Math.Min(num2, values[i][j]);
+                        max = Math.Max(max, values[i][j]);
+                        min = Math.Min(min, values[i][j]);
                     }
                 }
 
@@ -144,8 +144,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
             // X holds the data range and Y the category indexes, since the axes are swapped
             // compared with columns.
-            ch.ChartConfiguration.XAxis.MaxDataValue = num;
-            ch.ChartConfiguration.XAxis.MinDataValue = num2;
+            ch.ChartConfiguration.XAxis.MaxDataValue = max;
+            ch.ChartConfiguration.XAxis.MinDataValue = min;
             ch.ChartConfiguration.YAxis.MaxDataValue = values[0].Count - 1;
             ch.ChartConfiguration.YAxis.MinDataValue = 0d;
 

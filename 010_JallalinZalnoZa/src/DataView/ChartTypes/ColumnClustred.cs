@@ -79,21 +79,21 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             {
                 return offset;
             }
-            float num = 0f;
+            float max = 0f;
             // If log zoom applies without log axes, the axis minimum follows the smallest value;
             // otherwise it is fixed at zero or lower.
-            float num2 = ch.ChartConfiguration.LogarithmicAxisZoom && (!ch.ChartConfiguration.IsLogarithmic || !ch.ChartConfiguration.LogarithmicAxises) ? float.MaxValue : 0f;
+            float min = ch.ChartConfiguration.LogarithmicAxisZoom && (!ch.ChartConfiguration.IsLogarithmic || !ch.ChartConfiguration.LogarithmicAxises) ? float.MaxValue : 0f;
             // Labels are cleared because they are rebuilt from scratch on each call.
             ch.ChartLabels.Clear();
             List<List<float>> values = ch.Values;
             float size = 1f - ch.ChartConfiguration.Gap;
             // Per-series width: e.g. Gap 0.2 with 4 series gives 0.8/4 = 0.2 each; InlineGap 0.25
             // then draws 0.15 wide columns.
-            float num3 = size / (float)values.Count;
-            float num4 = size;
+            float slotWidth = size / (float)values.Count;
+            float barWidth = size;
             if (!stack)
             {
-                num4 = num3 * (1f - ch.ChartConfiguration.InlineGap);
+                barWidth = slotWidth * (1f - ch.ChartConfiguration.InlineGap);
             }
 
             // when stacking series, keep track of positive and negative offsets seperatly
@@ -109,20 +109,20 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         // Sub-column i starts at the left edge of the slot, j - size/2, then moves
                         // right by i widths and by half the inline gap, which centres it in its
                         // sub-slot.
-                        float x = (float)j - size / 2 + num3 * i + (num3 * ch.ChartConfiguration.InlineGap) / 2f;
+                        float x = (float)j - size / 2 + slotWidth * i + (slotWidth * ch.ChartConfiguration.InlineGap) / 2f;
                         if (stack)
                         {
-                            x = (float)j - num4 / 2f;
+                            x = (float)j - barWidth / 2f;
                         }
                         // This rectangle is used only for values of zero or more; negative values
                         // build their own below.
-                        RectangleF r = new RectangleF(x, offset[j], num4, values[i][j] - offset[j]);
+                        RectangleF r = new RectangleF(x, offset[j], barWidth, values[i][j] - offset[j]);
 
                         float y = values[i][j];
                         if (this is ColumnStacked100)
-                            ch.ChartLabels.Add(new ChartLabel(new PointF(x + num4 / 2, y), ChartLabelOffsetType.OnTopCenter, (y - offset[j]) * 100, true));
+                            ch.ChartLabels.Add(new ChartLabel(new PointF(x + barWidth / 2, y), ChartLabelOffsetType.OnTopCenter, (y - offset[j]) * 100, true));
                         else
-                            ch.ChartLabels.Add(new ChartLabel(new PointF(x + num4 / 2, y), ChartLabelOffsetType.OnTopCenter, y));
+                            ch.ChartLabels.Add(new ChartLabel(new PointF(x + barWidth / 2, y), ChartLabelOffsetType.OnTopCenter, y));
 
                         if (values[i][j] >= 0)
                         {
@@ -136,7 +136,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         {
                             // The bar runs from the value up toward the last negative top; its
                             // height is |value| - |previous negative offset|.
-                            r = new RectangleF(x, values[i][j], num4, Math.Abs(values[i][j]) - Math.Abs(offset1[j]));
+                            r = new RectangleF(x, values[i][j], barWidth, Math.Abs(values[i][j]) - Math.Abs(offset1[j]));
                             chartEntity.Path.AddRectangle(r);
                             if (stack)
                             {
@@ -144,16 +144,16 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             }
                         }
 
-                        num = Math.Max(num, values[i][j]);
-                        num2 = Math.Min(num2, values[i][j]);
+                        max = Math.Max(max, values[i][j]);
+                        min = Math.Min(min, values[i][j]);
                     }
                 }
 
                 ch.ChartEntities.Add(chartEntity);
             }
 
-            ch.ChartConfiguration.YAxis.MaxDataValue = num;
-            ch.ChartConfiguration.YAxis.MinDataValue = num2;
+            ch.ChartConfiguration.YAxis.MaxDataValue = max;
+            ch.ChartConfiguration.YAxis.MinDataValue = min;
             // The category axis spans indexes 0 to Count-1, and the columns stick out ±size/2 past
             // that.
             ch.ChartConfiguration.XAxis.MaxDataValue = values[0].Count - 1;

@@ -67,35 +67,35 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 Dictionary<uint, ChartEntity> arc = new Dictionary<uint, ChartEntity>();
 
                 // With more than one category, each category becomes a ring; ring i spans radius
-                // num2*i to num2*(i+1), and the outer edge is 0.95.
+                // ringWidth*i to ringWidth*(i+1), and the outer edge is 0.95.
                 if (allSeries[0].Values.Count > 1)
                 {
-                    int num = allSeries[0].Values.Count;
+                    int ringCount = allSeries[0].Values.Count;
                     // E.g. 5 categories give ring width 0.19.
-                    float num2 = 0.95f / (float)num;
+                    float ringWidth = 0.95f / (float)ringCount;
                     // Rings are built from the outside in; the dictionary keeps the entity order
                     // from the first ring it meets.
-                    for (int i = num - 1; i >= 0; i--)
+                    for (int i = ringCount - 1; i >= 0; i--)
                     {
-                        float num3 = 0f;
+                        float total = 0f;
                         foreach (Series series in allSeries)
                         {
                             if (!float.IsNaN(series.Values[i]))
                             {
                                 // Absolute values are used so that negative values still give a
                                 // positive slice size.
-                                num3 += Math.Abs(series.Values[i]);
+                                total += Math.Abs(series.Values[i]);
                             }
                         }
 
                         // A zero total is set to 1 so the division cannot produce NaN; every slice
                         // is then 0 and gets skipped.
-                        if (num3 == 0)
+                        if (total == 0)
                         {
-                            num3 = 1;
+                            total = 1;
                         }
 
-                        float num4 = pieStartAngle;
+                        float angle = pieStartAngle;
                         foreach (Series series in allSeries)
                         {
                             if (!float.IsNaN(series.Values[i]))
@@ -110,56 +110,56 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                                     chartEntity = new ChartEntity(ch.SplitFieldSeries, series, -1, series.Caption);
                                     arc.Add(series.ActionField.MemberField.Id, chartEntity);
                                 }
-                                float num6 = Math.Abs(series.Values[i]) / num3 * 360f;
+                                float sliceAngle = Math.Abs(series.Values[i]) / total * 360f;
                                 // Dynamic start centres the first slice on angle 0, and only when
                                 // the start angle is 0, the Right default.
-                                if (ch.ChartConfiguration.PieChartDynamicStart && num4 == 0)
+                                if (ch.ChartConfiguration.PieChartDynamicStart && angle == 0)
                                 {
-                                    num4 = -(num6 / 2);
+                                    angle = -(sliceAngle / 2);
                                 }
                                 
                                 
                                 // Zero-size slices add no figure and leave the angle where it is.
-                                if (num6 > 0)
+                                if (sliceAngle > 0)
                                 {
                                     float start;
                                     float sweep;
                                     if (ch.ChartConfiguration.PieChartCounterClockwise)
                                     {
-                                        start = num4 ;
-                                        sweep = num6;
+                                        start = angle ;
+                                        sweep = sliceAngle;
                                     }
                                     else
                                     {
-                                        start = num4;
-                                        sweep = -num6;
+                                        start = angle;
+                                        sweep = -sliceAngle;
                                     }
                                     if (i > 0)
                                     {
                                         // The ring segment is the outer arc forward plus the inner
                                         // arc backward, so CloseFigure makes an annular sector.
-                                        chartEntity.Path.AddArc(num2 * (float)(i + 1) * -1f, num2 * (float)(i + 1) * -1f, num2 * (float)(i + 1) * 2f, num2 * (float)(i + 1) * 2f, start, sweep);
+                                        chartEntity.Path.AddArc(ringWidth * (float)(i + 1) * -1f, ringWidth * (float)(i + 1) * -1f, ringWidth * (float)(i + 1) * 2f, ringWidth * (float)(i + 1) * 2f, start, sweep);
                                         if (ch.ChartConfiguration.PieChartUseGap)
                                         {
                                             // The gap pushes the inner radius outward, which
                                             // leaves a visible space between neighbouring rings.
-                                            chartEntity.Path.AddArc((num2 * (float)i + pieChartGapSize) * -1f, (num2 * (float)i + pieChartGapSize) * -1f, (num2 * (float)i + pieChartGapSize) * 2f, (num2 * (float)i + pieChartGapSize) * 2f, start + sweep, -sweep);
+                                            chartEntity.Path.AddArc((ringWidth * (float)i + pieChartGapSize) * -1f, (ringWidth * (float)i + pieChartGapSize) * -1f, (ringWidth * (float)i + pieChartGapSize) * 2f, (ringWidth * (float)i + pieChartGapSize) * 2f, start + sweep, -sweep);
                                         }
                                         else
                                         {
-                                            chartEntity.Path.AddArc(num2 * (float)i * -1f, num2 * (float)i * -1f, num2 * (float)i * 2f, num2 * (float)i * 2f, start + sweep, -sweep);
+                                            chartEntity.Path.AddArc(ringWidth * (float)i * -1f, ringWidth * (float)i * -1f, ringWidth * (float)i * 2f, ringWidth * (float)i * 2f, start + sweep, -sweep);
                                         }
                                     }
-                                    else if (num6 == 360)
+                                    else if (sliceAngle == 360)
                                     {
-                                        chartEntity.Path.AddEllipse(num2 * (float)(i + 1) * -1f, num2 * (float)(i + 1) * -1f, num2 * (float)(i + 1) * 2f, num2 * (float)(i + 1) * 2f);
+                                        chartEntity.Path.AddEllipse(ringWidth * (float)(i + 1) * -1f, ringWidth * (float)(i + 1) * -1f, ringWidth * (float)(i + 1) * 2f, ringWidth * (float)(i + 1) * 2f);
                                     }
                                     else
                                     {
-                                        chartEntity.Path.AddPie(num2 * (float)(i + 1) * -1f, num2 * (float)(i + 1) * -1f, num2 * (float)(i + 1) * 2f, num2 * (float)(i + 1) * 2f, start, sweep);
+                                        chartEntity.Path.AddPie(ringWidth * (float)(i + 1) * -1f, ringWidth * (float)(i + 1) * -1f, ringWidth * (float)(i + 1) * 2f, ringWidth * (float)(i + 1) * 2f, start, sweep);
                                     }
                                     chartEntity.Path.CloseFigure();
-                                    num4 += sweep;
+                                    angle += sweep;
                                 }
                             }
                         }
@@ -167,21 +167,21 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 }
                 else if (allSeries[0].Values.Count == 1)
                 {
-                    float num3 = 0f;
+                    float total = 0f;
                     foreach (Series series in allSeries)
                     {
                         if (!float.IsNaN(series.Values[0]))
                         {
-                            num3 += Math.Abs(series.Values[0]);
+                            total += Math.Abs(series.Values[0]);
                         }
                     }
 
-                    if (num3 == 0)
+                    if (total == 0)
                     {
-                        num3 = 1;
+                        total = 1;
                     }
 
-                    float num4 = pieStartAngle;
+                    float angle = pieStartAngle;
                     foreach (Series series in allSeries)
                     {
                         if (!float.IsNaN(series.Values[0]))
@@ -189,19 +189,19 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             float start;
                             float sweep;
                             
-                            float num6 = Math.Abs(series.Values[0]) / num3 * 360f;
+                            float sliceAngle = Math.Abs(series.Values[0]) / total * 360f;
                             if (ch.ChartConfiguration.PieChartCounterClockwise)
                             {
-                                start = num4;
-                                sweep = num6;
+                                start = angle;
+                                sweep = sliceAngle;
                             }
                             else
                             {
-                                start = num4;
-                                sweep = -num6;
+                                start = angle;
+                                sweep = -sliceAngle;
                             }
                             ChartEntity chartEntity = new ChartEntity(ch.SplitFieldSeries, series, -1, series.Caption);
-                            if (num6 == 360)
+                            if (sliceAngle == 360)
                             {
                                 // A single pie fills radius 0.95, which leaves room for labels
                                 // inside the -1..1 area.
@@ -214,26 +214,26 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
                             // Slices of 1% or less get no label, so there is no clutter on thin
                             // slices.
-                            if (1 < Math.Abs(series.Values[0]) / num3 * 100)
+                            if (1 < Math.Abs(series.Values[0]) / total * 100)
                             {
                                 // The label sits in the middle of the slice; for clockwise, 360 -
                                 // half is used so it matches the direction of the sweep.
-                                float num7 = (ch.ChartConfiguration.PieChartCounterClockwise)? num6 / 2 + num4 : 360 - num6 / 2 + num4;
+                                float labelAngle = (ch.ChartConfiguration.PieChartCounterClockwise)? sliceAngle / 2 + angle : 360 - sliceAngle / 2 + angle;
 
                                 // Degrees are turned into radians, since 0.017453292 is π/180.
-                                num7 *= 0.017453292f;
+                                labelAngle *= 0.017453292f;
                                 ChartLabelOffsetType type = ChartLabelOffsetType.OnTopCenter;
                                 // The quadrant of the angle picks the label anchor, so labels grow
                                 // away from the pie.
-                                if (num7 < 1.5707963267948966)
+                                if (labelAngle < 1.5707963267948966)
                                 {
                                     type = ChartLabelOffsetType.OnTopRight;
                                 }
-                                else if (num7 < 3.141592653589793)
+                                else if (labelAngle < 3.141592653589793)
                                 {
                                     type = ChartLabelOffsetType.OnTopLeft;
                                 }
-                                else if (num7 < 4.71238898038469)
+                                else if (labelAngle < 4.71238898038469)
                                 {
                                     type = ChartLabelOffsetType.OnBottomLeft;
                                 }
@@ -242,7 +242,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                                     type = ChartLabelOffsetType.OnBottomRight;
                                 }
 
-                                PointF pointf = new PointF((float)Math.Cos((double)num7) * 0.95f, (float)Math.Sin((double)num7) * 0.95f);
+                                PointF pointf = new PointF((float)Math.Cos((double)labelAngle) * 0.95f, (float)Math.Sin((double)labelAngle) * 0.95f);
                                 // Near the horizontal or vertical edges of the circle, the side or
                                 // centre anchors replace the diagonal ones.
                                 if (pointf.X <= 0.95f && pointf.X >= 0.9f)
@@ -261,10 +261,10 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                                 {
                                     type = ChartLabelOffsetType.OnBottomCenter;
                                 }
-                                ch.ChartLabels.Add(new ChartLabel(pointf, type, 100f * (Math.Abs(series.Values[0]) / num3), true));
+                                ch.ChartLabels.Add(new ChartLabel(pointf, type, 100f * (Math.Abs(series.Values[0]) / total), true));
                             }
 
-                            num4 += sweep;
+                            angle += sweep;
                             ch.ChartEntities.Add(chartEntity);
                         }
                     }
