@@ -225,15 +225,15 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                                 ChartLabelOffsetType type = ChartLabelOffsetType.OnTopCenter;
                                 // The quadrant of the angle picks the label anchor, so labels grow
                                 // away from the pie.
-                                if (labelAngle < 1.5707963267948966)
+                                if (labelAngle < Math.PI / 2)
                                 {
                                     type = ChartLabelOffsetType.OnTopRight;
                                 }
-                                else if (labelAngle < 3.141592653589793)
+                                else if (labelAngle < Math.PI)
                                 {
                                     type = ChartLabelOffsetType.OnTopLeft;
                                 }
-                                else if (labelAngle < 4.71238898038469)
+                                else if (labelAngle < 3 * Math.PI / 2)
                                 {
                                     type = ChartLabelOffsetType.OnBottomLeft;
                                 }
