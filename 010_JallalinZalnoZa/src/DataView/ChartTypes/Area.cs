@@ -104,14 +104,14 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
                 foreach (Series.Range range in series.Ranges)
                 {
-                    // range2 is the enclosing range from ch.Ranges; if none contains this range it
+                    // outsideRange is the enclosing range from ch.Ranges; if none contains this range it
                     // stays default, which affects the neighbour checks below.
-                    Series.Range range2 = default(Series.Range);
+                    Series.Range outsideRange = default(Series.Range);
                     foreach (Series.Range item in ch.Ranges)
                     {
                         if (item.InRange(range))
                         {
-                            range2 = item;
+                            outsideRange = item;
                             break;
                         }
                     }
@@ -136,7 +136,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         // A point standing alone in its enclosing range becomes a rectangle Gap
                         // wide, running from the baseline up to the value; e.g. with Gap 0.2 it is
                         // 0.8 wide, centred on the category.
-                        if (range.From == range2.From && range.To == range2.To)
+                        if (range.From == outsideRange.From && range.To == outsideRange.To)
                         {
                             chartEntity.Path.AddRectangle(new RectangleF(range.From - (1 - ch.ChartConfiguration.Gap) / 2, offset[range.From], 1 - ch.ChartConfiguration.Gap, curr - offset[range.From]));
                         }
@@ -146,12 +146,12 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                             // The wedge only reaches to a neighbour that lies inside the same
                             // enclosing range; range.From > 0 keeps offset[range.From - 1] within
                             // bounds.
-                            if (range.From > range2.From && range.From > 0)
+                            if (range.From > outsideRange.From && range.From > 0)
                             {
                                 chartEntity.Path.AddLine(range.From, offset[range.From], range.From - 1, offset[range.From - 1]);
                                 chartEntity.Path.AddLine(range.From - 1, offset[range.From - 1], range.From, curr);
                             }
-                            if (range.To < range2.To)
+                            if (range.To < outsideRange.To)
                             {
                                 chartEntity.Path.AddLine(range.From, curr, range.From + 1, offset[range.From + 1]);
                                 chartEntity.Path.AddLine(range.From + 1, offset[range.From + 1], range.From, offset[range.From]);
@@ -166,12 +166,12 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         // the enclosing range, so it slopes down to the baseline there rather than
                         // ending in a vertical edge.
                         int endIdx = range.To;
-                        if (range.To < range2.To)
+                        if (range.To < outsideRange.To)
                         {
                             endIdx++;
                         }
                         int startIdx = range.From;
-                        if (range.From > range2.From)
+                        if (range.From > outsideRange.From)
                         {
                             startIdx--;
                         }

@@ -90,7 +90,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             }
 
             // when stacking series, keep track of positive and negative offsets seperatly
-            float[] offset1 = new float[values[0].Count];
+            float[] negativeOffset = new float[values[0].Count];
             for (int i = 0; i < values.Count; i++)
             {
                 Series series = ch.SplitFieldSeries.AllSeries[i];
@@ -126,11 +126,11 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         {
                             // A negative bar starts at its value and reaches back toward the last
                             // negative stack top.
-                            RectangleF r = new RectangleF(values[i][j], y, Math.Abs(values[i][j]) - Math.Abs(offset1[j]), barWidth);
+                            RectangleF r = new RectangleF(values[i][j], y, Math.Abs(values[i][j]) - Math.Abs(negativeOffset[j]), barWidth);
                             chartEntity.Path.AddRectangle(r);
                             if (stack)
                             {
-                                offset1[j] = values[i][j];
+                                negativeOffset[j] = values[i][j];
                             }
                         }
 

@@ -97,7 +97,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
             }
 
             // when stacking series, keep track of positive and negative offsets seperatly
-            float[] offset1 = new float[values[0].Count];
+            float[] negativeOffset = new float[values[0].Count];
             for (int i = 0; i < values.Count; i++)
             {
                 Series series = ch.SplitFieldSeries.AllSeries[i];
@@ -136,11 +136,11 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                         {
                             // The bar runs from the value up toward the last negative top; its
                             // height is |value| - |previous negative offset|.
-                            r = new RectangleF(x, values[i][j], barWidth, Math.Abs(values[i][j]) - Math.Abs(offset1[j]));
+                            r = new RectangleF(x, values[i][j], barWidth, Math.Abs(values[i][j]) - Math.Abs(negativeOffset[j]));
                             chartEntity.Path.AddRectangle(r);
                             if (stack)
                             {
-                                offset1[j] = values[i][j];
+                                negativeOffset[j] = values[i][j];
                             }
                         }
 
