@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using WelleLia.CubeBrowser.Package;
 using Jallalin.ZalnoZa.Package;
 using Jallalin.ZalnoZa.ThreadSafety;
 
