@@ -365,20 +365,20 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 					if (list.Count == 1)
 					{
 						DeselectCurrentTab();
-						bool flag = false;
-						if (filterTabs != list && !flag && filterTabs.Count > 0)
+						bool otherTabSelected = false;
+						if (filterTabs != list && !otherTabSelected && filterTabs.Count > 0)
 						{
-							flag = true;
+							otherTabSelected = true;
 							SelectTab(filterTabs[0]);
 						}
-						if (columnTabs != list && !flag && columnTabs.Count > 0)
+						if (columnTabs != list && !otherTabSelected && columnTabs.Count > 0)
 						{
-							flag = true;
+							otherTabSelected = true;
 							SelectTab(columnTabs[0]);
 						}
-						if (rowTabs != list && !flag && rowTabs.Count > 0)
+						if (rowTabs != list && !otherTabSelected && rowTabs.Count > 0)
 						{
-							flag = true;
+							otherTabSelected = true;
 							SelectTab(rowTabs[0]);
 						}
 					}
@@ -417,7 +417,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 		/// </summary>
 		private void MoveTab(SplitItem field, List<FilterFieldTab> from, List<FilterFieldTab> to, int index)
 		{
-			bool flag = false;
+			bool skipMove = false;
 			if (from == to)
 			{
 				for (int i = 0; i < from.Count; i++)
@@ -426,7 +426,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 					{
 						if (i == index || i + 1 == index)
 						{
-							flag = true;
+							skipMove = true;
 							break;
 						}
 						if (i < index)
@@ -437,12 +437,12 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 					}
 				}
 			}
-			if (flag)
+			if (skipMove)
 			{
 				return;
 			}
 			FilterFieldTab filterFieldTab = null;
-			bool flag2 = false;
+			bool tabRemoved = false;
 			for (int j = 0; j < from.Count; j++)
 			{
 				if (field.Equals((CubeField)from[j].Field))
@@ -450,11 +450,11 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 					filterFieldTab = from[j];
 					from.RemoveAt(j);
 					Controls.Remove(filterFieldTab);
-					flag2 = true;
+					tabRemoved = true;
 					break;
 				}
 			}
-			if (!flag2)
+			if (!tabRemoved)
 			{
 				filterFieldTab = new FilterFieldTab(field);
 			}
@@ -543,8 +543,8 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 		/// </summary>
 		private void setPanelSize()
 		{
-			int num = filterTabs.Count + columnTabs.Count + rowTabs.Count;
-			if (num >= 1)
+			int numberOfTabs = filterTabs.Count + columnTabs.Count + rowTabs.Count;
+			if (numberOfTabs >= 1)
 			{
 				if (Visible)
 				{
@@ -557,7 +557,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				Width = DesignLibrary.MainContainer.FilterPanelCollapsedWidth;
 				Visible = true;
 			}
-			else if (num == 0 && Visible)
+			else if (numberOfTabs == 0 && Visible)
 			{
 				Width = design.PanelPadding.Left;
 				Visible = false;
@@ -576,9 +576,9 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				list.AddRange(filterTabs.ToArray());
 				list.AddRange(columnTabs.ToArray());
 				list.AddRange(rowTabs.ToArray());
-				int num = list.IndexOf(selectedTab);
-				num = ((num > 0) ? (num - 1) : (list.Count - 1));
-				SelectTab(list[num]);
+				int index = list.IndexOf(selectedTab);
+				index = ((index > 0) ? (index - 1) : (list.Count - 1));
+				SelectTab(list[index]);
 			}
 			else if (rowTabs.Count > 0)
 			{
@@ -608,9 +608,9 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 				list.AddRange(filterTabs.ToArray());
 				list.AddRange(columnTabs.ToArray());
 				list.AddRange(rowTabs.ToArray());
-				int num = list.IndexOf(selectedTab);
-				num = ((num < list.Count - 1) ? (num + 1) : 0);
-				SelectTab(list[num]);
+				int index = list.IndexOf(selectedTab);
+				index = ((index < list.Count - 1) ? (index + 1) : 0);
+				SelectTab(list[index]);
 			}
 			else if (filterTabs.Count > 0)
 			{
@@ -668,30 +668,30 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 		/// </summary>
 		public void FilterFromClipboard()
 		{
-			int num = 0;
-			int num2 = 0;
+			int clipLines = 0;
+			int foundItems = 0;
 			if (innerPanel.Field != null)
 			{
-				string[] array = Clipboard.GetText().Replace("\r", "")
+				string[] clipboardList = Clipboard.GetText().Replace("\r", "")
 					.Replace("\t", "\n")
 					.Split(new char[1] { '\n' });
 				SplitItem field = innerPanel.Field;
 				for (int i = 0; i < field.Members.Count; i++)
 				{
-					field.Members[i].ManualSort.Value += array.Length;
+					field.Members[i].ManualSort.Value += clipboardList.Length;
 				}
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < clipboardList.Length; j++)
 				{
-					string text = array[j].Trim();
+					string text = clipboardList[j].Trim();
 					if (text == "")
 					{
 						continue;
 					}
-					num++;
+					clipLines++;
 					for (int k = 0; k < field.Members.Count; k++)
 					{
 						MemberField member = field.Members[k];
-						if (!(text == member.Caption) || !(array[j] != ""))
+						if (!(text == member.Caption) || !(clipboardList[j] != ""))
 						{
 							continue;
 						}
@@ -699,7 +699,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 						// A duplicate caption further on is left unchanged.
 						member.ManualSort.Value = j;
 						field.IncludeMember(k);
-						num2++;
+						foundItems++;
 						break;
 					}
 				}
@@ -712,7 +712,7 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 			{
 				return;
 			}
-			FilterPasteForm filterPasteForm = new FilterPasteForm(num, num2);
+			FilterPasteForm filterPasteForm = new FilterPasteForm(clipLines, foundItems);
 			filterPasteForm.ShowDialog(this);
 		}
 
@@ -720,17 +720,17 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 		{
 			if (innerPanel.Field != null)
 			{
-				string[] array = Clipboard.GetText().Replace("\r", "")
+				string[] clipboardList = Clipboard.GetText().Replace("\r", "")
 					.Replace("\t", "\n")
 					.Split(new char[1] { '\n' });
 				SplitItem field = innerPanel.Field;
 				for (int i = 0; i < field.Members.Count; i++)
 				{
 					MemberField member = field.Members[i];
-					member.ManualSort.Value = array.Length + i;
-					for (int j = 0; j < array.Length; j++)
+					member.ManualSort.Value = clipboardList.Length + i;
+					for (int j = 0; j < clipboardList.Length; j++)
 					{
-						if (!(array[j].Trim() == member.Caption) || !(array[j] != ""))
+						if (!(clipboardList[j].Trim() == member.Caption) || !(clipboardList[j] != ""))
 						{
 							continue;
 						}
@@ -773,22 +773,22 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 			// Control.SuspendLayout used elsewhere. Size and positions are worked out once in
 			// resumeLayout, not once per added tab.
 			suspendLayout();
-			for (int num = filterTabs.Count - 1; num >= 0; num--)
+			for (int i = filterTabs.Count - 1; i >= 0; i--)
 			{
-				FilterFieldTab filterTab = filterTabs[num];
-				filterTabs.RemoveAt(num);
+				FilterFieldTab filterTab = filterTabs[i];
+				filterTabs.RemoveAt(i);
 				Controls.Remove(filterTab);
 			}
-			for (int num2 = columnTabs.Count - 1; num2 >= 0; num2--)
+			for (int i = columnTabs.Count - 1; i >= 0; i--)
 			{
-				FilterFieldTab columnTab = columnTabs[num2];
-				columnTabs.RemoveAt(num2);
+				FilterFieldTab columnTab = columnTabs[i];
+				columnTabs.RemoveAt(i);
 				Controls.Remove(columnTab);
 			}
-			for (int num3 = rowTabs.Count - 1; num3 >= 0; num3--)
+			for (int i = rowTabs.Count - 1; i >= 0; i--)
 			{
-				FilterFieldTab rowTab = rowTabs[num3];
-				rowTabs.RemoveAt(num3);
+				FilterFieldTab rowTab = rowTabs[i];
+				rowTabs.RemoveAt(i);
 				Controls.Remove(rowTab);
 			}
 			for (int i = 0; i < dataManager.Filters.Count; i++)
@@ -1030,40 +1030,40 @@ namespace Jallalin.ZalnoZa.Gui.FilterPanel
 		/// </summary>
 		private void LocateTabs()
 		{
-			int num = 21 + design.ButtonPadding.Bottom + 21 + design.ButtonPadding.Bottom;
-			int num2 = 0;
-			int num3 = 0;
+			int start = 21 + design.ButtonPadding.Bottom + 21 + design.ButtonPadding.Bottom;
+			int tabsHeight = 0;
+			int padding = 0;
 			float factor = 1f;
 			for (int i = 0; i < filterTabs.Count; i++)
 			{
-				num2 += filterTabs[i].MaximumSize.Height;
-				num3 += design.ButtonPadding.Bottom;
+				tabsHeight += filterTabs[i].MaximumSize.Height;
+				padding += design.ButtonPadding.Bottom;
 			}
 			for (int j = 0; j < columnTabs.Count; j++)
 			{
-				num2 += columnTabs[j].MaximumSize.Height;
-				num3 += design.ButtonPadding.Bottom;
+				tabsHeight += columnTabs[j].MaximumSize.Height;
+				padding += design.ButtonPadding.Bottom;
 			}
 			for (int k = 0; k < rowTabs.Count; k++)
 			{
-				num2 += rowTabs[k].MaximumSize.Height;
-				num3 += design.ButtonPadding.Bottom;
+				tabsHeight += rowTabs[k].MaximumSize.Height;
+				padding += design.ButtonPadding.Bottom;
 			}
-			if (num2 > Height - num - 3)
+			if (tabsHeight > Height - start - 3)
 			{
-				factor = (float)(Height - num - num3) / (float)num2;
+				factor = (float)(Height - start - padding) / (float)tabsHeight;
 			}
 			for (int l = 0; l < filterTabs.Count; l++)
 			{
-				num = filterTabs[l].TabLocation(num, factor) + design.ButtonPadding.Bottom;
+				start = filterTabs[l].TabLocation(start, factor) + design.ButtonPadding.Bottom;
 			}
 			for (int m = 0; m < columnTabs.Count; m++)
 			{
-				num = columnTabs[m].TabLocation(num, factor) + design.ButtonPadding.Bottom;
+				start = columnTabs[m].TabLocation(start, factor) + design.ButtonPadding.Bottom;
 			}
 			for (int n = 0; n < rowTabs.Count; n++)
 			{
-				num = rowTabs[n].TabLocation(num, factor) + design.ButtonPadding.Bottom;
+				start = rowTabs[n].TabLocation(start, factor) + design.ButtonPadding.Bottom;
 			}
 			Invalidate();
 		}
