@@ -249,19 +249,19 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
         /// </summary>
         internal void FireDataChanged()
         {
-            bool flag = Manager.InputDataRequest != null && Manager.InputDataRequest.Done;
-            if (flag)
+            bool allRequestsDone = Manager.InputDataRequest != null && Manager.InputDataRequest.Done;
+            if (allRequestsDone)
             {
                 foreach (TabSlave slaveTab in slaveTabs)
                 {
                     if (slaveTab.Manager.InputDataRequest == null || !slaveTab.Manager.InputDataRequest.Done)
                     {
-                        flag = false;
+                        allRequestsDone = false;
                         break;
                     }
                 }
             }
-            if (flag && DataChanged != null)
+            if (allRequestsDone && DataChanged != null)
             {
                 DataChanged(this, null);
             }
@@ -287,7 +287,7 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
         /// <summary>
         /// Lays the buttons out right to left from the tab's right edge. The master "M" button sits
         /// left of the sub-tab buttons, and the merge "+" button sits right of them. Each button is
-        /// 19x18. Example with 2 sub-tabs, no close button, MergingTo set: num = 6 + 38 + 19 = 63.
+        /// 19x18. Example with 2 sub-tabs, no close button, MergingTo set: rightOffset = 6 + 38 + 19 = 63.
         /// Master is at Right-82, sub-tabs at Right-63 and Right-44, merge at Right-25, and the
         /// strip ends 6px short of the right edge.
         /// </summary>
@@ -296,24 +296,24 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
             // Clearing the cached text makes the next Draw call MeasureText again, because the
             // button strip may have changed the room left for the title.
             visibleText = null;
-            int num = 6 + 19 * slaveTabs.Count;
+            int rightOffset = 6 + 19 * slaveTabs.Count;
             if (hasCloseButton)
             {
-                num += closeButton.Width;
+                rightOffset += closeButton.Width;
             }
             if (MergingTo)
             {
-                num += 19;
+                rightOffset += 19;
             }
-            masterBounds = new Rectangle(Bounds.Right - num - 19, Bounds.Top, 19, 18);
+            masterBounds = new Rectangle(Bounds.Right - rightOffset - 19, Bounds.Top, 19, 18);
             foreach (TabSlave slaveTab in slaveTabs)
             {
-                slaveTab.Bounds = new Rectangle(Bounds.Right - num, Bounds.Top, 19, 18);
-                num -= 19;
+                slaveTab.Bounds = new Rectangle(Bounds.Right - rightOffset, Bounds.Top, 19, 18);
+                rightOffset -= 19;
             }
             if (MergingTo)
             {
-                mergeBounds = new Rectangle(Bounds.Right - num, Bounds.Top, 19, 18);
+                mergeBounds = new Rectangle(Bounds.Right - rightOffset, Bounds.Top, 19, 18);
             }
         }
 
@@ -361,22 +361,22 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
             {
                 visibleText = Session.Name;
                 Graphics graphics = Graphics.FromImage(new Bitmap(1, 1));
-                int num = Bounds.Width - design.Images.TabRight.Width - design.Images.TabLeft.Width;
+                int maxTextWidth = Bounds.Width - design.Images.TabRight.Width - design.Images.TabLeft.Width;
                 if (hasCloseButton)
                 {
-                    num -= design.Images.Close.Width;
+                    maxTextWidth -= design.Images.Close.Width;
                 }
                 if (slaveTabs.Count > 0)
                 {
                     // Reserves 21px per button (19px button plus spacing) for every sub-tab and
                     // one more for the master button. Example: 3 sub-tabs take 84px.
-                    num -= slaveTabs.Count * 21 + 21;
+                    maxTextWidth -= slaveTabs.Count * 21 + 21;
                 }
                 // Each pass drops the last four characters (the previous "..." and one more),
                 // trims trailing blanks and appends "...". Example: "Quarterly" becomes
                 // "Quart...", then "Quar...". Once four characters or fewer remain, the text
                 // becomes "..." and the loop stops, even if that is still too wide.
-                while ((int)graphics.MeasureString(visibleText, design.Font).Width > num)
+                while ((int)graphics.MeasureString(visibleText, design.Font).Width > maxTextWidth)
                 {
                     if (visibleText.Length > 4)
                     {
@@ -584,10 +584,10 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
             Manager.Suspended = suspended;
             foreach (TabSlave slaveTab in SlaveTabs)
             {
-                bool suspended2 = slaveTab.Manager.Suspended;
+                bool slaveSuspended = slaveTab.Manager.Suspended;
                 slaveTab.Manager.Suspended = false;
                 slaveTab.Manager.RefreshData();
-                slaveTab.Manager.Suspended = suspended2;
+                slaveTab.Manager.Suspended = slaveSuspended;
             }
         }
 
@@ -652,22 +652,22 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
             }
             if (MergingTo)
             {
-                StringFormat stringFormat2 = new StringFormat();
+                StringFormat mergeFormat = new StringFormat();
                 // The merge button was set to Selected in the constructor, so its "+" is drawn in
                 // the orange used for selected buttons.
-                stringFormat2.Alignment = StringAlignment.Center;
-                stringFormat2.LineAlignment = StringAlignment.Center;
-                SolidBrush brush2;
+                mergeFormat.Alignment = StringAlignment.Center;
+                mergeFormat.LineAlignment = StringAlignment.Center;
+                SolidBrush mergeBrush;
                 if (mergeImage.ActiveImage == Design.EnumImage.Selected)
                 {
-                    brush2 = new SolidBrush(Color.FromArgb(246, 136, 4));
+                    mergeBrush = new SolidBrush(Color.FromArgb(246, 136, 4));
                 }
                 else
                 {
-                    brush2 = (SolidBrush)design.ActiveBrush;
+                    mergeBrush = (SolidBrush)design.ActiveBrush;
                 }
                 g.DrawImage(mergeImage.Image, mergeBounds);
-                g.DrawString("+", design.Font, brush2, mergeBounds, stringFormat2);
+                g.DrawString("+", design.Font, mergeBrush, mergeBounds, mergeFormat);
             }
         }
 

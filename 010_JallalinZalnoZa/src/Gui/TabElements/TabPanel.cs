@@ -904,11 +904,11 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
         {
             if (!tab.Session.CustomName && tab.Session.Name.StartsWith("Tab "))
             {
-                int num;
+                int tabNumber;
                 // For a name like "Tab x" the parse yields 0, and no slot is freed.
-                int.TryParse(tab.Session.Name.Substring(4), out num);
-                if (num > 0)
-                    tabNames[num - 1] = false;
+                int.TryParse(tab.Session.Name.Substring(4), out tabNumber);
+                if (tabNumber > 0)
+                    tabNames[tabNumber - 1] = false;
             }
 
             SessionManager.Instance.RemoveSession(tab.Session);
