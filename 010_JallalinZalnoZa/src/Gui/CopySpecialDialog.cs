@@ -118,8 +118,8 @@ public class CopySpecialDialog : Form
 			{
 				parent.Height = 2000;
 			}
-			((TabPanel)(object)parent.Parent).setViewAreaBounds(ViewType.Chart);
-			((TabPanel)(object)parent.Parent).setViewAreaBounds(ViewType.Map);
+			((TabPanel)parent.Parent).setViewAreaBounds(ViewType.Chart);
+			((TabPanel)parent.Parent).setViewAreaBounds(ViewType.Map);
 		}
 	}
 
@@ -131,8 +131,8 @@ public class CopySpecialDialog : Form
 			return;
 		}
 		parent.SizeMode = DataViewSizeMode.Full;
-		((TabPanel)(object)parent.Parent).setViewAreaBounds(ViewType.Chart);
-		((TabPanel)(object)parent.Parent).setViewAreaBounds(ViewType.Map);
+		((TabPanel)parent.Parent).setViewAreaBounds(ViewType.Chart);
+		((TabPanel)parent.Parent).setViewAreaBounds(ViewType.Map);
 	}
 
 	private void inputWidth_TextChanged(object sender, EventArgs e)
@@ -157,8 +157,8 @@ public class CopySpecialDialog : Form
 		// Closing always puts the parent back to full size, so a preview never outlives the
 		// dialog.
 		parent.SizeMode = DataViewSizeMode.Full;
-		((TabPanel)(object)parent.Parent).setViewAreaBounds(ViewType.Chart);
-		((TabPanel)(object)parent.Parent).setViewAreaBounds(ViewType.Map);
+		((TabPanel)parent.Parent).setViewAreaBounds(ViewType.Chart);
+		((TabPanel)parent.Parent).setViewAreaBounds(ViewType.Map);
 	}
 
 	private void chkWhiteBackground_CheckedChanged(object sender, EventArgs e)

@@ -149,22 +149,22 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 				{
 					// Double-click moves Series, Columns, GeographicLocation, ValueAxis, Rows and
 					// Size to Filters. Fields in any other category are removed instead.
-					SplitFieldCategories type = ((ActiveSplitFieldButton)(object)activeItem).Category.Type;
+					SplitFieldCategories type = ((ActiveSplitFieldButton)activeItem).Category.Type;
 					if (type == SplitFieldCategories.Series || type == SplitFieldCategories.Columns || type == SplitFieldCategories.GeographicLocation)
 					{
 						SplitItem[] splitFieldsByCategory = currentSession.GetSplitFieldsByCategory(SplitFieldCategories.Filters);
 						// The index equals the current Filters count, so the field is appended at
 						// the end of Filters.
-						currentSession.MoveField((SplitItem)activeItem.Field, ((ActiveSplitFieldButton)(object)activeItem).Category.Type, SplitFieldCategories.Filters, splitFieldsByCategory.Length);
+						currentSession.MoveField((SplitItem)activeItem.Field, ((ActiveSplitFieldButton)activeItem).Category.Type, SplitFieldCategories.Filters, splitFieldsByCategory.Length);
 					}
 					else if (type == SplitFieldCategories.ValueAxis || type == SplitFieldCategories.Rows || type == SplitFieldCategories.Size)
 					{
 						SplitItem[] splitFieldsByCategory2 = currentSession.GetSplitFieldsByCategory(SplitFieldCategories.Filters);
-						currentSession.MoveField((SplitItem)activeItem.Field, ((ActiveSplitFieldButton)(object)activeItem).Category.Type, SplitFieldCategories.Filters, splitFieldsByCategory2.Length);
+						currentSession.MoveField((SplitItem)activeItem.Field, ((ActiveSplitFieldButton)activeItem).Category.Type, SplitFieldCategories.Filters, splitFieldsByCategory2.Length);
 					}
 					else
 					{
-						TabPanel.MainInstance.ActiveTab.Session.RemoveField((SplitItem)activeItem.Field, ((ActiveSplitFieldButton)(object)activeItem).Category.Type);
+						TabPanel.MainInstance.ActiveTab.Session.RemoveField((SplitItem)activeItem.Field, ((ActiveSplitFieldButton)activeItem).Category.Type);
 					}
 				}
 				else
@@ -198,7 +198,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 
 		private void miCopyToTabs_Click(object sender, EventArgs e)
 		{
-			FieldPosition fieldPosition = TabPanel.MainInstance.ActiveTab.Session.PositionFromCategory(((ActiveSplitFieldButton)(object)contextItem).Category.Type);
+			FieldPosition fieldPosition = TabPanel.MainInstance.ActiveTab.Session.PositionFromCategory(((ActiveSplitFieldButton)contextItem).Category.Type);
 			// The field is looked up again by Id in the cube structure so that each tab receives a
 			// field from the structure, not this tab's instance.
 			CubeField field = CubeStructure.Structure.GetField(contextItem.Field.Id);
@@ -223,7 +223,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 
 		private void miCopyToCompound_Click(object sender, EventArgs e)
 		{
-			FieldPosition fieldPosition = TabPanel.MainInstance.ActiveTab.Session.PositionFromCategory(((ActiveSplitFieldButton)(object)contextItem).Category.Type);
+			FieldPosition fieldPosition = TabPanel.MainInstance.ActiveTab.Session.PositionFromCategory(((ActiveSplitFieldButton)contextItem).Category.Type);
 			// Copying to compound tabs does nothing for fields in the Rows position.
 			if (fieldPosition == FieldPosition.Rows)
 			{
@@ -259,7 +259,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 
 		private void mi_Click(object sender, EventArgs e)
 		{
-			TabPanel.MainInstance.ActiveTab.Session.RemoveField((SplitItem)contextItem.Field, ((ActiveSplitFieldButton)(object)contextItem).Category.Type);
+			TabPanel.MainInstance.ActiveTab.Session.RemoveField((SplitItem)contextItem.Field, ((ActiveSplitFieldButton)contextItem).Category.Type);
 		}
 
 		private void miRemoveFromTabs_Click(object sender, EventArgs e)
@@ -330,10 +330,10 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 				Tab activeTab = (Tab)TabPanel.MainInstance.ActiveTab;
 				tab = activeTab;
 			}
-			tab.Session.RemoveField((SplitItem)contextItem.Field, ((ActiveSplitFieldButton)(object)contextItem).Category.Type);
+			tab.Session.RemoveField((SplitItem)contextItem.Field, ((ActiveSplitFieldButton)contextItem).Category.Type);
 			foreach (TabSlave slaveTab in tab.SlaveTabs)
 			{
-				slaveTab.Session.RemoveField((SplitItem)contextItem.Field, ((ActiveSplitFieldButton)(object)contextItem).Category.Type);
+				slaveTab.Session.RemoveField((SplitItem)contextItem.Field, ((ActiveSplitFieldButton)contextItem).Category.Type);
 			}
 		}
 
