@@ -34,7 +34,7 @@ namespace Jallalin.ZalnoZa.Gui
 			this.emf = emf;
 			InitializeComponent();
 
-			oldValue = (decimal)emf.DiscountRate;
+			oldValue = emf.DiscountRate;
 			
 			inputValue.Minimum = 0.0M;
 			inputValue.Maximum = 100.0M;
@@ -42,7 +42,7 @@ namespace Jallalin.ZalnoZa.Gui
 
 			// Limits are set before Value, and NumericUpDown throws if Value falls outside them,
 			// so a rate above 1 (100%) fails here.
-			inputValue.Value = (decimal)emf.DiscountRate * 100;
+			inputValue.Value = emf.DiscountRate * 100;
 			inputValue.DecimalPlaces = 2;
 			
 			infoValueCaption.Text = "Discount rate (%)";

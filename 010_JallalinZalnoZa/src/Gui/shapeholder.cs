@@ -49,7 +49,7 @@ namespace Jallalin.ZalnoZa.Gui
                 // otherwise it stays null.
                 if (splitText[1].StartsWith("<") && splitText[1].EndsWith(">"))
                 {
-                    ConnectID = splitText[1].TrimStart((char)'<').TrimEnd((char)'>');
+                    ConnectID = splitText[1].TrimStart('<').TrimEnd('>');
                 }
             }
 

@@ -712,11 +712,11 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             if (container.TableSettings.UseCustomHeaderFontColor)
             {
 
-                cells[0, 0].TextFrame.TextRange.Font.Color.RGB = (int)container.TableSettings.CustomHeaderFontColor;
+                cells[0, 0].TextFrame.TextRange.Font.Color.RGB = container.TableSettings.CustomHeaderFontColor;
             }
             if (container.TableSettings.UseCustomHeaderColor)
             {
-                cells[0, 0].Fill.ForeColor.RGB = (int)container.TableSettings.CustomHeaderColor;
+                cells[0, 0].Fill.ForeColor.RGB = container.TableSettings.CustomHeaderColor;
             }
             else
             {
@@ -729,11 +729,11 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
                 if (container.TableSettings.UseCustomHeaderFontColor)
                 {
 
-                    cells[0, col + 1].TextFrame.TextRange.Font.Color.RGB = (int)container.TableSettings.CustomHeaderFontColor;
+                    cells[0, col + 1].TextFrame.TextRange.Font.Color.RGB = container.TableSettings.CustomHeaderFontColor;
                 }
                 if (container.TableSettings.UseCustomHeaderColor)
                 {
-                    cells[0, col + 1].Fill.ForeColor.RGB = (int)container.TableSettings.CustomHeaderColor;
+                    cells[0, col + 1].Fill.ForeColor.RGB = container.TableSettings.CustomHeaderColor;
                 }
                 else
                 {

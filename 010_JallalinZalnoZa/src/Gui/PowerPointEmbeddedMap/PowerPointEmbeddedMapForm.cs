@@ -216,7 +216,7 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointEmbeddedMap
             // These are read into fields here so that the worker uses plain values rather than
             // controls.
             this.waitMs = (int)this.waitNumericUpDown.Value;
-            this.maxSizePiesPPT = (float)(float)this.maxSizePiesPPTNumericUpDown.Value;
+            this.maxSizePiesPPT = (float)this.maxSizePiesPPTNumericUpDown.Value;
             this.backgroundWorker.RunWorkerAsync();
             // BeginInvoke moves the button state changes onto the UI thread.
             this.exportButton.BeginInvoke(new setEnabledInControlDelegate(this.setEnabledInControl), this.exportButton, false);

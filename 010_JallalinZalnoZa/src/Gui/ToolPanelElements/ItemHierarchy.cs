@@ -176,7 +176,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements
             {
                 // A leaf gets no expander. Its field icon is shifted right by the expander width,
                 // so it lines up under the folder icons of its siblings.
-                g.DrawImage(icons.Field, new Rectangle(x + 7 + (int)icons.Expand.Width + level * design.LevelIndent, y + 2, icons.Field.Width, icons.Field.Height));
+                g.DrawImage(icons.Field, new Rectangle(x + 7 + icons.Expand.Width + level * design.LevelIndent, y + 2, icons.Field.Width, icons.Field.Height));
             }
             // Draw Title
             if (activeChildren.Count > 0)

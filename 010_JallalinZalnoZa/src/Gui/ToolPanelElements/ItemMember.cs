@@ -60,7 +60,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements
                 g.DrawImage(images.BackgroundCenter.MouseDown, InnerRectangle, new Rectangle(0, 0, images.BackgroundCenter.Image.Width, images.BackgroundCenter.Image.Height), GraphicsUnit.Pixel, design.Attributes);
                 g.DrawImage(images.BackgroundRight.MouseDown, x + width - images.BackgroundRight.Image.Width, y, images.BackgroundRight.Image.Width, Height);
             }
-            g.DrawImage(icons.Field, new Rectangle(x + 7 + (int)icons.Expand.Width + level * design.LevelIndent, y + 2, icons.Field.Width, icons.Field.Height));
+            g.DrawImage(icons.Field, new Rectangle(x + 7 + icons.Expand.Width + level * design.LevelIndent, y + 2, icons.Field.Width, icons.Field.Height));
 
             // Draw Title
             string t = text;

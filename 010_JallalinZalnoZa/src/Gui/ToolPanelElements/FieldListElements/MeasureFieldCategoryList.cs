@@ -600,7 +600,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 						}
 
 						if (!noMove)
-							currentSession.MoveField((Datastructure.MeasureField)measureField, button.Category.Type, ((MeasureFieldCategory)dragAndDropCategory).Type, dragAndDropIndex);
+							currentSession.MoveField(measureField, button.Category.Type, ((MeasureFieldCategory)dragAndDropCategory).Type, dragAndDropIndex);
 					}
 					else
 						return;
