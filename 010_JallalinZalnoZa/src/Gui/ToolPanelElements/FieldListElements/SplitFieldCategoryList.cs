@@ -118,27 +118,22 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 					// Cross-tab copy and remove are offered only when more than one tab exists.
 					if (TabPanel.MainInstance.Tabs.Count > 1)
 					{
-						MenuItem value = new MenuItem("Copy split item to all tabs", miCopyToTabs_Click);
-						base.ContextMenu.MenuItems.Add(value);
+						base.ContextMenu.MenuItems.Add(new MenuItem("Copy split item to all tabs", miCopyToTabs_Click));
 					}
 					// Compound options appear for a slave tab, or for a master tab that has at
 					// least one slave.
 					if (TabPanel.MainInstance.ActiveTab is TabSlave || (TabPanel.MainInstance.ActiveTab is Tab && ((Tab)TabPanel.MainInstance.ActiveTab).SlaveTabs.Count > 0))
 					{
-						MenuItem value2 = new MenuItem("Copy split item to compound tabs", miCopyToCompound_Click);
-						base.ContextMenu.MenuItems.Add(value2);
+						base.ContextMenu.MenuItems.Add(new MenuItem("Copy split item to compound tabs", miCopyToCompound_Click));
 					}
-					MenuItem value3 = new MenuItem("Remove", mi_Click);
-					base.ContextMenu.MenuItems.Add(value3);
+					base.ContextMenu.MenuItems.Add(new MenuItem("Remove", mi_Click));
 					if (TabPanel.MainInstance.Tabs.Count > 1)
 					{
-						MenuItem value4 = new MenuItem("Remove from all tabs", miRemoveFromTabs_Click);
-						base.ContextMenu.MenuItems.Add(value4);
+						base.ContextMenu.MenuItems.Add(new MenuItem("Remove from all tabs", miRemoveFromTabs_Click));
 					}
 					if (TabPanel.MainInstance.ActiveTab is TabSlave || (TabPanel.MainInstance.ActiveTab is Tab && ((Tab)TabPanel.MainInstance.ActiveTab).SlaveTabs.Count > 0))
 					{
-						MenuItem value5 = new MenuItem("Remove from all compound tabs", miRemoveFromCompound_Click);
-						base.ContextMenu.MenuItems.Add(value5);
+						base.ContextMenu.MenuItems.Add(new MenuItem("Remove from all compound tabs", miRemoveFromCompound_Click));
 					}
 					base.ContextMenu.Show(this, new Point(e.X, e.Y), LeftRightAlignment.Right);
 				}
@@ -159,8 +154,8 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 					}
 					else if (type == SplitFieldCategories.ValueAxis || type == SplitFieldCategories.Rows || type == SplitFieldCategories.Size)
 					{
-						SplitItem[] splitFieldsByCategory2 = currentSession.GetSplitFieldsByCategory(SplitFieldCategories.Filters);
-						currentSession.MoveField((SplitItem)activeItem.Field, ((ActiveSplitFieldButton)activeItem).Category.Type, SplitFieldCategories.Filters, splitFieldsByCategory2.Length);
+						SplitItem[] splitFieldsByCategory = currentSession.GetSplitFieldsByCategory(SplitFieldCategories.Filters);
+						currentSession.MoveField((SplitItem)activeItem.Field, ((ActiveSplitFieldButton)activeItem).Category.Type, SplitFieldCategories.Filters, splitFieldsByCategory.Length);
 					}
 					else
 					{
@@ -212,10 +207,10 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 				}
 				foreach (TabSlave slaveTab in tab.SlaveTabs)
 				{
-					CubeField cubeField2 = slaveTab.Manager.AddField(fieldPosition, field);
-					if (cubeField2 is SplitItem)
+					CubeField slaveCubeField = slaveTab.Manager.AddField(fieldPosition, field);
+					if (slaveCubeField is SplitItem)
 					{
-						((SplitItem)cubeField2).CopyIncludedMembers((SplitItem)contextItem.Field);
+						((SplitItem)slaveCubeField).CopyIncludedMembers((SplitItem)contextItem.Field);
 					}
 				}
 			}
@@ -238,8 +233,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 			}
 			else
 			{
-				Tab activeTab = (Tab)TabPanel.MainInstance.ActiveTab;
-				tab = activeTab;
+				tab = (Tab)TabPanel.MainInstance.ActiveTab;
 			}
 			CubeField field = CubeStructure.Structure.GetField(contextItem.Field.Id);
 			CubeField cubeField = tab.Manager.AddField(fieldPosition, (CubeField)(SplitItem)field);
@@ -249,10 +243,10 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 			}
 			foreach (TabSlave slaveTab in tab.SlaveTabs)
 			{
-				CubeField cubeField2 = slaveTab.Manager.AddField(fieldPosition, (CubeField)(SplitItem)field);
-				if (cubeField2 is SplitItem)
+				CubeField slaveCubeField = slaveTab.Manager.AddField(fieldPosition, (CubeField)(SplitItem)field);
+				if (slaveCubeField is SplitItem)
 				{
-					((SplitItem)cubeField2).CopyIncludedMembers((SplitItem)contextItem.Field);
+					((SplitItem)slaveCubeField).CopyIncludedMembers((SplitItem)contextItem.Field);
 				}
 			}
 		}
@@ -273,19 +267,19 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 				var selectedEnumValues = Session.GetSelectedEnumValues<SplitFieldCategories>(tab.Session.ActiveSplitFieldCategories);
 				foreach (SplitFieldCategories splitFieldCategories in selectedEnumValues)
 				{
-					bool flag = false;
+					bool found = false;
 					SplitItem[] splitFieldsByCategory = tab.Session.GetSplitFieldsByCategory(splitFieldCategories);
-					foreach (SplitItem splitItem2 in splitFieldsByCategory)
+					foreach (SplitItem candidate in splitFieldsByCategory)
 					{
-						if (splitItem2.Id == splitItem.Id)
+						if (candidate.Id == splitItem.Id)
 						{
-							splitItem = splitItem2;
+							splitItem = candidate;
 							type = splitFieldCategories;
-							flag = true;
+							found = true;
 							break;
 						}
 					}
-					if (flag)
+					if (found)
 					{
 						break;
 					}
@@ -293,22 +287,22 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 				tab.Session.RemoveField(splitItem, type);
 				foreach (TabSlave slaveTab in tab.SlaveTabs)
 				{
-					var selectedEnumValues2 = Session.GetSelectedEnumValues<SplitFieldCategories>(slaveTab.Session.ActiveSplitFieldCategories);
-					foreach (SplitFieldCategories splitFieldCategories2 in selectedEnumValues2)
+					var slaveSelectedEnumValues = Session.GetSelectedEnumValues<SplitFieldCategories>(slaveTab.Session.ActiveSplitFieldCategories);
+					foreach (SplitFieldCategories splitFieldCategories in slaveSelectedEnumValues)
 					{
-						bool flag2 = false;
-						SplitItem[] splitFieldsByCategory2 = slaveTab.Session.GetSplitFieldsByCategory(splitFieldCategories2);
-						foreach (SplitItem splitItem3 in splitFieldsByCategory2)
+						bool found = false;
+						SplitItem[] splitFieldsByCategory = slaveTab.Session.GetSplitFieldsByCategory(splitFieldCategories);
+						foreach (SplitItem candidate in splitFieldsByCategory)
 						{
-							if (splitItem3.Id == splitItem.Id)
+							if (candidate.Id == splitItem.Id)
 							{
-								splitItem = splitItem3;
-								type = splitFieldCategories2;
-								flag2 = true;
+								splitItem = candidate;
+								type = splitFieldCategories;
+								found = true;
 								break;
 							}
 						}
-						if (flag2)
+						if (found)
 						{
 							break;
 						}
@@ -327,8 +321,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 			}
 			else
 			{
-				Tab activeTab = (Tab)TabPanel.MainInstance.ActiveTab;
-				tab = activeTab;
+				tab = (Tab)TabPanel.MainInstance.ActiveTab;
 			}
 			tab.Session.RemoveField((SplitItem)contextItem.Field, ((ActiveSplitFieldButton)contextItem).Category.Type);
 			foreach (TabSlave slaveTab in tab.SlaveTabs)
@@ -415,8 +408,8 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 					{
 						return;
 					}
-					SplitItem field2 = (SplitItem)activeSplitFieldButton.Field;
-					bool flag = false;
+					SplitItem movedField = (SplitItem)activeSplitFieldButton.Field;
+					bool noMove = false;
 					if (activeSplitFieldButton.Category.Type == ((SplitFieldCategory)dragAndDropCategory).Type)
 					{
 						for (int i = 0; i < ((SplitFieldCategory)dragAndDropCategory).Count; i++)
@@ -430,7 +423,7 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 							// index 2 dropped at index 2 or 3 stays where it is.
 							if (i == dragAndDropIndex || i + 1 == dragAndDropIndex)
 							{
-								flag = true;
+								noMove = true;
 								break;
 							}
 							// Once the field is found before the drop index, the position cannot
@@ -441,9 +434,9 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 							}
 						}
 					}
-					if (!flag)
+					if (!noMove)
 					{
-						currentSession.MoveField(field2, activeSplitFieldButton.Category.Type, ((SplitFieldCategory)dragAndDropCategory).Type, dragAndDropIndex);
+						currentSession.MoveField(movedField, activeSplitFieldButton.Category.Type, ((SplitFieldCategory)dragAndDropCategory).Type, dragAndDropIndex);
 					}
 				}
 				// The target is cleared after the drop so that the insertion marker disappears.
@@ -496,10 +489,10 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 				ActiveSplitFieldButton activeSplitFieldButton = (ActiveSplitFieldButton)draggedObject;
 				if (activeSplitFieldButton.Field is SplitItem)
 				{
-					Point point2 = PointToClient(new Point(e.X, e.Y));
-					if (getDragAndDropLocation(point2))
+					Point point = PointToClient(new Point(e.X, e.Y));
+					if (getDragAndDropLocation(point))
 					{
-						bool flag = false;
+						bool noMove = false;
 						if (activeSplitFieldButton.Category.Type == ((SplitFieldCategory)dragAndDropCategory).Type)
 						{
 							for (int i = 0; i < ((SplitFieldCategory)dragAndDropCategory).Count; i++)
@@ -509,12 +502,12 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 								// returns early.
 								if (activeSplitFieldButton.Field == ((SplitFieldCategory)dragAndDropCategory)[i].Field && (i == dragAndDropIndex || i + 1 == dragAndDropIndex))
 								{
-									flag = true;
+									noMove = true;
 									break;
 								}
 							}
 						}
-						if (flag)
+						if (noMove)
 						{
 							dragAndDropIndex = -1;
 							dragAndDropCategory = null;
@@ -527,9 +520,9 @@ namespace Jallalin.ZalnoZa.Gui.ToolPanelElements.FieldListElements
 					Invalidate();
 				}
 			}
-			catch (Exception e2)
+			catch (Exception ex)
 			{
-				ErrorCatcher.FeedBackException(e2, null, false);
+				ErrorCatcher.FeedBackException(ex, null, false);
 			}
 		}
 
