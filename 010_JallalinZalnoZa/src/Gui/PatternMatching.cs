@@ -124,7 +124,7 @@ namespace Jallalin.ZalnoZa.Gui
                 }
                 else return false;
             }
-            int temp = filters[0].Length;
+            int searchFrom = filters[0].Length;
             bool started = false;
             bool ended = false;
             // A non-empty first piece anchors the match to the start of the value.
@@ -153,20 +153,20 @@ namespace Jallalin.ZalnoZa.Gui
             }
 
             // Middle pieces must occur in order after the prefix and before a suffix, each searched
-            // from the end of the previous one; -1 fails the ind >= temp test.
+            // from the end of the previous one; -1 fails the ind >= searchFrom test.
             for (int i = 1; i < filters.Length - 1; i++)
             {
                 if (filters[i] == "") continue;
-                int ind = indexOf(sVal, filters[i], temp);
+                int ind = indexOf(sVal, filters[i], searchFrom);
                 if (!started)
                 {
                     from = ind;started = true;
                 }
-                if (ind >= temp && (!ended || ind + filters[i].Length <= sVal.Length - filters[filters.Length - 1].Length))
+                if (ind >= searchFrom && (!ended || ind + filters[i].Length <= sVal.Length - filters[filters.Length - 1].Length))
                 {
-                    temp = ind + filters[i].Length;
+                    searchFrom = ind + filters[i].Length;
                     // A matched suffix already fixed to at the last character.
-                    if (to < temp - 1 && !ended) to = temp - 1;
+                    if (to < searchFrom - 1 && !ended) to = searchFrom - 1;
                 }
                 else
                 {

@@ -155,18 +155,18 @@ namespace Jallalin.ZalnoZa.Gui.ScrollBar
 			if (maximum - minimum == 0)
 				return design.ThumbStart.Image.Width + design.ThumbEnd.Image.Width;
 
-			int tmp = (int)Math.Floor(
+			int length = (int)Math.Floor(
 				((double)LengthOfThumbArea() * (double)largeChange) / ((double)maximum - (double)minimum));
 
 			// The length is kept even, then bounded below by the two end images and above by the
 			// track.
-			if (tmp % 2 != 0) 
-				tmp--;
+			if (length % 2 != 0) 
+				length--;
 
-			tmp = Math.Max(tmp, design.ThumbStart.Image.Width + design.ThumbEnd.Image.Width);
-			tmp = Math.Min(tmp, LengthOfThumbArea());
+			length = Math.Max(length, design.ThumbStart.Image.Width + design.ThumbEnd.Image.Width);
+			length = Math.Min(length, LengthOfThumbArea());
 
-			return tmp;
+			return length;
 		}
 
 		protected override int valueFromDrag(int valueBeforeDrag, Point MouseStart, Point MouseEnd)

@@ -1317,7 +1317,7 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
                                 return;
                             }
 
-                            var temp = t.GetLastSelected();
+                            var lastSelected = t.GetLastSelected();
 
                             TabBase tab = t.CheckMouseUp(e.Location);
 
@@ -1336,9 +1336,9 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
 
                             // When the click hit neither the tab nor a sub tab, the previously
                             // selected sub tab keeps its Selected image.
-                            if (temp != null)
+                            if (lastSelected != null)
                             {
-                                temp.TabLayer.ActiveImage = EnumImage.Selected;
+                                lastSelected.TabLayer.ActiveImage = EnumImage.Selected;
                             }
 
                             this.Invalidate();
@@ -1432,11 +1432,11 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
                             {
                                 if (ActiveTab != t)
                                 {
-                                    var temp = t.GetLastSelected();
-                                    if (temp == null)
+                                    var lastSelected = t.GetLastSelected();
+                                    if (lastSelected == null)
                                         ActiveTab = t;
                                     else
-                                        ActiveTab = temp;
+                                        ActiveTab = lastSelected;
                                 }
                                 this.Invalidate();
                             }
@@ -1593,9 +1593,9 @@ namespace Jallalin.ZalnoZa.Gui.TabElements
 
         private void moveTab(int from, int to)
         {
-            Tab tmp = Tabs[from];
+            Tab tab = Tabs[from];
             Tabs.RemoveAt(from);
-            Tabs.Insert(to, tmp);
+            Tabs.Insert(to, tab);
 
             MeasureTabs();
         }
