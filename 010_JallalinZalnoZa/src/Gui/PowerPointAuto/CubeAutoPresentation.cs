@@ -941,11 +941,11 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
                         if (field.Exclude)
                         {
                             ((Jallalin.ZalnoZa.Datastructure.SplitItem)cubeField).IncludeAll();
-                            foreach (Jallalin.ZalnoZa.Datastructure.MemberField temp in ((Jallalin.ZalnoZa.Datastructure.SplitItem)cubeField).Members)
+                            foreach (Jallalin.ZalnoZa.Datastructure.MemberField member in ((Jallalin.ZalnoZa.Datastructure.SplitItem)cubeField).Members)
                             {
-                                if (field.Filter.Contains(temp.Name))
+                                if (field.Filter.Contains(member.Name))
                                 {
-                                    ((Jallalin.ZalnoZa.Datastructure.SplitItem)cubeField).ExcludeMember(temp);
+                                    ((Jallalin.ZalnoZa.Datastructure.SplitItem)cubeField).ExcludeMember(member);
                                 }
                             }
                         }

@@ -284,14 +284,14 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
             }
             field = new CubeAutoField(fieldName, unApplicable);
             field.Parameters = fieldParameters;
-            foreach (string fieldName2 in fieldFilters)
+            foreach (string filter in fieldFilters)
             {
                 // A value of two integers joined by '-', lower first, expands inclusively:
                 // 2000-2003 adds 2000, 2001, 2002 and 2003. Equal ends, reversed ends, extra
                 // dashes or non-numbers are added as written.
-                if (fieldName2.Contains("-"))
+                if (filter.Contains("-"))
                 {
-                    string[] minmax = fieldName2.Split('-');
+                    string[] minmax = filter.Split('-');
                     int min = 0;
                     int max = 0;
                     if (minmax.Length == 2)
@@ -301,16 +301,16 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointAuto
                         {
                             if (min < max)
                             {
-                                for (int i2 = min; i2 <= max; i2++)
+                                for (int number = min; number <= max; number++)
                                 {
-                                    field.Filter.Add(i2.ToString());
+                                    field.Filter.Add(number.ToString());
                                 }
                                 continue;
                             }
                         }
                     }
                 }
-                field.Filter.Add(fieldName2);
+                field.Filter.Add(filter);
             }
             return field;
         }

@@ -737,11 +737,11 @@ namespace Jallalin.ZalnoZa.Gui.PowerPointEmbeddedMap
                 {
                     try
                     { //This can be in range 1-6 because of memberfields
-                        string tmp = rangeItem.Value2.ToString();
+                        string cellText = rangeItem.Value2.ToString();
                         // This falls back to the text before the space preceding '(', so "North
                         // (12)" becomes "North". Text without '(' makes Substring throw, and the
                         // catch keeps the first lookup.
-                        patternInfo = Jallalin.ZalnoZa.Datastructure.CubeStructure.Structure.GetPatternInfo(new Jallalin.ZalnoZa.Datastructure.MemberField(tmp.Substring(0, tmp.IndexOf('(') - 1), 0));
+                        patternInfo = Jallalin.ZalnoZa.Datastructure.CubeStructure.Structure.GetPatternInfo(new Jallalin.ZalnoZa.Datastructure.MemberField(cellText.Substring(0, cellText.IndexOf('(') - 1), 0));
                     }
                     catch
                     {
