@@ -526,7 +526,6 @@ td
         /// </summary>
         private int drawDataColumnList(Graphics g, string name, List<DataColumn> dataColumnList, int startX)
         {
-            int CELL_WIDTH = Visualizer.CELL_WIDTH;
             for (int i = 0; i < dataColumnList.Count; i++)
             {
                 DataColumn dCol = dataColumnList[i];
