@@ -577,7 +577,7 @@ td
 		private int DrawDataColumns(Graphics g, string name, IList<DataColumn> dataColumnList, int startX)
         {
 			//Variables
-            var aColumnList = new ColumnGenerator(CELL_WIDTH, ROW_HEIGHT, 20);
+            var aColumnList = new ColumnGenerator(CELL_WIDTH, ROW_HEIGHT, MAX_ROWS_COUNT);
 
             IList<Cell> ListCells = aColumnList.GenerateColumn(name, dataColumnList, startX);
             // The section header is found by matching its text against the section name.
@@ -606,10 +606,10 @@ td
 
 			for (int i = 0; i < values.Count; i++)
 			{
-				drawCell(g, new Rectangle(10, 30 + y * 20, CELL_WIDTH, 20), values[i], System.Drawing.Brushes.Black, false);
+				drawCell(g, new Rectangle(10, 30 + y * ROW_HEIGHT, CELL_WIDTH, ROW_HEIGHT), values[i], System.Drawing.Brushes.Black, false);
 				y++;
 			}
-			drawCell(g, new Rectangle(10, 10, CELL_WIDTH, 20), "Values", System.Drawing.Brushes.Black, true);
+			drawCell(g, new Rectangle(10, 10, CELL_WIDTH, ROW_HEIGHT), "Values", System.Drawing.Brushes.Black, true);
 			y++;
 
 			// One empty slot is left after the values. The "Inactive filters" header goes at yy,
@@ -618,10 +618,10 @@ td
 			y++;
 			for (int i = 0; i < inactiveFilters.Count; i++)
 			{
-				drawCell(g, new Rectangle(10, 30 + y * 20, CELL_WIDTH, 20), inactiveFilters[i], System.Drawing.Brushes.Black, false);
+				drawCell(g, new Rectangle(10, 30 + y * ROW_HEIGHT, CELL_WIDTH, ROW_HEIGHT), inactiveFilters[i], System.Drawing.Brushes.Black, false);
 				y++;
 			}
-			drawCell(g, new Rectangle(10, 30 + yy * 20, CELL_WIDTH, 20), "Inactive filters", System.Drawing.Brushes.Black, true);
+			drawCell(g, new Rectangle(10, 30 + yy * ROW_HEIGHT, CELL_WIDTH, ROW_HEIGHT), "Inactive filters", System.Drawing.Brushes.Black, true);
 			// The sections are separated by 10 px gaps, to the right of the values column.
 			startX += CELL_WIDTH;
             startX += 10;
