@@ -90,9 +90,10 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
             }
             catch
             {
-                // Failures are swallowed here after quitting, so a caller can get an object whose
-                // Workbook is null.
+                // Quits the started process so a failed open does not leave it running, then
+                // rethrows.
                 if (ExcelApplication != null) ExcelApplication.Quit();
+                throw;
             }
         }
 
