@@ -165,11 +165,14 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
             }
             else
             {
-                // A sheet with an existing name is only dropped from the list when replacing is
-                // allowed; otherwise Sheets.Add below throws on the duplicate key.
-                if (Sheets.ContainsKey(name)) if (pReplaceIfExists) Sheets.Remove(name);
+                // A sheet with an existing name is replaced only when replacing is allowed;
+                // otherwise naming the new sheet below throws on the duplicate name.
+                bool replaceSheet = Sheets.ContainsKey(name) && pReplaceIfExists;
 
                 Worksheet lastSheet = (Worksheet)Workbook.Sheets.Add();
+                // The old sheet is deleted once the new one exists, as a workbook keeps at least
+                // one sheet, and before the new one takes its name.
+                if (replaceSheet) RemoveSheet(name);
                 lastSheet.Name = name == "" ? lastSheet.Name : name;
 
                 // Sheets.Add inserts before the active sheet, so the new sheet is moved to the end
@@ -193,11 +196,11 @@ namespace WelleLia.REAL.OfficeWrapper.Excel
 
                 // Alerts are turned off so the delete confirmation does not block the call, then
                 // turned back on.
-                ExcelApplication.DisplayAlerts = false;
+                Workbook.Application.DisplayAlerts = false;
 
                 ((Worksheet)Workbook.Sheets[name]).Delete();
 
-                ExcelApplication.DisplayAlerts = true;
+                Workbook.Application.DisplayAlerts = true;
             }
         }
 

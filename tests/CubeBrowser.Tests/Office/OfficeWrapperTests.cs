@@ -59,6 +59,26 @@ namespace CubeBrowser.Tests.Office
         }
 
         [TestMethod]
+        public void AddSheetReplacingAnExistingNameDeletesTheOldSheet_EvenTheOnlyOne()
+        {
+            Workbook workbook = new Microsoft.Office.Interop.Excel.Application().Workbooks.Add();
+            ((Worksheet)workbook.Sheets["Sheet3"]).Delete();
+            ((Worksheet)workbook.Sheets["Sheet2"]).Delete();
+            var reWorkbook = new ReWorkbook("", workbook: workbook);
+            Worksheet old = reWorkbook.Sheets["Sheet1"].Worksheet;
+
+            ReWorksheet replaced = reWorkbook.AddSheet("Sheet1", true);
+            Assert.AreNotSame(old, replaced.Worksheet);
+            Assert.AreSame(replaced.Worksheet, workbook.Sheets["Sheet1"]);
+            Assert.AreEqual(1, workbook.Sheets.Count);
+
+            reWorkbook.AddSheet("Fields");
+            reWorkbook.RemoveSheet("Sheet1");
+            CollectionAssert.AreEqual(new[] { "Fields" }, workbook.Sheets.Cast<Worksheet>().Select(s => s.Name).ToArray());
+            CollectionAssert.AreEqual(new[] { "Fields" }, reWorkbook.Sheets.Keys.ToArray());
+        }
+
+        [TestMethod]
         public void CopiedSlideWithPictureGetsItsOwnTextAndSavesAsListing()
         {
             string picture = Path.Combine(folder, "map.png");
