@@ -515,8 +515,12 @@ namespace WelleLia.ArcGISMap.ViewModels
 
 		public void ApplyFilter(string filteringCriteria)
 		{
-			// Children are filtered first because a folder's visibility depends on the result of
-			// its leaves.
+			// Clearing the filter collapses every node; a non-empty filter expands every node.
+			// Expanding shows every child, so it comes before the children are filtered.
+			IsExpanded = !string.IsNullOrEmpty(filteringCriteria);
+
+			// Children are filtered before this node because a folder's visibility depends on the
+			// result of its leaves.
 			foreach (var node in Children)
 			{
 				node.ApplyFilter(filteringCriteria);
@@ -525,8 +529,6 @@ namespace WelleLia.ArcGISMap.ViewModels
 			// A folder stays shown when any leaf below it matches. With null or empty criteria
 			// every node matches.
 			IsVisible = IsCriteriaMatched(filteringCriteria) || (!IsLeaf && IsAnyOfLeafsVisible(this));
-			// Clearing the filter collapses every node; a non-empty filter expands every node.
-			IsExpanded = !string.IsNullOrEmpty(filteringCriteria);
 		}
 
 		private bool IsCriteriaMatched(string criteria)
