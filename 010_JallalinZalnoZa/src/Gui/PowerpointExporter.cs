@@ -1728,7 +1728,8 @@ namespace Jallalin.ZalnoZa.Gui
 
             MemberField item = loopMemberItems[i];
             foreach (KeyValuePair<TabBase, SplitItem> p in loopItems)
-              p.Value.IncludeMember(item);
+              if (p.Value != null)
+                p.Value.IncludeMember(item);
           }
           mainTab.RefreshData();
         }
@@ -1739,7 +1740,8 @@ namespace Jallalin.ZalnoZa.Gui
           foreach (MemberField item in loopMemberItems)
           {
             foreach (KeyValuePair<TabBase, SplitItem> p in loopItems)
-              p.Value.IncludeMember(item);
+              if (p.Value != null)
+                p.Value.IncludeMember(item);
           }
           TabPanel.MainInstance.MapView.Manager = curentMapManager;
           TabPanel.MainInstance.MapView.MapConfiguration = curentMapConfig;

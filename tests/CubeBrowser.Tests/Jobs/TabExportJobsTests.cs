@@ -194,6 +194,36 @@ namespace CubeBrowser.Tests.Jobs
             StringAssert.EndsWith(Directory.GetFiles(Path.Combine(folder, "loop_files")).Single(), ".png", "Bitmap is the format chosen");
         }
 
+        /// <summary>
+        /// A loop preview whose ticked tab no longer holds the chosen filter (the user took it off
+        /// the tab after choosing it) skips that tab, ends and gives the buttons back.
+        /// </summary>
+        [TestMethod]
+        public void PreviewLoopEndsWhenATickedTabLostTheFilter()
+        {
+            var exporter = OpenExporter("Previewed chart");
+            Func<string, object> control = name => typeof(PowerpointExporter).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(exporter);
+            try
+            {
+                ((CheckBox)control("makeMultiple")).Checked = true;
+                ((ListBox)control("filterList")).SelectedIndex = 0;
+                ((TextBox)control("inputDelay")).Text = "0";
+                DataManager manager = ((Tab)TabPanel.MainInstance.ActiveTab).Manager;
+                manager.RemoveField(FieldPosition.Filters, manager.Filters.Single(f => f.Name == "Company"));
+
+                typeof(PowerpointExporter).GetMethod("runPreview_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(exporter, new object[] { null, EventArgs.Empty });
+                var preview = (Button)control("runPreview");
+                Assert.IsFalse(preview.Enabled);
+                TestLogin.Wait(() => preview.Enabled);
+                Assert.IsFalse(((Button)control("cancelTask")).Enabled);
+            }
+            finally
+            {
+                exporter.Close();
+            }
+        }
+
         [TestMethod]
         public void FillerPutsTheTableOfACubeScriptTextBoxOnItsSlide()
         {
