@@ -1618,8 +1618,8 @@ namespace Jallalin.ZalnoZa.Gui
             else
             {
               Thread.Sleep(100);
-              // Reset before drawing. The image-done or draw-failed handler sets it again, and the
-              // wait below spins until then.
+              // Reset before drawing. The image-done or draw-failed handler, or the catch below,
+              // sets it again, and the wait below spins until then.
               this.exportFinished = false;
               if (PPPres == null)
                 PPPres = PPApp.Presentations.Add(Microsoft.Office.Core.MsoTriState.msoTrue);
@@ -1654,6 +1654,8 @@ namespace Jallalin.ZalnoZa.Gui
               }
               catch (Exception)
               {
+                errorsExportingToMultipleCharts.Add(exportMemberName);
+                this.exportFinished = true;
               }
               while (!this.exportFinished)
               {
