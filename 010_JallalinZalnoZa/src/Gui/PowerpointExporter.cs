@@ -1109,6 +1109,7 @@ namespace Jallalin.ZalnoZa.Gui
           this.legendSlide.Shapes.AddPicture(popup, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue,
             popupLocationX + mapWidth - this.bitmapSize.Width, popupLocationY, (int)(im.Width * popupScaleHeight), (int)(im.Height * popupScaleHeight));
         }
+        im.Dispose();
       }
     }
 
