@@ -1290,7 +1290,8 @@ namespace Jallalin.ZalnoZa.Gui
     private float replacedShapeLeft = 0;
 
     /// <summary>
-    /// Entry 0 is "Add to new presentation" and clears PPPres so the next export creates one.
+    /// Entry 0 is "Add to new presentation" and clears PPPres and the chosen box so the next export
+    /// creates one.
     /// Picking a CUBEOUT box switches to custom size and copies the box size into the text boxes.
     /// </summary>
     private void UpdateSlideSize()
@@ -1298,6 +1299,8 @@ namespace Jallalin.ZalnoZa.Gui
       if (lstPresentations.SelectedIndex == 0) //Add to new presentation
       {
         this.PPPres = null;
+        this.PPslide = null;
+        this.PPshape = null;
         this.slideSize.Width = fullSlideSize.Width;
         this.slideSize.Height = fullSlideSize.Height;
       }

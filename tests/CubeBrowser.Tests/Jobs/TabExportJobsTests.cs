@@ -224,6 +224,44 @@ namespace CubeBrowser.Tests.Jobs
             }
         }
 
+        /// <summary>
+        /// A CUBEOUT box chosen and then 'Add to new presentation' chosen instead: the chart goes
+        /// onto a slide of a new presentation, and the box stays on its own slide.
+        /// </summary>
+        [TestMethod]
+        public void AddToNewPresentationAfterACubeoutBoxLeavesTheBox()
+        {
+            string deck = Path.Combine(folder, "boxdeck.pptx");
+            File.WriteAllText(deck, "PowerPoint stand-in presentation boxdeck.pptx\t720\t540\nSlide\t1\n"
+                + "Shape\tTextBox 1\tTextBox\t40\t60\t640\t300\t\tCUBEOUT Box\nNotes\t\n");
+            var presentations = new PowerPoint.Application().Presentations;
+            var boxDeck = presentations.Open(deck); // the user opens it in PowerPoint
+            try
+            {
+                int before = presentations.Count;
+                var exporter = OpenExporter("New presentation chart");
+                var list = (ListBox)typeof(PowerpointExporter).GetField("lstPresentations", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(exporter);
+                typeof(PowerpointExporter).GetMethod("actionLoadFromPP_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(exporter, new object[] { null, EventArgs.Empty });
+                TestLogin.Wait(() => list.Items.OfType<ShapeHolder>().Any(s => s.PPPres == boxDeck));
+                list.SelectedItem = list.Items.OfType<ShapeHolder>().Single(s => s.PPPres == boxDeck);
+                list.SelectedIndex = 0;
+                ClickExport(exporter);
+                TestLogin.Wait(() => exporter.IsDisposed);
+
+                Assert.AreEqual(before + 1, presentations.Count);
+                var added = presentations[presentations.Count];
+                Assert.AreEqual(1, added.Slides.Count, "the chart is on a slide of the new presentation");
+                StringAssert.StartsWith(added.Slides[1].Shapes[1].Name, "Picture");
+                Assert.AreEqual(1, boxDeck.Slides[1].Shapes.Count);
+                Assert.AreEqual("CUBEOUT Box", boxDeck.Slides[1].Shapes[1].TextFrame.TextRange.Text, "the box is kept");
+            }
+            finally
+            {
+                boxDeck.Close();
+            }
+        }
+
         [TestMethod]
         public void FillerPutsTheTableOfACubeScriptTextBoxOnItsSlide()
         {
