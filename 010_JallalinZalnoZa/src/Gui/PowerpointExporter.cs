@@ -1183,9 +1183,9 @@ namespace Jallalin.ZalnoZa.Gui
         // the other way when legend images are placed.
         Size drawSize = new Size((int)(bitmapSize.Width / 0.75), (int)(bitmapSize.Height / 0.75));
 
-        var originalMapScale = -1d;
+        originalMapScale = -1d;
 
-        var wasLegendScaled = false;
+        wasLegendScaled = false;
 
         if (this.parent is ArcGisMapView)
         {
@@ -1285,6 +1285,8 @@ namespace Jallalin.ZalnoZa.Gui
     }
 
     private System.Windows.Point popupLocationPreScale = new System.Windows.Point();
+    private double originalMapScale = -1d;
+    private bool wasLegendScaled = false;
     private Microsoft.Office.Interop.PowerPoint.Shape replaceShape;
     private float replacedShapeTop = 0;
     private float replacedShapeLeft = 0;
@@ -1905,6 +1907,11 @@ namespace Jallalin.ZalnoZa.Gui
 
       if (!useMultipleExportPreview)
       {
+        // A loop export puts back the map and legend scales that btnExport_Click changed for it.
+        if (originalMapScale != -1d)
+          ((ArcGisMapView)this.parent).MapScale = originalMapScale;
+        if (wasLegendScaled)
+          Messenger.Default.Send<LegendScaleCommand>(new LegendScaleCommand(1));
         this.PPApp.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
         Close();
       }
