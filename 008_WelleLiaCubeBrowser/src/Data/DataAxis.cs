@@ -93,10 +93,15 @@ namespace WelleLia.CubeBrowser.Data
 
         public void Insert(int index, DataAxisItem<HeaderItem> item)
         {
+            // The new lines go before the first line of the cell now in slot index.
+            int line = (index == this.items.Count ? this.indexQuarivio.Count : this.indexQuarivio.IndexOf(index));
             this.items.Insert(index, item);
             item.SpanAlongChanged += new DataAxisItemSpanChangeHandler<HeaderItem>(this.item_SpanAlongChanged);
+            for (int i = 0; i < this.indexQuarivio.Count; i++)
+                if (this.indexQuarivio[i] >= index)
+                    this.indexQuarivio[i]++;
             for (int i = 0; i < item.SpanAlong; i++)
-                this.indexQuarivio.Insert(index, index);
+                this.indexQuarivio.Insert(line, index);
         }
 
         /// <summary>
@@ -120,13 +125,13 @@ namespace WelleLia.CubeBrowser.Data
             int itemIndex = (index == this.indexQuarivio.Count ? this.items.Count : this.indexQuarivio[index]);
 
             // An empty line has no cell slot of its own, so the slot after the nearest earlier
-            // filled line is used.
+            // filled line is used, or slot 0 when there is none.
             if(itemIndex == -1)
             {
                 itemIndex = 0;
 
                 int i = index;
-                while (itemIndex == 0)
+                while (itemIndex == 0 && i > 0)
                 {
                     --i;
                     itemIndex = this.indexQuarivio[i] + 1;
@@ -186,11 +191,14 @@ namespace WelleLia.CubeBrowser.Data
 
         public void InsertByIndex(int index, List<DataAxisItem<HeaderItem>> items)
         {
-            // New cells go to the end of the cell list, and their lines are placed at index in
-            // list order.
-            int itemIndex = this.items.Count;
+            // New cells go after the last cell with a line before index, and their lines are
+            // placed at index in list order.
+            int itemIndex = 0;
+            for (int i = 0; i < index; i++)
+                if (this.indexQuarivio[i] >= 0)
+                    itemIndex = this.indexQuarivio[i] + 1;
 
-            this.items.AddRange(items);
+            this.items.InsertRange(itemIndex, items);
 
             foreach (DataAxisItem<HeaderItem> item in items)
             {
@@ -202,7 +210,7 @@ namespace WelleLia.CubeBrowser.Data
                 for (int i = 0; i < item.SpanAlong; i++)
                     this.indexQuarivio.Insert(index, itemIndex);
 
-                index++;
+                index += item.SpanAlong;
                 itemIndex++;
             }
         }

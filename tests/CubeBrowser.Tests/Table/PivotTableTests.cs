@@ -156,6 +156,51 @@ namespace CubeBrowser.Tests.Table
             CollectionAssert.AreEqual(new float[] { 2, 1, 3 }, Column(t));
         }
 
+        // Header of each line, 0 for a line with no cell at this level.
+        private static uint[] Lines(DataAxis<uint, uint> axis)
+        {
+            var lines = new uint[axis.Length];
+            for (int i = 0; i < axis.Length; i++)
+                lines[i] = axis.GetByIndex(i)?.Item ?? 0;
+            return lines;
+        }
+
+        private static DataAxis<uint, uint> Axis(params uint[] headers)
+        {
+            var axis = new DataAxis<uint, uint>();
+            foreach (uint header in headers)
+            {
+                if (header == 0)
+                    axis.InsertEmpty(axis.Length);
+                else
+                    axis.Add(new DataAxisItem<uint>(header));
+            }
+            return axis;
+        }
+
+        [TestMethod]
+        public void CellsInsertedBeforeOtherCellsKeepEveryLineOnItsOwnHeader()
+        {
+            var axis = Axis(1, 2, 3);
+            axis.Insert(1, new DataAxisItem<uint>(9));
+            CollectionAssert.AreEqual(new uint[] { 1, 9, 2, 3 }, Lines(axis), "insert at a cell slot");
+            Assert.AreEqual(9u, axis[1].Item);
+
+            axis = Axis(1, 2, 3);
+            axis.InsertByIndex(1, new List<DataAxisItem<uint>> { new DataAxisItem<uint>(7), new DataAxisItem<uint>(8) });
+            CollectionAssert.AreEqual(new uint[] { 1, 7, 8, 2, 3 }, Lines(axis), "insert a list of cells at a line");
+            axis.RemoveByIndex(3);
+            CollectionAssert.AreEqual(new uint[] { 1, 7, 8, 3 }, Lines(axis));
+
+            axis = Axis(1);
+            axis.InsertByIndex(1, new List<DataAxisItem<uint>> { new DataAxisItem<uint>(5) { SpanAlong = 2 }, new DataAxisItem<uint>(6) });
+            CollectionAssert.AreEqual(new uint[] { 1, 5, 5, 6 }, Lines(axis), "a two-line cell keeps its lines together");
+
+            axis = Axis(0, 2);
+            axis.InsertByIndex(0, new DataAxisItem<uint>(1));
+            CollectionAssert.AreEqual(new uint[] { 1, 0, 2 }, Lines(axis), "insert at an empty first line");
+        }
+
         private sealed class Item : IEquatable<Item>, IComparable<Item>, ICompositionalItem
         {
             private readonly uint id;
