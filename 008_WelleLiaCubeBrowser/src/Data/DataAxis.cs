@@ -289,7 +289,7 @@ namespace WelleLia.CubeBrowser.Data
             else if (index < 0 || index >= this.indexQuarivio.Count)
                 throw new System.IndexOutOfRangeException();
 
-            if (this.items[this.indexQuarivio[index]].Item == null || this.items[this.indexQuarivio[index - 1]].Item == null)
+            if (this.indexQuarivio[index] == -1 || this.indexQuarivio[index - 1] == -1 || this.items[this.indexQuarivio[index]].Item == null || this.items[this.indexQuarivio[index - 1]].Item == null)
                 return false;
 
             return !this.items[this.indexQuarivio[index]].Item.Equals(this.items[this.indexQuarivio[index - 1]].Item);
@@ -347,11 +347,12 @@ namespace WelleLia.CubeBrowser.Data
             int offset = 0;
             for (int i = from; i < to; i++)
             {
-                this.indexQuarivio[i] += offset;
+                if (this.indexQuarivio[i] >= 0)
+                    this.indexQuarivio[i] += offset;
 
                 int current = this.indexQuarivio[i];
 
-                if (current != lastQuarivio && lastQuarivio != -1)
+                if (current != lastQuarivio && lastQuarivio != -1 && current != -1)
                 {
                     if (items[current].Item == null || items[lastQuarivio].Item == null)
                     {
@@ -387,7 +388,8 @@ namespace WelleLia.CubeBrowser.Data
             if (offset != 0)
             {
                 for (int i = to; i < this.indexQuarivio.Count; i++)
-                    this.indexQuarivio[i] += offset;
+                    if (this.indexQuarivio[i] >= 0)
+                        this.indexQuarivio[i] += offset;
             }
 
             this.suspendIndexRemapping = false;

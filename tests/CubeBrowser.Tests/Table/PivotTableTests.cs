@@ -201,6 +201,27 @@ namespace CubeBrowser.Tests.Table
             CollectionAssert.AreEqual(new uint[] { 1, 0, 2 }, Lines(axis), "insert at an empty first line");
         }
 
+        [TestMethod]
+        public void EmptyLinesStayEmptyThroughMergeAndSplitChecks()
+        {
+            // Level 1 of a row dimension whose grand total spans both levels.
+            var axis = Axis(1, 1, 0, 2, 2);
+            axis.MergeHeaders(0, 2);
+            CollectionAssert.AreEqual(new uint[] { 1, 1, 0, 2, 2 }, Lines(axis), "lines past the range");
+            axis.MergeHeaders(2, 5);
+            CollectionAssert.AreEqual(new uint[] { 1, 1, 0, 2, 2 }, Lines(axis));
+            Assert.AreEqual(2, axis.Count);
+
+            axis = Axis(1, 1, 0, 2);
+            axis.MergeHeaders(0, 4);
+            CollectionAssert.AreEqual(new uint[] { 1, 1, 0, 2 }, Lines(axis), "an empty line after a merge in the range");
+            CollectionAssert.AreEqual(new[] { 2, 1 }, axis.GetItemsPerAxis());
+
+            Assert.IsFalse(axis.IsItemBaseIndex(2), "an empty line starts no header");
+            Assert.IsFalse(axis.IsItemBaseIndex(3), "nor is it compared with the line after it");
+            Assert.IsFalse(axis.IsItemBaseIndex(1));
+        }
+
         private sealed class Item : IEquatable<Item>, IComparable<Item>, ICompositionalItem
         {
             private readonly uint id;
