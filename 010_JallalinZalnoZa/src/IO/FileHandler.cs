@@ -7,6 +7,7 @@ using Jallalin.ZalnoZa.DataView.ChartEssentials;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Gui.TabElements;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Jallalin.ZalnoZa.Controls.TabElements;
 using Jallalin.ZalnoZa.Exceptions;
@@ -831,7 +832,7 @@ namespace Jallalin.ZalnoZa.IO
         private static TabBase ReadTabFromStream(BinaryReader br, bool master, string name, byte version,
                                                 FieldList masterRows, int slaveCount, List<ItemDescriptor> errorWrapper)
         {
-            BinaryFormatter formatter = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter { Binder = new ConfigurationBinder() };
             int len = br.ReadInt32();
             byte[] buffer = br.ReadBytes(len);   
 
@@ -1015,7 +1016,7 @@ namespace Jallalin.ZalnoZa.IO
                     manager = br.ReadBytes(len);
 
                     len = br.ReadInt32();
-                    BinaryFormatter formatter = new BinaryFormatter();
+                    BinaryFormatter formatter = new BinaryFormatter { Binder = new ConfigurationBinder() };
                     MemoryStream ms = new MemoryStream(br.ReadBytes(len));
                     chartConfiguration = (ChartConfiguration)formatter.Deserialize(ms);
 
@@ -1045,7 +1046,7 @@ namespace Jallalin.ZalnoZa.IO
                     manager = br.ReadBytes(len);
 
                     len = br.ReadInt32();
-                    BinaryFormatter formatter = new BinaryFormatter();
+                    BinaryFormatter formatter = new BinaryFormatter { Binder = new ConfigurationBinder() };
                     MemoryStream ms = new MemoryStream(br.ReadBytes(len));
 
                     chartConfiguration = (ChartConfiguration)formatter.Deserialize(ms);
@@ -1242,7 +1243,7 @@ namespace Jallalin.ZalnoZa.IO
                         manager = br.ReadBytes(len);
 
                         len = br.ReadInt32();
-                        BinaryFormatter formatter = new BinaryFormatter();
+                        BinaryFormatter formatter = new BinaryFormatter { Binder = new ConfigurationBinder() };
                         MemoryStream ms = new MemoryStream(br.ReadBytes(len));
                         chartConfiguration = (ChartConfiguration)formatter.Deserialize(ms);
 
@@ -1271,7 +1272,7 @@ namespace Jallalin.ZalnoZa.IO
                         manager = br.ReadBytes(len);
 
                         len = br.ReadInt32();
-                        BinaryFormatter formatter = new BinaryFormatter();
+                        BinaryFormatter formatter = new BinaryFormatter { Binder = new ConfigurationBinder() };
                         MemoryStream ms = new MemoryStream(br.ReadBytes(len));
 
                         chartConfiguration = (ChartConfiguration)formatter.Deserialize(ms);
@@ -1377,5 +1378,48 @@ namespace Jallalin.ZalnoZa.IO
             return list;
         }
 
+        /// <summary>
+        /// Binds only the types a saved chart or map configuration holds; any other type in a
+        /// tab or project file throws SerializationException.
+        /// </summary>
+        private sealed class ConfigurationBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new SerializationException("Unexpected type in tab file: " + typeName);
+                }
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    Type definition = type.GetGenericTypeDefinition();
+                    bool definitionAllowed = definition == typeof(Nullable<>)
+                        || definition == typeof(System.ComponentModel.BindingList<>)
+                        || (definition.Namespace == "System.Collections.Generic" && definition.Assembly == typeof(object).Assembly);
+                    return definitionAllowed && type.GetGenericArguments().All(IsAllowed);
+                }
+                return type.Assembly == typeof(ChartConfiguration).Assembly
+                    || type.Assembly == typeof(MapConfiguration).Assembly
+                    || type.IsPrimitive
+                    || type.IsEnum
+                    || type == typeof(string)
+                    || type == typeof(Guid)
+                    || type == typeof(System.Drawing.Color)
+                    || type == typeof(System.Drawing.Font)
+                    || type == typeof(System.Drawing.Point)
+                    || type == typeof(System.Drawing.PointF)
+                    || type == typeof(System.Drawing.Size);
+            }
+        }
     }
 }
