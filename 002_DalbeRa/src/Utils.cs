@@ -9,6 +9,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using System.ComponentModel;
+using System.Configuration;
 using System.Windows.Media.Imaging;
 using System.Text.RegularExpressions;
 using System.Globalization;
@@ -628,7 +629,7 @@ namespace DalbeRa
             if (pFromAccount.Equals("TechnologySupport"))
             {
                 service = new ExchangeService(ExchangeVersion.Exchange2007_SP1);
-                service.Credentials = new WebCredentials("TechnologySupport", "<password>", "corp.example");
+                service.Credentials = new WebCredentials("TechnologySupport", ConfigurationManager.AppSettings["TechnologySupportPassword"], "corp.example");
                 service.Url = new Uri("https://mail.corp.example/EWS/Exchange.asmx");
             }
 
