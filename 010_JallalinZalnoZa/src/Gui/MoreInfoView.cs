@@ -113,10 +113,9 @@ namespace Jallalin.ZalnoZa.Gui
 
         internal void PrintInfo()
         {
-            PrintDialog pd = new PrintDialog();
+            PrintDialog pd = new PrintDialog { Document = new PrintDocument() };
             if (pd.ShowDialog() == DialogResult.OK)
             {
-                pd.Document = new PrintDocument();
                 pd.Document.PrintPage += new PrintPageEventHandler(Document_PrintPage);
                 pd.Document.Print();
             }
