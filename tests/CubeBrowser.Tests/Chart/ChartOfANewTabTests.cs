@@ -121,6 +121,38 @@ namespace CubeBrowser.Tests.Chart
             });
         }
 
+        /// <summary>
+        /// XY VFF: a pie a year, its slices the countries, centred on the year's summed Production
+        /// across and on the year's row of the text axis up.
+        /// </summary>
+        [TestMethod]
+        public void VffPiesSitOnTheirYearsRows()
+        {
+            WithNewChartTab(tab =>
+            {
+                tab.ChartConfiguration.ChartType = ChartType.XYvff;
+                Refresh(tab);
+
+                var drawer = new ChartDrawer(tab);
+                ChartDrawerResultGui result = null;
+                drawer.DataDrawerFinished += (r, settings, t) => result = (ChartDrawerResultGui)r;
+                drawer.Draw(new Size(400, 300), DataDrawerStyle.GuiBuffers, false, null);
+                Assert.IsNotNull(result, "the VFF chart is drawn");
+
+                var pies = result.ChartEntities.GroupBy(e => e.ValueIndex).ToList();
+                Assert.AreEqual(4, pies.Count, "a pie a year");
+                foreach (var pie in pies)
+                {
+                    RectangleF bounds = pie.Select(e => { var p = (GraphicsPath)e.DrawPath.Clone(); p.Flatten(); return p.GetBounds(); }).Aggregate(RectangleF.Union);
+                    var centre = new[] { new PointF(pie.Sum(e => e.Series.Values.Get(MeasureFieldCategories.XAxis)[pie.Key]), pie.Key) };
+                    result.Matrix.TransformPoints(centre);
+                    Assert.AreEqual(centre[0].X, bounds.X + bounds.Width / 2, 1, "pie " + pie.Key + " across");
+                    Assert.AreEqual(centre[0].Y, bounds.Y + bounds.Height / 2, 1, "pie " + pie.Key + " up");
+                    Assert.IsTrue(result.ChartArea.Contains(Point.Round(centre[0])), "pie " + pie.Key + " centre " + centre[0] + " outside the plot " + result.ChartArea);
+                }
+            });
+        }
+
         /// <summary>{v} and {s} in the chart title, {v} in the value axis' title, draw as the field names typed out.</summary>
         [TestMethod]
         public void TitlePlaceholdersDrawAsTheFieldNames()

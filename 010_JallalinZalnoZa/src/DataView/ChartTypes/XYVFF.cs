@@ -11,7 +11,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 {
     /// <summary>
     /// Pie dots on an X/Y grid: one pie per value index, with slices from each series, centred on
-    /// the summed X and Y values.
+    /// the summed X value and on the value index's slot of the Y text list.
     /// </summary>
     class XYVFF: AbstractChartType
     {
@@ -119,8 +119,8 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
                 }
 
 
-                // The Y axis is a text list with one slot per series.
-                ch.ChartConfiguration.YAxis.MaxDataValue = series.Count;
+                // The Y axis is a text list with one slot per value index.
+                ch.ChartConfiguration.YAxis.MaxDataValue = valueCount - 1;
                 ch.ChartConfiguration.YAxis.MinDataValue = 0;
 
 
@@ -168,14 +168,15 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 				for (int i = 0; i < series.Count; i++)
 				{
 					List<float> xValues = series[i].Values.Get(MeasureFieldCategories.XAxis);
-					List<float> yValues = series[i].Values.Get(MeasureFieldCategories.YAxis);
+					// The chart takes no Y measure, so Y values are read only where a series has them.
+					List<float> yValues = series[i].Values.HasCategory(MeasureFieldCategories.YAxis) ? series[i].Values.Get(MeasureFieldCategories.YAxis) : null;
 					// Size is only read when the series has that category, like the other charts.
 					List<float> sizeValues = series[i].Values.HasCategory(MeasureFieldCategories.Size) ? series[i].Values.Get(MeasureFieldCategories.Size) : null;
 					for (int j = 0; j < xValues.Count; j++)
 					{
 						xSums[j] += xValues[j];
 
-						ySums[j] += yValues[j];
+						if (yValues != null) ySums[j] += yValues[j];
 
 						if (sizeValues != null) sizeSums[j] += sizeValues[j];
 						// One positive size anywhere switches every pie to size-based radius and
@@ -205,7 +206,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 
 					
 					List<float> xValues = s.Series.Values.Get(MeasureFieldCategories.XAxis);
-					List<float> yValues = s.Series.Values.Get(MeasureFieldCategories.YAxis);
+					List<float> yValues = s.Series.Values.HasCategory(MeasureFieldCategories.YAxis) ? s.Series.Values.Get(MeasureFieldCategories.YAxis) : null;
 					List<float> sizeValues = s.Series.Values.HasCategory(MeasureFieldCategories.Size) ? s.Series.Values.Get(MeasureFieldCategories.Size) : null;
 
 
@@ -215,7 +216,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 					if (s.ValueIndex != lastIndex)
 					{
 
-                        PointF pInit = new PointF(xSums[s.ValueIndex], ySums[s.ValueIndex]);
+                        PointF pInit = new PointF(xSums[s.ValueIndex], s.ValueIndex);
 
 						points[0].X = pInit.X;
 						points[0].Y = pInit.Y;
@@ -229,7 +230,7 @@ namespace Jallalin.ZalnoZa.DataView.ChartTypes
 						float targetAngle = 0f;
 
 						// SMALLE SIZE VERSION
-						targetAngle = 360 * ((xValues[s.ValueIndex] + yValues[s.ValueIndex]) / (xSums[s.ValueIndex] + ySums[s.ValueIndex]));
+						targetAngle = 360 * ((xValues[s.ValueIndex] + (yValues != null ? yValues[s.ValueIndex] : 0)) / (xSums[s.ValueIndex] + ySums[s.ValueIndex]));
 
 						// Zero, NaN or infinite angles come from empty or zero totals and draw
 						// nothing.
