@@ -175,6 +175,7 @@ namespace Jallalin.ZalnoZa.Gui.Asset_Report
             assetType.IncludeAll = false;
             assetType.IncludedMembers.Clear();
             assetType.IncludedMembers.Add(new PackedMemberField(AssetTypeFieldId));
+            package.Filters.Add(assetType);
 
             package.Rows.Add(new PackedSplitField(ReidId));
 
