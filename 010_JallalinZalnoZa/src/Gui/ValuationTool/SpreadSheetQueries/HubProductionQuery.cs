@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Jallalin.ZalnoZa.Datastructure;
 using WelleLia.CubeBrowser.Data;
 using WelleLia.CubeBrowser.Package;
@@ -126,6 +127,13 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
                         {
                             productionMap[key][0] = index;
                         }
+                    }
+
+                    // The five case values, LowLow first, are blended by the factor into the base
+                    // production column.
+                    foreach (var item in productionMap)
+                    {
+                        dataTable[(int)item.Value[0], yearIndex] = _factor.PerformCalculation(item.Value.Skip(1).ToArray());
                     }
                 }
             }
