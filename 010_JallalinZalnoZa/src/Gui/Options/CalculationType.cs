@@ -199,8 +199,8 @@ namespace Jallalin.ZalnoZa.Gui.Options
                 // result table.
                 for (int p = 0; p < manager.ResultTable.Height; p++)
                 {
-                    // Captions are joined from the root down. For example, fields "Region",
-                    // "Country" and "City" give "Region - Country - City".
+                    // Member captions are joined from the root down. For example, members
+                    // "Europe", "Norway" and "Oslo" give "Europe - Norway - Oslo".
                     var leaf = manager.ResultTable.RowDim.GetLeaf(p);
                     string path = leaf.Item.MemberField.Caption;
                     Datastructure.MemberItem parent = leaf.Item;

@@ -71,7 +71,7 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
             }
 
             memberPackage.Filters.Add(_commercialitySplitField);
-            // IncludeAll stays true so every detail member is kept alongside FeedGasToLNG.
+            // IncludeAll stays true, so the listed FeedGasToLNG is the one detail member left out.
             var sf = new PackedSplitField(_uvtIDs.OilAndGasDetail); //Member package only wants split item
             sf.IncludeAll = true;
             sf.IncludedMembers.Add(new PackedMemberField(_uvtIDs.FeedGasToLNG));

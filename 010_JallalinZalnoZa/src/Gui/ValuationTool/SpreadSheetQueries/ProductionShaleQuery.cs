@@ -67,8 +67,8 @@ namespace Jallalin.ZalnoZa.Gui.ValuationTool.SpreadSheetQueries
             memberPackage.Filters.Add(_commercialitySplitField);
             var sf = new PackedSplitField(_uvtIDs.OilAndGasDetail); //Member package only wants split item
             sf.IncludeAll = true;
-            // IncludeAll remains true, so this adds FeedGasToLNG without dropping other detail
-            // members.
+            // IncludeAll remains true, so the listed FeedGasToLNG is the one detail member left
+            // out.
             sf.IncludedMembers.Add(new PackedMemberField(_uvtIDs.FeedGasToLNG));
             memberPackage.Filters.Add(sf);
             return memberPackage;
