@@ -8,6 +8,7 @@ using CubeBrowserConfig;
 using CubeServer;
 using Jallalin.MeldeRo.Package;
 using Jallalin.ZalnoZa;
+using Jallalin.ZalnoZa.Controls.TabElements;
 using Jallalin.ZalnoZa.Datastructure;
 using Jallalin.ZalnoZa.Datastructure.License;
 using Jallalin.ZalnoZa.Properties;
@@ -67,6 +68,7 @@ namespace CubeBrowser.Tests
         /// <summary>Logs in through ClientConnection and returns the server's answer.</summary>
         public static AuthenticationResult Login(string user, string password)
         {
+            WaitForTabs();
             PointAtServer();
             AuthenticationResult? result = null;
             ReceiveHandler handler = p =>
@@ -160,7 +162,18 @@ namespace CubeBrowser.Tests
             // Other tests load structures of their own; the main window's tabs hold this one.
             typeof(CubeStructure).GetProperty("Structure").SetValue(null, structure);
             LogIn();
+            WaitForTabs();
             return loader;
+        }
+
+        /// <summary>
+        /// Waits until no tab waits for its data: a tab's replies, and the calculations they start, run
+        /// on the network thread, so a test changes or closes a tab, and the next test begins, only after
+        /// them. (A tab can stay Loading with its data in, when the calculation found nothing to do.)
+        /// </summary>
+        public static void WaitForTabs()
+        {
+            Wait(() => TabPanel.MainInstance == null || TabPanel.MainInstance.Tabs.All(t => t.Manager.Status != DataManagerStatus.Loading || t.Manager.InputDataRequest == null || t.Manager.InputDataRequest.Done));
         }
 
         /// <summary>

@@ -1203,6 +1203,10 @@ namespace Jallalin.ZalnoZa.Datastructure
                 Cols.Validation = FieldListDataValidation.Valid;
                 Datas.Validation = FieldListDataValidation.Valid;
                 Filters.Validation = FieldListDataValidation.Valid;
+                // Marking a list Valid can refresh again from within; that call has sent its own
+                // request (whose reply may be in already), so this one stops here.
+                if (this.InputDataRequest != ri)
+                    return;
                 this.progress = float.NaN;
                 this.Status = DataManagerStatus.Loading;
                 // If validation was suspended, turning it off here runs a Major revalidation. With

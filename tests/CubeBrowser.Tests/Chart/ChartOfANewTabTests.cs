@@ -22,6 +22,7 @@ namespace CubeBrowser.Tests.Chart
         {
             TestLogin.StartProgram();
             TabPanel.MainInstance.AddTab(true);
+            TestLogin.WaitForTabs();
             var tab = (Tab)TabPanel.MainInstance.ActiveTab;
             try
             {
@@ -30,6 +31,7 @@ namespace CubeBrowser.Tests.Chart
             }
             finally
             {
+                TestLogin.WaitForTabs();
                 TabPanel.MainInstance.CloseTab(tab);
             }
         }
@@ -103,8 +105,11 @@ namespace CubeBrowser.Tests.Chart
                 tab.ChartConfiguration.ChartType = ChartType.XyBox;
                 tab.Session.AddField((MeasureField)CubeStructure.Structure.Measures.GetFieldByName("Revenue"), MeasureFieldCategories.YAxis);
                 tab.Session.RemoveField(tab.Session.GetSplitFieldsByCategory(SplitFieldCategories.PointSplit).First(f => f.Name == "Country"), SplitFieldCategories.PointSplit);
+                // Suspended as the program suspends it for a batch of changes: the refresh below calculates once.
+                tab.Manager.SuspendCalculate = true;
                 foreach (MeasureField mf in tab.Session.GetMeasureFieldsByCategory(MeasureFieldCategories.XAxis).Concat(tab.Session.GetMeasureFieldsByCategory(MeasureFieldCategories.YAxis)))
                     mf.Calculations.CompositionMode = WelleLia.CubeBrowser.Data.ItemCompositionMode.TotalSum;
+                tab.Manager.SuspendCalculate = false;
                 Refresh(tab);
 
                 var drawer = new ChartDrawer(tab);

@@ -53,5 +53,26 @@ namespace CubeBrowser.Tests.Connection
             Assert.AreEqual(224f, production[x, y]);
             manager.Close();
         }
+
+        /// <summary>
+        /// Marking a list Valid refreshes again from within RefreshData. When that inner request is
+        /// answered and calculated before the outer call goes on, the manager stays Idle.
+        /// </summary>
+        [TestMethod]
+        public void RefreshAnsweredFromWithinEndsIdle()
+        {
+            TestLogin.StartProgram();
+            var manager = new DataManager();
+            var testThread = System.Threading.Thread.CurrentThread;
+            manager.Rows.OnFieldListChanged += (source, args) =>
+            {
+                if (System.Threading.Thread.CurrentThread == testThread && manager.Status == DataManagerStatus.Loading)
+                    TestLogin.Wait(() => manager.Status == DataManagerStatus.Idle);
+            };
+            manager.RefreshData();
+            TestLogin.Wait(() => manager.InputDataRequest != null && manager.InputDataRequest.Done);
+            TestLogin.Wait(() => manager.Status == DataManagerStatus.Idle);
+            manager.Close();
+        }
     }
 }

@@ -40,6 +40,7 @@ namespace CubeBrowser.Tests.Gui
             }
             finally
             {
+                TestLogin.WaitForTabs();
                 panel.CloseTab(other);
                 panel.CloseTab(renamed);
             }

@@ -24,6 +24,7 @@ namespace CubeBrowser.Tests.Jobs
             CultureInfo culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             TabPanel.MainInstance.AddTab(true);
+            TestLogin.WaitForTabs();
             var tab = (Tab)TabPanel.MainInstance.ActiveTab;
             try
             {
@@ -45,6 +46,7 @@ namespace CubeBrowser.Tests.Jobs
             }
             finally
             {
+                TestLogin.WaitForTabs();
                 TabPanel.MainInstance.CloseTab(tab);
                 CultureInfo.CurrentCulture = culture;
             }
