@@ -70,8 +70,7 @@ namespace CubeBrowser.Tests.Connection
                     TestLogin.Wait(() => manager.Status == DataManagerStatus.Idle);
             };
             manager.RefreshData();
-            TestLogin.Wait(() => manager.InputDataRequest != null && manager.InputDataRequest.Done);
-            TestLogin.Wait(() => manager.Status == DataManagerStatus.Idle);
+            TestLogin.Wait(() => manager.InputDataRequest != null && manager.InputDataRequest.Done && manager.Status == DataManagerStatus.Idle);
             manager.Close();
         }
     }
